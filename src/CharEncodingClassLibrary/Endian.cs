@@ -1,0 +1,9 @@
+namespace CharEncodingClassLibrary
+{
+    public enum Endian
+    {
+        Unknown,
+        Big,
+        Little,
+    }
+}

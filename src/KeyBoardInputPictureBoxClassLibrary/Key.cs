@@ -1,0 +1,62 @@
+namespace KeyBoardInputPictureBoxClassLibrary
+{
+    /// <summary>
+    /// 鍵盤の1つのキー
+    /// </summary>
+    public abstract class Key
+    {
+        /// <summary>
+        /// 音名
+        /// </summary>
+        protected readonly string[] m_strNames;
+
+        /// <summary>
+        /// 派生パーツに対応する派生記号
+        /// </summary>
+        protected readonly string[] m_strAccidentalMark;
+
+        /// <summary>
+        /// 音名
+        /// </summary>
+        /// <param name="noteChar"> 文字種 </param>
+        /// <param name="accidentalMark"> 派生記号 </param>
+        /// <returns></returns>
+        public abstract string GetName(NoteChar noteChar, AccidentalMark accidentalMark);
+
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        /// <param name="strFullSizeKana0"> 全角カナ </param>
+        /// <param name="strHalfSizeKana0"> 半角カナ </param>
+        /// <param name="strAlphabet0"> アルファベット </param>
+        /// <param name="strFullSizeKana1"> 全角カナ（日本語表記として、間違っている派生パーツの方が記号の左にある） </param>
+        /// <param name="strHalfSizeKana1"> 半角カナ（日本語表記として、間違っている派生パーツの方が記号の左にある） </param>
+        /// <param name="strAlphabet1"> アルファベット（日本語表記として、間違っている派生パーツの方が記号の左にある） </param>
+        public Key(
+            string strFullSizeKana0,
+            string strHalfSizeKana0,
+            string strAlphabet0,
+            string strFullSizeKana1,
+            string strHalfSizeKana1,
+            string strAlphabet1)
+        {
+            m_strNames = new string[] 
+            { 
+                strFullSizeKana0, strHalfSizeKana0, strAlphabet0,
+                strFullSizeKana1, strHalfSizeKana1, strAlphabet1
+            };
+            m_strAccidentalMark = new string[] { "#", "♯", "b", "♭" } ;
+        }
+
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        /// <param name="strFullSizeKana"> 全角カナ </param>
+        /// <param name="strHalfSizeKana"> 半角カナ </param>
+        /// <param name="strAlphabet"> アルファベット </param>
+        public Key(string strFullSizeKana, string strHalfSizeKana, string strAlphabet)
+            : this(strFullSizeKana, strHalfSizeKana, strAlphabet, string.Empty, string.Empty, string.Empty)
+        {
+        }
+    }
+}

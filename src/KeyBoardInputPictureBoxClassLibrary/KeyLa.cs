@@ -1,0 +1,16 @@
+namespace KeyBoardInputPictureBoxClassLibrary
+{
+    /// <summary>
+    /// ラ
+    /// </summary>
+    public class KeyLa : WhiteKey
+    {
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        public KeyLa()
+            : base("ラ", "ﾗ", "La")
+        {
+        }
+    }
+}
