@@ -6,26 +6,6 @@ using ItemObjectClassLibrary;
 
 namespace DeltaTimeComboBoxClassLibrary
 {
-    public enum TimeBase
-    {
-        [Description("8")]
-        Tick8 = 8,
-        [Description("16")]
-        Tick16 = 16,
-        [Description("32")]
-        Tick32 = 32,
-        [Description("96")]
-        Tick96 = 96,
-        [Description("240")]
-        Tick240 = 240,
-        [Description("480")]
-        Tick480 = 480,
-        [Description("960")]
-        Tick960 = 960,
-        [Description("1920")]
-        Tick1920 = 1920,
-    }
-
 	/// <summary>
 	/// TimeBaseComboBox クラスの概要の説明です。
 	/// </summary>
