@@ -1269,7 +1269,7 @@ namespace MidiPlayerFormClassLibrary
         /// <param name="dwInstance"></param>
         /// <param name="dwParam1"></param>
         /// <param name="dwParam2"></param>
-        private void MidiStreamProc(IntPtr hMidiIn, uint wMsg, uint dwInstance, uint dwParam1, uint dwParam2)
+        private void MidiStreamProc(IntPtr hMidiIn, uint wMsg, uint dwInstance, IntPtr dwParam1, uint dwParam2)
         {
             try
             {

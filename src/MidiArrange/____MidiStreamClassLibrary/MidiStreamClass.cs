@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using MidiEventDataClassLibrary;
 using UserExceptionClassLibrary;
 using MidiOutClassLibrary;
 
@@ -21,7 +20,7 @@ namespace MidiStreamClassLibrary
         /// <summary>
         /// MIDIストリーム用DLLコールバック関数デリゲート定義
         /// </summary>
-        public delegate void MidiStreamProc(nint hMidiIn, uint uMsg, uint dwInstance, uint dwParam1, uint dwParam2);
+        public delegate void MidiStreamProc(nint hMidiIn, uint uMsg, uint dwInstance, nint dwParam1, uint dwParam2);
 
         /// <summary>
         /// Win32API midiStreamDLL.DLL API定義
