@@ -146,8 +146,8 @@ namespace AccompClassLibrary
                     nFirstNoteIndex = this.GetLowestNoteIndex(m_nBaseNoteIndex + 1, 2);
                 }
 
-                int nThirdNoteIndex = this.GetChordNoteIndex(nFirstNoteIndex + 3);
-                int nFifthNoteIndex = this.GetChordNoteIndex(nThirdNoteIndex + 3);
+                int nThirdNoteIndex = this.GetChordNoteIndex(nFirstNoteIndex + 3, 1);
+                int nFifthNoteIndex = this.GetChordNoteIndex(nThirdNoteIndex + 3, 1);
 
                 for (int nPos = 0; nPos < m_dwDeltaTime; nPos += wTimeBase / 2)
                 {
@@ -297,8 +297,8 @@ namespace AccompClassLibrary
                     nFirstNoteIndex = this.GetLowestNoteIndex(m_nBaseNoteIndex + 1, 2);
                 }
 
-                int nThirdNoteIndex = this.GetChordNoteIndex(nFirstNoteIndex + 3);
-                int nFifthNoteIndex = this.GetChordNoteIndex(nThirdNoteIndex + 3);
+                int nThirdNoteIndex = this.GetChordNoteIndex(nFirstNoteIndex + 3, 1);
+                int nFifthNoteIndex = this.GetChordNoteIndex(nThirdNoteIndex + 3, 1);
 
                 for (int nPos = 0; nPos < m_dwDeltaTime; nPos += wTimeBase / 2)
                 {

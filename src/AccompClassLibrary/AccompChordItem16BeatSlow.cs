@@ -4,12 +4,7 @@ using System.Xml.Serialization;
 using System.Windows.Forms;
 
 using ChordClassLibrary;
-using MidiFileCs;
-using MidiClassLibrary;
 using UserExceptionClassLibrary;
-using SquareRoundLabelClassLibrary;
-using RhythmFunctionClassLibrary;
-using ArrangeAccompClassLibrary;
 using FnoiseClassLibrary;
 
 namespace AccompClassLibrary

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UserExceptionClassLibrary;
 using FnoiseClassLibrary;
 using ChordClassLibrary;
-using EventSetterClassLibrary;
 
 namespace AccompClassLibrary
 {
@@ -57,7 +56,7 @@ namespace AccompClassLibrary
             {
                 if (m_Chord == null)
                 {
-                    throw new UserException(ResultCode.IllegalParameterInformation);
+                    throw new UserException((int)ErrorCode.MUSEQE_ERROR_NULL_CHORD);
                 }
 
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
@@ -193,7 +192,7 @@ namespace AccompClassLibrary
             {
                 if (m_Chord == null)
                 {
-                    throw new UserException(ResultCode.IllegalParameterInformation);
+                    throw new UserException((int)ErrorCode.MUSEQE_ERROR_NULL_CHORD);
                 }
 
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
@@ -299,7 +298,7 @@ namespace AccompClassLibrary
             {
                 if (m_Chord == null)
                 {
-                    throw new UserException(ResultCode.IllegalParameterInformation);
+                    throw new UserException((int)ErrorCode.MUSEQE_ERROR_NULL_CHORD);
                 }
 
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
@@ -409,7 +408,7 @@ namespace AccompClassLibrary
             {
                 if (m_Chord == null)
                 {
-                    throw new UserException(ResultCode.IllegalParameterInformation);
+                    throw new UserException((int)ErrorCode.MUSEQE_ERROR_NULL_CHORD);
                 }
 
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
@@ -540,7 +539,7 @@ namespace AccompClassLibrary
             {
                 if (m_Chord == null)
                 {
-                    throw new UserException(ResultCode.IllegalParameterInformation);
+                    throw new UserException((int)ErrorCode.MUSEQE_ERROR_NULL_CHORD);
                 }
 
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
@@ -617,7 +616,7 @@ namespace AccompClassLibrary
             {
                 if (m_Chord == null)
                 {
-                    throw new UserException(ResultCode.IllegalParameterInformation);
+                    throw new UserException((int)ErrorCode.MUSEQE_ERROR_NULL_CHORD);
                 }
 
                 m_AccompMidiNoteList = new List<AccompMidiNote>();

@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Sanford.Multimedia.Midi;
 using UserExceptionClassLibrary;
 using ChordClassLibrary;
-using MidiEventClassLibrary;
-using MessageClassLibrary;
 using FnoiseClassLibrary;
-using TonesClassLibrary;
 
 namespace AccompClassLibrary
 {
@@ -96,7 +92,7 @@ namespace AccompClassLibrary
             try
             {
                 if (this.m_Chord == null)
-                    throw new UserException((int)Err.Kind.AccompBase);
+                    throw new UserException((int)ErrorCode.MUSEQE_ERROR_NULL_CHORD);
 
                 this.m_AccompMidiNoteList = new List<AccompMidiNote>();
                 int nMusicalTime;
@@ -275,7 +271,7 @@ namespace AccompClassLibrary
             try
             {
                 if (this.m_Chord == null)
-                    throw new UserException((int)Err.Kind.AccompBase);
+                    throw new UserException((int)ErrorCode.MUSEQE_ERROR_NULL_CHORD);
 
                 this.m_AccompMidiNoteList = new List<AccompMidiNote>();
                 int nMusicalTime;
@@ -499,7 +495,7 @@ namespace AccompClassLibrary
             try
             {
                 if (this.m_Chord == null)
-                    throw new UserException((int)Err.Kind.AccompBase);
+                    throw new UserException((int)ErrorCode.MUSEQE_ERROR_NULL_CHORD);
 
                 this.m_AccompMidiNoteList = new List<AccompMidiNote>();
                 int nMusicalTime;
@@ -708,7 +704,7 @@ namespace AccompClassLibrary
             try
             {
                 if (this.m_Chord == null)
-                    throw new UserException((int)Err.Kind.AccompBase);
+                    throw new UserException((int)ErrorCode.MUSEQE_ERROR_NULL_CHORD);
 
                 this.m_AccompMidiNoteList = new List<AccompMidiNote>();
                 int nMusicalTime;
@@ -818,7 +814,7 @@ namespace AccompClassLibrary
             try
             {
                 if (this.m_Chord == null)
-                    throw new UserException((int)Err.Kind.AccompBase);
+                    throw new UserException((int)ErrorCode.MUSEQE_ERROR_NULL_CHORD);
 
                 this.m_AccompMidiNoteList = new List<AccompMidiNote>();
 
@@ -959,7 +955,7 @@ namespace AccompClassLibrary
             try
             {
                 if (this.m_Chord == null)
-                    throw new UserException((int)Err.Kind.AccompBase);
+                    throw new UserException((int)ErrorCode.MUSEQE_ERROR_NULL_CHORD);
 
                 this.m_AccompMidiNoteList = new List<AccompMidiNote>();
 
@@ -1063,7 +1059,7 @@ namespace AccompClassLibrary
             try
             {
                 if (this.m_Chord == null)
-                    throw new UserException((int)Err.Kind.AccompBase);
+                    throw new UserException((int)ErrorCode.MUSEQE_ERROR_NULL_CHORD);
 
                 this.m_AccompMidiNoteList = new List<AccompMidiNote>();
 

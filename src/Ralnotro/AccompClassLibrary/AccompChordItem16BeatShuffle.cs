@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UserExceptionClassLibrary;
-using MidiFileClassLibrary;
 using ChordClassLibrary;
 using FnoiseClassLibrary;
 
