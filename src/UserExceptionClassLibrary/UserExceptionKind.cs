@@ -11,9 +11,9 @@ namespace UserExceptionClassLibrary
         NoError = 1,
 
         /// <summary>
-        /// 引数が null
+        /// 引数が null (伴奏では和音が無い NC: AccompChordItem と同じく 0 を返し、エラーにしない)
         /// </summary>
-        ArgumentNullError = -1,
+        ArgumentNullError = 0,
 
         /// <summary>
         /// 伴奏データ生成中の想定外のエラー
