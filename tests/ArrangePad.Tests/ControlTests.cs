@@ -1,13 +1,24 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using AccompClassLibrary;
+using ArrangeStyleComboBoxClassLibrary;
 using ComboBoxExClassLibrary;
 using ComboBoxGmProgramClassLibrary;
 using DeltaTimeComboBoxClassLibrary;
 using ItemObjectClassLibrary;
 using MiddleCComboBoxClassLibrary;
 using MidiOutClassLibrary;
+using MidiPlayExClassLibrary;
+using MusicalTimeComboBoxClassLibrary;
 using NumericTextBoxClassLibrary;
+using ScoreInputPictureBoxClassLibrary;
 using Xunit;
+using KeyBoardInputPictureBox = KeyBoardInputPictureBoxClassLibrary.KeyBoardInputPictureBox;
+using KeyAccidentalMark = KeyBoardInputPictureBoxClassLibrary.AccidentalMark;
 
 namespace ArrangePad.Tests
 {
@@ -63,6 +74,29 @@ namespace ArrangePad.Tests
         }
 
         [Theory]
+        [InlineData(0, MusicalTime.TripleTime)]
+        [InlineData(1, MusicalTime.QuadrupleTime)]
+        public void MusicalTimeBoxItemsAreTheirTimes(int nIndex, MusicalTime musicalTime)
+        {
+            var box = new MusicalTimeComboBox();
+            box.SelectedIndex = nIndex;
+            Assert.Equal(musicalTime, box.MusicalTime);
+        }
+
+        [Theory]
+        [InlineData(0, typeof(AccompChordItemChordOnly))]
+        [InlineData(2, typeof(AccompChordItemWideArpeggio))]
+        [InlineData(20, typeof(AccompChordItemLatinSalsa))]
+        [InlineData(25, typeof(AccompChordItemEnka))]
+        public void ArrangeStyleBoxItemsAreTheirStyles(int nIndex, Type style)
+        {
+            var box = new ArrangeStyleComboBox();
+            Assert.Equal(26, box.Items.Count);
+            box.SelectedIndex = nIndex;
+            Assert.IsType(style, box.AccompChordItemCreator);
+        }
+
+        [Theory]
         [InlineData("12a3", "123", 123)]
         [InlineData("007", "7", 7)]
         [InlineData("x", "", 0)]
@@ -93,6 +127,71 @@ namespace ArrangePad.Tests
             Assert.Equal(new[] { "C", "F", "Am" }, loaded.Items.Cast<string>());
             Assert.Equal(-1, loaded.Load(strPath + ".none"));
             File.Delete(strPath);
+        }
+    }
+
+    // 入力ボックスは MIDI デバイス (stubs/winmm) で音を出す: デバイスを使うテストと同じコレクション
+    [Collection("MidiDevice")]
+    public class InputBoxTests : IDisposable
+    {
+        readonly string m_strLog = Path.GetTempFileName();
+
+        public InputBoxTests() { Environment.SetEnvironmentVariable("ARRANGEPAD_MIDI_LOG", m_strLog); }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("ARRANGEPAD_MIDI_LOG", null);
+            File.Delete(m_strLog);
+        }
+
+        // ボックスを (x, y) でクリックし、デバイスに送られたノートを "on 60", "off 60" の形で返す
+        string[] Click(Control box, Action<MidiPlayEx> setMidiPlayEx, int x, int y)
+        {
+            var midiPlayEx = new MidiPlayEx();
+            setMidiPlayEx(midiPlayEx);
+            var e = new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+            foreach (string strName in new[] { "OnMouseDown", "OnMouseUp" })
+            {
+                typeof(Control).GetMethod(strName, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { e });
+            }
+            midiPlayEx.Dispose();
+            return File.ReadAllLines(m_strLog).Select(l => Regex.Match(l, @"note (on|off) +ch 1 key (\d+) vel (\d+)"))
+                       .Where(m => m.Success).Select(m => m.Groups[1].Value + " " + m.Groups[2].Value + (m.Groups[1].Value == "on" ? " " + m.Groups[3].Value : "")).ToArray();
+        }
+
+        [Theory]
+        [InlineData(239, 100, MiddleC.C4, KeyAccidentalMark.SharpHalfSize, "ド4", 60)]       // 白鍵 15 本目の下半分
+        [InlineData(239, 100, MiddleC.C3, KeyAccidentalMark.SharpHalfSize, "ド3", 60)]
+        [InlineData(38, 60, MiddleC.C4, KeyAccidentalMark.SharpHalfSize, "ド#2", 37)]       // 最初の黒鍵
+        [InlineData(38, 60, MiddleC.C4, KeyAccidentalMark.FlatFullSize, "レ♭2", 37)]
+        [InlineData(486, 60, MiddleC.C4, KeyAccidentalMark.SharpHalfSize, "ミ6", 88)]       // 最後の白鍵の上半分
+        [InlineData(38, 100, MiddleC.C4, KeyAccidentalMark.SharpHalfSize, "", -1)]          // 白鍵の間
+        [InlineData(10, 10, MiddleC.C4, KeyAccidentalMark.SharpHalfSize, "", -1)]           // 鍵盤の外
+        public void KeyBoardClickGivesTheKeysNoteAndSoundsIt(int x, int y, MiddleC middleC, KeyAccidentalMark accidentalMark, string strNote, int nKey)
+        {
+            using (var form = new Form())
+            {
+                var box = new KeyBoardInputPictureBox { MiddleC = middleC, AccidentalMark = accidentalMark, Velocity = 200 };
+                form.Controls.Add(box);
+                string[] strNotes = Click(box, m => box.SetMidiPlayEx(ref m), x, y);
+                Assert.Equal(strNote, box.Note);
+                Assert.Equal(nKey < 0 ? new string[0] : new[] { "on " + nKey + " 127", "off " + nKey }, strNotes);
+            }
+        }
+
+        [Theory]
+        [InlineData(96, MiddleC.C4, AccidentalMarkEx.No, "ド4", 60)]                        // 中央のド (段 13)
+        [InlineData(96, MiddleC.C3, AccidentalMarkEx.No, "ド3", 60)]
+        [InlineData(101, MiddleC.C4, AccidentalMarkEx.FlatFullSize, "シ♭3", 58)]
+        [InlineData(166, MiddleC.C4, AccidentalMarkEx.SharpHalfSize, "ド#2", 37)]           // 一番下の段
+        [InlineData(31, MiddleC.C4, AccidentalMarkEx.DoubleSharp, "シx5", 85)]              // 一番上の段
+        [InlineData(180, MiddleC.C4, AccidentalMarkEx.No, "", -1)]                          // 譜表の外
+        public void ScoreClickGivesTheNoteOfTheLineWithItsAccidental(int y, MiddleC middleC, AccidentalMarkEx accidentalMarkEx, string strNote, int nKey)
+        {
+            var box = new ScoreInputPictureBox { MiddleC = middleC, AccidentalMarkEx = accidentalMarkEx };
+            string[] strNotes = Click(box, m => box.SetMidiPlayEx(ref m), 78, y);
+            Assert.Equal(strNote, box.Note);
+            Assert.Equal(nKey < 0 ? new string[0] : new[] { "on " + nKey + " 96", "off " + nKey }, strNotes);
         }
     }
 }

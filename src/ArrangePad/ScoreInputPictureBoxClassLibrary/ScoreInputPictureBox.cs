@@ -208,7 +208,7 @@ namespace ScoreInputPictureBoxClassLibrary
 
                 m_strNote = noteString.ToString();
 
-                m_nMidiNoteNo = nOctaveNumber * 12 + m_nNoteNumbers[nNoteNumber] + m_CurrentNoteBitmap.AccicentalMarkOffset;
+                m_nMidiNoteNo = (nOctaveNumber + 5 - (int)m_MiddleC) * 12 + m_nNoteNumbers[nNoteNumber] + m_CurrentNoteBitmap.AccicentalMarkOffset;
 
                 int nY = 29 + nIndexOfLine * 5 + 3;
 
@@ -278,7 +278,7 @@ namespace ScoreInputPictureBoxClassLibrary
 
                 m_strNote = noteString.ToString();
 
-                m_nMidiNoteNo = nOctaveNumber * 12 + m_nNoteNumbers[nNoteNumber] + m_CurrentNoteBitmap.AccicentalMarkOffset;
+                m_nMidiNoteNo = (nOctaveNumber + 5 - (int)m_MiddleC) * 12 + m_nNoteNumbers[nNoteNumber] + m_CurrentNoteBitmap.AccicentalMarkOffset;
 
                 if (m_nMidiNoteNo < 0)
                 {
