@@ -1,0 +1,43 @@
+#!/usr/bin/env python3
+# Stand-in for ArrangePad's web server (the update check reads
+# http://www.arrangepad.example/publish/ArrangePad.application, the ClickOnce deployment manifest).
+# It listens on 127.0.0.1 only and answers as an HTTP proxy: the program keeps its fixed addresses and is
+# pointed here by the proxy setting (http_proxy=http://127.0.0.1:PORT, or <defaultProxy> in the .exe.config).
+# It forwards nothing: a request for http://HOST/PATH is answered with the file ROOT/HOST/PATH, else 404.
+# Usage: updateserver.py [--port N] [--root DIR]   (port 0 = any free port; the port is printed first)
+import argparse
+import http.server
+import os
+import sys
+import urllib.parse
+
+here = os.path.dirname(os.path.abspath(__file__))
+ap = argparse.ArgumentParser()
+ap.add_argument("--port", type=int, default=8080)
+ap.add_argument("--root", default=os.path.join(here, "site"))
+args = ap.parse_args()
+root = os.path.abspath(args.root)
+
+
+class Handler(http.server.BaseHTTPRequestHandler):
+    def do_GET(self):
+        url = urllib.parse.urlsplit(self.path)
+        host = url.hostname or self.headers.get("Host", "").split(":")[0]
+        path = os.path.normpath(os.path.join(root, host, urllib.parse.unquote(url.path).lstrip("/")))
+        if not path.startswith(root + os.sep) or not os.path.isfile(path):
+            self.send_error(404)
+            return
+        with open(path, "rb") as f:
+            body = f.read()
+        self.send_response(200)
+        self.send_header("Content-Length", str(len(body)))
+        self.end_headers()
+        self.wfile.write(body)
+
+    def log_message(self, fmt, *a):
+        sys.stderr.write("updateserver: " + (fmt % a) + "\n")
+
+
+server = http.server.HTTPServer(("127.0.0.1", args.port), Handler)
+print(server.server_address[1], flush=True)
+server.serve_forever()
