@@ -1,6 +1,7 @@
 #!/usr/bin/env python3
-# Stand-in for ArrangePad's web server (the update check reads
-# http://www.arrangepad.example/publish/ArrangePad.application, the ClickOnce deployment manifest).
+# Stand-in for the web servers ArrangePad downloads from: the update check reads
+# http://www.arrangepad.example/publish/ArrangePad.application (the ClickOnce deployment manifest), and
+# FormInstallMuseScore downloads http://www.downloads.example/musescore/MuseScore-setup.exe (here: the score viewer stand-in).
 # It listens on 127.0.0.1 only and answers as an HTTP proxy: the program keeps its fixed addresses and is
 # pointed here by the proxy setting (http_proxy=http://127.0.0.1:PORT, or <defaultProxy> in the .exe.config).
 # It forwards nothing: a request for http://HOST/PATH is answered with the file ROOT/HOST/PATH, else 404.
