@@ -1,0 +1,13 @@
+namespace KeyBoardImageClassLibrary
+{
+    /// <summary>
+    /// 高さ 16 ピクセル、白鍵の幅 6 ピクセルの鍵盤イメージです。
+    /// </summary>
+    public class KeyBoardImageH16W6 : KeyBoardImage
+    {
+        public KeyBoardImageH16W6()
+            : base(Project.Properties.Resources.KeyBoardH16W6Bitmap, 6, KeyBoardImageType.H16W6)
+        {
+        }
+    }
+}
