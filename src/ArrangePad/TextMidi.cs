@@ -5,7 +5,6 @@ namespace ChordRichTextBoxClassLibrary
     using System.Windows.Forms;
 
     using FormExClassLibrary;
-    using HighResolutionTimerClassLibrary;
 
     /// <summary>
     /// 文字列 Midi クラス。

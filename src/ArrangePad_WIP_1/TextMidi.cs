@@ -7,7 +7,6 @@ using System.IO;
 using System.Deployment.Application;
 
 using MiddleCComboBoxClassLibrary;
-using TimeSignatureComboBoxClassLibrary;
 using DeltaTimeComboBoxClassLibrary;
 using AccompClassLibrary;
 using FormExClassLibrary;

@@ -489,8 +489,6 @@ namespace ChordRichTextBoxClassLibrary
             
             return nResult;
         }
-        
-        public ushort TimeBase { get { return m_wTimeBase; } }
 
         //================
         // メソッド（テンポ）

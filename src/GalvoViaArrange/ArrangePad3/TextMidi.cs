@@ -99,7 +99,7 @@ namespace ChordRichTextBoxClassLibrary
                 // トラックチャンクの数だけ処理を反復
                 foreach (int nTrackIndex in tracks.TrackNumbers)
                 {
-                    if (nTrackIndex != (int)Tracks.TrackNumber.ChordTrack)
+                    if (nTrackIndex != Tracks.ChordTrackNo)
                     {
                         // 対象トラック番号が記述されている文字列の配列を取得する
                         trackLines = tracks.GetTrackLines(nTrackIndex);
@@ -889,7 +889,7 @@ namespace ChordRichTextBoxClassLibrary
             CommandResult commandResult;
             int check;                                          // 判定値
 
-            if (nCurrentTrackNo != (int)Tracks.TrackNumber.ChordTrack)
+            if (nCurrentTrackNo != Tracks.ChordTrackNo)
             {
                 commandResult = SetMiddleC(richTextBox, hWnd, ref currentPlayText, ref previousPlayText, out strErrorMsg);
                 switch (commandResult)
@@ -953,7 +953,7 @@ namespace ChordRichTextBoxClassLibrary
             }
 
             // ChordTrack の場合、記述の解析は、private void SetChord () で実行
-            if (nCurrentTrackNo == (int)Tracks.TrackNumber.ChordTrack)
+            if (nCurrentTrackNo == Tracks.ChordTrackNo)
             {
                 commandResult = SetChord(richTextBox, hWnd, nTranspose, nRange, ref currentPlayText, ref previousPlayText, out strErrorMsg);
                 switch (commandResult)
@@ -994,7 +994,7 @@ namespace ChordRichTextBoxClassLibrary
             }
 
             strErrorMsg = "コマンドの記述が不正です。"
-                + ((nCurrentTrackNo == (int)Tracks.TrackNumber.ChordTrack)
+                + ((nCurrentTrackNo == Tracks.ChordTrackNo)
                             ? "ChordTrack には、コード進行の他、TONE コマンド、TEMPO コマンド、"
                                 + "チャンネルコマンド、ペダルコマンド、のみ記述できます。"
                                     : string.Empty);
