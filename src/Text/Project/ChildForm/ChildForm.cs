@@ -1054,7 +1054,8 @@ namespace ChildFormClassLibrary
 		{
 			get
 			{
-				return m_ChordRichTextBox.Font;
+				// Mono の Form のコンストラクタは、m_ChordRichTextBox を作る前に Font を読みます。
+				return m_ChordRichTextBox == null ? base.Font : m_ChordRichTextBox.Font;
 			}
 			set
 			{
