@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using Common;
-using Common.Sound.Midi;
 
 namespace MainFormClassLibrary {
     public partial class MainForm : FormExClassLibrary.FormEx {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using LicenseActivationClassLibrary;
 using SplashFormClassLibrary;
 using MainFormClassLibrary;
-using SourceMapFormClassLibrary;
 
 namespace MainClassLibrary
 {
