@@ -201,5 +201,51 @@ namespace ArrangePad.Tests
             Assert.Equal(nTimeBase, nReadTimeBase);
             Assert.Equal(strExpected, string.Join(" ", Notes(messages).Select(n => $"{n.Tick}:{n.Note}:{n.Length}:{n.Velocity}")));
         }
+
+        // 書式のコマンドは、行をまたぐ選択範囲でも、その文字だけを変える (EM_SETCHARFORMAT)
+        [Fact]
+        public void FormatCommandsChangeOnlyTheSelectedText()
+        {
+            m_Child.BodyText = "C Am7 F\nDo5 480";
+            m_Child.SelectionStart = 4;
+            m_Child.SelectionLength = 7;        // "7 F\nDo5"
+            Assert.Equal(1, m_Child.SetSelectionFontBold(true));
+            Assert.Equal(1, m_Child.SetSelectionFont(20f));
+            Assert.Equal(1, m_Child.SetSelectionFont("DejaVu Serif"));
+
+            var fonts = Enumerable.Range(0, m_Child.TextLength).Select(i =>
+            {
+                m_Child.SelectionStart = i;
+                m_Child.SelectionLength = 1;
+                return (m_Child.SelectionFont.Bold, m_Child.SelectionFont.SizeInPoints, m_Child.SelectionFont.Name);
+            }).ToArray();
+            Assert.All(fonts.Where((f, i) => i >= 4 && i < 11), f => Assert.Equal((true, 20f, "DejaVu Serif"), f));
+            Assert.All(fonts.Where((f, i) => i < 4 || i >= 11), f => Assert.False(f.Bold || f.SizeInPoints == 20f));
+        }
+
+        // 印刷 (EM_FORMATRANGE): 1 ページに入る行までを描き、次のページの先頭の文字位置を返す
+        [Fact]
+        public void PrintedPagesEndAtALineAndFollowEachOther()
+        {
+            m_Child.BodyText = string.Join("\n", Enumerable.Range(1, 120).Select(n => "C Am7 F G7 // " + n));
+            int nLength = m_Child.TextLength, nStart = 0, nPages = 0;
+            using (var bitmap = new System.Drawing.Bitmap(850, 1100))
+            using (var g = System.Drawing.Graphics.FromImage(bitmap))
+            {
+                var e = new System.Drawing.Printing.PrintPageEventArgs(g, new System.Drawing.Rectangle(100, 100, 650, 900),
+                    new System.Drawing.Rectangle(0, 0, 850, 1100), new System.Drawing.Printing.PageSettings());
+                while (nStart < nLength && nPages < 20)
+                {
+                    int nMeasured = m_Child.PrintPage(nStart, nLength, e, false);
+                    int nNext = m_Child.PrintPage(nStart, nLength, e, true);
+                    Assert.Equal(nMeasured, nNext);
+                    Assert.True(nNext > nStart && (nNext == nLength || m_Child.BodyText[nNext - 1] == '\n'), $"page {nPages}: {nStart} -> {nNext}");
+                    nStart = nNext;
+                    nPages++;
+                }
+            }
+            Assert.Equal(nLength, nStart);
+            Assert.InRange(nPages, 2, 19);
+        }
     }
 }
