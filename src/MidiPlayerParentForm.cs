@@ -87,6 +87,10 @@ namespace MidiPlayerParentFormClassLibrary
         {
             foreach (MidiPlayerForm midiPlayerForm in m_MidiPlayerForms)
             {
+                // Mono はフォントに合わせた拡大 ( InitializeComponent の中 ) でもリサイズを通知する。その時はまだ作られていない
+                if (midiPlayerForm == null)
+                    continue;
+
                 if (EnabledAccompConponents)
                 {
                     midiPlayerForm.Location = new System.Drawing.Point(0, m_AccompListView.Bottom);
