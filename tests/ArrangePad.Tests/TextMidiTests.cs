@@ -129,7 +129,7 @@ namespace ArrangePad.Tests
             try
             {
                 m_Child.MidiPlayEx = midiPlayEx;
-                m_Child.BodyText = "Track1\nTempo = 240 Tone = 12\nDo5 120 Re 120 Mi 240";
+                m_Child.BodyText = "Track1\nTempo = 240 Tone = 12\nド5 120 レ 120 ミ 240";
                 m_Child.SelectionStart = 29;       // 演奏は入力カーソルの位置 (3 行目の先頭) から
                 Assert.Equal(1, m_Child.PlayText(TimeBase.Tick480, MiddleC.C4, 0, 4));
                 // 最後のタイマー割り込みが選択位置を戻し終えるまで待つ
@@ -144,7 +144,7 @@ namespace ArrangePad.Tests
                                .Select(m => (int.Parse(m.Groups[1].Value), int.Parse(m.Groups[2].Value))).ToArray();
                 Assert.Equal(new[] { (72, 96), (72, 0), (74, 96), (74, 0), (76, 96), (76, 0) }, notes);
                 // 演奏中の音符が選択される (PostMessage 0x8001 → ChordRichTextBox の WndProc)
-                Assert.Equal(new[] { (2, 0), (2, 8), (2, 15) }, m_Selections.Where(s => s.Line == 2).Distinct().Take(3));
+                Assert.Equal(new[] { (2, 0), (2, 7), (2, 13) }, m_Selections.Where(s => s.Line == 2).Distinct().Take(3));
             }
             finally
             {
@@ -173,7 +173,8 @@ namespace ArrangePad.Tests
         [InlineData("C Am7 F G7", -1, AccidentalMark.Sharp, NotationOfFlat.Half, "B G#m7 E F#7")]
         [InlineData("C Am7 F G7", 1, AccidentalMark.Flat, NotationOfFlat.Half, "Db Bbm7 Gb Ab7")]
         [InlineData("C/E Ddim7", 3, AccidentalMark.Flat, NotationOfFlat.Half, "Eb/G Fdim7")]
-        [InlineData("Tempo = 120 Do5 480 C", 2, AccidentalMark.Sharp, NotationOfFlat.Half, "Tempo = 120 Do5 480 D")]
+        [InlineData("Tempo = 120 ド5 480 C // 歌詞", 2, AccidentalMark.Sharp, NotationOfFlat.Half, "Tempo = 120 ド5 480 D // 歌詞")]
+        [InlineData("C Am7", 1, AccidentalMark.Flat, NotationOfFlat.Full, "D♭ B♭m7")]
         public void TransposingTheTextChangesItsChords(string strText, int nTranspose, AccidentalMark accidentalMark,
             NotationOfFlat notationOfFlat, string strExpected)
         {

@@ -190,8 +190,6 @@ namespace ChordRichTextBoxClassLibrary
         {
             m_TempRichTextBox = new RichTextBox();
             m_TempRichTextBox.WordWrap = false;
-            MonoRichTextBox.CountLineEndOnce(this);
-            MonoRichTextBox.CountLineEndOnce(m_TempRichTextBox);
             m_strLastError = string.Empty;
             m_fEnabledMouseWheel = true;
             m_ImeComposition = ImeComposition.End;
