@@ -1,10 +1,17 @@
 using System;
+using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using FormErrorMsgOfExternalToolClassLibrary;
+using FormErrorMsgOfUpdateClassLibrary;
 using JtmClassLibrary;
-using LicenseKeyClassLibrary;
+using LicenseActivationClassLibrary;
 using MidiOutClassLibrary;
 using Xunit;
 
@@ -13,13 +20,13 @@ namespace ArrangePad.Tests
     // ライセンス、アップデートの確認、外部ツール (楽譜の表示)
     public class ExternalTests
     {
-        // 次に開くモーダル ダイアログが表示されたら、act を行う
-        static void WhenDialogShown(Action<Form> act)
+        // 次に開くモーダル ダイアログ (over の上に開くもの) が表示されたら、act を行う
+        static void WhenDialogShown(Action<Form> act, Form over = null)
         {
             EventHandler idle = null;
             idle = (sender, e) =>
             {
-                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && f != over);
                 if (form == null) return;
                 Application.Idle -= idle;
                 act(form);
@@ -32,15 +39,89 @@ namespace ArrangePad.Tests
             return (T)form.Controls.Find(strName, true).Single();
         }
 
-        [Fact]
-        public void EveryKeyIsRefusedAndTheProgramStaysFree()
+        [Theory]
+        [InlineData("", "ライセンスキーを入力してください。")]
+        [InlineData("ABCD-EFGH-IJKL-MNOP", "ライセンスキーが不正です。もう一度お確かめの上、再入力してください。")]
+        public void LicenceActivationRefusesTheKeyWithItsMessageAndTheProgramStaysFree(string strKey, string strExpected)
         {
-            var licenseKey = new LicenseKey();
-            Assert.False(licenseKey.Activate());
-            Assert.True(licenseKey.IsFreeVersion);
-            Assert.False(licenseKey.Activate("ABCD-EFGH-IJKL-MNOP"));
-            Assert.True(licenseKey.IsFreeVersion);
-            Assert.False(licenseKey.IsProductVersion);
+            string strMsg = null;
+            WhenDialogShown(form =>
+            {
+                Find<TextBox>(form, "m_TextBoxLicenseKeyForProductVersion").Text = strKey;
+                WhenDialogShown(box =>
+                {
+                    strMsg = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                    box.Close();
+                }, form);
+                Find<Button>(form, "m_ButtonActivateLicense").PerformClick();
+                Find<Button>(form, "m_CancelButton").PerformClick();
+            });
+            Assert.False(LicenseActivation.Activate((IWin32Window)null));
+            Assert.Equal(strExpected, strMsg.Trim());
+
+            LicenseActivation.Activate(out bool fFreeVersion);
+            Assert.True(fFreeVersion);
+        }
+
+        // 更新サーバーのスタンドイン (stubs/updateserver) が、root のファイルで答える
+        static Process StartUpdateServer(string strRoot, out int nPort)
+        {
+            string strDir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(strDir, "stubs/updateserver/updateserver.py"))) strDir = Path.GetDirectoryName(strDir);
+            Process process = Process.Start(new ProcessStartInfo("python3",
+                "\"" + Path.Combine(strDir, "stubs/updateserver/updateserver.py") + "\" --port 0 --root \"" + strRoot + "\"")
+                { UseShellExecute = false, RedirectStandardOutput = true });
+            nPort = int.Parse(process.StandardOutput.ReadLine());
+            return process;
+        }
+
+        [Theory]
+        [InlineData("99.0.0.0", "最新のアップデートが提供されています。( Ver ")]
+        [InlineData("0.0.0.0", "最新バージョンを使用しています。( Ver ")]
+        [InlineData(null, "アップデートをチェック中にエラーが発生しました。")]
+        public void UpdateCheckTellsANewerVersionFromTheServersAnswer(string strWebVersion, string strExpected)
+        {
+            string strRoot = Path.Combine(Path.GetTempPath(), "ArrangePadUpdate" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(strRoot, "www.arrangepad.example/publish"));
+            File.WriteAllText(Path.Combine(strRoot, "www.arrangepad.example/publish/ArrangePad.application"),
+                "<assembly xmlns=\"urn:schemas-microsoft-com:asm.v1\"><dependency><dependentAssembly><assemblyIdentity name=\"" +
+                Path.GetFileName(Application.ExecutablePath) + "\" version=\"" + strWebVersion + "\" /></dependentAssembly></dependency></assembly>");
+            Process server = null;
+            int nPort;
+            if (strWebVersion != null)
+            {
+                server = StartUpdateServer(strRoot, out nPort);
+            }
+            else
+            {
+                var listener = new TcpListener(IPAddress.Loopback, 0);      // 誰も待っていないポート
+                listener.Start();
+                nPort = ((IPEndPoint)listener.LocalEndpoint).Port;
+                listener.Stop();
+            }
+            IWebProxy defaultProxy = WebRequest.DefaultWebProxy;
+            try
+            {
+                WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", nPort);
+                using (var form = new FormErrorMsgOfUpdate())
+                {
+                    form.Show();
+                    Label label = Find<Label>(form, "m_LabelUpdateInfo");
+                    for (int i = 0; i < 200 && label.Text == "アップデートをチェック中..."; i++)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(50);
+                    }
+                    Assert.StartsWith(strExpected, label.Text);
+                    Assert.Equal(strWebVersion == null ? Color.Red : SystemColors.ControlText, label.ForeColor);
+                }
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = defaultProxy;
+                if (server != null) server.Kill();
+                Directory.Delete(strRoot, true);
+            }
         }
 
         [Theory]
