@@ -165,7 +165,7 @@ namespace MainFormClassLibrary
         /// <summary>
         /// 設定ファイルを置くフォルダ
         /// </summary>
-        public static string ConfigDirectory
+        private static string ConfigDirectory
         {
             get
             {

@@ -2047,7 +2047,19 @@ namespace ChildFormClassLibrary
 
 			try
 			{
-				if (Modified && formClosingEventArgs.CloseReason == CloseReason.UserClosing)
+				if (m_fFreeVersion && Modified && formClosingEventArgs.CloseReason == CloseReason.UserClosing)
+				{
+					// フリー版は保存できないので、保存せずに閉じるかどうかを確認する
+					formYesNoWarningMsgOfFreeVersion =
+						new FormYesNoWarningMsgOfFreeVersionClassLibrary.FormYesNoWarningMsgOfFreeVersion();
+					formYesNoWarningMsgOfFreeVersion.StartPosition = (MdiParent.WindowState == FormWindowState.Minimized) ?
+						FormStartPosition.CenterScreen : FormStartPosition.CenterParent;
+					if (formYesNoWarningMsgOfFreeVersion.ShowDialog(this) != DialogResult.Yes)
+					{
+						throw new UserExceptionClassLibrary.UserException(0);
+					}
+				}
+				else if (Modified && formClosingEventArgs.CloseReason == CloseReason.UserClosing)
 				{
 					formConfirmSave = new FormConfirmSaveClassLibrary.FormConfirmSave();
 
@@ -2080,7 +2092,7 @@ namespace ChildFormClassLibrary
 
 								if (SaveFile(m_SaveTextFileDialog.FileName,
 										(m_SaveTextFileDialog.FilterIndex == 1) ?
-											RichTextBoxStreamType.PlainText : RichTextBoxStreamType.RichText
+											RichTextBoxStreamType.RichText : RichTextBoxStreamType.PlainText
 										) < 0)
 								{
 									throw new UserExceptionClassLibrary.UserException(-1, LastError);

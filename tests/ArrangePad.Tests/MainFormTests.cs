@@ -1,0 +1,261 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ChildFormClassLibrary;
+using FileHistoryClassLibrary;
+using MainFormClassLibrary;
+using Xunit;
+
+namespace ArrangePad.Tests
+{
+    // メインウインドウ: メニューの項目を PerformClick して、プログラムと同じ組み立ての MainForm を動かす
+    public class MainFormTests : IDisposable
+    {
+        readonly string m_strDirectory;
+        readonly MainForm m_MainForm;
+
+        public MainFormTests()
+        {
+            m_strDirectory = Path.Combine(Path.GetTempPath(), "MainFormTests" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(m_strDirectory);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", m_strDirectory);   // 設定ファイルはここに
+            // プログラムと同じく、バックグラウンドの処理 ( MIDI ファイルの作成 ) の完了をこのスレッドで受ける
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+
+            m_MainForm = new MainForm() { Args = new string[0], FreeVersion = false };
+            m_MainForm.Show();
+            Application.DoEvents();
+        }
+
+        public void Dispose()
+        {
+            foreach (Form form in m_MainForm.MdiChildren)
+            {
+                (form as ChildForm)?.Reset();
+            }
+            m_MainForm.Close();
+            m_MainForm.Dispose();
+            Directory.Delete(m_strDirectory, true);
+        }
+
+        ToolStripItem Item(string strName)
+        {
+            return (ToolStripItem)typeof(MainForm).GetField(strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m_MainForm);
+        }
+
+        ChildForm Document { get { return m_MainForm.ActiveChildForm; } }
+
+        // click の間に開くモーダル ダイアログを、開いた順に act で操作する ( タイマーはどのメッセージ ループでも動く )
+        static List<Form> WithDialogs(Action click, params Action<Form>[] acts)
+        {
+            var dialogs = new List<Form>();
+            using (var timer = new Timer() { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !dialogs.Contains(f));
+                    if (form == null) return;
+                    dialogs.Add(form);
+                    acts[Math.Min(dialogs.Count, acts.Length) - 1](form);
+                };
+                timer.Start();
+                click();
+            }
+            return dialogs;
+        }
+
+        // Mono のファイル ダイアログにファイル名を入れて、保存 / 開く のボタンを押す
+        static Action<Form> FileDialog(string strFileName)
+        {
+            return form =>
+            {
+                List<Control> controls = All(form).ToList();
+                controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ElementAt(1).Text = strFileName;
+                controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+            };
+        }
+
+        static Action<Form> Answer(DialogResult dialogResult)
+        {
+            return form => form.DialogResult = dialogResult;
+        }
+
+        static IEnumerable<Control> All(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in All(child))
+                {
+                    yield return grandChild;
+                }
+            }
+        }
+
+        static void WaitFor(Func<bool> condition)
+        {
+            DateTime timeOut = DateTime.Now.AddSeconds(30);
+            while (!condition() && DateTime.Now < timeOut)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.True(condition());
+        }
+
+        [Fact]
+        public void NewDocumentTypedSavedAsAndOpenedAgain()
+        {
+            string strFileName = Path.Combine(m_strDirectory, "song.rtf");
+
+            WithDialogs(() => Item("m_MenuCreateNewFileItemInMainMenuStrip").PerformClick(), wizard =>
+            {
+                ((RadioButton)wizard.Controls.Find("m_RadioButtonCreateEmptyFile", true).Single()).Checked = true;
+                wizard.DialogResult = DialogResult.OK;
+            });
+            Assert.Equal(2, m_MainForm.MdiChildren.Length);
+            Assert.Equal("無題2", Document.Caption);
+
+            Document.SelectedText = "C G Am F";
+            Assert.True(Document.Modified);
+            WithDialogs(() => Item("m_SaveAsMenuItemInMainMenuStrip").PerformClick(), FileDialog(strFileName));
+            Assert.True(File.Exists(strFileName));
+            Assert.Equal(("song.rtf", false), (Document.Caption, Document.Modified));
+
+            Item("m_MenuItemCloseAllWindowInMainMenuStrip").PerformClick();
+            Assert.Empty(m_MainForm.MdiChildren);
+
+            WithDialogs(() => Item("m_OpenMenuItemInMainMenuStrip").PerformClick(), FileDialog(strFileName));
+            Assert.Equal(("C G Am F", "song.rtf", strFileName), (Document.BodyText.TrimEnd('\n'), Document.Caption, Document.FileName));
+            Assert.Equal(strFileName, Item("m_MenuItemFilesHistoryInMainMenuStrip") is ToolStripMenuItem history ? history.DropDownItems[0].Tag : null);
+        }
+    
+        T Field<T>(object target, string strName)
+        {
+            return (T)target.GetType().GetField(strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        [Fact]
+        public void FindThenReplaceAllInTheActiveDocument()
+        {
+            Document.BodyText = "C G Am F G";
+            Document.SelectionStart = 0;
+
+            Item("m_FindMenuItemInMainMenuStrip").PerformClick();
+            Form findForm = Field<Form>(m_MainForm, "m_FindForm");
+            Assert.True(findForm.Visible);
+            Field<ComboBox>(findForm, "m_ComboBoxStringToFind").Text = "G";
+            Field<Button>(findForm, "m_FindNextButton").PerformClick();
+            Assert.Equal((2, 1), (Document.SelectionStart, Document.SelectionLength));
+
+            Document.SelectionStart = 0;
+            Document.SelectionLength = 0;
+            Item("m_ReplaceMenuItemInMainMenuStrip").PerformClick();
+            Form replaceForm = Field<Form>(m_MainForm, "m_ReplaceForm");
+            Assert.False(findForm.Visible);
+            Field<ComboBox>(replaceForm, "m_ComboBoxStringToFind").Text = "G";
+            Field<ComboBox>(replaceForm, "m_ComboBoxStringToReplace").Text = "G7";
+            Field<Button>(replaceForm, "m_ReplaceButton").PerformClick();
+            Field<Button>(replaceForm, "m_ReplaceButton").PerformClick();
+            Assert.Equal("C G7 Am F G7", Document.BodyText);
+        }
+
+        [Fact]
+        public void UndoTakesBackWhatWasTyped()
+        {
+            Document.SelectedText = "C G";
+            Assert.True(Item("m_UndoMenuItemInMainMenuStrip").Enabled);
+            Item("m_UndoMenuItemInMainMenuStrip").PerformClick();
+            Assert.Equal("", Document.BodyText);
+        }
+
+        [Fact]
+        public void TransposeUpTwoSemitonesRaisesEveryChord()
+        {
+            Document.BodyText = "C G Am F ";
+            Item("m_Sharp2MenuItemInMainMenuStrip").PerformClick();
+            Assert.Equal("D A Bm G", Document.BodyText.Trim());
+        }
+
+        [Fact]
+        public void RuledLinesAreInsertedAtTheCaret()
+        {
+            Document.BodyText = "C G";
+            Document.SelectionStart = 1;
+            Item("m_MenuItemRuledVerticalLineInMainMenuStrip").PerformClick();
+            Item("m_ButtonRuledCrossLineInFormatToolStrip").PerformClick();
+            Assert.Equal("C│┼ G", Document.BodyText);
+        }
+
+        [Fact]
+        public void MidiMenuCreatesAnSmfOfTheText()
+        {
+            string strSmfName = Path.Combine(m_strDirectory, "song.mid");
+
+            Document.BodyText = "Track1\nド4 480 レ 480 ミ 960";
+            WithDialogs(() =>
+            {
+                Item("m_MenuItemCreateSmfInMainMenuStrip").PerformClick();
+                WaitFor(() => Item("m_MenuItemCreateSmfInMainMenuStrip").Enabled);
+            }, FileDialog(strSmfName), Answer(DialogResult.OK));
+
+            var reader = new SmfClassLibrary.SmfReader();
+            Assert.Equal(1, reader.Open(strSmfName));
+            var melody = reader.MidiMessages.OfType<SmfClassLibrary.NoteOnMessage>()
+                .Where(m => m.Status == 0x91 && m.Data2 > 0).Select(m => (m.Tick, m.Data1)).ToArray();
+            reader.Close();
+            Assert.Equal(new[] { (0ul, (byte)60), (480ul, (byte)62), (960ul, (byte)64) }, melody);
+        }
+
+        [Fact]
+        public void FreeVersionRefusesToSave()
+        {
+            m_MainForm.FreeVersion = true;
+            Document.SelectedText = "C";
+
+            List<Form> dialogs = WithDialogs(() => Item("m_SaveAsMenuItemInMainMenuStrip").PerformClick(), Answer(DialogResult.OK));
+            Assert.Equal("FormErrorMsgOfFreeVersion", dialogs.Single().GetType().Name);
+            Assert.Empty(Directory.GetFiles(m_strDirectory, "*.rtf"));
+        }
+
+        // 変更された文書を閉じる時: EX版は保存するかを、フリー版は保存せずに閉じるかをたずねる
+        [Theory]
+        [InlineData(false, "FormConfirmSave", DialogResult.Cancel, DialogResult.No)]
+        [InlineData(true, "FormYesNoWarningMsgOfFreeVersion", DialogResult.No, DialogResult.Yes)]
+        public void ClosingAChangedDocumentAsks(bool fFreeVersion, string strDialog, DialogResult keep, DialogResult close)
+        {
+            m_MainForm.FreeVersion = fFreeVersion;
+            Document.SelectedText = "C";
+
+            List<Form> dialogs = WithDialogs(() => Item("m_MenuItemCloseAllWindowInMainMenuStrip").PerformClick(), Answer(keep));
+            Assert.Equal(strDialog, dialogs.Single().GetType().Name);
+            Assert.Single(m_MainForm.MdiChildren);
+
+            WithDialogs(() => Item("m_MenuItemCloseAllWindowInMainMenuStrip").PerformClick(), Answer(close));
+            Assert.Empty(m_MainForm.MdiChildren);
+            Assert.Empty(Directory.GetFiles(m_strDirectory, "*.rtf"));
+        }
+
+        [Fact]
+        public void FileHistoryKeepsTheNewestFirstUpToItsLength()
+        {
+            var menuItem = new ToolStripMenuItem();
+            var fileHistory = new FileHistory(menuItem, (sender, e) => { });
+            Func<object[]> files = () => menuItem.DropDownItems.Cast<ToolStripItem>().Select(item => item.Tag).ToArray();
+
+            foreach (string strFileName in new[] { "a.rtf", "b.rtf", "c.rtf", "A.RTF" })
+            {
+                fileHistory.Add(strFileName);
+            }
+            Assert.Equal(new object[] { "A.RTF", "c.rtf", "b.rtf" }, files());
+
+            fileHistory.MaxItems = 2;
+            Assert.Equal(new object[] { "A.RTF", "c.rtf" }, files());
+            fileHistory.Clear();
+            Assert.Equal((0, false), (files().Length, menuItem.Enabled));
+        }
+    }
+}
