@@ -271,9 +271,9 @@ namespace FindFormClassLibrary {
 			//
 			this.m_GroupBoxDirection.Controls.Add(this.m_RadioButtonFindUpward);
 			this.m_GroupBoxDirection.Controls.Add(this.m_RadioButtonFindDownward);
-			this.m_GroupBoxDirection.Location = new System.Drawing.Point(234, 56);
+			this.m_GroupBoxDirection.Location = new System.Drawing.Point(214, 56);
 			this.m_GroupBoxDirection.Name = "m_GroupBoxDirection";
-			this.m_GroupBoxDirection.Size = new System.Drawing.Size(150, 48);
+			this.m_GroupBoxDirection.Size = new System.Drawing.Size(170, 48);
 			this.m_GroupBoxDirection.TabIndex = 4;
 			this.m_GroupBoxDirection.TabStop = false;
 			this.m_GroupBoxDirection.Text = "検索する方向";
@@ -292,7 +292,7 @@ namespace FindFormClassLibrary {
 			//
 			this.m_RadioButtonFindDownward.AutoSize = true;
 			this.m_RadioButtonFindDownward.Checked = true;
-			this.m_RadioButtonFindDownward.Location = new System.Drawing.Point(76, 20);
+			this.m_RadioButtonFindDownward.Location = new System.Drawing.Point(88, 20);
 			this.m_RadioButtonFindDownward.Name = "m_RadioButtonFindDownward";
 			this.m_RadioButtonFindDownward.TabIndex = 1;
 			this.m_RadioButtonFindDownward.TabStop = true;

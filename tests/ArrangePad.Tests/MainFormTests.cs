@@ -139,7 +139,7 @@ namespace ArrangePad.Tests
         }
 
         [Fact]
-        public void FindThenReplaceAllInTheActiveDocument()
+        public void FindThenReplaceInTheActiveDocument()
         {
             Document.BodyText = "C G Am F G";
             Document.SelectionStart = 0;
@@ -175,9 +175,9 @@ namespace ArrangePad.Tests
         [Fact]
         public void TransposeUpTwoSemitonesRaisesEveryChord()
         {
-            Document.BodyText = "C G Am F ";
+            Document.BodyText = "C G Am F";
             Item("m_Sharp2MenuItemInMainMenuStrip").PerformClick();
-            Assert.Equal("D A Bm G", Document.BodyText.Trim());
+            Assert.Equal("D A Bm G", Document.BodyText.TrimEnd('\n'));
         }
 
         [Fact]
