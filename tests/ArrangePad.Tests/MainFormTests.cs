@@ -132,6 +132,16 @@ namespace ArrangePad.Tests
             Assert.Equal(("C G Am F", "song.rtf", strFileName), (Document.BodyText.TrimEnd('\n'), Document.Caption, Document.FileName));
             Assert.Equal(strFileName, Item("m_MenuItemFilesHistoryInMainMenuStrip") is ToolStripMenuItem history ? history.DropDownItems[0].Tag : null);
         }
+
+        [Fact]
+        public void TextFileOpensWithItsLines()
+        {
+            string strFileName = Path.Combine(m_strDirectory, "song.txt");
+            File.WriteAllText(strFileName, "Tempo = 120\nTrack1\nド4 480 レ 480\n");
+            WithDialogs(() => Item("m_OpenMenuItemInMainMenuStrip").PerformClick(), FileDialog(strFileName));
+            Assert.Equal(("Tempo = 120\nTrack1\nド4 480 レ 480\n", "song.txt"), (Document.BodyText, Document.Caption));
+            Assert.Equal(RichTextBoxStreamType.PlainText, Document.RichTextBoxStreamType);
+        }
     
         T Field<T>(object target, string strName)
         {
