@@ -1,5 +1,5 @@
 // stubs/winforms: Mono の System.Windows.Forms.dll の RichTextBox を Windows のリッチエディットと同じに直した版を
-// 作るツール (ビルド時に実行)。Mono 6.8 の RichTextBox には ArrangePad の動作を変える違いが 3 つあります。
+// 作るツール (ビルド時に実行)。Mono 6.8 の RichTextBox には ArrangePad の動作を変える違いが 5 つあります。
 // 1. RTF を書き出すとき U+00FF より大きい文字 (かな、漢字、"♭" など) を "\'30C9" のような 4 桁の \' エスケープに
 //    するため、読み戻すと別の文字になる (Windows は \uN? と書き、Mono の RTF 読み込みも \uN? を扱える)。
 //    ArrangePad は演奏・移調・置換・コードのフォント設定で本文を RTF でコピーするので、日本語が壊れる。
@@ -8,11 +8,16 @@
 // 3. Rtf に RTF でない文字列を設定しても例外にならず、RTF として読んで改行や日本語を失う (Windows は "{\rtf" で
 //    始まらない文字列を ArgumentException にする)。ArrangePad はファイルをまず RTF として読み、例外になれば
 //    テキストファイルとして読み直すので、テキストファイルが 1 行の壊れた文字列になる。
+// 4. Find(string, int, int, RichTextBoxFinds) が見つけた文字列を選択しない (Windows は NoHighlight の指定がなければ
+//    選択する)。ArrangePad の「すべて置換」は選択範囲の後ろから次を検索するので、同じ位置を検索し続けて終わらない。
+// 5. 入力カーソルが最後の空の行 (本文の末尾の改行の後) にあると、SelectAll が何も選択しない (Document.SetSelectionEnd が
+//    選択の終わりが始まりと同じかを、始まりの行ではなく今の終わりの行と比べる)。ArrangePad の「すべて置換」と移調は
+//    SelectAll した本文を SelectedRtf で置き換えるので、元の本文が残り、その先頭に新しい本文が挿入される。
 // このツールは Mono 自身の System.Windows.Forms.dll を Mono.Cecil で読み、RichTextBox.EmitEscapedUnicode が
 // "\uN?" (N は 10 進の文字コード) を書くように、RichTextBox のコンストラクタが CRLFSize を 0 にするように、
-// Rtf の設定が "{\rtf" で始まらない文字列を ArgumentException にするように命令を直して、引数のファイルに
-// 書き出します。winforms.targets がそれを ArrangePad.dll の横に置き、Mono はフレームワークのものの代わりに
-// それを読み込みます (テストでは MONO_PATH で)。
+// Rtf の設定が "{\rtf" で始まらない文字列を ArgumentException にするように、Find が見つけた文字列を選択するように、
+// SetSelectionEnd が始まりの行と比べるように命令を直して、引数のファイルに書き出します。winforms.targets がそれを ArrangePad.dll の横に置き、Mono は
+// フレームワークのものの代わりにそれを読み込みます (テストでは MONO_PATH で)。
 using System.Linq;
 using Mono.Cecil;
 using Mono.Cecil.Cil;
@@ -59,6 +64,32 @@ static class RichTextBoxPatch
         il.InsertBefore(first, il.Create(OpCodes.Ldstr, "File format is not valid."));
         il.InsertBefore(first, il.Create(OpCodes.Newobj, module.ImportReference(typeof(System.ArgumentException).GetConstructor(new[] { typeof(string) }))));
         il.InsertBefore(first, il.Create(OpCodes.Throw));
+
+        // 4. Find(string, int, int, RichTextBoxFinds) の見つかった場合の return の前:
+        //    if ((options & RichTextBoxFinds.NoHighlight) == 0) Select(nIndex, str.Length);
+        MethodDefinition find = richTextBox.Methods.First(m => m.Name == "Find" && m.Parameters.Count == 4 && m.Parameters[0].ParameterType.Name == "String");
+        il = find.Body.GetILProcessor();
+        var index = new VariableDefinition(module.TypeSystem.Int32);
+        find.Body.Variables.Add(index);
+        Instruction found = find.Body.Instructions.First(i => i.Operand is MethodReference m && m.Name == "LineTagToCharIndex").Next;     // ret
+        Instruction load = il.Create(OpCodes.Ldloc, index);
+        il.InsertBefore(found, il.Create(OpCodes.Stloc, index));
+        il.InsertBefore(found, il.Create(OpCodes.Ldarg_S, find.Parameters[3]));
+        il.InsertBefore(found, il.Create(OpCodes.Ldc_I4_8));        // RichTextBoxFinds.NoHighlight
+        il.InsertBefore(found, il.Create(OpCodes.And));
+        il.InsertBefore(found, il.Create(OpCodes.Brtrue, load));
+        il.InsertBefore(found, il.Create(OpCodes.Ldarg_0));
+        il.InsertBefore(found, il.Create(OpCodes.Ldloc, index));
+        il.InsertBefore(found, il.Create(OpCodes.Ldarg_1));
+        il.InsertBefore(found, il.Create(OpCodes.Callvirt, module.ImportReference(typeof(string).GetMethod("get_Length"))));
+        il.InsertBefore(found, il.Create(OpCodes.Callvirt, module.GetType("System.Windows.Forms.TextBoxBase").Methods.First(m => m.Name == "Select" && m.Parameters.Count == 2)));
+        il.InsertBefore(found, load);
+
+        // 5. SetSelectionEnd の先頭: if (end == selection_end.line && end_pos == selection_start.pos) → selection_start.line
+        TypeDefinition document = module.GetType("System.Windows.Forms.Document");
+        MethodDefinition setSelectionEnd = document.Methods.First(m => m.Name == "SetSelectionEnd" && m.Parameters.Count == 3 && m.Parameters[0].ParameterType.Name == "Line");
+        Instruction selectionEnd = setSelectionEnd.Body.Instructions.First(i => i.Operand is FieldReference f && f.Name == "selection_end");
+        selectionEnd.Operand = document.Fields.First(f => f.Name == "selection_start");
 
         module.Write(args[0]);
         return 0;

@@ -173,6 +173,21 @@ namespace ArrangePad.Tests
             Assert.Equal("C G7 Am F G7", Document.BodyText);
         }
 
+        // すべて置換: 作業用の RichTextBox の Find は Windows と同じく見つけた文字列を選択して先へ進み、
+        // 入力カーソルが末尾の改行の後にあっても SelectAll した本文全体を置き換える
+        [Fact]
+        public void ReplaceAllReplacesEveryMatch()
+        {
+            Document.BodyText = "C G Am F G\nG7 C G\n";
+            Document.SelectionStart = Document.TextLength;
+            Item("m_ReplaceMenuItemInMainMenuStrip").PerformClick();
+            Form replaceForm = Field<Form>(m_MainForm, "m_ReplaceForm");
+            Field<ComboBox>(replaceForm, "m_ComboBoxStringToFind").Text = "G";
+            Field<ComboBox>(replaceForm, "m_ComboBoxStringToReplace").Text = "G7";
+            WithDialogs(() => Field<Button>(replaceForm, "m_ButtonReplaceAll").PerformClick(), Answer(DialogResult.OK));   // 「4 件の項目を置換しました。」
+            Assert.Equal("C G7 Am F G7\nG77 C G7", Document.BodyText.TrimEnd('\n'));
+        }
+
         [Fact]
         public void UndoTakesBackWhatWasTyped()
         {
