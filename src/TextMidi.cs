@@ -473,7 +473,7 @@ namespace ChordRichTextBoxClassLibrary
                       ref fBackSwingSpecified, ref fBackSwing, ref fSwingRateSpecified, ref fSwingRate,
                       out strErrorMsg);
                     
-                    if(paramOfNote == ParamOfNote.Unknown)
+                    if(paramOfNote == ParamOfNote.Error)
                     {
                       throw new UserExceptionClassLibrary.UserException(-1, j, strErrorMsg);
                     }

@@ -1330,7 +1330,7 @@ namespace MainFormClassLibrary
 
             if (childForm != null)
             {
-                StopAll();
+                StopAll(childForm);
                 childForm.PlayText(TimeBase, MiddleC, Transpose, m_OptionForm.Range);
             }
         }
@@ -1344,19 +1344,20 @@ namespace MainFormClassLibrary
 
             if (childForm != null)
             {
-                StopAll();
+                StopAll(childForm);
                 childForm.PlayChord(fArpeggio);
             }
         }
 
         /// <summary>
-        /// すべての文書の再生を停止します。
+        /// すべての文書の再生を停止します ( exceptChildForm を除く。ChildForm.Stop は入力カーソルを前回の再生の開始位置に
+        /// 戻すので、これからカーソルの位置から再生する文書には呼びません )。
         /// </summary>
-        private void StopAll()
+        private void StopAll(ChildForm exceptChildForm = null)
         {
             foreach (Form form in MdiChildren)
             {
-                if (form is ChildForm)
+                if (form is ChildForm && form != exceptChildForm)
                 {
                     ((ChildForm)form).Stop();
                 }

@@ -215,6 +215,31 @@ namespace ArrangePad.Tests
             Assert.Equal("C│┼ G", Document.BodyText);
         }
 
+        // テキストの再生は入力カーソルの位置 (そのトラック) から: 再生の前に止める文書に、再生する文書は含めない
+        // (ChildForm.Stop は入力カーソルを前回の再生の開始位置、初めは先頭に戻す)。カーソルの前の音符から
+        // オクターブを読み、その後の音符 ( パラメータでない単語 ) で読み終える
+        [Fact]
+        public void PlayTextPlaysFromTheCaret()
+        {
+            string strLog = Path.Combine(m_strDirectory, "midi.log");
+            Environment.SetEnvironmentVariable("ARRANGEPAD_MIDI_LOG", strLog);
+            try
+            {
+                Document.BodyText = "// 曲\nTrack1\nド4 120 レ 120 ミ 120";
+                Document.SelectionStart = 19;       // 3 行目の "レ"
+                WithDialogs(() => Item("m_MenuItemPlayTextInMainMenuStrip").PerformClick(), Answer(DialogResult.OK));
+                // 最後のタイマー割り込みが選択位置を戻し終えるまで待つ
+                WaitFor(() => !Document.IsPlaying && Document.SelectionStart == 19);
+                for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("ARRANGEPAD_MIDI_LOG", null);
+            }
+            Assert.Equal(new[] { "key 62 vel 96", "key 64 vel 96" },
+                File.ReadAllLines(strLog).Where(l => l.Contains("note on")).Select(l => l.Substring(l.IndexOf("key "))));
+        }
+
         [Fact]
         public void MidiMenuCreatesAnSmfOfTheText()
         {
