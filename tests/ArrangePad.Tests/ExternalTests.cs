@@ -8,16 +8,25 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using AccompClassLibrary;
+using ChildFormClassLibrary;
+using DeltaTimeComboBoxClassLibrary;
 using FormErrorMsgOfExternalToolClassLibrary;
 using FormErrorMsgOfUpdateClassLibrary;
 using JtmClassLibrary;
+using FormExClassLibrary;
 using LicenseActivationClassLibrary;
+using MiddleCComboBoxClassLibrary;
 using MidiOutClassLibrary;
+using MidiPlayerParentFormClassLibrary;
+using MidiPlayExClassLibrary;
+using SaveSmfDialogClassLibrary;
 using Xunit;
 
 namespace ArrangePad.Tests
 {
-    // ライセンス、アップデートの確認、外部ツール (楽譜の表示)
+    // ライセンス、アップデートの確認、外部ツール (楽譜の表示)。MIDI プレイヤーは MIDI デバイス (stubs/winmm) を使う。
+    [Collection("MidiDevice")]
     public class ExternalTests
     {
         // 次に開くモーダル ダイアログ (over の上に開くもの) が表示されたら、act を行う
@@ -63,13 +72,19 @@ namespace ArrangePad.Tests
             Assert.True(fFreeVersion);
         }
 
+        // stubs/ のスタンドイン
+        static string Stub(string strPath)
+        {
+            string strDir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(strDir, "stubs", strPath))) strDir = Path.GetDirectoryName(strDir);
+            return Path.Combine(strDir, "stubs", strPath);
+        }
+
         // 更新サーバーのスタンドイン (stubs/updateserver) が、root のファイルで答える
         static Process StartUpdateServer(string strRoot, out int nPort)
         {
-            string strDir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(strDir, "stubs/updateserver/updateserver.py"))) strDir = Path.GetDirectoryName(strDir);
             Process process = Process.Start(new ProcessStartInfo("python3",
-                "\"" + Path.Combine(strDir, "stubs/updateserver/updateserver.py") + "\" --port 0 --root \"" + strRoot + "\"")
+                "\"" + Stub("updateserver/updateserver.py") + "\" --port 0 --root \"" + strRoot + "\"")
                 { UseShellExecute = false, RedirectStandardOutput = true });
             nPort = int.Parse(process.StandardOutput.ReadLine());
             return process;
@@ -144,6 +159,73 @@ namespace ArrangePad.Tests
             }
             Assert.False(fDispByMuseScoreEnabled);
             Assert.Equal("楽譜を表示するための外部ツールが設定されていません。", strMsg);
+        }
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void ShowScoreHandsTheArrangementToTheScoreViewerOrShowsTheError(bool fViewerExists)
+        {
+            string strDir = Path.Combine(Path.GetTempPath(), "ArrangePadScore" + Guid.NewGuid().ToString("N"));
+            string strLog = Path.Combine(strDir, "scoreviewer.log");
+            Directory.CreateDirectory(strDir);
+            Environment.SetEnvironmentVariable("SCOREVIEWER_LOG", strLog);
+            SynchronizationContext savedContext = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            var parent = new FormEx { IsMdiContainer = true };
+            var child = new ChildForm();
+            var midiPlayEx = new MidiPlayEx();
+            var saveSmfDialog = new SaveSmfDialog();
+            try
+            {
+                // 文書のコードトラックから、アレンジ (コードのみ) の一時 SMF を作る
+                parent.Show();
+                child.Show(parent);
+                CreateSmfWorkCompletedEventArgs completed = null;
+                parent.MdiChildCreateSmfWorkCompleted += (sender, e) => completed = e;
+                child.BodyText = "Track1\nDo5 1920\nChordTrack\nC 1920";
+                Assert.Equal(1, child.CreateSmf(string.Empty, MusicalTime.QuadrupleTime, "コードのみ", new AccompChordItemChordOnly(), TimeBase.Tick480, MiddleC.C4, 0));
+                for (int i = 0; i < 1000 && completed == null; i++) { Application.DoEvents(); Thread.Sleep(10); }
+
+                using (var player = new MidiPlayerParentForm(ref midiPlayEx, ref saveSmfDialog))
+                {
+                    player.DispScoreTool = fViewerExists ? Stub("scoreviewer/scoreviewer") : Path.Combine(strDir, "mscore");
+                    player.Show(parent, "曲", completed.SmfNames.Where(f => f.Length > 0).ToArray(), "コードのみ");
+                    string strMsg = null;
+                    if (!fViewerExists)
+                    {
+                        WhenDialogShown(form =>
+                        {
+                            strMsg = Find<Label>(form, "m_LabelErrorMsgOfExternalTool").Text;
+                            Find<Button>(form, "m_CancelButton").PerformClick();
+                        });
+                    }
+                    Find<Button>(player, "m_ButtonDispScore").PerformClick();
+                    for (int i = 0; i < 500 && fViewerExists && !File.Exists(strLog); i++) { Application.DoEvents(); Thread.Sleep(10); }
+
+                    if (fViewerExists)
+                    {
+                        // 楽譜ツールに渡されるのは、一時ファイルの先頭 "tsmf" を除いた SMF
+                        Assert.Equal(new[] { Path.Combine(Path.GetTempPath(), "曲(コードのみ)(1).mid"), "MThd" },
+                            File.ReadAllText(strLog).TrimEnd('\n').Split('\t').Where((x, i) => i != 1));
+                    }
+                    else
+                    {
+                        Assert.Equal("楽譜を表示するための外部ツールが見つかりません。" + Environment.NewLine + Path.Combine(strDir, "mscore"), strMsg);
+                        Assert.False(File.Exists(strLog));
+                    }
+                }
+            }
+            finally
+            {
+                midiPlayEx.Dispose();
+                child.Reset();
+                parent.Close();
+                parent.Dispose();
+                SynchronizationContext.SetSynchronizationContext(savedContext);
+                Environment.SetEnvironmentVariable("SCOREVIEWER_LOG", null);
+                Directory.Delete(strDir, true);
+            }
         }
 
         // J-Total Music のコード譜ページ (WebBrowser の文書から読んだ内容)
