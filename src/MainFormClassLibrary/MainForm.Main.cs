@@ -1376,6 +1376,12 @@ namespace MainFormClassLibrary
                 {
                     throw new UserException(0);
                 }
+                // コードトラックのある文書は、アレンジの候補を作って MIDI プレイヤーに並べる ( 保存はプレイヤーから )
+                if (childForm.ContainsChordTrack())
+                {
+                    CreateSmf(childForm, string.Empty);
+                    throw new UserException(0);
+                }
                 if (m_SaveSmfDialog.ShowDialog(this, childForm) != DialogResult.OK)
                 {
                     throw new UserException(0);

@@ -14,6 +14,7 @@ using FormErrorMsgOfFreeVersionClassLibrary;
 using FormExClassLibrary;
 using FormKeyBoardInputClassLibrary;
 using FormScoreInputClassLibrary;
+using MainFormClassLibrary;
 using MiddleCComboBoxClassLibrary;
 using MidiPlayerFormClassLibrary;
 using MidiPlayerParentFormClassLibrary;
@@ -77,7 +78,7 @@ namespace ArrangePad.Tests
                 typeof(Control).GetMethod(strName, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
         }
 
-        // 出てきたモーダルウインドウに人の代わりに答える: メッセージボックスと無料版の案内は文を記録して閉じ、
+        // 出てきたモーダルウインドウに人の代わりに答える: メッセージボックスは文を記録して「はい」、無料版の案内は記録して閉じ、
         // 保存のダイアログは示されたファイル名のまま「Save」を押す
         void AnswerDialogs(Action action)
         {
@@ -90,7 +91,7 @@ namespace ArrangePad.Tests
                         if (form.GetType().Name == "MessageBoxForm")
                         {
                             m_Dialogs.Add(Field<string>(form, "msgbox_text").Trim());     // Mono は文の後に空白を足す
-                            form.Close();
+                            form.DialogResult = DialogResult.Yes;
                         }
                         else if (form is FormErrorMsgOfFreeVersion)
                         {
@@ -238,6 +239,37 @@ namespace ArrangePad.Tests
             Assert.Equal((4, 480), (smfReader.TrackCount, smfReader.TimeBase));
             smfReader.Close();
             Assert.All(strTempSmfs, f => Assert.False(File.Exists(f)));     // 閉じると一時ファイルは消される
+        }
+
+        [Fact]
+        public void MidiMenuOnATextWithAChordTrackLinesUpArrangementsInThePlayer()
+        {
+            // メインウインドウ (設定ファイルは一時フォルダ) の「MIDI ファイルを作成」: コードトラックがあれば保存先は聞かず、
+            // ツールバーのアレンジスタイルで作った候補を MIDI プレイヤーに並べる
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", m_strDir);
+            var mainForm = new MainForm { Args = new string[0], FreeVersion = true };
+            try
+            {
+                mainForm.Show();
+                mainForm.ActiveChildForm.BodyText = "Track1\nDo5 1920\nChordTrack\nC 1920";
+                var player = Field<MidiPlayerParentForm>(mainForm, "m_MidiPlayerParentForm");
+                ListView accompListView = Field<ListView>(player, "m_AccompListView");
+                AnswerDialogs(() =>
+                {
+                    Field<ToolStripMenuItem>(mainForm, "m_MenuItemCreateSmfInMainMenuStrip").PerformClick();
+                    Pump(() => accompListView.Items.Count > 0);
+                });
+                Assert.Empty(m_Dialogs);
+                Assert.True(player.Visible);
+                Assert.StartsWith("無題1(アルペジオ1)(1)", accompListView.Items[0].Text);
+            }
+            finally
+            {
+                mainForm.ActiveChildForm.Reset();
+                AnswerDialogs(() => mainForm.Close());      // 保存していないアレンジがあるので終了の確認に「はい」
+                mainForm.Dispose();
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
+            }
         }
 
         [Fact]
