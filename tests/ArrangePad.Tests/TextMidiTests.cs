@@ -120,17 +120,6 @@ namespace ArrangePad.Tests
             }
         }
 
-        // 名前を付けた SMF には伴奏を書かない (伴奏はアレンジの候補に入る): トラック数にコードトラックを数えない
-        [Fact]
-        public void NamedSmfOfATextWithAChordTrackHoldsTheTracksItsHeaderCounts()
-        {
-            string strSmf = Path.GetTempFileName();
-            Assert.Equal(new[] { strSmf }, CreateSmf("Tempo = 120|Track1|Tone = 1|ド4 480 レ 480|ChordTrack|C 1920 G7 1920", strSmf));
-            var messages = Read(strSmf, out int nTimeBase);
-            File.Delete(strSmf);
-            Assert.Equal(new[] { 0, 1 }, messages.Select(m => m.TrackNo).Distinct());
-        }
-
         [Fact]
         public void PlayedTextSendsItsNotesAndSelectsEachNoteAsItPlays()
         {

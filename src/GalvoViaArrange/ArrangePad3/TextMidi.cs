@@ -644,7 +644,7 @@ namespace ChordRichTextBoxClassLibrary
 
                         // ヘッダチャンクを書き込む
                         if (smfWriter2.WriteHeaderChunk(1,
-                            (ushort)(tracks.Count + 1 - nTotalEmptyTrackCount - (tracks.ContainsChordTrackInTrackNumbers() ? 1 : 0)),   // コードトラックは書き込まない
+                            (ushort)(tracks.Count + 1 - nTotalEmptyTrackCount),
                             (ushort)((0 < m_wTimeBase) ? m_wTimeBase : (ushort)createSmfArg.TimeBase)) < 0)
                         {
                             throw new UserException(-1,
