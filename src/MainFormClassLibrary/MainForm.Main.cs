@@ -292,6 +292,8 @@ namespace MainFormClassLibrary
                 }
                 Activate();
             }
+            // 起動時のアップデートの確認 ( メインウインドウが表示されてから )
+            BeginInvoke(new Action<bool>(CheckForUpdate), true);
         }
 
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
@@ -389,11 +391,11 @@ namespace MainFormClassLibrary
                     xmlTextReader.XmlResolver = null;
                     while (xmlTextReader.Read())
                     {
-                        if (xmlTextReader.NodeType != XmlNodeType.Element || !xmlTextReader.MoveToFirstAttribute())
+                        string strValue = (xmlTextReader.NodeType == XmlNodeType.Element) ? xmlTextReader.GetAttribute("Value") : null;
+                        if (strValue == null)
                         {
                             continue;
                         }
-                        string strValue = xmlTextReader.Value;
                         switch (xmlTextReader.LocalName)
                         {
                             case "InitialDirectoryOfOpenTextFileDialog": config.InitialDirectoryOfOpenTextFileDialog = strValue; break;

@@ -245,20 +245,70 @@ namespace MainFormClassLibrary
 
         private void MenuItemUpdateInMainMenuStrip_Click(object sender, EventArgs e)
         {
-            CheckForUpdate();
+            CheckForUpdate(false);
         }
 
         /// <summary>
-        /// アップデートを確認します。ClickOnce で配置されていない場合 ( ここでは常に ) は、
-        /// エラーメッセージのウインドウが、Web の配置マニフェストで最新のバージョンを調べて表示します。
+        /// アップデートを確認します。インストーラー版 ( ClickOnce で配置 ) は、最新のバージョンがあれば FormUpdateCheck で
+        /// 確認してアップデートします。そうでない場合は、エラーメッセージのウインドウが Web の配置マニフェストで
+        /// 最新のバージョンを調べて表示します ( 起動時は、m_fShowFormErrorMsgOfUpdate の場合だけ「今後表示しない」付きで )。
         /// </summary>
-        private void CheckForUpdate()
+        /// <param name="fStartUp">起動時の確認かどうか</param>
+        private void CheckForUpdate(bool fStartUp)
         {
+            if (System.Deployment.Application.ApplicationDeployment.IsNetworkDeployed)
+            {
+                CheckForUpdateOfNetworkDeployment(fStartUp);
+                return;
+            }
+            if (fStartUp && !m_fShowFormErrorMsgOfUpdate)
+            {
+                return;
+            }
             using (FormErrorMsgOfUpdateClassLibrary.FormErrorMsgOfUpdate formErrorMsgOfUpdate =
-                new FormErrorMsgOfUpdateClassLibrary.FormErrorMsgOfUpdate(false))
+                new FormErrorMsgOfUpdateClassLibrary.FormErrorMsgOfUpdate(fStartUp))
             {
                 formErrorMsgOfUpdate.FreeVersion = m_fFreeVersion;
                 formErrorMsgOfUpdate.ShowDialog(this);
+                if (fStartUp)
+                {
+                    m_fShowFormErrorMsgOfUpdate = !formErrorMsgOfUpdate.DontShowThisMsgAgain;
+                }
+            }
+        }
+
+        /// <summary>
+        /// ClickOnce で配置された場合のアップデートの確認です。
+        /// </summary>
+        private void CheckForUpdateOfNetworkDeployment(bool fStartUp)
+        {
+            try
+            {
+                System.Deployment.Application.ApplicationDeployment applicationDeployment =
+                    System.Deployment.Application.ApplicationDeployment.CurrentDeployment;
+                System.Deployment.Application.UpdateCheckInfo updateCheckInfo = applicationDeployment.CheckForDetailedUpdate();
+                if (!updateCheckInfo.UpdateAvailable)
+                {
+                    if (!fStartUp)
+                    {
+                        InfoMsg("最新バージョンを使用しています。");
+                    }
+                    return;
+                }
+                using (FormUpdateCheckClassLibrary.FormUpdateCheck formUpdateCheck = new FormUpdateCheckClassLibrary.FormUpdateCheck())
+                {
+                    formUpdateCheck.CurrentVersion = applicationDeployment.CurrentVersion;
+                    formUpdateCheck.AvailableVersion = updateCheckInfo.AvailableVersion;
+                    if (formUpdateCheck.ShowDialog(this) == DialogResult.Yes)
+                    {
+                        applicationDeployment.Update();
+                        Application.Restart();
+                    }
+                }
+            }
+            catch (Exception exception)
+            {
+                ErrMsg("アップデートをチェック中にエラーが発生しました。" + "\r\n" + exception.Message);
             }
         }
 

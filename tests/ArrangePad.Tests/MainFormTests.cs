@@ -22,12 +22,20 @@ namespace ArrangePad.Tests
             m_strDirectory = Path.Combine(Path.GetTempPath(), "MainFormTests" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(m_strDirectory);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", m_strDirectory);   // 設定ファイルはここに
+            NoUpdateNoticeAtStart(m_strDirectory);
             // プログラムと同じく、バックグラウンドの処理 ( MIDI ファイルの作成 ) の完了をこのスレッドで受ける
             System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
 
             m_MainForm = new MainForm() { Args = new string[0], FreeVersion = false };
             m_MainForm.Show();
             Application.DoEvents();
+        }
+
+        // 起動時のアップデートの案内を「今後表示しない」にした設定ファイル
+        internal static void NoUpdateNoticeAtStart(string strConfigHome)
+        {
+            Directory.CreateDirectory(Path.Combine(strConfigHome, "ArrangePad"));
+            File.WriteAllText(Path.Combine(strConfigHome, "ArrangePad", "Config.xml"), "<Config><ShowFormErrorMsgOfUpdate Value=\"False\" /></Config>");
         }
 
         public void Dispose()
@@ -104,6 +112,29 @@ namespace ArrangePad.Tests
                 System.Threading.Thread.Sleep(20);
             }
             Assert.True(condition());
+        }
+
+        [Fact]
+        public void StartShowsTheUpdateNoticeUntilItIsToldNotTo()
+        {
+            string strConfigHome = Path.Combine(m_strDirectory, "start");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", strConfigHome);
+            Action start = () =>
+            {
+                using (var mainForm = new MainForm() { Args = new string[0] })
+                {
+                    mainForm.Show();
+                    for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+                    mainForm.Close();
+                }
+            };
+            var dialogs = WithDialogs(start, notice =>
+            {
+                ((CheckBox)notice.Controls.Find("m_CheckBoxDontShowThisMsgAgain", true).Single()).Checked = true;
+                notice.Close();
+            });
+            Assert.Equal(new[] { "FormErrorMsgOfUpdate" }, dialogs.Select(f => f.GetType().Name));
+            Assert.Empty(WithDialogs(start, notice => notice.Close()));
         }
 
         [Fact]

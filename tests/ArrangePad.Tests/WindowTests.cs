@@ -247,6 +247,7 @@ namespace ArrangePad.Tests
             // メインウインドウ (設定ファイルは一時フォルダ) の「MIDI ファイルを作成」: コードトラックがあれば保存先は聞かず、
             // ツールバーのアレンジスタイルで作った候補を MIDI プレイヤーに並べる
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", m_strDir);
+            MainFormTests.NoUpdateNoticeAtStart(m_strDir);
             var mainForm = new MainForm { Args = new string[0], FreeVersion = true };
             try
             {
