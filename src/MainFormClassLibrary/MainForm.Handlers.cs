@@ -405,19 +405,24 @@ namespace MainFormClassLibrary
         }
 
         /// <summary>
-        /// 左余白の線の表示 / 非表示を、メニュー、ボタン、すべての文書にそろえます。
+        /// 余白、中央、用紙幅の線の表示 / 非表示を、メニュー、ボタン、すべての文書にそろえます。
         /// </summary>
-        private void SetVisibleLineOfLeftMargin(bool fVisible)
+        private void SetVisibleLine(ToolStripMenuItem menuItem, ToolStripButton button, bool fVisible, Action<ChildForm, bool> setVisible)
         {
-            m_MenuItemVisibleLineOfLeftMarginInMainMenuStrip.Checked = fVisible;
-            m_ButtonVisibleLineOfLeftMarginInStandardToolStrip.Checked = fVisible;
+            menuItem.Checked = fVisible;
+            button.Checked = fVisible;
             foreach (Form form in MdiChildren)
             {
                 if (form is ChildForm)
                 {
-                    ((ChildForm)form).VisibleLineOfLeftMargin = fVisible;
+                    setVisible((ChildForm)form, fVisible);
                 }
             }
+        }
+
+        private void SetVisibleLineOfLeftMargin(bool fVisible)
+        {
+            SetVisibleLine(m_MenuItemVisibleLineOfLeftMarginInMainMenuStrip, m_ButtonVisibleLineOfLeftMarginInStandardToolStrip, fVisible, (childForm, f) => childForm.VisibleLineOfLeftMargin = f);
         }
 
         private void MenuItemVisibleLineOfLeftMarginInMainMenuStrip_Click(object sender, EventArgs e)
@@ -432,15 +437,7 @@ namespace MainFormClassLibrary
 
         private void SetVisibleLineOfRightMargin(bool fVisible)
         {
-            m_MenuItemVisibleLineOfRightMarginInMainMenuStrip.Checked = fVisible;
-            m_ButtonVisibleLineOfRightMarginInStandardToolStrip.Checked = fVisible;
-            foreach (Form form in MdiChildren)
-            {
-                if (form is ChildForm)
-                {
-                    ((ChildForm)form).VisibleLineOfRightMargin = fVisible;
-                }
-            }
+            SetVisibleLine(m_MenuItemVisibleLineOfRightMarginInMainMenuStrip, m_ButtonVisibleLineOfRightMarginInStandardToolStrip, fVisible, (childForm, f) => childForm.VisibleLineOfRightMargin = f);
         }
 
         private void MenuItemVisibleLineOfRightMarginInMainMenuStrip_Click(object sender, EventArgs e)
@@ -455,15 +452,7 @@ namespace MainFormClassLibrary
 
         private void SetVisibleCenterLine(bool fVisible)
         {
-            m_MenuItemVisibleCenterLineInMainMenuStrip.Checked = fVisible;
-            m_ButtonVisibleCenterLineInStandardToolStrip.Checked = fVisible;
-            foreach (Form form in MdiChildren)
-            {
-                if (form is ChildForm)
-                {
-                    ((ChildForm)form).VisibleCenterLine = fVisible;
-                }
-            }
+            SetVisibleLine(m_MenuItemVisibleCenterLineInMainMenuStrip, m_ButtonVisibleCenterLineInStandardToolStrip, fVisible, (childForm, f) => childForm.VisibleCenterLine = f);
         }
 
         private void MenuItemVisibleCenterLineInMainMenuStrip_Click(object sender, EventArgs e)
@@ -478,15 +467,7 @@ namespace MainFormClassLibrary
 
         private void SetVisibleLineOfPaperWidth(bool fVisible)
         {
-            m_MenuItemVisibleLineOfPaperWidthInMainMenuStrip.Checked = fVisible;
-            m_ButtonVisibleLineOfPaperWidthInStandardToolStrip.Checked = fVisible;
-            foreach (Form form in MdiChildren)
-            {
-                if (form is ChildForm)
-                {
-                    ((ChildForm)form).VisibleLineOfPaperWidth = fVisible;
-                }
-            }
+            SetVisibleLine(m_MenuItemVisibleLineOfPaperWidthInMainMenuStrip, m_ButtonVisibleLineOfPaperWidthInStandardToolStrip, fVisible, (childForm, f) => childForm.VisibleLineOfPaperWidth = f);
         }
 
         private void MenuItemVisibleLineOfPaperWidthInMainMenuStrip_Click(object sender, EventArgs e)
