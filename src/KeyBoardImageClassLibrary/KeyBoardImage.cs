@@ -8,7 +8,8 @@ namespace KeyBoardImageClassLibrary
 {
     /// <summary>
     /// コードの構成音に印を付けた 2 オクターブの鍵盤イメージを作成する基底クラスです。
-    /// 鍵盤の高さと白鍵の幅 (H16W4 なら高さ 16、幅 4 ピクセル) は派生クラスが決めます。
+    /// 鍵盤の高さと白鍵の幅 (H16W4 なら高さ 16、幅 4 ピクセル) は派生クラスが決めます。白鍵は幅と 1 ピクセルの線ごとに並び、
+    /// 画像の幅は 14 × (白鍵の幅 + 1) + 1 ピクセル (H16W4 なら 71×16 ピクセル) です。
     /// 作成した画像には、その種類とコードの構成音を "CHORD" に続けて画素のバイト列として埋め込みます。
     /// </summary>
     public abstract class KeyBoardImage : IDisposable
@@ -141,6 +142,7 @@ namespace KeyBoardImageClassLibrary
             bool fBlackKey = nNote % 12 == 1 || nNote % 12 == 3 || nNote % 12 == 6 || nNote % 12 == 8 || nNote % 12 == 10;
             int nWhiteKey = nNote / 12 * 7 + nWhiteKeyIndex[nNote % 12];
             int nSize = m_nWhiteKeyWidth - 1;
+            int nWhiteKeyPitch = m_nWhiteKeyWidth + 1;
 
             using (Brush brush = new SolidBrush(color))
             {
@@ -148,11 +150,11 @@ namespace KeyBoardImageClassLibrary
                 {
                     // 黒鍵は白鍵の境目を中心に、鍵盤の高さの 5/8 まで
                     int nBlackKeyHeight = m_KeyBoardBitmap.Height * 5 / 8;
-                    g.FillRectangle(brush, (nWhiteKey + 1) * m_nWhiteKeyWidth - nSize / 2, nBlackKeyHeight - nSize - 1, nSize, nSize);
+                    g.FillRectangle(brush, (nWhiteKey + 1) * nWhiteKeyPitch - nSize / 2, nBlackKeyHeight - nSize - 1, nSize, nSize);
                 }
                 else
                 {
-                    g.FillRectangle(brush, nWhiteKey * m_nWhiteKeyWidth + 1, m_KeyBoardBitmap.Height - nSize - 2, nSize, nSize);
+                    g.FillRectangle(brush, nWhiteKey * nWhiteKeyPitch + 1, m_KeyBoardBitmap.Height - nSize - 2, nSize, nSize);
                 }
             }
         }

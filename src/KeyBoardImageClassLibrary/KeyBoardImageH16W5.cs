@@ -1,7 +1,7 @@
 namespace KeyBoardImageClassLibrary
 {
     /// <summary>
-    /// 高さ 16 ピクセル、白鍵の幅 5 ピクセルの鍵盤イメージです。
+    /// 高さ 16 ピクセル、白鍵の幅 5 ピクセル (区切りの線を含めて 6 ピクセルごと) で、85×16 ピクセルの鍵盤イメージです。
     /// </summary>
     public class KeyBoardImageH16W5 : KeyBoardImage
     {

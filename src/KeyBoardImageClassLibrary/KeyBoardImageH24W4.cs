@@ -1,7 +1,7 @@
 namespace KeyBoardImageClassLibrary
 {
     /// <summary>
-    /// 高さ 24 ピクセル、白鍵の幅 4 ピクセルの鍵盤イメージです。
+    /// 高さ 24 ピクセル、白鍵の幅 4 ピクセル (区切りの線を含めて 5 ピクセルごと) で、71×24 ピクセルの鍵盤イメージです。
     /// </summary>
     public class KeyBoardImageH24W4 : KeyBoardImage
     {

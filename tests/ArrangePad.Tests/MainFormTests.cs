@@ -338,5 +338,73 @@ namespace ArrangePad.Tests
             fileHistory.Clear();
             Assert.Equal((0, false), (files().Length, menuItem.Enabled));
         }
+
+        // コード譜のダウンロード サイトでない Web ウインドウ (楽器.me、ヘルプ) でも、ツール バーのどのボタンを押してもプログラムは動き続ける。
+        // J-Total Music のウインドウは、トップページとコード譜の取得ができる
+        [Fact]
+        public void WebWindowsToolBarButtonsCanAllBeClicked()
+        {
+            Item("m_ToolStripButtonLinkToGakkiMe").PerformClick();
+            Item("m_ToolStripButtonLinkToJTotalMusic").PerformClick();
+            Form[] webBrowserForms = m_MainForm.MdiChildren.Where(f => f is WebBrowserFormClassLibrary.WebBrowserForm).ToArray();
+            Assert.Equal(2, webBrowserForms.Length);
+
+            ToolStrip toolStrip = Field<ToolStrip>(webBrowserForms[0], "m_ToolStrip");
+            Assert.Empty(WithDialogs(() =>
+            {
+                foreach (ToolStripItem item in toolStrip.Items.OfType<ToolStripButton>().Where(b => b.Enabled))   // Mono の PerformClick は Enabled を見ない
+                {
+                    item.PerformClick();
+                }
+            }, Answer(DialogResult.OK)));
+            Assert.True(Field<ToolStripButton>(webBrowserForms[1], "m_ToolStripButtonGetChordSheetInToolStrip").Enabled);
+        }
+
+        // MIDI ファイルの作成を中断すると、メイン ウインドウは作成前の状態に戻り、次の作成でファイルが書かれる
+        [Fact]
+        public void CancellingTheSmfCreationLetsTheNextOneRun()
+        {
+            string strSmfName = Path.Combine(m_strDirectory, "song.mid");
+            Document.BodyText = "Track1\n" + string.Concat(Enumerable.Repeat("ド4 120 レ 120 ミ 120 ファ 120\n", 3000));
+            WithDialogs(() =>
+            {
+                Item("m_MenuItemCreateSmfInMainMenuStrip").PerformClick();
+                Item("m_MenuItemCreateSmfCancelInMainMenuStrip").PerformClick();
+                WaitFor(() => Item("m_MenuItemCreateSmfInMainMenuStrip").Enabled);
+            }, FileDialog(strSmfName), Answer(DialogResult.OK));
+            Assert.Equal(("", false, false), (Field<ToolStripStatusLabel>(m_MainForm, "m_MessageLabelInStatusStrip").Text,
+                Item("m_MenuItemCreateSmfCancelInMainMenuStrip").Enabled, File.Exists(strSmfName)));
+
+            Document.BodyText = "Track1\nド4 480";    // 長い SMF は、Mono の ListView ではプレイヤーに並べ終えるまでに何分もかかる
+
+            WithDialogs(() =>
+            {
+                Item("m_MenuItemCreateSmfInMainMenuStrip").PerformClick();
+                WaitFor(() => Item("m_MenuItemCreateSmfInMainMenuStrip").Enabled);
+            }, FileDialog(strSmfName), Answer(DialogResult.OK));
+            Assert.True(File.Exists(strSmfName));
+        }
+
+        // オプションの鍵盤イメージ: 6 種類とも、プレビュー (C7sus4) はページの書く大きさで、根音 C、sus4 の F、7 度の B♭ の鍵に印がある
+        [Fact]
+        public void KeyBoardImagesHaveTheSizesTheOptionPageStates()
+        {
+            Form optionForm = Field<Form>(m_MainForm, "m_OptionForm");
+            MethodInfo click = optionForm.GetType().GetMethod("PictureBoxKeyBoardBitmap_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (var (strPictureBox, nWidth, nHeight) in new[] { ("H16W4", 71, 16), ("H16W5", 85, 16), ("H16W6", 99, 16),
+                ("H24W4", 71, 24), ("H24W5", 85, 24), ("H24W6", 99, 24) })
+            {
+                PictureBox pictureBox = Field<PictureBox>(optionForm, "m_PictureBoxKeyBoard" + strPictureBox + "Bitmap");
+                click.Invoke(optionForm, new object[] { pictureBox, EventArgs.Empty });
+                var keyBoardImage = (KeyBoardImageClassLibrary.KeyBoardImage)pictureBox.Tag;
+                var preview = (System.Drawing.Bitmap)Field<PictureBox>(optionForm, "m_PictureBoxPreviewChordOnKeyBoardImage").Image;
+
+                int nPitch = (nWidth - 1) / 14;      // 白鍵の幅と区切りの線
+                Assert.Equal((nWidth, nHeight), (preview.Width, preview.Height));
+                Assert.Equal((keyBoardImage.MarkColorOfRootNote.ToArgb(), keyBoardImage.MarkColorOfSus4Note.ToArgb(), keyBoardImage.MarkColorOfSeventhNote.ToArgb()),
+                    (preview.GetPixel(1, nHeight - 3).ToArgb(), preview.GetPixel(3 * nPitch + 1, nHeight - 3).ToArgb(),
+                        preview.GetPixel(6 * nPitch, nHeight * 5 / 8 - 2).ToArgb()));
+            }
+        }
     }
 }

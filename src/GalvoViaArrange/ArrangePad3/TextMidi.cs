@@ -1003,7 +1003,7 @@ namespace ChordRichTextBoxClassLibrary
         }
         private void CreateSmfWork_Completed(object sender, RunWorkerCompletedEventArgs e)
         {
-            CreateSmfWorkResult createSmfResult = e.Result as CreateSmfWorkResult;
+            CreateSmfWorkResult createSmfResult = e.Cancelled ? null : e.Result as CreateSmfWorkResult;
 
             NotifyCreateSmfWorkCompleted(createSmfResult);
         }

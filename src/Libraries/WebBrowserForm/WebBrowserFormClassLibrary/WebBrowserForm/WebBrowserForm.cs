@@ -45,7 +45,14 @@ namespace WebBrowserFormClassLibrary
         /// </summary>
         public ChordSheetDownloadSite ChordSheetDownloadSite
         {
-            set { m_ChordSheetDownloadSite = value; }
+            set
+            {
+                m_ChordSheetDownloadSite = value;
+
+                // コード譜のダウンロードサイトのページでなければ、トップページとコード譜の取得はできない。
+                m_TopPageToolStripButtonInToolStrip.Enabled = (value != null);
+                m_ToolStripButtonGetChordSheetInToolStrip.Enabled = (value != null);
+            }
             get { return m_ChordSheetDownloadSite; }
         }
 
