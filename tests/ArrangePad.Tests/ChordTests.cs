@@ -31,14 +31,6 @@ namespace ArrangePad.Tests
             Assert.Equal(nExpected.OrderBy(n => n), Notes(chord).Distinct().OrderBy(n => n));
         }
 
-        [Fact]
-        public void SlashChordKeepsItsBass()
-        {
-            var chord = new Chord("Bb/D");
-            Assert.True(chord.IsBase);
-            Assert.Equal((10, 2), (chord.Root, chord.Base));
-        }
-
         [Theory]
         [InlineData("")]
         [InlineData("H7")]

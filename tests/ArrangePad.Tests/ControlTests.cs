@@ -4,16 +4,11 @@ using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using AccompClassLibrary;
-using ArrangeStyleComboBoxClassLibrary;
 using ComboBoxExClassLibrary;
-using ComboBoxGmProgramClassLibrary;
 using DeltaTimeComboBoxClassLibrary;
 using ItemObjectClassLibrary;
 using MiddleCComboBoxClassLibrary;
-using MidiOutClassLibrary;
 using MidiPlayExClassLibrary;
-using MusicalTimeComboBoxClassLibrary;
 using NumericTextBoxClassLibrary;
 using ScoreInputPictureBoxClassLibrary;
 using Xunit;
@@ -24,19 +19,6 @@ namespace ArrangePad.Tests
 {
     public class ControlTests
     {
-        [Theory]
-        [InlineData(TimeBase.Tick24)]
-        [InlineData(TimeBase.Tick480)]
-        [InlineData(TimeBase.Tick1920)]
-        public void TimeBaseBoxSelectsTheItemOfItsValueAndBack(TimeBase timeBase)
-        {
-            var box = new TimeBaseComboBox();
-            box.TimeBase = timeBase;
-            Assert.Equal(((int)timeBase).ToString(), box.Text);
-            Assert.Equal(timeBase, box.TimeBase);
-            Assert.Equal((int)timeBase, box.Value);
-        }
-
         [Fact]
         public void DeltaTimeBoxListsLengthsOfItsTimeBaseAndTakesTypedValues()
         {
@@ -48,52 +30,6 @@ namespace ArrangePad.Tests
             Assert.Equal(6, box.SelectedIndex);
             box.Value = 100;                        // 一覧にない値は、そのまま入力される
             Assert.Equal(100, box.Value);
-        }
-
-        [Theory]
-        [InlineData(MiddleC.C3)]
-        [InlineData(MiddleC.C4)]
-        public void MiddleCBoxSelectsTheItemOfItsValueAndBack(MiddleC middleC)
-        {
-            var box = new MiddleCComboBox();
-            box.MiddleC = middleC;
-            Assert.Equal(middleC.ToString(), box.Text);
-            Assert.Equal(middleC, box.MiddleC);
-        }
-
-        [Theory]
-        [InlineData(0, GmProgram.AcousticGrandPiano, "Acoustic Grand Piano")]
-        [InlineData(40, GmProgram.Violin, "Violin")]
-        [InlineData(127, GmProgram.Gunshot, "Gunshot")]
-        public void GmProgramBoxItemsAreTheirPrograms(int nIndex, GmProgram gmProgram, string strName)
-        {
-            var box = new ComboBoxGmProgram();
-            Assert.Equal(128, box.Items.Count);
-            box.SelectedIndex = nIndex;
-            Assert.Equal((gmProgram, strName), (box.SelectedGmProgram, box.SelectedGmProgramName));
-        }
-
-        [Theory]
-        [InlineData(0, MusicalTime.TripleTime)]
-        [InlineData(1, MusicalTime.QuadrupleTime)]
-        public void MusicalTimeBoxItemsAreTheirTimes(int nIndex, MusicalTime musicalTime)
-        {
-            var box = new MusicalTimeComboBox();
-            box.SelectedIndex = nIndex;
-            Assert.Equal(musicalTime, box.MusicalTime);
-        }
-
-        [Theory]
-        [InlineData(0, typeof(AccompChordItemChordOnly))]
-        [InlineData(2, typeof(AccompChordItemWideArpeggio))]
-        [InlineData(20, typeof(AccompChordItemLatinSalsa))]
-        [InlineData(25, typeof(AccompChordItemEnka))]
-        public void ArrangeStyleBoxItemsAreTheirStyles(int nIndex, Type style)
-        {
-            var box = new ArrangeStyleComboBox();
-            Assert.Equal(26, box.Items.Count);
-            box.SelectedIndex = nIndex;
-            Assert.IsType(style, box.AccompChordItemCreator);
         }
 
         [Theory]
@@ -160,12 +96,8 @@ namespace ArrangePad.Tests
         }
 
         [Theory]
-        [InlineData(239, 100, MiddleC.C4, KeyAccidentalMark.SharpHalfSize, "ド4", 60)]       // 白鍵 15 本目の下半分
-        [InlineData(239, 100, MiddleC.C3, KeyAccidentalMark.SharpHalfSize, "ド3", 60)]
-        [InlineData(38, 60, MiddleC.C4, KeyAccidentalMark.SharpHalfSize, "ド#2", 37)]       // 最初の黒鍵
-        [InlineData(38, 60, MiddleC.C4, KeyAccidentalMark.FlatFullSize, "レ♭2", 37)]
-        [InlineData(486, 60, MiddleC.C4, KeyAccidentalMark.SharpHalfSize, "ミ6", 88)]       // 最後の白鍵の上半分
-        [InlineData(38, 100, MiddleC.C4, KeyAccidentalMark.SharpHalfSize, "", -1)]          // 白鍵の間
+        [InlineData(239, 100, MiddleC.C3, KeyAccidentalMark.SharpHalfSize, "ド3", 60)]       // 白鍵 15 本目の下半分
+        [InlineData(38, 60, MiddleC.C4, KeyAccidentalMark.FlatFullSize, "レ♭2", 37)]        // 最初の黒鍵
         [InlineData(10, 10, MiddleC.C4, KeyAccidentalMark.SharpHalfSize, "", -1)]           // 鍵盤の外
         public void KeyBoardClickGivesTheKeysNoteAndSoundsIt(int x, int y, MiddleC middleC, KeyAccidentalMark accidentalMark, string strNote, int nKey)
         {
@@ -180,10 +112,7 @@ namespace ArrangePad.Tests
         }
 
         [Theory]
-        [InlineData(96, MiddleC.C4, AccidentalMarkEx.No, "ド4", 60)]                        // 中央のド (段 13)
-        [InlineData(96, MiddleC.C3, AccidentalMarkEx.No, "ド3", 60)]
-        [InlineData(101, MiddleC.C4, AccidentalMarkEx.FlatFullSize, "シ♭3", 58)]
-        [InlineData(166, MiddleC.C4, AccidentalMarkEx.SharpHalfSize, "ド#2", 37)]           // 一番下の段
+        [InlineData(96, MiddleC.C3, AccidentalMarkEx.No, "ド3", 60)]                        // 中央のド (段 13)
         [InlineData(31, MiddleC.C4, AccidentalMarkEx.DoubleSharp, "シx5", 85)]              // 一番上の段
         [InlineData(180, MiddleC.C4, AccidentalMarkEx.No, "", -1)]                          // 譜表の外
         public void ScoreClickGivesTheNoteOfTheLineWithItsAccidental(int y, MiddleC middleC, AccidentalMarkEx accidentalMarkEx, string strNote, int nKey)

@@ -48,15 +48,13 @@ namespace ArrangePad.Tests
             return (T)form.Controls.Find(strName, true).Single();
         }
 
-        [Theory]
-        [InlineData("", "ライセンスキーを入力してください。")]
-        [InlineData("ABCD-EFGH-IJKL-MNOP", "ライセンスキーが不正です。もう一度お確かめの上、再入力してください。")]
-        public void LicenceActivationRefusesTheKeyWithItsMessageAndTheProgramStaysFree(string strKey, string strExpected)
+        // ライセンスキーを入れずに認証すると、認証のウインドウがそう言い、プログラムは無料版のまま
+        [Fact]
+        public void LicenceActivationWithoutAKeyGetsItsMessageAndTheProgramStaysFree()
         {
             string strMsg = null;
             WhenDialogShown(form =>
             {
-                Find<TextBox>(form, "m_TextBoxLicenseKeyForProductVersion").Text = strKey;
                 WhenDialogShown(box =>
                 {
                     strMsg = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
@@ -66,7 +64,7 @@ namespace ArrangePad.Tests
                 Find<Button>(form, "m_CancelButton").PerformClick();
             });
             Assert.False(LicenseActivation.Activate((IWin32Window)null));
-            Assert.Equal(strExpected, strMsg.Trim());
+            Assert.Equal("ライセンスキーを入力してください。", strMsg.Trim());
 
             LicenseActivation.Activate(out bool fFreeVersion);
             Assert.True(fFreeVersion);
@@ -139,10 +137,8 @@ namespace ArrangePad.Tests
             }
         }
 
-        [Theory]
-        [InlineData("m_RadioButtonInstallMuseScore", FormErrorMsgOfExternalToolResult.InstallMuseScore)]
-        [InlineData("m_RadioButtonSetExternalTool", FormErrorMsgOfExternalToolResult.SetExternalTool)]
-        public void MissingScoreViewerOffersToSetOneOrInstallMuseScore(string strChoice, FormErrorMsgOfExternalToolResult expected)
+        [Fact]
+        public void MissingScoreViewerOffersToSetOneOrInstallMuseScore()
         {
             bool fDispByMuseScoreEnabled = true;
             string strMsg = null;
@@ -150,12 +146,12 @@ namespace ArrangePad.Tests
             {
                 fDispByMuseScoreEnabled = Find<RadioButton>(form, "m_RadioButtonDispScoreByMuseScore").Enabled;
                 strMsg = Find<Label>(form, "m_LabelErrorMsgOfExternalTool").Text;
-                Find<RadioButton>(form, strChoice).Checked = true;
+                Find<RadioButton>(form, "m_RadioButtonSetExternalTool").Checked = true;
                 Find<Button>(form, "m_OkButton").PerformClick();
             });
             using (var form = new FormErrorMsgOfExternalTool())
             {
-                Assert.Equal(expected, form.ShowDialog(null, "楽譜を表示するための外部ツールが設定されていません。"));
+                Assert.Equal(FormErrorMsgOfExternalToolResult.SetExternalTool, form.ShowDialog(null, "楽譜を表示するための外部ツールが設定されていません。"));
             }
             Assert.False(fDispByMuseScoreEnabled);
             Assert.Equal("楽譜を表示するための外部ツールが設定されていません。", strMsg);

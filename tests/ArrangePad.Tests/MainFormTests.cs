@@ -173,6 +173,32 @@ namespace ArrangePad.Tests
             Assert.Equal(("Tempo = 120\nTrack1\nド4 480 レ 480\n", "song.txt"), (Document.BodyText, Document.Caption));
             Assert.Equal(RichTextBoxStreamType.PlainText, Document.RichTextBoxStreamType);
         }
+
+        // 印刷: 本文の先頭から始め、各ページは前のページの終わりから続き、本文の終わりで最後のページになる
+        // (この機械にはプリンタがないので、PrintDocument が印刷のときに出すイベントをテストが出す)
+        [Fact]
+        public void PrintedPagesFollowEachOtherToTheEndOfTheText()
+        {
+            Document.BodyText = string.Join("\n", Enumerable.Range(1, 120).Select(n => "C Am7 F G7 // " + n));
+            var printDocument = Field<System.Drawing.Printing.PrintDocument>(m_MainForm, "m_PrintDocument");
+            Action<string, EventArgs> raise = (strName, e) => printDocument.GetType().GetMethod(strName, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(printDocument, new object[] { e });
+
+            raise("OnBeginPrint", new System.Drawing.Printing.PrintEventArgs());
+            var starts = new List<int> { Field<int>(m_MainForm, "m_nPrintStart") };
+            using (var bitmap = new System.Drawing.Bitmap(850, 1100))
+            using (var g = System.Drawing.Graphics.FromImage(bitmap))
+            {
+                var e = new System.Drawing.Printing.PrintPageEventArgs(g, new System.Drawing.Rectangle(100, 100, 650, 900),
+                    new System.Drawing.Rectangle(0, 0, 850, 1100), new System.Drawing.Printing.PageSettings());
+                do
+                {
+                    raise("OnPrintPage", e);
+                    starts.Add(Field<int>(m_MainForm, "m_nPrintStart"));
+                } while (e.HasMorePages && starts.Count < 20);
+            }
+            Assert.Equal((0, Document.TextLength), (starts.First(), starts.Last()));
+            Assert.True(starts.Count > 2 && starts.Zip(starts.Skip(1), (a, b) => a < b).All(f => f), string.Join(", ", starts));
+        }
     
         T Field<T>(object target, string strName)
         {
@@ -246,18 +272,32 @@ namespace ArrangePad.Tests
             Assert.Equal("C│┼ G", Document.BodyText);
         }
 
+        // 表示 > 左マージンの境界線: メニューでの切り替えを、ツールバーのボタンと文書の線にそろえる
+        [Fact]
+        public void MarginLineMenuShowsAndHidesTheLineInTheDocumentAndOnItsButton()
+        {
+            var button = (ToolStripButton)Item("m_ButtonVisibleLineOfLeftMarginInStandardToolStrip");
+            foreach (bool fVisible in new[] { false, true })
+            {
+                Item("m_MenuItemVisibleLineOfLeftMarginInMainMenuStrip").PerformClick();
+                Assert.Equal((fVisible, fVisible), (button.Checked, Document.VisibleLineOfLeftMargin));
+            }
+        }
+
         // テキストの再生は入力カーソルの位置 (そのトラック) から: 再生の前に止める文書に、再生する文書は含めない
         // (ChildForm.Stop は入力カーソルを前回の再生の開始位置、初めは先頭に戻す)。カーソルの前の音符から
-        // オクターブを読み、その後の音符 ( パラメータでない単語 ) で読み終える
+        // オクターブを読み、その後の音符 ( パラメータでない単語 ) で読み終える。演奏中の音符は選択される
         [Fact]
         public void PlayTextPlaysFromTheCaret()
         {
             string strLog = Path.Combine(m_strDirectory, "midi.log");
+            var selections = new List<(int Line, int Column)>();
             Environment.SetEnvironmentVariable("ARRANGEPAD_MIDI_LOG", strLog);
             try
             {
                 Document.BodyText = "// 曲\nTrack1\nド4 120 レ 120 ミ 120";
                 Document.SelectionStart = 19;       // 3 行目の "レ"
+                m_MainForm.MdiChildTextSelectionChanged += (sender, e) => selections.Add((e.Line, e.Column));
                 WithDialogs(() => Item("m_MenuItemPlayTextInMainMenuStrip").PerformClick(), Answer(DialogResult.OK));
                 // 最後のタイマー割り込みが選択位置を戻し終えるまで待つ
                 WaitFor(() => !Document.IsPlaying && Document.SelectionStart == 19);
@@ -267,8 +307,10 @@ namespace ArrangePad.Tests
             {
                 Environment.SetEnvironmentVariable("ARRANGEPAD_MIDI_LOG", null);
             }
-            Assert.Equal(new[] { "key 62 vel 96", "key 64 vel 96" },
-                File.ReadAllLines(strLog).Where(l => l.Contains("note on")).Select(l => l.Substring(l.IndexOf("key "))));
+            Assert.Equal(new[] { "key 62 vel 96", "key 62 vel 0", "key 64 vel 96", "key 64 vel 0" },
+                File.ReadAllLines(strLog).Where(l => l.Contains(" note ")).Select(l => l.Substring(l.IndexOf("key "))));
+            // 演奏中の音符が選択される (PostMessage 0x8001 → ChordRichTextBox の WndProc)
+            Assert.Equal(new[] { (2, 7), (2, 13) }, selections.Distinct().Take(2));
         }
 
         [Fact]

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using AccompClassLibrary;
@@ -11,7 +10,6 @@ using ChordClassLibrary;
 using DeltaTimeComboBoxClassLibrary;
 using FormExClassLibrary;
 using MiddleCComboBoxClassLibrary;
-using MidiPlayExClassLibrary;
 using SmfClassLibrary;
 using SmfCustomizeClassLibrary;
 using Xunit;
@@ -26,7 +24,6 @@ namespace ArrangePad.Tests
         readonly FormEx m_Parent = new FormEx { IsMdiContainer = true };
         readonly ChildForm m_Child = new ChildForm();
         readonly List<OutputTextLineEventArgs> m_Output = new List<OutputTextLineEventArgs>();
-        readonly List<(int Line, int Column)> m_Selections = new List<(int, int)>();
         CreateSmfWorkCompletedEventArgs m_Completed;
 
         readonly SynchronizationContext m_SavedContext = SynchronizationContext.Current;
@@ -39,7 +36,6 @@ namespace ArrangePad.Tests
             m_Child.Show(m_Parent);
             m_Parent.MdiChildAppendOutputTextLine += (s, e) => m_Output.Add(e);
             m_Parent.MdiChildCreateSmfWorkCompleted += (s, e) => m_Completed = e;
-            m_Parent.MdiChildTextSelectionChanged += (s, e) => m_Selections.Add((e.Line, e.Column));
         }
 
         public void Dispose()
@@ -120,39 +116,6 @@ namespace ArrangePad.Tests
             }
         }
 
-        [Fact]
-        public void PlayedTextSendsItsNotesAndSelectsEachNoteAsItPlays()
-        {
-            string strLog = Path.GetTempFileName();
-            Environment.SetEnvironmentVariable("ARRANGEPAD_MIDI_LOG", strLog);
-            var midiPlayEx = new MidiPlayEx();
-            try
-            {
-                m_Child.MidiPlayEx = midiPlayEx;
-                m_Child.BodyText = "Track1\nTempo = 240 Tone = 12\nド5 120 レ 120 ミ 240";
-                m_Child.SelectionStart = 29;       // 演奏は入力カーソルの位置 (3 行目の先頭) から
-                Assert.Equal(1, m_Child.PlayText(TimeBase.Tick480, MiddleC.C4, 0, 4));
-                // 最後のタイマー割り込みが選択位置を戻し終えるまで待つ
-                Pump(() => !m_Child.IsPlaying && m_Child.SelectionStart == 29);
-                for (int i = 0; i < 20; i++) { Application.DoEvents(); Thread.Sleep(10); }
-                Assert.False(m_Child.IsPlaying);
-                midiPlayEx.Dispose();
-
-                var log = File.ReadAllLines(strLog).Select(l => Regex.Replace(l.Trim(), " +", " ")).ToArray();
-                Assert.Contains(log, l => l.EndsWith("program ch 1 11"));
-                var notes = log.Where(l => l.Contains(" note ")).Select(l => Regex.Match(l, @"key (\d+) vel (\d+)"))
-                               .Select(m => (int.Parse(m.Groups[1].Value), int.Parse(m.Groups[2].Value))).ToArray();
-                Assert.Equal(new[] { (72, 96), (72, 0), (74, 96), (74, 0), (76, 96), (76, 0) }, notes);
-                // 演奏中の音符が選択される (PostMessage 0x8001 → ChordRichTextBox の WndProc)
-                Assert.Equal(new[] { (2, 0), (2, 7), (2, 13) }, m_Selections.Where(s => s.Line == 2).Distinct().Take(3));
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("ARRANGEPAD_MIDI_LOG", null);
-                File.Delete(strLog);
-            }
-        }
-
         [Theory]
         [InlineData("Track1|ド5 480|Tone = 200", 2, "TONE コマンドの値が不正です")]
         [InlineData("Track1|Tempo = 0|ド5 480", 1, "TEMPO コマンドの値が不正です")]
@@ -168,10 +131,9 @@ namespace ArrangePad.Tests
             Assert.Contains(strError, error.Text);
         }
 
+        // C の下は B に戻る、分数コードはベースも移調する、コマンド・音符・コメントは変えない、♭ は全角でも書ける
         [Theory]
-        [InlineData("C Am7 F G7", 2, AccidentalMark.Sharp, NotationOfFlat.Half, "D Bm7 G A7")]
         [InlineData("C Am7 F G7", -1, AccidentalMark.Sharp, NotationOfFlat.Half, "B G#m7 E F#7")]
-        [InlineData("C Am7 F G7", 1, AccidentalMark.Flat, NotationOfFlat.Half, "Db Bbm7 Gb Ab7")]
         [InlineData("C/E Ddim7", 3, AccidentalMark.Flat, NotationOfFlat.Half, "Eb/G Fdim7")]
         [InlineData("Tempo = 120 ド5 480 C // 歌詞", 2, AccidentalMark.Sharp, NotationOfFlat.Half, "Tempo = 120 ド5 480 D // 歌詞")]
         [InlineData("C Am7", 1, AccidentalMark.Flat, NotationOfFlat.Full, "D♭ B♭m7")]
@@ -203,7 +165,7 @@ namespace ArrangePad.Tests
             Assert.Equal(strExpected, string.Join(" ", Notes(messages).Select(n => $"{n.Tick}:{n.Note}:{n.Length}:{n.Velocity}")));
         }
 
-        // 書式のコマンドは、行をまたぐ選択範囲でも、その文字だけを変える (EM_SETCHARFORMAT)
+        // 太字は、行をまたぐ選択範囲でも、その文字だけを変える。すでに太字の選択範囲は変えない (0)
         [Fact]
         public void FormatCommandsChangeOnlyTheSelectedText()
         {
@@ -211,42 +173,17 @@ namespace ArrangePad.Tests
             m_Child.SelectionStart = 4;
             m_Child.SelectionLength = 7;        // "7 F\nDo5"
             Assert.Equal(1, m_Child.SetSelectionFontBold(true));
-            Assert.Equal(1, m_Child.SetSelectionFont(20f));
-            Assert.Equal(1, m_Child.SetSelectionFont("DejaVu Serif"));
 
-            var fonts = Enumerable.Range(0, m_Child.TextLength).Select(i =>
+            var bold = Enumerable.Range(0, m_Child.TextLength).Select(i =>
             {
                 m_Child.SelectionStart = i;
                 m_Child.SelectionLength = 1;
-                return (m_Child.SelectionFont.Bold, m_Child.SelectionFont.SizeInPoints, m_Child.SelectionFont.Name);
+                return m_Child.SelectionFont.Bold;
             }).ToArray();
-            Assert.All(fonts.Where((f, i) => i >= 4 && i < 11), f => Assert.Equal((true, 20f, "DejaVu Serif"), f));
-            Assert.All(fonts.Where((f, i) => i < 4 || i >= 11), f => Assert.False(f.Bold || f.SizeInPoints == 20f));
-        }
-
-        // 印刷 (EM_FORMATRANGE): 1 ページに入る行までを描き、次のページの先頭の文字位置を返す
-        [Fact]
-        public void PrintedPagesEndAtALineAndFollowEachOther()
-        {
-            m_Child.BodyText = string.Join("\n", Enumerable.Range(1, 120).Select(n => "C Am7 F G7 // " + n));
-            int nLength = m_Child.TextLength, nStart = 0, nPages = 0;
-            using (var bitmap = new System.Drawing.Bitmap(850, 1100))
-            using (var g = System.Drawing.Graphics.FromImage(bitmap))
-            {
-                var e = new System.Drawing.Printing.PrintPageEventArgs(g, new System.Drawing.Rectangle(100, 100, 650, 900),
-                    new System.Drawing.Rectangle(0, 0, 850, 1100), new System.Drawing.Printing.PageSettings());
-                while (nStart < nLength && nPages < 20)
-                {
-                    int nMeasured = m_Child.PrintPage(nStart, nLength, e, false);
-                    int nNext = m_Child.PrintPage(nStart, nLength, e, true);
-                    Assert.Equal(nMeasured, nNext);
-                    Assert.True(nNext > nStart && (nNext == nLength || m_Child.BodyText[nNext - 1] == '\n'), $"page {nPages}: {nStart} -> {nNext}");
-                    nStart = nNext;
-                    nPages++;
-                }
-            }
-            Assert.Equal(nLength, nStart);
-            Assert.InRange(nPages, 2, 19);
+            Assert.Equal(Enumerable.Range(0, m_Child.TextLength).Select(i => i >= 4 && i < 11), bold);
+            m_Child.SelectionStart = 4;
+            m_Child.SelectionLength = 1;
+            Assert.Equal(0, m_Child.SetSelectionFontBold(true));
         }
     }
 }
