@@ -796,7 +796,7 @@ namespace MainFormClassLibrary
                 m_PrintDocument.PrinterSettings.PrintRange == PrintRange.Selection)
             {
                 m_nPrintStart = childForm.SelectionStart;
-                m_nPrintEnd = childForm.SelectionEnd;
+                m_nPrintEnd = childForm.SelectionEnd + 1;      // SelectionEnd は選択の最後の文字の位置
             }
             else
             {

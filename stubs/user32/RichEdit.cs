@@ -25,6 +25,10 @@ namespace User32Stub
             new[] { s_CharIndexToLineTag.GetParameters()[1].ParameterType.GetElementType(), typeof(int),
                     s_CharIndexToLineTag.GetParameters()[1].ParameterType.GetElementType(), typeof(int) }, null);
         static readonly MethodInfo s_CalculateDocument = typeof(TextBoxBase).GetMethod("CalculateDocument", Members);
+        static readonly FieldInfo s_NativeObject = typeof(Graphics).GetField("nativeObject", Members);
+
+        [DllImport("gdiplus.dll")] static extern int GdipGetDC(IntPtr graphics, out IntPtr hdc);
+        [DllImport("gdiplus.dll")] static extern int GdipReleaseDC(IntPtr graphics, IntPtr hdc);
 
         // EM_SETTABSTOPS で設定されたタブ位置 (ダイアログ単位)
         static readonly ConditionalWeakTable<RichTextBox, int[]> s_TabStops = new ConditionalWeakTable<RichTextBox, int[]>();
@@ -149,14 +153,22 @@ namespace User32Stub
             int cpMax = fr.cpMax < 0 || fr.cpMax > strText.Length ? strText.Length : fr.cpMax;
             int nIndex = Math.Max(0, fr.cpMin);
 
-            using (Graphics g = Graphics.FromHdc(fr.hdc))
+            // 印刷のページでは、Mono の FromHdc は e.Graphics と同じネイティブの Graphics を返します (HDC はそのポインタ)。
+            // HDC を取られている間は使えないので、描画の間だけ HDC を返し、終わったら単位を戻して取り直します。
+            // その Graphics は印刷のもので、破棄しません (ファイナライザも走らせません)。
+            Graphics g = Graphics.FromHdc(fr.hdc);
+            bool fPage = (IntPtr)s_NativeObject.GetValue(g) == fr.hdc;
+            if (fPage) GdipReleaseDC(fr.hdc, fr.hdc);
+            GraphicsUnit pageUnit = g.PageUnit;
             using (StringFormat format = (StringFormat)StringFormat.GenericTypographic.Clone())
             {
-                // libgdiplus は Pixel 以外の単位では文字の位置と大きさを誤るので、ピクセルで並べます。
-                g.PageUnit = GraphicsUnit.Pixel;
+                // libgdiplus は Pixel 以外の単位では文字の位置と大きさを誤るので、ピクセルで並べます。ただし印刷のページ
+                // (PostScript) では文字の位置と大きさはポイントでだけ正しいので、ポイント (72 dpi) で並べます。
+                float fDpiX = fPage ? 72 : g.DpiX, fDpiY = fPage ? 72 : g.DpiY;
+                g.PageUnit = fPage ? GraphicsUnit.Point : GraphicsUnit.Pixel;
                 format.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
-                float fLeft = fr.nLeft * g.DpiX / 1440, fRight = fr.nRight * g.DpiX / 1440, fTop = fr.nTop * g.DpiY / 1440;
-                float fBottom = fr.nBottom * g.DpiY / 1440, y = fTop;
+                float fLeft = fr.nLeft * fDpiX / 1440, fRight = fr.nRight * fDpiX / 1440, fTop = fr.nTop * fDpiY / 1440;
+                float fBottom = fr.nBottom * fDpiY / 1440, y = fTop;
                 float fTab = TabWidth(richTextBox, g, format);
                 int[] nTabStops;
                 s_TabStops.TryGetValue(richTextBox, out nTabStops);
@@ -205,12 +217,20 @@ namespace User32Stub
                     nIndex = i < cpMax && strText[i] == '\n' ? i + 1 : i;
                 }
             }
+            if (fPage)
+            {
+                IntPtr hdc;
+                g.PageUnit = pageUnit;
+                GdipGetDC(fr.hdc, out hdc);
+                GC.SuppressFinalize(g);
+            }
+            else g.Dispose();
             return new IntPtr(nIndex);
         }
 
         static float Ascent(Font font, Graphics g)
         {
-            return font.SizeInPoints * g.DpiY / 72 * font.FontFamily.GetCellAscent(font.Style) / font.FontFamily.GetEmHeight(font.Style);
+            return font.GetHeight(g) * font.FontFamily.GetCellAscent(font.Style) / font.FontFamily.GetLineSpacing(font.Style);
         }
 
         // ダイアログ単位 (平均文字幅の 1/4) の大きさ (ピクセル)

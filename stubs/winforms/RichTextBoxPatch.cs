@@ -3,8 +3,9 @@
 // 1. RTF を書き出すとき U+00FF より大きい文字 (かな、漢字、"♭" など) を "\'30C9" のような 4 桁の \' エスケープに
 //    するため、読み戻すと別の文字になる (Windows は \uN? と書き、Mono の RTF 読み込みも \uN? を扱える)。
 //    ArrangePad は演奏・移調・置換・コードのフォント設定で本文を RTF でコピーするので、日本語が壊れる。
-// 2. 複数行にわたる選択の SelectionLength に改行を 1 つ余計に数える (RichTextBox の Document の CRLFSize が 1。
-//    行の文字列がすでに改行を含む)。単語を 1 文字ずつ広げて選ぶ処理が行末で範囲外になる。
+// 2. 複数行にわたる選択の SelectionLength に、選択が越える改行ごとに 1 つ余計に数える (行の文字列がすでに改行を含むのに、
+//    Document.SelectionLength が最初の行には CRLFSize (RichTextBox では 1) を、間の行には LineEndingLength を足す)。
+//    単語を 1 文字ずつ広げて選ぶ処理が行末で範囲外になり、選択範囲の印刷は選択の終わりや本文の終わりを越えて終わらない。
 // 3. Rtf に RTF でない文字列を設定しても例外にならず、RTF として読んで改行や日本語を失う (Windows は "{\rtf" で
 //    始まらない文字列を ArgumentException にする)。ArrangePad はファイルをまず RTF として読み、例外になれば
 //    テキストファイルとして読み直すので、テキストファイルが 1 行の壊れた文字列になる。
@@ -14,7 +15,8 @@
 //    選択の終わりが始まりと同じかを、始まりの行ではなく今の終わりの行と比べる)。ArrangePad の「すべて置換」と移調は
 //    SelectAll した本文を SelectedRtf で置き換えるので、元の本文が残り、その先頭に新しい本文が挿入される。
 // このツールは Mono 自身の System.Windows.Forms.dll を Mono.Cecil で読み、RichTextBox.EmitEscapedUnicode が
-// "\uN?" (N は 10 進の文字コード) を書くように、RichTextBox のコンストラクタが CRLFSize を 0 にするように、
+// "\uN?" (N は 10 進の文字コード) を書くように、RichTextBox のコンストラクタが CRLFSize を 0 にし、SelectionLength が
+// CRLFSize が 0 の文書の間の行の改行を足さないように、
 // Rtf の設定が "{\rtf" で始まらない文字列を ArgumentException にするように、Find が見つけた文字列を選択するように、
 // SetSelectionEnd が始まりの行と比べるように命令を直して、引数のファイルに書き出します。winforms.targets がそれを ArrangePad.dll の横に置き、Mono は
 // フレームワークのものの代わりにそれを読み込みます (テストでは MONO_PATH で)。
@@ -49,6 +51,16 @@ static class RichTextBoxPatch
         MethodDefinition ctor = richTextBox.Methods.First(m => m.IsConstructor && !m.IsStatic && !m.HasParameters);
         Instruction setCrlfSize = ctor.Body.Instructions.First(i => i.Operand is MethodReference m && m.Name == "set_CRLFSize");
         setCrlfSize.Previous.OpCode = OpCodes.Ldc_I4_0;
+        //    Document.SelectionLength の間の行: + LineEndingLength(ending) → CRLFSize が 0 なら + 0 (行の文字列の改行だけを数える)
+        TypeDefinition document = module.GetType("System.Windows.Forms.Document");
+        MethodDefinition selectionLength = document.Methods.First(m => m.Name == "SelectionLength");
+        il = selectionLength.Body.GetILProcessor();
+        Instruction lineEndingLength = selectionLength.Body.Instructions.First(i => i.Operand is MethodReference m && m.Name == "LineEndingLength");
+        il.InsertAfter(lineEndingLength, il.Create(OpCodes.Mul));
+        il.InsertAfter(lineEndingLength, il.Create(OpCodes.Cgt_Un));
+        il.InsertAfter(lineEndingLength, il.Create(OpCodes.Ldc_I4_0));
+        il.InsertAfter(lineEndingLength, il.Create(OpCodes.Ldfld, document.Fields.First(f => f.Name == "crlf_size")));
+        il.InsertAfter(lineEndingLength, il.Create(OpCodes.Ldarg_0));
 
         // 3. set_Rtf の先頭: if (value != null && !value.StartsWith("{\\rtf", StringComparison.Ordinal)) throw new ArgumentException(...)
         MethodDefinition setRtf = richTextBox.Methods.First(m => m.Name == "set_Rtf");
@@ -86,7 +98,6 @@ static class RichTextBoxPatch
         il.InsertBefore(found, load);
 
         // 5. SetSelectionEnd の先頭: if (end == selection_end.line && end_pos == selection_start.pos) → selection_start.line
-        TypeDefinition document = module.GetType("System.Windows.Forms.Document");
         MethodDefinition setSelectionEnd = document.Methods.First(m => m.Name == "SetSelectionEnd" && m.Parameters.Count == 3 && m.Parameters[0].ParameterType.Name == "Line");
         Instruction selectionEnd = setSelectionEnd.Body.Instructions.First(i => i.Operand is FieldReference f && f.Name == "selection_end");
         selectionEnd.Operand = document.Fields.First(f => f.Name == "selection_start");

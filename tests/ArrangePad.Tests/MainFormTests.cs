@@ -174,32 +174,59 @@ namespace ArrangePad.Tests
             Assert.Equal(RichTextBoxStreamType.PlainText, Document.RichTextBoxStreamType);
         }
 
-        // 印刷: 本文の先頭から始め、各ページは前のページの終わりから続き、本文の終わりで最後のページになる
-        // (この機械にはプリンタがないので、PrintDocument が印刷のときに出すイベントをテストが出す)
+        // 印刷: 本文の先頭から始め、各ページは前のページの終わりから続き、本文の終わりで最後のページになる。プリンタの代わりの
+        // cups-pdf (stubs/printer/setup) が書く PDF は、そのページ数で、本文の最初と最後の行を持つ。
+        // 本文の終わりまでの選択範囲の印刷プレビューは、選択の始まりから始まり、その終わりで止まる
         [Fact]
         public void PrintedPagesFollowEachOtherToTheEndOfTheText()
         {
             Document.BodyText = string.Join("\n", Enumerable.Range(1, 120).Select(n => "C Am7 F G7 // " + n));
             var printDocument = Field<System.Drawing.Printing.PrintDocument>(m_MainForm, "m_PrintDocument");
-            Action<string, EventArgs> raise = (strName, e) => printDocument.GetType().GetMethod(strName, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(printDocument, new object[] { e });
-
-            raise("OnBeginPrint", new System.Drawing.Printing.PrintEventArgs());
-            var starts = new List<int> { Field<int>(m_MainForm, "m_nPrintStart") };
-            using (var bitmap = new System.Drawing.Bitmap(850, 1100))
-            using (var g = System.Drawing.Graphics.FromImage(bitmap))
+            var starts = new List<int>();
+            printDocument.BeginPrint += (sender, e) => starts.Add(Field<int>(m_MainForm, "m_nPrintStart"));
+            printDocument.PrintPage += (sender, e) =>
             {
-                var e = new System.Drawing.Printing.PrintPageEventArgs(g, new System.Drawing.Rectangle(100, 100, 650, 900),
-                    new System.Drawing.Rectangle(0, 0, 850, 1100), new System.Drawing.Printing.PageSettings());
-                do
-                {
-                    raise("OnPrintPage", e);
-                    starts.Add(Field<int>(m_MainForm, "m_nPrintStart"));
-                } while (e.HasMorePages && starts.Count < 20);
-            }
+                starts.Add(Field<int>(m_MainForm, "m_nPrintStart"));
+                e.HasMorePages &= starts.Count < 20;    // 終わらなければ止める
+            };
+            // cups-pdf の出力先: パスワード ファイルの利用者のホームの PDF
+            string strPdfDirectory = Path.Combine(File.ReadAllLines("/etc/passwd").Select(l => l.Split(':')).First(f => f[0] == Environment.UserName)[5], "PDF");
+            Func<string[]> pdfs = () => Directory.Exists(strPdfDirectory) ? Directory.GetFiles(strPdfDirectory, "*.pdf") : new string[0];
+            string[] before = pdfs();
+
+            WithDialogs(() => Item("m_PrintMenuItemInMainMenuStrip").PerformClick(), Answer(DialogResult.OK));
             Assert.Equal((0, Document.TextLength), (starts.First(), starts.Last()));
             Assert.True(starts.Count > 2 && starts.Zip(starts.Skip(1), (a, b) => a < b).All(f => f), string.Join(", ", starts));
+
+            Func<string, string> run = strArguments =>
+            {
+                using (var process = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(strArguments.Split(' ')[0], strArguments.Substring(strArguments.IndexOf(' ') + 1)) { UseShellExecute = false, RedirectStandardOutput = true }))
+                {
+                    string strOutput = process.StandardOutput.ReadToEnd();
+                    process.WaitForExit();
+                    return strOutput;
+                }
+            };
+            WaitFor(() => pdfs().Except(before).Any() && run("lpstat -o").Trim() == "");
+            string strPages = Path.Combine(m_strDirectory, "pages");
+            Directory.CreateDirectory(strPages);
+            run("gs -q -dNOPAUSE -dBATCH -sDEVICE=txtwrite -sOutputFile=" + strPages + "/%03d.txt " + pdfs().Except(before).Single());
+            string[][] pages = Directory.GetFiles(strPages).OrderBy(f => f).Select(f => File.ReadAllLines(f).Select(l => l.Trim()).Where(l => l != "").ToArray()).ToArray();
+            Assert.Equal(starts.Count - 1, pages.Length);
+            Assert.Equal(("C Am7 F G7 // 1", "C Am7 F G7 // 120"), (pages.First().First(), pages.Last().Last()));
+
+            starts.Clear();
+            Document.SelectionStart = Document.BodyText.IndexOf('\n') + 1;
+            Document.SelectionLength = Document.TextLength - Document.SelectionStart;
+            WithDialogs(() => Item("m_MenuItemShowPrintPreviewSelectedRangeInMainMenuStrip").PerformClick(), preview =>
+            {
+                WaitFor(() => starts.Count > 1);     // プレビューのページは表示のときに一度に作られる
+                preview.Close();
+            });
+            Assert.Equal((Document.SelectionStart, Document.TextLength), (starts.First(), starts.Last()));
+            Assert.True(starts.Count > 2 && starts.Count < 20, string.Join(", ", starts));
         }
-    
+
         T Field<T>(object target, string strName)
         {
             return (T)target.GetType().GetField(strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
@@ -360,6 +387,32 @@ namespace ArrangePad.Tests
             WithDialogs(() => Item("m_MenuItemCloseAllWindowInMainMenuStrip").PerformClick(), Answer(close));
             Assert.Empty(m_MainForm.MdiChildren);
             Assert.Empty(Directory.GetFiles(m_strDirectory, "*.rtf"));
+        }
+
+        // ウインドウ: 上下に並べて表示は上から下へ、左右に並べて表示は左から右へ重ならずに並べ、重ねて表示は各文書を前の
+        // 文書の右下に置く (位置は互いに比べる。新しい文書は重ねて開くので、重ねて表示は最後に)
+        [Fact]
+        public void WindowMenuCascadesAndTilesTheDocuments()
+        {
+            for (int i = 0; i < 2; i++)
+            {
+                WithDialogs(() => Item("m_MenuCreateNewFileItemInMainMenuStrip").PerformClick(), wizard =>
+                {
+                    ((RadioButton)wizard.Controls.Find("m_RadioButtonCreateEmptyFile", true).Single()).Checked = true;
+                    wizard.DialogResult = DialogResult.OK;
+                });
+            }
+            Func<Func<System.Drawing.Rectangle, int>, System.Drawing.Rectangle[]> layout = order => m_MainForm.MdiChildren.Select(f => f.Bounds).OrderBy(order).ToArray();
+            Func<System.Drawing.Rectangle[], Func<System.Drawing.Rectangle, System.Drawing.Rectangle, bool>, bool> each = (bounds, follows) => bounds.Length == 3 && bounds.Zip(bounds.Skip(1), follows).All(f => f);
+
+            Item("m_MenuItemMdiLayoutTileHorizontalInMainMenuStrip").PerformClick();
+            Assert.True(each(layout(r => r.Top), (a, b) => a.Bottom <= b.Top && a.Left == b.Left));
+
+            Item("m_MenuItemMdiLayoutTileVerticalInMainMenuStrip").PerformClick();
+            Assert.True(each(layout(r => r.Left), (a, b) => a.Right <= b.Left && a.Top == b.Top));
+
+            Item("m_MenuItemMidLayoutCascadeInMainMenuStrip").PerformClick();
+            Assert.True(each(layout(r => r.Top), (a, b) => a.Top < b.Top && a.Left < b.Left));
         }
 
         [Fact]
