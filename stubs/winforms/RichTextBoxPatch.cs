@@ -1,5 +1,5 @@
 // stubs/winforms: Mono の System.Windows.Forms.dll の RichTextBox を Windows のリッチエディットと同じに直した版を
-// 作るツール (ビルド時に実行)。Mono 6.8 の RichTextBox には ArrangePad の動作を変える違いが 5 つあります。
+// 作るツール (ビルド時に実行)。Mono 6.8 の RichTextBox には ArrangePad の動作を変える違いが 5 つ、印刷プレビューに 1 つあります。
 // 1. RTF を書き出すとき U+00FF より大きい文字 (かな、漢字、"♭" など) を "\'30C9" のような 4 桁の \' エスケープに
 //    するため、読み戻すと別の文字になる (Windows は \uN? と書き、Mono の RTF 読み込みも \uN? を扱える)。
 //    ArrangePad は演奏・移調・置換・コードのフォント設定で本文を RTF でコピーするので、日本語が壊れる。
@@ -14,11 +14,15 @@
 // 5. 入力カーソルが最後の空の行 (本文の末尾の改行の後) にあると、SelectAll が何も選択しない (Document.SetSelectionEnd が
 //    選択の終わりが始まりと同じかを、始まりの行ではなく今の終わりの行と比べる)。ArrangePad の「すべて置換」と移調は
 //    SelectAll した本文を SelectedRtf で置き換えるので、元の本文が残り、その先頭に新しい本文が挿入される。
+// 6. 印刷プレビュー (PrintPreviewControl.GeneratePreview) は、文書の PrintController がすでに PrintControllerWithStatusDialog
+//    なら自分のプレビュー用のものに替えず、替えたものも元に戻さない (Windows は替えて、終われば元に戻す)。PrintDialog の OK も
+//    PrintController を PrintControllerWithStatusDialog で包むので、印刷の後のプレビューはプリンタに印刷して何も表示せず、
+//    プレビューの後の印刷はプレビューの中に描かれてプリンタには何も届かない。
 // このツールは Mono 自身の System.Windows.Forms.dll を Mono.Cecil で読み、RichTextBox.EmitEscapedUnicode が
 // "\uN?" (N は 10 進の文字コード) を書くように、RichTextBox のコンストラクタが CRLFSize を 0 にし、SelectionLength が
 // CRLFSize が 0 の文書の間の行の改行を足さないように、
 // Rtf の設定が "{\rtf" で始まらない文字列を ArgumentException にするように、Find が見つけた文字列を選択するように、
-// SetSelectionEnd が始まりの行と比べるように命令を直して、引数のファイルに書き出します。winforms.targets がそれを ArrangePad.dll の横に置き、Mono は
+// SetSelectionEnd が始まりの行と比べるように、GeneratePreview がいつも自分の PrintController で印刷して元に戻すように命令を直して、引数のファイルに書き出します。winforms.targets がそれを ArrangePad.dll の横に置き、Mono は
 // フレームワークのものの代わりにそれを読み込みます (テストでは MONO_PATH で)。
 using System.Linq;
 using Mono.Cecil;
@@ -101,6 +105,24 @@ static class RichTextBoxPatch
         MethodDefinition setSelectionEnd = document.Methods.First(m => m.Name == "SetSelectionEnd" && m.Parameters.Count == 3 && m.Parameters[0].ParameterType.Name == "Line");
         Instruction selectionEnd = setSelectionEnd.Body.Instructions.First(i => i.Operand is FieldReference f && f.Name == "selection_end");
         selectionEnd.Operand = document.Fields.First(f => f.Name == "selection_start");
+
+        // 6. GeneratePreview: old = document.PrintController; (いつも) document.PrintController = new PrintControllerWithStatusDialog(controller);
+        //    document.Print(); document.PrintController = old;
+        MethodDefinition generatePreview = module.GetType("System.Windows.Forms.PrintPreviewControl").Methods.First(m => m.Name == "GeneratePreview");
+        il = generatePreview.Body.GetILProcessor();
+        Instruction getController = generatePreview.Body.Instructions.First(i => i.Operand is MethodReference m && m.Name == "get_PrintController");
+        Instruction setController = generatePreview.Body.Instructions.First(i => i.Operand is MethodReference m && m.Name == "set_PrintController");
+        Instruction print = generatePreview.Body.Instructions.First(i => i.Operand is MethodReference m && m.Name == "Print");
+        var old = new VariableDefinition(((MethodReference)getController.Operand).ReturnType);
+        generatePreview.Body.Variables.Add(old);
+        Instruction isNull = getController.Next;                  // brfalse (元は PrintController が null なら替える)
+        il.InsertAfter(isNull, il.Create(OpCodes.Br, (Instruction)isNull.Operand));
+        isNull.OpCode = OpCodes.Stloc;
+        isNull.Operand = old;
+        il.InsertAfter(print, il.Create(OpCodes.Callvirt, (MethodReference)setController.Operand));
+        il.InsertAfter(print, il.Create(OpCodes.Ldloc, old));
+        il.InsertAfter(print, il.Create(OpCodes.Ldfld, (FieldReference)print.Previous.Operand));  // document
+        il.InsertAfter(print, il.Create(OpCodes.Ldarg_0));
 
         module.Write(args[0]);
         return 0;

@@ -174,9 +174,9 @@ namespace ArrangePad.Tests
             Assert.Equal(RichTextBoxStreamType.PlainText, Document.RichTextBoxStreamType);
         }
 
-        // 印刷: 本文の先頭から始め、各ページは前のページの終わりから続き、本文の終わりで最後のページになる。プリンタの代わりの
-        // cups-pdf (stubs/printer/setup) が書く PDF は、そのページ数で、本文の最初と最後の行を持つ。
-        // 本文の終わりまでの選択範囲の印刷プレビューは、選択の始まりから始まり、その終わりで止まる
+        // 本文の終わりまでの選択範囲の印刷プレビューは、選択の始まりから始まり、その終わりで止まる。その後の印刷 (印刷ダイアログの OK)
+        // は本文の先頭から始め、各ページは前のページの終わりから続き、本文の終わりで最後のページになる。プリンタの代わりの
+        // cups-pdf (stubs/printer/setup) が書く PDF は、そのページ数で、本文の最初と最後の行を持つ
         [Fact]
         public void PrintedPagesFollowEachOtherToTheEndOfTheText()
         {
@@ -189,12 +189,23 @@ namespace ArrangePad.Tests
                 starts.Add(Field<int>(m_MainForm, "m_nPrintStart"));
                 e.HasMorePages &= starts.Count < 20;    // 終わらなければ止める
             };
+
+            Document.SelectionStart = Document.BodyText.IndexOf('\n') + 1;
+            Document.SelectionLength = Document.TextLength - Document.SelectionStart;
+            WithDialogs(() => Item("m_MenuItemShowPrintPreviewSelectedRangeInMainMenuStrip").PerformClick(), preview =>
+            {
+                WaitFor(() => starts.Count > 1);     // プレビューのページは表示のときに一度に作られる
+                preview.Close();
+            });
+            Assert.Equal((Document.SelectionStart, Document.TextLength), (starts.First(), starts.Last()));
+            Assert.True(starts.Count > 2 && starts.Count < 20, string.Join(", ", starts));
+
             // cups-pdf の出力先: パスワード ファイルの利用者のホームの PDF
             string strPdfDirectory = Path.Combine(File.ReadAllLines("/etc/passwd").Select(l => l.Split(':')).First(f => f[0] == Environment.UserName)[5], "PDF");
             Func<string[]> pdfs = () => Directory.Exists(strPdfDirectory) ? Directory.GetFiles(strPdfDirectory, "*.pdf") : new string[0];
             string[] before = pdfs();
-
-            WithDialogs(() => Item("m_PrintMenuItemInMainMenuStrip").PerformClick(), Answer(DialogResult.OK));
+            starts.Clear();
+            WithDialogs(() => Item("m_PrintMenuItemInMainMenuStrip").PerformClick(), dialog => All(dialog).OfType<Button>().First(b => b.Text == "OK").PerformClick());
             Assert.Equal((0, Document.TextLength), (starts.First(), starts.Last()));
             Assert.True(starts.Count > 2 && starts.Zip(starts.Skip(1), (a, b) => a < b).All(f => f), string.Join(", ", starts));
 
@@ -214,17 +225,6 @@ namespace ArrangePad.Tests
             string[][] pages = Directory.GetFiles(strPages).OrderBy(f => f).Select(f => File.ReadAllLines(f).Select(l => l.Trim()).Where(l => l != "").ToArray()).ToArray();
             Assert.Equal(starts.Count - 1, pages.Length);
             Assert.Equal(("C Am7 F G7 // 1", "C Am7 F G7 // 120"), (pages.First().First(), pages.Last().Last()));
-
-            starts.Clear();
-            Document.SelectionStart = Document.BodyText.IndexOf('\n') + 1;
-            Document.SelectionLength = Document.TextLength - Document.SelectionStart;
-            WithDialogs(() => Item("m_MenuItemShowPrintPreviewSelectedRangeInMainMenuStrip").PerformClick(), preview =>
-            {
-                WaitFor(() => starts.Count > 1);     // プレビューのページは表示のときに一度に作られる
-                preview.Close();
-            });
-            Assert.Equal((Document.SelectionStart, Document.TextLength), (starts.First(), starts.Last()));
-            Assert.True(starts.Count > 2 && starts.Count < 20, string.Join(", ", starts));
         }
 
         T Field<T>(object target, string strName)
