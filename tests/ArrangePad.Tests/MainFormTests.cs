@@ -209,19 +209,15 @@ namespace ArrangePad.Tests
             Assert.Equal((0, Document.TextLength), (starts.First(), starts.Last()));
             Assert.True(starts.Count > 2 && starts.Zip(starts.Skip(1), (a, b) => a < b).All(f => f), string.Join(", ", starts));
 
-            Func<string, string> run = strArguments =>
-            {
-                using (var process = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(strArguments.Split(' ')[0], strArguments.Substring(strArguments.IndexOf(' ') + 1)) { UseShellExecute = false, RedirectStandardOutput = true }))
-                {
-                    string strOutput = process.StandardOutput.ReadToEnd();
-                    process.WaitForExit();
-                    return strOutput;
-                }
-            };
-            WaitFor(() => pdfs().Except(before).Any() && run("lpstat -o").Trim() == "");
+            // cups-pdf が書き終えた PDF (最後に %%EOF)
+            WaitFor(() => pdfs().Except(before).Any(f => File.ReadAllText(f).TrimEnd().EndsWith("%%EOF")));
             string strPages = Path.Combine(m_strDirectory, "pages");
             Directory.CreateDirectory(strPages);
-            run("gs -q -dNOPAUSE -dBATCH -sDEVICE=txtwrite -sOutputFile=" + strPages + "/%03d.txt " + pdfs().Except(before).Single());
+            using (var gs = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("gs",
+                "-q -dNOPAUSE -dBATCH -sDEVICE=txtwrite -sOutputFile=" + strPages + "/%03d.txt " + pdfs().Except(before).Single()) { UseShellExecute = false }))
+            {
+                gs.WaitForExit();
+            }
             string[][] pages = Directory.GetFiles(strPages).OrderBy(f => f).Select(f => File.ReadAllLines(f).Select(l => l.Trim()).Where(l => l != "").ToArray()).ToArray();
             Assert.Equal(starts.Count - 1, pages.Length);
             Assert.Equal(("C Am7 F G7 // 1", "C Am7 F G7 // 120"), (pages.First().First(), pages.Last().Last()));
