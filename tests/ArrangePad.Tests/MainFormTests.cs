@@ -137,16 +137,22 @@ namespace ArrangePad.Tests
             Assert.Empty(WithDialogs(start, notice => notice.Close()));
         }
 
-        [Fact]
-        public void NewDocumentTypedSavedAsAndOpenedAgain()
+        // ファイル > 新規作成: ウィザードで空のファイルを選ぶ
+        void CreateEmptyDocument()
         {
-            string strFileName = Path.Combine(m_strDirectory, "song.rtf");
-
             WithDialogs(() => Item("m_MenuCreateNewFileItemInMainMenuStrip").PerformClick(), wizard =>
             {
                 ((RadioButton)wizard.Controls.Find("m_RadioButtonCreateEmptyFile", true).Single()).Checked = true;
                 wizard.DialogResult = DialogResult.OK;
             });
+        }
+
+        [Fact]
+        public void NewDocumentTypedSavedAsAndOpenedAgain()
+        {
+            string strFileName = Path.Combine(m_strDirectory, "song.rtf");
+
+            CreateEmptyDocument();
             Assert.Equal(2, m_MainForm.MdiChildren.Length);
             Assert.Equal("無題2", Document.Caption);
 
@@ -390,14 +396,8 @@ namespace ArrangePad.Tests
         [Fact]
         public void WindowMenuCascadesAndTilesTheDocuments()
         {
-            for (int i = 0; i < 2; i++)
-            {
-                WithDialogs(() => Item("m_MenuCreateNewFileItemInMainMenuStrip").PerformClick(), wizard =>
-                {
-                    ((RadioButton)wizard.Controls.Find("m_RadioButtonCreateEmptyFile", true).Single()).Checked = true;
-                    wizard.DialogResult = DialogResult.OK;
-                });
-            }
+            CreateEmptyDocument();
+            CreateEmptyDocument();
             Func<Func<System.Drawing.Rectangle, int>, System.Drawing.Rectangle[]> layout = order => m_MainForm.MdiChildren.Select(f => f.Bounds).OrderBy(order).ToArray();
             Func<System.Drawing.Rectangle[], Func<System.Drawing.Rectangle, System.Drawing.Rectangle, bool>, bool> each = (bounds, follows) => bounds.Length == 3 && bounds.Zip(bounds.Skip(1), follows).All(f => f);
 
