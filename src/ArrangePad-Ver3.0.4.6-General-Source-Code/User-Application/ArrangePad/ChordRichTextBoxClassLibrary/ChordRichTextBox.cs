@@ -138,6 +138,11 @@ namespace ChordRichTextBoxClassLibrary
         private int m_nSelectionLengthOnPlayStart;
 
         ///<summary>
+        ///演奏開始時の選択開始位置を、テンポラリ RichTextBox 上の位置で格納するフィールドです。
+        ///</summary>
+        private int m_nTempSelectionStartOnPlayStart;
+
+        ///<summary>
         ///マルチメディアタイマのカウントを格納するフィールドです。
         ///</summary>
         private int m_nTimerPeriodCount;
@@ -3193,7 +3198,7 @@ namespace ChordRichTextBoxClassLibrary
                 // テンポラリ ChordTextBox コントロールにあるビートイメージをデルタタイム値に置き換えます。
                 this.ConvertBeatImage2DeltaTime((int)timeBase);
 
-                m_TempRichTextBox.SelectionStart = this.SelectionStart;
+                m_TempRichTextBox.SelectionStart = m_nTempSelectionStartOnPlayStart;
                 m_TempRichTextBox.SelectionLength = 0;
 
                 m_TextMidi.InitializeParams();
@@ -3269,6 +3274,7 @@ namespace ChordRichTextBoxClassLibrary
         private int ConvertBeatImage2DeltaTime(int nTimeBase)
         {
             int retVal = 0;
+            m_nTempSelectionStartOnPlayStart = this.SelectionStart;
 
             try
             {
@@ -3283,7 +3289,9 @@ namespace ChordRichTextBoxClassLibrary
                     {
                         // 演奏データの構文解析で前後の文字と連結されないよう、
                         // デルタタイム値の前後にスペースを挿入する。
-                        m_TempRichTextBox.SelectedText = string.Format(" {0} ", nTimeBase * nBeat);
+                        string strDeltaTime = string.Format(" {0} ", nTimeBase * nBeat);
+                        m_TempRichTextBox.SelectedText = strDeltaTime;
+                        if (i < m_nTempSelectionStartOnPlayStart) m_nTempSelectionStartOnPlayStart += strDeltaTime.Length - 1;
                         retVal++;
                     }
                 }
