@@ -208,7 +208,10 @@ namespace ScoreInputPictureBoxClassLibrary
 
                 m_strNote = noteString.ToString();
 
-                m_nMidiNoteNo = (nOctaveNumber + 5 - (int)m_MiddleC) * 12 + m_nNoteNumbers[nNoteNumber] + m_CurrentNoteBitmap.AccicentalMarkOffset;
+                if (e.Button == MouseButtons.None)
+                {
+                    m_nMidiNoteNo = (nOctaveNumber + 5 - (int)m_MiddleC) * 12 + m_nNoteNumbers[nNoteNumber] + m_CurrentNoteBitmap.AccicentalMarkOffset;
+                }
 
                 int nY = 29 + nIndexOfLine * 5 + 3;
 
