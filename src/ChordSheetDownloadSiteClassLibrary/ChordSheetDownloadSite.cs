@@ -77,12 +77,7 @@ namespace ChordSheetDownloadSiteClassLibrary
 
 		public override int GetHashCode()
 		{
-			return (this.Url.GetHashCode()
-				^ this.PageTitle.GetHashCode()
-				^ this.DocumentTitle.GetHashCode()
-				^ this.BodyText.GetHashCode()
-				^ this.SongTitle.GetHashCode()
-				^ this.ArtistName.GetHashCode());
+			return this.PageTitle.GetHashCode();
 		}
 
 		public static bool operator ==(ChordSheetDownloadSite chordSheetDownloadSite1, ChordSheetDownloadSite chordSheetDownloadSite2)
