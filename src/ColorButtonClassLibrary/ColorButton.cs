@@ -94,7 +94,7 @@ namespace ColorButtonClassLibrary
 			try
 			{
 				base.OnPaint(e);
-				Rectangle clip = e.ClipRectangle;
+				Rectangle clip = this.ClientRectangle;
 				clip.X += 4;
 				clip.Y += 4;
 				clip.Width -= 9;
