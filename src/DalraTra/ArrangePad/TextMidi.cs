@@ -294,7 +294,7 @@ namespace ChordRichTextBoxClassLibrary
                 currentPlayText = new TimeBasePlayText(hWnd, richTextBox.SelectionStart, richTextBox.SelectionLength);
                 commandResult = CommandResult.Success;
             }
-            else if (currentPlayText is MiddleCPlayText)
+            else if (currentPlayText is TimeBasePlayText)
             {
                 commandResult = currentPlayText.AddText(richTextBox.SelectedText, out strErrorMsg);
             }
