@@ -175,7 +175,10 @@ namespace DashStyleComboBoxClassLibrary
 		protected override void OnSelectedIndexChanged(EventArgs e)
 		{
 			base.OnSelectedIndexChanged(e);	
-			this.m_DashStyle = (System.Drawing.Drawing2D.DashStyle)(((ItemObject)this.SelectedItem).Tag);
+			if (this.SelectedItem != null)
+			{
+				this.m_DashStyle = (System.Drawing.Drawing2D.DashStyle)(((ItemObject)this.SelectedItem).Tag);
+			}
 		}
 
 		#endregion
