@@ -320,7 +320,7 @@ namespace FormKeyBoardInputClassLibrary
 
         private void KeyBoardInputPictureBox_MouseDown(object sender, MouseEventArgs e)
         {
-            if (this.m_TargetChildForm != null)
+            if (this.m_TargetChildForm != null && this.m_NoteLabel.Text.Length > 0)
             {
                 this.m_TargetChildForm.SelectedText =
                     (!this.m_TargetChildForm.IsSplitBeforeSelectionStart ? " " : String.Empty) +       // 音符が分断されない時は、スペースを先頭に加える。
