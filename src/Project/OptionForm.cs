@@ -1980,6 +1980,9 @@ namespace OptionFormClassLibrary
             // MIDI 出力デバイス
             MidiOutDeviceId = m_PreviousOption.MidiOutDeviceId;
 
+            // MIDI ファイルを作成後、MIDI プレイヤーを起動する
+            StartMidiPlayerAfterCreateSmf = m_PreviousOption.StartMidiPlayerAfterCreateSmf;
+
             // 音色
             GmProgramAtSettingsOfMidiOut = m_PreviousOption.GmProgramAtSettingsOfMidiOut;
 
