@@ -294,13 +294,13 @@ namespace ChordRichTextBoxClassLibrary
             if (strParam.StartsWith("ソn") || strParam.StartsWith("ソN"))
             {
                 nNoteIndex = 7;
-                nCharIndex = 3;
+                nCharIndex = 2;
                 return (true);
             }
             else if (strParam.StartsWith("ｿn") || strParam.StartsWith("ｿN"))
             {
                 nNoteIndex = 7;
-                nCharIndex = 3;
+                nCharIndex = 2;
                 return (true);
             }
             else if (strParam.StartsWith("So", StringComparison.CurrentCultureIgnoreCase) && (strParam.Length > 2))
@@ -308,7 +308,7 @@ namespace ChordRichTextBoxClassLibrary
                 if (strParam[2] == 'n' || strParam[2] == 'N')
                 {
                     nNoteIndex = 7;
-                    nCharIndex = 4;
+                    nCharIndex = 3;
                     return (true);
                 }
             }
