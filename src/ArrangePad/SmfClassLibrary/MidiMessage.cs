@@ -672,14 +672,14 @@ namespace SmfClassLibrary
                 }
                 else if (
                             (midiMessage1 is NoteOffMessage) && 
-                            (midiMessage2 is SetTempoMessage)
+                            !(midiMessage2 is NoteOffMessage)
                         )
                 {
                     result = -1;
                 }
                 else if (
                             (midiMessage2 is NoteOffMessage) && 
-                            (midiMessage1 is SetTempoMessage)
+                            !(midiMessage1 is NoteOffMessage)
                         )
                 {
                     result = 1;

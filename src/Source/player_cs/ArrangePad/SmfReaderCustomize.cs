@@ -30,7 +30,7 @@ namespace SmfCustomizeClassLibrary
             {
                 Close();
 
-                m_FileStream = File.Open(strSmfName, FileMode.Open);
+                m_FileStream = File.Open(strSmfName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 m_BinaryReader = new BinaryReader(m_FileStream);
 
                 m_TrackNameList = new TrackNameList();
@@ -66,11 +66,11 @@ namespace SmfCustomizeClassLibrary
                         {
                             nSort = 1;
                         }
-                        else if ((obj1 is NoteOffMessageCustomize) && (obj2 is SetTempoMessageCustomize))
+                        else if ((obj1 is NoteOffMessageCustomize) && !(obj2 is NoteOffMessageCustomize))
                         {
                             nSort = -1;
                         }
-                        else if ((obj2 is NoteOffMessageCustomize) && (obj1 is SetTempoMessageCustomize))
+                        else if ((obj2 is NoteOffMessageCustomize) && !(obj1 is NoteOffMessageCustomize))
                         {
                             nSort = 1;
                         }
