@@ -57,7 +57,7 @@ namespace SmfClassLibrary
 			{
 				Close();
 
-				m_FileStream = File.Open(strSmfName, FileMode.Open);
+				m_FileStream = File.Open(strSmfName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 				m_BinaryReader = new BinaryReader(m_FileStream);
 
 				m_TrackNameList = new TrackNameList();
