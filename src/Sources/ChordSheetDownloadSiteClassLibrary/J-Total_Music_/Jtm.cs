@@ -260,7 +260,7 @@ namespace JtmClassLibrary
                     strAll.AppendLine(string.Format("Tone = {0} //音色を {1} に設定します。", nGmProgramValue + 1, ((ItemObjectGmProgram)new ComboBoxGmProgram().Items[nGmProgramValue]).GmProgramName));
                     strAll.AppendLine();
                 }
-                while (!ValidateChordLine(textBox.Lines[n])) n++;
+                while (n < textBox.Lines.Length && !ValidateChordLine(textBox.Lines[n])) n++;
                 int nNotLyricLinectr = 0;
                 for (; n < textBox.Lines.Length; n++)
                 {
