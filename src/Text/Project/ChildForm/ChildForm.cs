@@ -1009,7 +1009,7 @@ namespace ChildFormClassLibrary
 		{
 			get
 			{
-				return (!m_ChordRichTextBox.SelectionFont.Bold) ?
+				return (m_ChordRichTextBox.SelectionFont == null || !m_ChordRichTextBox.SelectionFont.Bold) ?
 					FontStyle.Regular : FontStyle.Bold;
 			}
 		}
@@ -1020,7 +1020,7 @@ namespace ChildFormClassLibrary
 		{
 			get
 			{
-				return (!m_ChordRichTextBox.SelectionFont.Italic) ?
+				return (m_ChordRichTextBox.SelectionFont == null || !m_ChordRichTextBox.SelectionFont.Italic) ?
 					FontStyle.Regular : FontStyle.Italic;
 			}
 		}
@@ -1031,7 +1031,7 @@ namespace ChildFormClassLibrary
 		{
 			get
 			{
-				return (!m_ChordRichTextBox.SelectionFont.Underline) ?
+				return (m_ChordRichTextBox.SelectionFont == null || !m_ChordRichTextBox.SelectionFont.Underline) ?
 					FontStyle.Regular : FontStyle.Underline;
 			}
 		}

@@ -1754,9 +1754,9 @@ namespace ChordRichTextBoxClassLibrary
             public int cpMax;
         }
 
-        public FontStyle SelectionFontBoldStyle { get { return this.SelectionFont.Bold ? FontStyle.Bold : FontStyle.Regular; } }
-        public FontStyle SelectionFontItalicStyle { get { return this.SelectionFont.Italic ? FontStyle.Italic : FontStyle.Regular; } }
-        public FontStyle SelectionFontUnderLineStyle { get { return this.SelectionFont.Underline ? FontStyle.Underline : FontStyle.Regular; } }
+        public FontStyle SelectionFontBoldStyle { get { return (this.SelectionFont != null && this.SelectionFont.Bold) ? FontStyle.Bold : FontStyle.Regular; } }
+        public FontStyle SelectionFontItalicStyle { get { return (this.SelectionFont != null && this.SelectionFont.Italic) ? FontStyle.Italic : FontStyle.Regular; } }
+        public FontStyle SelectionFontUnderLineStyle { get { return (this.SelectionFont != null && this.SelectionFont.Underline) ? FontStyle.Underline : FontStyle.Regular; } }
         public FontStyle SelectionFontStyle { get { return this.SelectionFontBoldStyle | this.SelectionFontItalicStyle | this.SelectionFontUnderLineStyle; } }
 
         /// <summary>
