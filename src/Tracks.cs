@@ -37,7 +37,7 @@ namespace ChordRichTextBoxClassLibrary
                         continue;
                     }
 
-                    string[] strParams = strTrimLine.Split(new char[]{ ' ', '　', '\t' });
+                    string[] strParams = strTrimLine.Split(new char[]{ ' ', '　', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 
                     foreach(string strParam in strParams)
                     {
@@ -310,7 +310,7 @@ namespace ChordRichTextBoxClassLibrary
                     }
 
                     StringBuilder sbSelectLine = new StringBuilder();
-                    string[] strParams = strTrimLine.Split(new char[]{ ' ', '　', '\t' });
+                    string[] strParams = strTrimLine.Split(new char[]{ ' ', '　', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                     foreach(string strParam in strParams )
                     {
                         if( ! IsTrackCommand( strParam, ref nTrackNo ) && nTrackNo == ChordTrackNo)
@@ -353,7 +353,7 @@ namespace ChordRichTextBoxClassLibrary
 
                     var sbSelectLine = new StringBuilder();
 
-                    string[] strParams = strTrimLine.Split(new char[]{ ' ', '　', '\t' });
+                    string[] strParams = strTrimLine.Split(new char[]{ ' ', '　', '\t' }, StringSplitOptions.RemoveEmptyEntries);
                     foreach (string strParam in strParams)
                     {
                         if (!IsTrackCommand(strParam, ref nTrackNo) &&
