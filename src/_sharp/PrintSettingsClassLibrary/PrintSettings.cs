@@ -43,7 +43,7 @@ namespace PrintSettingsClassLibrary
                 PaperName.GetHashCode() ^
                 SourceName.GetHashCode() ^
                 Landscape.GetHashCode() ^
-                Margins.GetHashCode();
+                (Margins == null ? 0 : Margins.GetHashCode());
         }
 
         public static bool operator ==(PrintSettings PrintSettings1, PrintSettings PrintSettings2)
@@ -73,6 +73,10 @@ namespace PrintSettingsClassLibrary
             if (PrintSettings1.Landscape != PrintSettings2.Landscape)
             {
                 return (false);
+            }
+            if ((object)PrintSettings1.Margins == null || (object)PrintSettings2.Margins == null)
+            {
+                return ((object)PrintSettings1.Margins == (object)PrintSettings2.Margins);
             }
             if (PrintSettings1.Margins.Left != PrintSettings2.Margins.Left)
             {
