@@ -80,6 +80,8 @@ namespace ProcessExClassLibrary
         //
         public void Kill()
         {
+            bool fKilled = false;
+
             //
             // プロセスを強制終了する
             //
@@ -94,6 +96,7 @@ namespace ProcessExClassLibrary
                     // プロセスの強制終了処理
                     //
                     Process.Kill();
+                    fKilled = true;
                 }
 
                 //
@@ -120,7 +123,7 @@ namespace ProcessExClassLibrary
                 //
                 // プロセスが存在するか判定する
                 //
-                if (Process != null)
+                if (Process != null && fKilled)
                 {
                     //
                     // プロセス終了待機処理
