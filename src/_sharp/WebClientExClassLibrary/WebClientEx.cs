@@ -56,6 +56,11 @@ namespace WebClientExClassLibrary
             //
             foreach (string cookie in strCookies.Split(';'))
             {
+                if (cookie.IndexOf('=') < 0)
+                {
+                    continue;
+                }
+
                 string cookieName = cookie.Split('=')[0];
 
                 string cookieValue = cookie.Substring(cookieName.Length + 1);
