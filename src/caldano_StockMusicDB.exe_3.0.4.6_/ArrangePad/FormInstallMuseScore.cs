@@ -95,6 +95,10 @@ namespace FormInstallMuseScoreClassLibrary {
                 if (DialogResult == DialogResult.Cancel) {
                     throw new UserException(-1);
                 }
+                // ダウンロードがエラーまたはキャンセルで終了した場合
+                if (e.Error != null || e.Cancelled) {
+                    throw new UserException(-1);
+                }
                 // 左下のラベルの表示を更新
                 m_LabelInstalling.Text = "MuseScore をインストール中...";
                 // キャンセルボタンを無効化
