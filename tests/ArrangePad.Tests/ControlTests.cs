@@ -80,14 +80,20 @@ namespace ArrangePad.Tests
             File.Delete(m_strLog);
         }
 
-        // ボックスを (x, y) でクリックし、デバイスに送られたノートを "on 60", "off 60" の形で返す
-        string[] Click(Control box, Action<MidiPlayEx> setMidiPlayEx, int x, int y)
+        // ボックスを (x, y) でクリックし (yUp があれば、押したまま (x, yUp) まで動かして離し)、
+        // デバイスに送られたノートを "on 60", "off 60" の形で返す
+        string[] Click(Control box, Action<MidiPlayEx> setMidiPlayEx, int x, int y, int yUp = -1)
         {
             var midiPlayEx = new MidiPlayEx();
             setMidiPlayEx(midiPlayEx);
             var e = new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
-            foreach (string strName in new[] { "OnMouseDown", "OnMouseUp" })
+            foreach (string strName in new[] { "OnMouseDown", "OnMouseMove", "OnMouseUp" })
             {
+                if (strName == "OnMouseMove")
+                {
+                    if (yUp < 0) continue;
+                    e = new MouseEventArgs(MouseButtons.Left, 0, x, yUp, 0);
+                }
                 typeof(Control).GetMethod(strName, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { e });
             }
             midiPlayEx.Dispose();
@@ -115,10 +121,11 @@ namespace ArrangePad.Tests
         [InlineData(96, MiddleC.C3, AccidentalMarkEx.No, "ド3", 60)]                        // 中央のド (段 13)
         [InlineData(31, MiddleC.C4, AccidentalMarkEx.DoubleSharp, "シx5", 85)]              // 一番上の段
         [InlineData(180, MiddleC.C4, AccidentalMarkEx.No, "", -1)]                          // 譜表の外
-        public void ScoreClickGivesTheNoteOfTheLineWithItsAccidental(int y, MiddleC middleC, AccidentalMarkEx accidentalMarkEx, string strNote, int nKey)
+        [InlineData(96, MiddleC.C3, AccidentalMarkEx.No, "ラ3", 60, 71)]                    // ドで押し、ラの段まで動かして離す: 鳴らしたドを止める
+        public void ScoreClickGivesTheNoteOfTheLineWithItsAccidental(int y, MiddleC middleC, AccidentalMarkEx accidentalMarkEx, string strNote, int nKey, int yUp = -1)
         {
             var box = new ScoreInputPictureBox { MiddleC = middleC, AccidentalMarkEx = accidentalMarkEx };
-            string[] strNotes = Click(box, m => box.SetMidiPlayEx(ref m), 78, y);
+            string[] strNotes = Click(box, m => box.SetMidiPlayEx(ref m), 78, y, yUp);
             Assert.Equal(strNote, box.Note);
             Assert.Equal(nKey < 0 ? new string[0] : new[] { "on " + nKey + " 96", "off " + nKey }, strNotes);
         }

@@ -342,6 +342,32 @@ namespace ArrangePad.Tests
             Assert.Equal(new[] { (2, 7), (2, 13) }, selections.Distinct().Take(2));
         }
 
+        // 再生するテキストの TimeBase コマンドは値まで読まれ (エラーにならず)、その後の音符が鳴る
+        [Fact]
+        public void PlayTextReadsTheTimeBaseCommand()
+        {
+            string strLog = Path.Combine(m_strDirectory, "midi.log");
+            Environment.SetEnvironmentVariable("ARRANGEPAD_MIDI_LOG", strLog);
+            List<Form> dialogs;
+            try
+            {
+                Document.BodyText = "Track1\nTimeBase = 96 ド4 96 レ 96";
+                Document.SelectionStart = 7;
+                dialogs = WithDialogs(() =>
+                {
+                    Item("m_MenuItemPlayTextInMainMenuStrip").PerformClick();
+                    WaitFor(() => !Document.IsPlaying);
+                }, Answer(DialogResult.OK));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("ARRANGEPAD_MIDI_LOG", null);
+            }
+            Assert.Empty(dialogs);
+            Assert.Equal(new[] { "key 60 vel 96", "key 60 vel 0", "key 62 vel 96", "key 62 vel 0" },
+                File.ReadAllLines(strLog).Where(l => l.Contains(" note ")).Select(l => l.Substring(l.IndexOf("key "))));
+        }
+
         [Fact]
         public void MidiMenuCreatesAnSmfOfTheText()
         {

@@ -68,6 +68,33 @@ namespace ArrangePad.Tests
             Assert.Equal(new[] { (0ul, (byte)0x3c, (byte)0x64), (480ul, (byte)0x3c, (byte)0), (608ul, (byte)0x40, (byte)0x64) }, notes);
         }
 
+        // 同じ tick では、ノートオフがほかのトラックのテンポやノートオンより先: トラック 2 が止める音を、
+        // トラック 1 が同じ tick に同じチャンネルで鳴らし直しても、後のノートオンは止められない
+        [Fact]
+        public void NoteOffsComeFirstAmongTheEventsOfATick()
+        {
+            string strPath = TempFile("sameTick");
+            byte[][] tracks =
+            {
+                new byte[] { 0x83, 0x60, 0xff, 0x51, 0x03, 0x07, 0xa1, 0x20, 0x00, 0xff, 0x2f, 0x00 },      // 480: テンポ
+                new byte[] { 0x83, 0x60, 0x90, 0x3e, 0x64, 0x83, 0x60, 0x80, 0x3e, 0x00, 0x00, 0xff, 0x2f, 0x00 },
+                new byte[] { 0x00, 0x90, 0x3e, 0x64, 0x83, 0x60, 0x80, 0x3e, 0x00, 0x00, 0xff, 0x2f, 0x00 },
+            };
+            File.WriteAllBytes(strPath, new byte[] { 0x4d, 0x54, 0x68, 0x64, 0, 0, 0, 6, 0, 1, 0, 3, 0x01, 0xe0 }
+                .Concat(tracks.SelectMany(t => new byte[] { 0x4d, 0x54, 0x72, 0x6b, 0, 0, 0, (byte)t.Length }.Concat(t))).ToArray());
+
+            var reader = new SmfReader();
+            var readerCustomize = new SmfReaderCustomize();     // MIDI プレイヤー
+            Assert.Equal((1, 1), (reader.Open(strPath), readerCustomize.Open(strPath)));
+            foreach (var messages in new[] { reader.MidiMessages, readerCustomize.MidiMessages })
+            {
+                Assert.Equal(new[] { (2, (byte)0x80), (1, (byte)0x90) },
+                    messages.Where(m => m.Tick == 480 && (m.Status & 0xe0) == 0x80).Select(m => (m.TrackNo, m.Status)));
+            }
+            reader.Close();
+            readerCustomize.Close();
+        }
+
         [Fact]
         public void TruncatedOrForeignFilesAreRefused()
         {

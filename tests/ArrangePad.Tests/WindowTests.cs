@@ -142,6 +142,22 @@ namespace ArrangePad.Tests
                 Assert.Equal(1, optionForm.LoadOption(strOption));
                 Assert.Equal((1200, Color.FromArgb(10, 20, 30).ToArgb(), 5, "/opt/score/viewer"),
                              (optionForm.PlayTime, optionForm.MarkColorOfRootNote.ToArgb(), optionForm.Range, optionForm.DispScoreTool));
+
+                // ダイアログで変えてキャンセルした設定は、開いた時の値に戻る
+                bool fStartMidiPlayer = optionForm.StartMidiPlayerAfterCreateSmf;
+                using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        timer.Stop();
+                        optionForm.StartMidiPlayerAfterCreateSmf = !fStartMidiPlayer;
+                        optionForm.PlayTime = 900;
+                        Field<Button>(optionForm, "m_CancelButton").PerformClick();
+                    };
+                    timer.Start();
+                    Assert.Equal(DialogResult.Cancel, optionForm.ShowDialog(m_Parent, 0));
+                }
+                Assert.Equal((fStartMidiPlayer, 1200), (optionForm.StartMidiPlayerAfterCreateSmf, optionForm.PlayTime));
             }
         }
 
@@ -173,6 +189,8 @@ namespace ArrangePad.Tests
                 score.Show(m_Parent, m_Child, string.Empty);
                 score.AccidentalMarkEx = AccidentalMarkEx.FlatFullSize;
                 Mouse(Field<Control>(score, "m_ScoreInputPictureBox"), 78, 101);             // 中央のドの 1 段下 = シ♭3
+                Mouse(Field<Control>(score, "m_ScoreInputPictureBox"), 78, 180);             // 譜表の外: 何も入れない
+                Mouse(Field<Control>(keyBoard, "m_KeyBoardInputPictureBox"), 10, 10);       // 鍵盤の外
             }
             Assert.Equal("Track1 ド4 480 Vel96 シ♭3 480 Vel96", m_Child.BodyText);     // 文末では後ろに空白を足さない
             Assert.Equal(new[] { "60", "58" }, Notes());
