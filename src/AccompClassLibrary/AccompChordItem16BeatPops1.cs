@@ -158,7 +158,7 @@ namespace AccompClassLibrary
                     try
                     {
                         switch (nSeriesNo % (m_MusicalTime == AccompClassLibrary.MusicalTime.QuadrupleTime
-                            ? (int)8 : (int)6))
+                            ? 8 : 6))
                         {
                             case 0:
                                 // True Root, Third, Fifth
@@ -309,7 +309,7 @@ namespace AccompClassLibrary
                     try
                     {
                         switch (nSeriesNo % (m_MusicalTime == AccompClassLibrary.MusicalTime.QuadrupleTime
-                            ? (int)8 : (int)6))
+                            ? 8 : 6))
                         {
                             case 0:
                                 // True Root, Third, Fifth
@@ -523,8 +523,8 @@ namespace AccompClassLibrary
                                             ? wTimeBase / 2
                                             : (int)m_dwDeltaTime - nPos);
                     switch (nSeriesNo % (m_MusicalTime == AccompClassLibrary.MusicalTime.QuadrupleTime
-                        ? (int)8
-                        : (int)6))
+                        ? 8
+                        : 6))
                     {
                         case 0:
                         case 1:
@@ -618,8 +618,8 @@ namespace AccompClassLibrary
                     try
                     {
                         switch (nSeriesNo % (m_MusicalTime == AccompClassLibrary.MusicalTime.QuadrupleTime
-                            ? (int)8
-                            : (int)6))
+                            ? 8
+                            : 6))
                         {
                             case 0:
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0,
@@ -769,7 +769,7 @@ namespace AccompClassLibrary
                         >= (wTimeBase / 2)
                         ? (int)wTimeBase / 2
                         : (int)m_dwDeltaTime - nPos);
-                    if ((nSeriesNo % (int)2) == 0)
+                    if ((nSeriesNo % 2) == 0)
                     {
                         m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex,
                             nOneTimeGateTime));

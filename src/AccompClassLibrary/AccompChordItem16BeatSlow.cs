@@ -131,7 +131,7 @@ namespace AccompClassLibrary
 
                 bool bDynamic0 = true;
 
-                for (int nDelayTime = 0; nDelayTime < m_dwDeltaTime; nDelayTime += (int)(wTimeBase / 2))
+                for (int nDelayTime = 0; nDelayTime < m_dwDeltaTime; nDelayTime += (wTimeBase / 2))
                 {
                     int nGateTime = (int)(((long)m_dwDeltaTime - nDelayTime) >= (wTimeBase / 2) ? wTimeBase / 2 : (long)m_dwDeltaTime - nDelayTime);
 
@@ -232,7 +232,7 @@ namespace AccompClassLibrary
                     }
                     catch (ArgumentOutOfRangeException)
                     {
-                        nDelayTime = nDelayTime - (int)(wTimeBase / 2);
+                        nDelayTime = nDelayTime - (wTimeBase / 2);
                         nBackupLoopIndex = nLoopIndex;
                         nLoopIndex = 0;
                     }
@@ -304,7 +304,7 @@ namespace AccompClassLibrary
                 int nAccompOrder2 = GetChordNoteIndex(nAccompOrder1 + 3, 1);
                 int nAccompOrder3 = GetChordNoteIndex(nAccompOrder2 + 3, 1);
 
-                for (int nDelayTime = 0; nDelayTime < m_dwDeltaTime; nDelayTime += (int)(wTimeBase / 2))
+                for (int nDelayTime = 0; nDelayTime < m_dwDeltaTime; nDelayTime += (wTimeBase / 2))
                 {
                     int nGateTime = (int)(((long)m_dwDeltaTime - nDelayTime) >= (wTimeBase / 2) ? wTimeBase / 2 : (long)m_dwDeltaTime - nDelayTime);
 
@@ -419,7 +419,7 @@ namespace AccompClassLibrary
                     }
                     catch (ArgumentOutOfRangeException)
                     {
-                        nDelayTime = nDelayTime - (int)(wTimeBase / 2);
+                        nDelayTime = nDelayTime - (wTimeBase / 2);
                         nBackupLoopIndex = nLoopIndex;
                         nLoopIndex = 0;
                     }
@@ -503,7 +503,7 @@ namespace AccompClassLibrary
                 nCheckMidiNoteNo = RoundBaseNoteIndex(nBaseMidiNoteNo + 12);
 
                 int nLoopIndex = 0;
-                for (int nDelayTime = 0; nDelayTime < m_dwDeltaTime; nLoopIndex++, nDelayTime += (int)(wTimeBase / 2))
+                for (int nDelayTime = 0; nDelayTime < m_dwDeltaTime; nLoopIndex++, nDelayTime += (wTimeBase / 2))
                 {
                     int nGateTime = (int)(((long)m_dwDeltaTime - nDelayTime) >= (wTimeBase / 2) ? wTimeBase / 2 : (long)m_dwDeltaTime - nDelayTime);
 
@@ -624,7 +624,7 @@ namespace AccompClassLibrary
                 nCheckMidiNoteNo = RoundBaseNoteIndex(nBaseMidiNoteNo + 12);
 
                 int nLoopIndex = 0;
-                for (int nDelayTime = 0; nDelayTime < m_dwDeltaTime; nLoopIndex++, nDelayTime += (int)(wTimeBase / 2))
+                for (int nDelayTime = 0; nDelayTime < m_dwDeltaTime; nLoopIndex++, nDelayTime += (wTimeBase / 2))
                 {
                     int nGateTime = (int)(((long)m_dwDeltaTime - nDelayTime) >= (wTimeBase / 2) ? wTimeBase / 2 : (long)m_dwDeltaTime - nDelayTime);
 

@@ -27,7 +27,7 @@ namespace AccompClassLibrary
         {
             strErrorMsg = string.Empty;
 
-            int nBarTick = wTimeBase * (int)(m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
+            int nBarTick = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
 
             if ((int)(chordOrderInfo.Tick / nBarTick + 1) % 2 != 1) 
             {
@@ -50,7 +50,7 @@ namespace AccompClassLibrary
 
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
 
-                int nBarTick = wTimeBase * (int)(m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
+                int nBarTick = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
                 int nOffsetTick = (int)(chordOrderInfo.Tick % nBarTick);
                 int nIndex = nOffsetTick / (wTimeBase / 2);
                 int nNextIndex = -1;
@@ -92,9 +92,9 @@ namespace AccompClassLibrary
                         switch (nIndex % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6))
                         {
                             case 0:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNotesNoteNo, (int)(36 + nNotesNoteNo), 0, nGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, (int)(36 + n3rdNotesNoteNo), 0, nGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNotesNoteNo, (int)(36 + n5thNotesNoteNo), nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNotesNoteNo, 36 + nNotesNoteNo, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, 36 + n3rdNotesNoteNo, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNotesNoteNo, 36 + n5thNotesNoteNo, nGateTime));
                                 if (nNextIndex >= 0)
                                 {
                                     nIndex = nNextIndex;
@@ -110,9 +110,9 @@ namespace AccompClassLibrary
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nTmpTime;
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nTmpTime;
 
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNotesNoteNo, (int)(36 + nNotesNoteNo), 0, nGateTime - nTmpTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, (int)(36 + n3rdNotesNoteNo), 0, nGateTime - nTmpTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNotesNoteNo, (int)(36 + n5thNotesNoteNo), nGateTime - nTmpTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNotesNoteNo, 36 + nNotesNoteNo, 0, nGateTime - nTmpTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, 36 + n3rdNotesNoteNo, 0, nGateTime - nTmpTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNotesNoteNo, 36 + n5thNotesNoteNo, nGateTime - nTmpTime));
                                 }
                                 else
                                 {
@@ -127,8 +127,8 @@ namespace AccompClassLibrary
                                 {
                                     int nTmpTime = wTimeBase / 4;
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nTmpTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNotesNoteNo, (int)(36 + nNotesNoteNo), 0, nGateTime - nTmpTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, (int)(36 + n3rdNotesNoteNo), nGateTime - nTmpTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNotesNoteNo, 36 + nNotesNoteNo, 0, nGateTime - nTmpTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, 36 + n3rdNotesNoteNo, nGateTime - nTmpTime));
                                 }
                                 else
                                 {
@@ -140,9 +140,9 @@ namespace AccompClassLibrary
                                 {
                                     int nTmpTime = wTimeBase / 4;
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nTmpTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNotesNoteNo, (int)(36 + nNotesNoteNo), 0, nGateTime - nTmpTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, (int)(36 + n3rdNotesNoteNo), 0, nGateTime - nTmpTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNotesNoteNo, (int)(36 + n5thNotesNoteNo), nGateTime - nTmpTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNotesNoteNo, 36 + nNotesNoteNo, 0, nGateTime - nTmpTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, 36 + n3rdNotesNoteNo, 0, nGateTime - nTmpTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNotesNoteNo, 36 + n5thNotesNoteNo, nGateTime - nTmpTime));
                                 }
                                 else
                                 {
@@ -201,7 +201,7 @@ namespace AccompClassLibrary
 
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
 
-                int nBarTick = wTimeBase * (int)(m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
+                int nBarTick = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
                 int nOffsetTick = (int)(chordOrderInfo.Tick % nBarTick);
                 int nIndex = nOffsetTick / (wTimeBase / 2);
                 int nNextIndex = -1;
@@ -244,9 +244,9 @@ namespace AccompClassLibrary
                         switch (nIndex % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6))
                         {
                             case 0:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNotesNoteNo, (int)(36 + nNotesNoteNo), 0, nGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, (int)(36 + n3rdNotesNoteNo), 0, nGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNotesNoteNo, (int)(36 + n5thNotesNoteNo), nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNotesNoteNo, 36 + nNotesNoteNo, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, 36 + n3rdNotesNoteNo, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNotesNoteNo, 36 + n5thNotesNoteNo, nGateTime));
                                 if (nNextIndex >= 0)
                                 {
                                     nIndex = nNextIndex;
@@ -262,13 +262,13 @@ namespace AccompClassLibrary
                             case 2:
                                 if (accompFnoise.Next() >= 5)
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, (int)(36 + n3rdNotesNoteNo), 0, nGateTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n7thNotesNoteNo, (int)(36 + n7thNotesNoteNo), nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, 36 + n3rdNotesNoteNo, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n7thNotesNoteNo, 36 + n7thNotesNoteNo, nGateTime));
                                 }
                                 else
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNotesNoteNo, (int)(36 + nNotesNoteNo), 0, nGateTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, (int)(36 + n3rdNotesNoteNo), nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNotesNoteNo, 36 + nNotesNoteNo, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, 36 + n3rdNotesNoteNo, nGateTime));
                                 }
                                 break;
                             case 3:
@@ -279,13 +279,13 @@ namespace AccompClassLibrary
                             case 4:
                                 if (accompFnoise.Next() >= 5)
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, (int)(36 + n3rdNotesNoteNo), 0, nGateTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n7thNotesNoteNo, (int)(36 + n7thNotesNoteNo), nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, 36 + n3rdNotesNoteNo, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n7thNotesNoteNo, 36 + n7thNotesNoteNo, nGateTime));
                                 }
                                 else
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNotesNoteNo, (int)(36 + nNotesNoteNo), 0, nGateTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, (int)(36 + n3rdNotesNoteNo), nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNotesNoteNo, 36 + nNotesNoteNo, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, 36 + n3rdNotesNoteNo, nGateTime));
                                 }
                                 break;
                             case 5:
@@ -294,9 +294,9 @@ namespace AccompClassLibrary
                                 m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                                 break;
                             case 6:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNotesNoteNo, (int)(36 + nNotesNoteNo), 0, nGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, (int)(36 + n3rdNotesNoteNo), 0, nGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNotesNoteNo, (int)(36 + n5thNotesNoteNo), nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNotesNoteNo, 36 + nNotesNoteNo, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, 36 + n3rdNotesNoteNo, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNotesNoteNo, 36 + n5thNotesNoteNo, nGateTime));
                                 break;
                             case 7:
                                 m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 3].GateTime += nGateTime;
@@ -337,7 +337,7 @@ namespace AccompClassLibrary
         {
             strErrorMsg = string.Empty;
 
-            int nBarTick = wTimeBase * (int)(m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
+            int nBarTick = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
             int nBarIndex = (int)(chordOrderInfo.Tick / nBarTick);
 
             if (nBarIndex % 2 != 0)
@@ -366,7 +366,7 @@ namespace AccompClassLibrary
 
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
 
-                int nBarTick = wTimeBase * (int)(m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
+                int nBarTick = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
                 int nOffsetTick = (int)(chordOrderInfo.Tick % nBarTick);
                 int nIndex = nOffsetTick / (wTimeBase / 2);
                 int nNextIndex = -1;
@@ -501,9 +501,9 @@ namespace AccompClassLibrary
                         case 0:
                             if(nIndex == 0)
                             {
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowerBassNoteIndex, (int)(36 + nLowerBassNoteIndex), 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowerBassNoteIndex, 36 + nLowerBassNoteIndex, 0, nGateTime));
                             }
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, (int)(36 + nBassNoteIndex), nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
                             break;
                         case 1:
                             if(nIndex <= 3)
@@ -514,22 +514,22 @@ namespace AccompClassLibrary
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;                            
                             break;
                         case 2:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nLowerBassNoteIndex, (int)(36 + nLowerBassNoteIndex), nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nLowerBassNoteIndex, 36 + nLowerBassNoteIndex, nGateTime));
                             break;
                         case 3:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, (int)(36 + nBassNoteIndex), nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
                             break;
                         case 4:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nLowerBassNoteIndex, (int)(36 + nLowerBassNoteIndex), nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nLowerBassNoteIndex, 36 + nLowerBassNoteIndex, nGateTime));
                             break;
                         case 5:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, (int)(36 + nBassNoteIndex), nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
                             break;
                         case 6:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nLowerBassNoteIndex, (int)(36 + nLowerBassNoteIndex), nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nLowerBassNoteIndex, 36 + nLowerBassNoteIndex, nGateTime));
                             break;
                         case 7:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, (int)(36 + nBassNoteIndex), nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
                             break;
                     }
                 }
@@ -593,9 +593,9 @@ namespace AccompClassLibrary
                         case 0:
                             if(nIndex == 0)
                             {
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowerBassNoteIndex, (int)(36 + nLowerBassNoteIndex), 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowerBassNoteIndex, 36 + nLowerBassNoteIndex, 0, nGateTime));
                             }
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, (int)(36 + nBassNoteIndex), nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
                             break;
                         case 1:
                             if(nIndex == 1)
@@ -606,25 +606,25 @@ namespace AccompClassLibrary
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;                            
                             break;
                         case 2:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nLowerBassNoteIndex, (int)(36 + nLowerBassNoteIndex), nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nLowerBassNoteIndex, 36 + nLowerBassNoteIndex, nGateTime));
                             break;
                         case 3:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, (int)(36 + nBassNoteIndex), nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
                             break;
                         case 4:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nLowerBassNoteIndex, (int)(36 + nLowerBassNoteIndex), nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nLowerBassNoteIndex, 36 + nLowerBassNoteIndex, nGateTime));
                             break;
                         case 5:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, (int)(36 + nBassNoteIndex), nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
                             break;
                         case 6:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nLowerBassNoteIndex, (int)(36 + nLowerBassNoteIndex), nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nLowerBassNoteIndex, 36 + nLowerBassNoteIndex, nGateTime));
                             break;
                         case 7:
                             int nFlags = accompFnoise.Next();
                             if (nFlags >= 3 && nFlags <= 6)
                             {
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, (int)(36 + nBassNoteIndex), nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
                             }
                             else
                             {

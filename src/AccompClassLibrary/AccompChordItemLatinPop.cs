@@ -176,10 +176,10 @@ namespace AccompClassLibrary
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
 
                 //和音の小節内1小節の総ステップ数を求める。
-                int nBarSteps = (int)(wTimeBase * (this.m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3));
+                int nBarSteps = wTimeBase * (this.m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
 
                 //補正パターンのカウンタ初期化
-                int nStepNo = (int)(chordOrderInfo.Tick % nBarSteps) / (int)(wTimeBase / 2);
+                int nStepNo = (int)(chordOrderInfo.Tick % nBarSteps) / (wTimeBase / 2);
 
                 // サスペンドコードの場合は前和音をポストスキップする。
                 int nPostSkip = -1;
@@ -203,9 +203,9 @@ namespace AccompClassLibrary
                 int nChordNoteIndex1 = GetChordNoteIndex(nBaseNoteIndex + 3, (this.IsSus4 || this.IsLastChordSus4) && m_ChordNotes[nBaseNoteIndex].ChordNoteType == ChordNoteType.Fifth ? 2 : 1);
 
                 int i;
-                for (i = 0; i < this.m_dwDeltaTime; i += (int)(wTimeBase / 2))
+                for (i = 0; i < this.m_dwDeltaTime; i += (wTimeBase / 2))
                 {
-                    int deltaTime = ((this.m_dwDeltaTime - i) >= (int)(wTimeBase / 2)) ? (int)(wTimeBase / 2) : (int)(this.m_dwDeltaTime - i);
+                    int deltaTime = ((this.m_dwDeltaTime - i) >= (wTimeBase / 2)) ? (wTimeBase / 2) : (int)(this.m_dwDeltaTime - i);
                     try
                     {
                         //フレーズ用パターンを、和音の小節内1小節の総ステップ数で繰り返す。）
@@ -236,9 +236,9 @@ namespace AccompClassLibrary
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (nChordNoteIndex1 + 36), deltaTime));
                                 break;
                             case 3:
-                                (this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2] as AccompMidiNote).GateTime += deltaTime;
-                                (this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1] as AccompMidiNote).GateTime += deltaTime;
-                                (this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1] as AccompMidiNote).StepTime += deltaTime;
+                                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += deltaTime;
+                                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += deltaTime;
+                                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += deltaTime;
                                 break;
                             case 4:
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, deltaTime));
@@ -267,8 +267,8 @@ namespace AccompClassLibrary
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, deltaTime));
                                 break;
                             case 7:
-                                (this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1] as AccompMidiNote).GateTime += deltaTime;
-                                (this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1] as AccompMidiNote).StepTime += deltaTime;
+                                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += deltaTime;
+                                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += deltaTime;
                                 break;
                             default:
                                 break;
@@ -279,7 +279,7 @@ namespace AccompClassLibrary
                     catch (ArgumentOutOfRangeException)
                     {
                         //Remainderデータの条件判断式を決めるときに使う
-                        i -= (int)(wTimeBase / 2);
+                        i -= (wTimeBase / 2);
                         nPostSkip = nStepNo;  //前方スキップ回数
                         nStepNo = 0;          //補正パターンカウンタを０に戻す（小節頭から始める）
                     }
@@ -331,10 +331,10 @@ namespace AccompClassLibrary
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
 
                 //和音の小節内1小節の総ステップ数を求める。
-                int nBarSteps = (int)(wTimeBase * (this.m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3));
+                int nBarSteps = wTimeBase * (this.m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
 
                 //補正パターンのカウンタ初期化
-                int nStepNo = (int)(chordOrderInfo.Tick % nBarSteps) / (int)(wTimeBase / 2);
+                int nStepNo = (int)(chordOrderInfo.Tick % nBarSteps) / (wTimeBase / 2);
 
                 // サスペンドコードの場合は後和音をポストスキップする。
                 int nPostSkip = -1;
@@ -360,9 +360,9 @@ namespace AccompClassLibrary
                 int nChordNoteIndex2 = GetChordNoteIndex(nChordNoteIndex1 + 3, 1);
 
                 int i;
-                for (i = 0; i < this.m_dwDeltaTime; i += (int)(wTimeBase / 2))
+                for (i = 0; i < this.m_dwDeltaTime; i += (wTimeBase / 2))
                 {
-                    int deltaTime = ((this.m_dwDeltaTime - i) >= (int)(wTimeBase / 2)) ? (int)(wTimeBase / 2) : (int)(this.m_dwDeltaTime - i);
+                    int deltaTime = ((this.m_dwDeltaTime - i) >= (wTimeBase / 2)) ? (wTimeBase / 2) : (int)(this.m_dwDeltaTime - i);
                     try
                     {
                         //フレーズ用パターンを、エピグラフのコード１小節のステップ数で繰り返す。
@@ -460,7 +460,7 @@ namespace AccompClassLibrary
                     catch (ArgumentOutOfRangeException)
                     {
                         //Remainderデータの条件判断式を決めるときに使う
-                        i -= (int)(wTimeBase / 2);
+                        i -= (wTimeBase / 2);
                         nPostSkip = nStepNo;  //前方スキップ回数
                         nStepNo = 0;          //補正パターンカウンタを０に戻す（小節頭から始める）
                     }
@@ -512,10 +512,10 @@ namespace AccompClassLibrary
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
 
                 //和音の小節内1小節の総ステップ数を求める。
-                int nBarSteps = (int)(wTimeBase * (this.m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3));
+                int nBarSteps = wTimeBase * (this.m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
 
                 //補正パターンのカウンタ初期化
-                int nStepNo = (int)(chordOrderInfo.Tick % nBarSteps) / (int)(wTimeBase / 2);
+                int nStepNo = (int)(chordOrderInfo.Tick % nBarSteps) / (wTimeBase / 2);
 
                 // サスペンドコードの場合は前和音をポストスキップする。
                 int nPostSkip = -1;
@@ -540,9 +540,9 @@ namespace AccompClassLibrary
                 int nChordNoteIndex = GetChordNoteIndex(nBaseNoteIndex + 3, (this.IsSus4 || this.IsLastChordSus4) && m_ChordNotes[nBaseNoteIndex].ChordNoteType == ChordNoteType.Fifth ? 2 : 1);
 
                 int i;
-                for (i = 0; i < this.m_dwDeltaTime; i += (int)(wTimeBase / 2))
+                for (i = 0; i < this.m_dwDeltaTime; i += (wTimeBase / 2))
                 {
-                    int deltaTime = ((this.m_dwDeltaTime - i) >= (int)(wTimeBase / 2)) ? (int)(wTimeBase / 2) : (int)(this.m_dwDeltaTime - i);
+                    int deltaTime = ((this.m_dwDeltaTime - i) >= (wTimeBase / 2)) ? (wTimeBase / 2) : (int)(this.m_dwDeltaTime - i);
                     try
                     {
                         //フレーズ用パターンを、和音の小節内1小節の総ステップ数で繰り返す。）
@@ -572,9 +572,9 @@ namespace AccompClassLibrary
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, (nChordNoteIndex + 36), deltaTime));
                                 break;
                             case 3:
-                                (this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2] as AccompMidiNote).GateTime += deltaTime;
-                                (this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1] as AccompMidiNote).GateTime += deltaTime;
-                                (this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1] as AccompMidiNote).StepTime += deltaTime;
+                                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += deltaTime;
+                                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += deltaTime;
+                                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += deltaTime;
                                 break;
                             case 4:
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), deltaTime));
@@ -597,7 +597,7 @@ namespace AccompClassLibrary
                     catch (ArgumentOutOfRangeException)
                     {
                         //Remainderデータの条件判断式を決めるときに使う
-                        i -= (int)(wTimeBase / 2);
+                        i -= (wTimeBase / 2);
                         nPostSkip = nStepNo;  //前方スキップ回数
                         nStepNo = 0;          //補正パターンカウンタを０に戻す（小節頭から始める）
                     }
@@ -662,9 +662,9 @@ namespace AccompClassLibrary
                     tmpNo = this.m_nBaseNoteIndex;
                 }
 
-                for (int i = 0; i < this.m_dwDeltaTime; j++, i += (int)(wTimeBase / 2))
+                for (int i = 0; i < this.m_dwDeltaTime; j++, i += (wTimeBase / 2))
                 {
-                    int deltaTime = ((this.m_dwDeltaTime - i) >= (int)(wTimeBase / 2)) ? (int)(wTimeBase / 2) : (int)(this.m_dwDeltaTime - i);
+                    int deltaTime = ((this.m_dwDeltaTime - i) >= (wTimeBase / 2)) ? (wTimeBase / 2) : (int)(this.m_dwDeltaTime - i);
                     //フレーズ用パターンを、和音の小節内1小節の総ステップ数で繰り返す。）
                     int nPatternCount2 = (this.m_MusicalTime == MusicalTime.QuadrupleTime) ? 8 : 6;
                     switch (j % nPatternCount2)
@@ -674,8 +674,8 @@ namespace AccompClassLibrary
                             break;
                         case 1:
                         case 2:
-                            (this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1] as AccompMidiNote).GateTime += deltaTime;
-                            (this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1] as AccompMidiNote).StepTime += deltaTime;
+                            this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += deltaTime;
+                            this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += deltaTime;
                             break;
                         case 3:
                             m_AccompMidiNoteList.Add(new AccompMidiNote(tmpNo, (tmpNo + 36), deltaTime));
@@ -689,8 +689,8 @@ namespace AccompClassLibrary
                             break;
                         case 5:
                         case 6:
-                            (this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1] as AccompMidiNote).GateTime += deltaTime;
-                            (this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1] as AccompMidiNote).StepTime += deltaTime;
+                            this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += deltaTime;
+                            this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += deltaTime;
                             break;
                         case 7:
                             {

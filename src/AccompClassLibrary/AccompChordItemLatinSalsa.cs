@@ -721,7 +721,7 @@ namespace AccompClassLibrary
                 else
                     nBaseNoteIndex = this.m_nBaseNoteIndex;
 
-                for (int nIndex = 0; nIndex < this.m_dwDeltaTime; nBaseRow++, nIndex += (int)(wTimeBase / 2))
+                for (int nIndex = 0; nIndex < this.m_dwDeltaTime; nBaseRow++, nIndex += (wTimeBase / 2))
                 {
                     int nRemains = (this.m_dwDeltaTime - nIndex) >= (wTimeBase / 2) ?
                                                             (wTimeBase / 2) : (int)(this.m_dwDeltaTime - nIndex);
@@ -834,7 +834,7 @@ namespace AccompClassLibrary
                 else
                     nBaseNoteIndex = this.m_nBaseNoteIndex;
 
-                for (int nIndex = 0; nIndex < this.m_dwDeltaTime; nBaseRow++, nIndex += (int)(wTimeBase / 2))
+                for (int nIndex = 0; nIndex < this.m_dwDeltaTime; nBaseRow++, nIndex += (wTimeBase / 2))
                 {
                     int nRemains = (this.m_dwDeltaTime - nIndex) >= (wTimeBase / 2) ?
                                                                     (wTimeBase / 2) : (int)(this.m_dwDeltaTime - nIndex);
@@ -975,7 +975,7 @@ namespace AccompClassLibrary
                 else
                     nBaseNoteIndex = this.m_nBaseNoteIndex;
 
-                for (int nIndex = 0; nIndex < this.m_dwDeltaTime; nIndex += (int)(wTimeBase / 2))
+                for (int nIndex = 0; nIndex < this.m_dwDeltaTime; nIndex += (wTimeBase / 2))
                 {
                     int nRemains = (this.m_dwDeltaTime - nIndex) >= (wTimeBase / 2) ?
                                                       (wTimeBase / 2) : (int)(this.m_dwDeltaTime - nIndex);
@@ -1079,7 +1079,7 @@ namespace AccompClassLibrary
                 else
                     nBaseNoteIndex = this.m_nBaseNoteIndex;
 
-                for (int nIndex = 0; nIndex < this.m_dwDeltaTime; nIndex += (int)(wTimeBase / 2))
+                for (int nIndex = 0; nIndex < this.m_dwDeltaTime; nIndex += (wTimeBase / 2))
                 {
                     int nRemains = (this.m_dwDeltaTime - nIndex) >= (wTimeBase / 2) ?
                                                       (wTimeBase / 2) : (int)(this.m_dwDeltaTime - nIndex);

@@ -156,7 +156,7 @@ namespace AccompClassLibrary
                             case 4: //５拍目
                                 if (nLimitDeltaTime == (wTimeBase / 2))
                                 {
-                                    int nMutedTime = (int)(nLimitDeltaTime / 3);  // 鳴らさない分１４分以上の除数分の遅れを出す
+                                    int nMutedTime = nLimitDeltaTime / 3;  // 鳴らさない分１４分以上の除数分の遅れを出す
                                     int nGateTime = (wTimeBase / 8);
 
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nMutedTime * 2));  // 同時和音の鳴らし始めを遅くする
@@ -183,7 +183,7 @@ namespace AccompClassLibrary
                             case 5: //６拍目
                                 if (nLimitDeltaTime == (wTimeBase / 2))
                                 {
-                                    int nMutedTime = (int)(nLimitDeltaTime / 3);  // 鳴らさない分１４分以上の除数分の遅れを出す
+                                    int nMutedTime = nLimitDeltaTime / 3;  // 鳴らさない分１４分以上の除数分の遅れを出す
 
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += (nMutedTime);
 

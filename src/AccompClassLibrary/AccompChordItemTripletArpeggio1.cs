@@ -72,7 +72,7 @@ namespace AccompClassLibrary {
             ChordOrderInfo chordOrderInfo, UInt16 wTimeBase, ref Fnoise accompFnoise, out string strErrorMsg
         ) {
             strErrorMsg = string.Empty;
-            if (((int)chordOrderInfo.Index + 1) % 8 <= 0) {
+            if ((chordOrderInfo.Index + 1) % 8 <= 0) {
                 return CreateAccompMidiNotesPattern1(chordOrderInfo, wTimeBase, ref accompFnoise, out strErrorMsg);
             } else {
                 return CreateAccompMidiNotesPattern0(chordOrderInfo, wTimeBase, ref accompFnoise, out strErrorMsg);
@@ -289,7 +289,7 @@ namespace AccompClassLibrary {
             ChordOrderInfo chordOrderInfo, UInt16 wTimeBase, ref Fnoise accompFnoise, out string strErrorMsg
         ) {
             strErrorMsg = string.Empty;
-            if (((int)chordOrderInfo.Index + 1) % 8 <= 0) {
+            if ((chordOrderInfo.Index + 1) % 8 <= 0) {
                 return CreateBaseMidiNotesPattern1(chordOrderInfo, wTimeBase, ref accompFnoise, out strErrorMsg);
             } else {
                 return CreateBaseMidiNotesPattern0(chordOrderInfo, wTimeBase, ref accompFnoise, out strErrorMsg);

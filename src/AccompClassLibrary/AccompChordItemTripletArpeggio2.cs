@@ -181,7 +181,7 @@ namespace AccompClassLibrary {
             ChordOrderInfo chordOrderInfo, UInt16 wTimeBase, ref Fnoise accompFnoise, out string strErrorMsg
         ) {
             strErrorMsg = string.Empty;
-            if (((int)chordOrderInfo.Index + 1) % 4 <= 0) {
+            if ((chordOrderInfo.Index + 1) % 4 <= 0) {
                 return CreateBaseMidiNotesPattern1(chordOrderInfo, wTimeBase, ref accompFnoise, out strErrorMsg);
             } else {
                 return CreateBaseMidiNotesPattern0(chordOrderInfo, wTimeBase, ref accompFnoise, out strErrorMsg);
