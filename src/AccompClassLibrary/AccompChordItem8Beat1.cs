@@ -69,10 +69,10 @@ namespace AccompClassLibrary
         /// <returns>0以外の場合エラー</returns>
         protected override int CreateAccompMidiNotes(ChordOrderInfo chordOrderInfo, ushort wTimeBase, ref Fnoise accompFnoise, out string strErrorMsg)
         {
-            int nRetVal = wTimeBase * ((m_MusicalTime == MusicalTime.QuadrupleTime) ? 4 : 3);
+            int nMeasureLen = wTimeBase * ((m_MusicalTime == MusicalTime.QuadrupleTime) ? 4 : 3);
 
             // 小節内で2,4小節目に当たる場合
-            if (((int)(chordOrderInfo.Tick / (uint)nRetVal) + 1) % 2 != 1)
+            if (((int)(chordOrderInfo.Tick / (uint)nMeasureLen) + 1) % 2 != 1)
             {
                 return CreateAccompMidiNotesPattern1(chordOrderInfo, wTimeBase, ref accompFnoise, out strErrorMsg);
             }
@@ -135,10 +135,10 @@ namespace AccompClassLibrary
                     nRootNoteIndex = GetLowestNoteIndex(m_nBaseNoteIndex + 12 + 1, 2);
                 }
 
-                for (int buffer = 0; buffer < m_dwDeltaTime; buffer += wTimeBase / 2)
+                for (int nStepTime = 0; nStepTime < m_dwDeltaTime; nStepTime += wTimeBase / 2)
                 {
                     // バッファの長さ
-                    int nBufLen = (int)(m_dwDeltaTime - buffer) >= wTimeBase / 2 ? wTimeBase / 2 : (int)(m_dwDeltaTime - buffer);
+                    int nBufLen = (int)(m_dwDeltaTime - nStepTime) >= wTimeBase / 2 ? wTimeBase / 2 : (int)(m_dwDeltaTime - nStepTime);
 
                     try
                     {
@@ -212,9 +212,9 @@ namespace AccompClassLibrary
                                 break;
 
                             case 6: // (7)
-                                int nRemote = accompFnoise.Next();
+                                int nRandom = accompFnoise.Next();
 
-                                if (3 <= nRemote && nRemote <= 7)
+                                if (3 <= nRandom && nRandom <= 7)
                                 {
                                     // ノートを追加
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nRootNoteIndex, 36 + nRootNoteIndex, 0, nBufLen));
@@ -255,7 +255,7 @@ namespace AccompClassLibrary
                     catch (ArgumentOutOfRangeException)
                     {
                         // 足し込む対象のノートがない場合は先頭のパターンからやり直す
-                        buffer -= wTimeBase / 2;
+                        nStepTime -= wTimeBase / 2;
 
                         nSus4Index = nTopTimeLength;
                         nTopTimeLength = 0;
@@ -340,10 +340,10 @@ namespace AccompClassLibrary
                 int nSusNoteIndex = GetChordNoteIndex(nRootNoteIndex + 3, 1);
                 int nAddNoteIndex = GetChordNoteIndex(nSusNoteIndex + 3, 1);
 
-                for (int buffer = 0; buffer < m_dwDeltaTime; buffer += wTimeBase / 2)
+                for (int nStepTime = 0; nStepTime < m_dwDeltaTime; nStepTime += wTimeBase / 2)
                 {
                     // バッファの長さ
-                    int nBufLen = (int)(m_dwDeltaTime - buffer) >= wTimeBase / 2 ? wTimeBase / 2 : (int)(m_dwDeltaTime - buffer);
+                    int nBufLen = (int)(m_dwDeltaTime - nStepTime) >= wTimeBase / 2 ? wTimeBase / 2 : (int)(m_dwDeltaTime - nStepTime);
 
                     try
                     {
@@ -354,7 +354,7 @@ namespace AccompClassLibrary
                         {
                             case 0: // (1)
                                 // 残りの長さが8分音符以下の場合
-                                if ((int)(m_dwDeltaTime - buffer) <= wTimeBase / 2)
+                                if ((int)(m_dwDeltaTime - nStepTime) <= wTimeBase / 2)
                                 {
                                     // ノートを追加
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nRootNoteIndex, 36 + nRootNoteIndex, 0, nBufLen));
@@ -442,7 +442,7 @@ namespace AccompClassLibrary
                     catch (ArgumentOutOfRangeException)
                     {
                         // 足し込む対象のノートがない場合は先頭のパターンからやり直す
-                        buffer -= wTimeBase / 2;
+                        nStepTime -= wTimeBase / 2;
 
                         nSus4Index = nTopTimeLength;
                         nTopTimeLength = 0;
@@ -479,10 +479,10 @@ namespace AccompClassLibrary
         /// <returns>0以外の場合エラー</returns>
         protected override int CreateBaseMidiNotes(ChordOrderInfo chordOrderInfo, ushort wTimeBase, ref Fnoise accompFnoise, out string strErrorMsg)
         {
-            int nRetVal = wTimeBase * ((m_MusicalTime == MusicalTime.QuadrupleTime) ? 4 : 3);
+            int nMeasureLen = wTimeBase * ((m_MusicalTime == MusicalTime.QuadrupleTime) ? 4 : 3);
 
             // 小節内で2,4小節目に当たる場合
-            if (((int)(chordOrderInfo.Tick / (uint)nRetVal) + 1) % 2 != 1)
+            if (((int)(chordOrderInfo.Tick / (uint)nMeasureLen) + 1) % 2 != 1)
             {
                 return CreateBaseMidiNotesPattern1(chordOrderInfo, wTimeBase, ref accompFnoise, out strErrorMsg);
             }
@@ -533,12 +533,12 @@ namespace AccompClassLibrary
                 // 1オクターブ上の音の位置を作成する
                 int nOctaveNoteIndex = RoundBaseNoteIndex(nBaseNoteIndex + 12);
 
-                for (int buffer = 0, pos = 0; buffer < m_dwDeltaTime; pos++, buffer += wTimeBase / 2)
+                for (int nStepTime = 0, nPos = 0; nStepTime < m_dwDeltaTime; nPos++, nStepTime += wTimeBase / 2)
                 {
                     // バッファの長さ
-                    int nBufLen = (int)(m_dwDeltaTime - buffer) >= wTimeBase / 2 ? wTimeBase / 2 : (int)(m_dwDeltaTime - buffer);
+                    int nBufLen = (int)(m_dwDeltaTime - nStepTime) >= wTimeBase / 2 ? wTimeBase / 2 : (int)(m_dwDeltaTime - nStepTime);
 
-                    switch (pos % ((m_MusicalTime == MusicalTime.QuadrupleTime) ? 8 : 6))
+                    switch (nPos % ((m_MusicalTime == MusicalTime.QuadrupleTime) ? 8 : 6))
                     {
                         case 0: // (1)
                             // ノートを追加
@@ -642,12 +642,12 @@ namespace AccompClassLibrary
                 // 1オクターブ上の音の位置を作成する
                 int nOctaveNoteIndex = RoundBaseNoteIndex(nBaseNoteIndex + 12);
 
-                for (int buffer = 0, pos = 0; buffer < m_dwDeltaTime; pos++, buffer += wTimeBase / 2)
+                for (int nStepTime = 0, nPos = 0; nStepTime < m_dwDeltaTime; nPos++, nStepTime += wTimeBase / 2)
                 {
                     // バッファの長さ
-                    int nBufLen = (int)(m_dwDeltaTime - buffer) >= wTimeBase / 2 ? wTimeBase / 2 : (int)(m_dwDeltaTime - buffer);
+                    int nBufLen = (int)(m_dwDeltaTime - nStepTime) >= wTimeBase / 2 ? wTimeBase / 2 : (int)(m_dwDeltaTime - nStepTime);
 
-                    switch (pos % ((m_MusicalTime == MusicalTime.QuadrupleTime) ? 8 : 6))
+                    switch (nPos % ((m_MusicalTime == MusicalTime.QuadrupleTime) ? 8 : 6))
                     {
                         case 0: // (1)
                             // ノートを追加
