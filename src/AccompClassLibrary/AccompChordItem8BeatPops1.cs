@@ -50,7 +50,7 @@ namespace AccompClassLibrary
                 int nTimePerMeasure = (int)(chordOrderInfo.Tick % nMeasureTime) / (wTimeBase / DULATION_QUOTIENT);
                 int nRestTime = -1;
                 int nNoteIndex = -1;
-                int num = 3;
+                int nNoteCount = 3;
 
                 if (IsSus4 || IsLastChordSus4)
                 {
@@ -128,7 +128,7 @@ namespace AccompClassLibrary
 
                                             m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, (36 + nChordNoteIndex), nDuration));
 
-                                            num = 3;
+                                            nNoteCount = 3;
                                             break;
 
                                         case 3:
@@ -143,7 +143,7 @@ namespace AccompClassLibrary
 
                                             m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, (36 + nChordNoteIndex), nDuration));
 
-                                            num = 3;
+                                            nNoteCount = 3;
                                             break;
 
                                         case 0:
@@ -153,7 +153,7 @@ namespace AccompClassLibrary
 
                                             m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, (36 + nChordNoteIndex), nDuration));
 
-                                            num = 2;
+                                            nNoteCount = 2;
                                             break;
                                     }
 
@@ -161,7 +161,7 @@ namespace AccompClassLibrary
                                 }
 
                             case 4:
-                                for (int no = num; no > 0; no--)
+                                for (int no = nNoteCount; no > 0; no--)
                                 {
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - no].GateTime += nDuration;
                                 }
@@ -173,7 +173,7 @@ namespace AccompClassLibrary
                                 if (chordOrderInfo.IsBegin ||
                                     (nRandom > 2 && nRandom < 7))
                                 {
-                                    for (int no = num; no > 0; no--)
+                                    for (int no = nNoteCount; no > 0; no--)
                                     {
                                         m_AccompMidiNoteList[m_AccompMidiNoteList.Count - no].GateTime += nDuration;
                                     }
@@ -192,9 +192,9 @@ namespace AccompClassLibrary
                             case 6:
                                 if (blUseChordNote)
                                 {
-                                    int nIndxNoteIndex = GetChordNoteIndex(nNoteIndex + AccompClassLibrary.Consts.MINOR_3RD, 1);
+                                    int nChordNoteIndex = GetChordNoteIndex(nNoteIndex + AccompClassLibrary.Consts.MINOR_3RD, 1);
 
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndxNoteIndex, (36 + nIndxNoteIndex), nDuration));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, (36 + nChordNoteIndex), nDuration));
                                 }
                                 else
                                 {
@@ -217,7 +217,7 @@ namespace AccompClassLibrary
 
                                             m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, (36 + nChordNoteIndex), nDuration));
 
-                                            num = 3;
+                                            nNoteCount = 3;
                                             break;
 
                                         case 3:
@@ -232,7 +232,7 @@ namespace AccompClassLibrary
 
                                             m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, (36 + nChordNoteIndex), nDuration));
 
-                                            num = 3;
+                                            nNoteCount = 3;
                                             break;
 
                                         case 0:
@@ -242,7 +242,7 @@ namespace AccompClassLibrary
 
                                             m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, (36 + nChordNoteIndex), nDuration));
 
-                                            num = 2;
+                                            nNoteCount = 2;
                                             break;
                                     }
                                 }
@@ -257,7 +257,7 @@ namespace AccompClassLibrary
                                 }
                                 else
                                 {
-                                    for (int no = num; no > 0; no--)
+                                    for (int no = nNoteCount; no > 0; no--)
                                     {
                                         m_AccompMidiNoteList[m_AccompMidiNoteList.Count - no].GateTime += nDuration;
                                     }
@@ -307,7 +307,7 @@ namespace AccompClassLibrary
 
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
 
-                int nRandom = 0;
+                int nStepNo = 0;
                 int nBaseNoteIndex = -1;
                 int nLowestNoteIndex = GetLowestNoteIndexInLastAccompChordItem();
                 if (nLowestNoteIndex >= 0)
@@ -321,13 +321,13 @@ namespace AccompClassLibrary
 
                 int nHighBaseNoteIndex = RoundBaseNoteIndex(nBaseNoteIndex + 12);
 
-                for (int nTime = 0; nTime < m_dwDeltaTime; nRandom++, nTime += wTimeBase / DULATION_QUOTIENT)
+                for (int nTime = 0; nTime < m_dwDeltaTime; nStepNo++, nTime += wTimeBase / DULATION_QUOTIENT)
                 {
                     int nDuration = (int)(m_dwDeltaTime - nTime) >= (wTimeBase / DULATION_QUOTIENT) ? (wTimeBase / DULATION_QUOTIENT) : (int)(m_dwDeltaTime - nTime);
-                    switch (nRandom % (m_MusicalTime == AccompClassLibrary.MusicalTime.QuadrupleTime ? 8 : 6))
+                    switch (nStepNo % (m_MusicalTime == AccompClassLibrary.MusicalTime.QuadrupleTime ? 8 : 6))
                     {
                         case 0:
-                            if (nRandom == 0)
+                            if (nStepNo == 0)
                             {
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBaseNoteIndex, (36 + nHighBaseNoteIndex), 0, nDuration));
                             }
@@ -335,7 +335,7 @@ namespace AccompClassLibrary
                             break;
 
                         case 1:
-                            if (nRandom == 1)
+                            if (nStepNo == 1)
                             {
                                 m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 2].GateTime += nDuration;
                             }
