@@ -65,8 +65,8 @@ namespace AccompClassLibrary
         {
             int ret = -1;
             strErrorMsg = string.Empty;
-            int wLenMaasure = wTimeBase * ((m_MusicalTime == MusicalTime.QuadrupleTime)? 4 : 3);
-            uint dwPatternNo = (uint)(chordOrderInfo.Tick / wLenMaasure) % 4;
+            int nMeasureLen = wTimeBase * ((m_MusicalTime == MusicalTime.QuadrupleTime)? 4 : 3);
+            uint dwPatternNo = (uint)(chordOrderInfo.Tick / nMeasureLen) % 4;
             switch (dwPatternNo)
             {
                 case 0:
@@ -98,8 +98,8 @@ namespace AccompClassLibrary
 
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
 
-                int wLenMaasure = wTimeBase * ((m_MusicalTime == MusicalTime.QuadrupleTime)? 4 : 3);
-                int nCurTimingIndex = (int)(chordOrderInfo.Tick % wLenMaasure) / (wTimeBase / 2);
+                int nMeasureLen = wTimeBase * ((m_MusicalTime == MusicalTime.QuadrupleTime)? 4 : 3);
+                int nCurTimingIndex = (int)(chordOrderInfo.Tick % nMeasureLen) / (wTimeBase / 2);
                 int nBackTimingIndex = -1;
                 int nBaseIndex = -1;
 
@@ -273,8 +273,8 @@ namespace AccompClassLibrary
 
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
 
-                int wLenMaasure = wTimeBase * ((m_MusicalTime == MusicalTime.QuadrupleTime)? 4 : 3);
-                int nCurTimingIndex = (int)(chordOrderInfo.Tick % wLenMaasure) / (wTimeBase / 2);
+                int nMeasureLen = wTimeBase * ((m_MusicalTime == MusicalTime.QuadrupleTime)? 4 : 3);
+                int nCurTimingIndex = (int)(chordOrderInfo.Tick % nMeasureLen) / (wTimeBase / 2);
                 int nBackTimingIndex = -1;
                 int nBaseIndex = -1;
 
@@ -430,8 +430,8 @@ namespace AccompClassLibrary
 
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
 
-                int wLenMaasure = wTimeBase * ((m_MusicalTime == MusicalTime.QuadrupleTime)? 4 : 3);
-                int nCurTimingIndex = (int)(chordOrderInfo.Tick % wLenMaasure) / (wTimeBase / 2);
+                int nMeasureLen = wTimeBase * ((m_MusicalTime == MusicalTime.QuadrupleTime)? 4 : 3);
+                int nCurTimingIndex = (int)(chordOrderInfo.Tick % nMeasureLen) / (wTimeBase / 2);
                 int nBackTimingIndex = -1;
                 int nBaseIndex = -1;
 
@@ -534,8 +534,8 @@ namespace AccompClassLibrary
         {
             int ret = -1;
             strErrorMsg = string.Empty;
-            int wLenMaasure = wTimeBase * ((m_MusicalTime == MusicalTime.QuadrupleTime)? 4 : 3);
-            uint dwPatternNo = (uint)(chordOrderInfo.Tick / wLenMaasure) % 4;
+            int nMeasureLen = wTimeBase * ((m_MusicalTime == MusicalTime.QuadrupleTime)? 4 : 3);
+            uint dwPatternNo = (uint)(chordOrderInfo.Tick / nMeasureLen) % 4;
             switch (dwPatternNo)
             {
                 case 0:
