@@ -86,10 +86,10 @@ namespace AccompClassLibrary
         {
             strErrorMsg = string.Empty;	// エラーメッセージ格納用変数初期化
 
-            uint dwMinute32TimeTick = (uint)wTimeBase * (m_MusicalTime == AccompClassLibrary.MusicalTime.QuadrupleTime
+            uint dwMeasureTick = (uint)wTimeBase * (m_MusicalTime == AccompClassLibrary.MusicalTime.QuadrupleTime
                 ? // 拍子
                     (uint)4 : (uint)3);	// 1小節の長さ（4分の4拍子と4分の3拍子）
-            if ((int)(chordOrderInfo.Tick / dwMinute32TimeTick + 1) % 2 == 1)
+            if ((int)(chordOrderInfo.Tick / dwMeasureTick + 1) % 2 == 1)
             {
                 return this.CreateAccompMidiNotesPattern0(chordOrderInfo, wTimeBase, ref accompFnoise, out strErrorMsg);
             }
@@ -110,7 +110,7 @@ namespace AccompClassLibrary
         private int CreateAccompMidiNotesPattern0(ChordOrderInfo chordOrderInfo, ushort wTimeBase,
             ref Fnoise accompFnoise, out string strErrorMsg)
         {
-            int i = 1;                  // エラー番号格納用
+            int nRet = 1;                  // エラー番号格納用
             strErrorMsg = string.Empty;	// エラーメッセージ格納用変数初期化
 
             try
@@ -128,10 +128,10 @@ namespace AccompClassLibrary
                     ? 4 : 3);
                 int nSeriesNo = (int)(chordOrderInfo.Tick % nLength) / (wTimeBase / 2);
                 // サスフォーの存在チェック
-                int nOrgNoteIndex = -1;
+                int nOrgSeriesNo = -1;
                 if (this.IsSus4 || this.IsLastChordSus4)
                 {
-                    nOrgNoteIndex = nSeriesNo;
+                    nOrgSeriesNo = nSeriesNo;
                     nSeriesNo = 0;
                 }
                 // 直前の伴奏からベースの音に最も近い音符を探す
@@ -167,10 +167,10 @@ namespace AccompClassLibrary
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nThirdNoteIndex, 36 + nThirdNoteIndex, 0,
                                     nOneTimeGateTime));
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nFifthNoteIndex, 36 + nFifthNoteIndex, nOneTimeGateTime));
-                                if (nOrgNoteIndex >= 0)
+                                if (nOrgSeriesNo >= 0)
                                 {
-                                    nSeriesNo = nOrgNoteIndex;
-                                    nOrgNoteIndex = -1;
+                                    nSeriesNo = nOrgSeriesNo;
+                                    nOrgSeriesNo = -1;
                                 }
                                 break;
                             case 1:
@@ -227,7 +227,7 @@ namespace AccompClassLibrary
                     catch (ArgumentOutOfRangeException)
                     {
                         nPos -= wTimeBase / 2;
-                        nOrgNoteIndex = nSeriesNo;
+                        nOrgSeriesNo = nSeriesNo;
                         nSeriesNo = 0;
                         continue;
                     }
@@ -235,7 +235,7 @@ namespace AccompClassLibrary
             }
             catch (UserException err)
             {
-                if ((i = err.Code) < 0)
+                if ((nRet = err.Code) < 0)
                 {
                     strErrorMsg = err.Message;
                 }
@@ -243,11 +243,11 @@ namespace AccompClassLibrary
             catch (Exception err)
             {
                 // 何らかの例外エラー
-                i = -1;	// エラー番号を -1 にして
+                nRet = -1;	// エラー番号を -1 にして
                 strErrorMsg = "伴奏データを生成中にエラーが発生しました。" + err.Message;	// オリジナルエラーメッセージを作成
                 m_nBaseMidiNoteNo = -1;
             }
-            return i;
+            return nRet;
         }
 
         /// <summary>
@@ -261,7 +261,7 @@ namespace AccompClassLibrary
         private int CreateAccompMidiNotesPattern1(ChordOrderInfo chordOrderInfo, ushort wTimeBase,
             ref Fnoise accompFnoise, out string strErrorMsg)
         {
-            int i = 1;                  // エラー番号格納用
+            int nRet = 1;                  // エラー番号格納用
             strErrorMsg = string.Empty;	// エラーメッセージ格納用変数初期化
 
             try
@@ -279,10 +279,10 @@ namespace AccompClassLibrary
                     ? 4 : 3);
                 int nSeriesNo = (int)(chordOrderInfo.Tick % nLength) / (wTimeBase / 2);
                 // サスフォーの存在チェック
-                int nOrgNoteIndex = -1;
+                int nOrgSeriesNo = -1;
                 if (this.IsSus4 || this.IsLastChordSus4)
                 {
-                    nOrgNoteIndex = nSeriesNo;
+                    nOrgSeriesNo = nSeriesNo;
                     nSeriesNo = 0;
                 }
                 // 直前の伴奏からベースの音に最も近い音符を探す
@@ -318,10 +318,10 @@ namespace AccompClassLibrary
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nThirdNoteIndex, 36 + nThirdNoteIndex, 0,
                                     nOneTimeGateTime));
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nFifthNoteIndex, 36 + nFifthNoteIndex, nOneTimeGateTime));
-                                if (nOrgNoteIndex >= 0)
+                                if (nOrgSeriesNo >= 0)
                                 {
-                                    nSeriesNo = nOrgNoteIndex;
-                                    nOrgNoteIndex = -1;
+                                    nSeriesNo = nOrgSeriesNo;
+                                    nOrgSeriesNo = -1;
                                 }
                                 break;
                             case 1:
@@ -436,7 +436,7 @@ namespace AccompClassLibrary
                     catch (ArgumentOutOfRangeException)
                     {
                         nPos -= wTimeBase / 2;
-                        nOrgNoteIndex = nSeriesNo;
+                        nOrgSeriesNo = nSeriesNo;
                         nSeriesNo = 0;
                         continue;
                     }
@@ -444,7 +444,7 @@ namespace AccompClassLibrary
             }
             catch (UserException err)
             {
-                if ((i = err.Code) < 0)
+                if ((nRet = err.Code) < 0)
                 {
                     strErrorMsg = err.Message;
                 }
@@ -452,11 +452,11 @@ namespace AccompClassLibrary
             catch (Exception err)
             {
                 // 何らかの例外エラー
-                i = -1;	// エラー番号を -1 にして
+                nRet = -1;	// エラー番号を -1 にして
                 strErrorMsg = "伴奏データを生成中にエラーが発生しました。" + err.Message;	// オリジナルエラーメッセージを作成
                 m_nBaseMidiNoteNo = -1;
             }
-            return i;
+            return nRet;
         }
 
         #endregion
@@ -490,7 +490,7 @@ namespace AccompClassLibrary
             chordOrderInfo,
             ushort wTimeBase, ref Fnoise accompFnoise, out string strErrorMsg)
         {
-            int i = 1;                  // エラー番号格納用
+            int nRet = 1;                  // エラー番号格納用
             strErrorMsg = string.Empty;	// エラーメッセージ格納用変数初期化
 
             try
@@ -551,7 +551,7 @@ namespace AccompClassLibrary
             }
             catch (UserException err)
             {
-                if ((i = err.Code) < 0)
+                if ((nRet = err.Code) < 0)
                 {
                     strErrorMsg = err.Message;
                 }
@@ -559,11 +559,11 @@ namespace AccompClassLibrary
             catch (Exception err)
             {
                 // 何らかの例外エラー
-                i = -1;	// エラー番号を -1 にして
+                nRet = -1;	// エラー番号を -1 にして
                 strErrorMsg = "伴奏データを生成中にエラーが発生しました。" + err.Message;	// オリジナルエラーメッセージを作成
                 m_nBaseMidiNoteNo = -1;
             }
-            return i;
+            return nRet;
         }
 
         /// <summary>
@@ -578,7 +578,7 @@ namespace AccompClassLibrary
             chordOrderInfo,
             ushort wTimeBase, ref Fnoise accompFnoise, out string strErrorMsg)
         {
-            int i = 1;                  // エラー番号格納用
+            int nRet = 1;                  // エラー番号格納用
             strErrorMsg = string.Empty;	// エラーメッセージ格納用変数初期化
 
             try
@@ -595,7 +595,7 @@ namespace AccompClassLibrary
                 int nLength = wTimeBase * (m_MusicalTime == AccompClassLibrary.MusicalTime.QuadrupleTime
                     ? 4 : 3);
                 int nSeriesNo = (int)(chordOrderInfo.Tick % nLength) / (wTimeBase / 2);
-                int nOrgNoteIndex = -1;
+                int nOrgSeriesNo = -1;
                 // 直前の伴奏からベースの音に最も近い音符を探す
                 int nFirstNoteIndex = this.GetLowestNoteIndexInLastAccompChordItem();
                 int nBaseNoteIndex = -1;
@@ -626,10 +626,10 @@ namespace AccompClassLibrary
                                     nOneTimeGateTime));
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveBaseNoteIndex,
                                     36 + nOctaveBaseNoteIndex, nOneTimeGateTime));
-                                if (nOrgNoteIndex >= 0)
+                                if (nOrgSeriesNo >= 0)
                                 {
-                                    nSeriesNo = nOrgNoteIndex;
-                                    nOrgNoteIndex = -1;
+                                    nSeriesNo = nOrgSeriesNo;
+                                    nOrgSeriesNo = -1;
                                 }
                                 break;
                             case 1:
@@ -702,7 +702,7 @@ namespace AccompClassLibrary
                     catch (ArgumentOutOfRangeException)
                     {
                         nPos -= wTimeBase / 2;
-                        nOrgNoteIndex = nSeriesNo;
+                        nOrgSeriesNo = nSeriesNo;
                         nSeriesNo = 0;
                         continue;
                     }
@@ -710,7 +710,7 @@ namespace AccompClassLibrary
             }
             catch (UserException err)
             {
-                if ((i = err.Code) < 0)
+                if ((nRet = err.Code) < 0)
                 {
                     strErrorMsg = err.Message;
                 }
@@ -718,11 +718,11 @@ namespace AccompClassLibrary
             catch (Exception err)
             {
                 // 何らかの例外エラー
-                i = -1;	// エラー番号を -1 にして
+                nRet = -1;	// エラー番号を -1 にして
                 strErrorMsg = "伴奏データを生成中にエラーが発生しました。" + err.Message;	// オリジナルエラーメッセージを作成
                 m_nBaseMidiNoteNo = -1;
             }
-            return i;
+            return nRet;
         }
 
         /// <summary>
@@ -737,7 +737,7 @@ namespace AccompClassLibrary
             chordOrderInfo,
             ushort wTimeBase, ref Fnoise accompFnoise, out string strErrorMsg)
         {
-            int i = 1;                  // エラー番号格納用
+            int nRet = 1;                  // エラー番号格納用
             strErrorMsg = string.Empty;	// エラーメッセージ格納用変数初期化
 
             try
@@ -784,7 +784,7 @@ namespace AccompClassLibrary
             }
             catch (UserException err)
             {
-                if ((i = err.Code) < 0)
+                if ((nRet = err.Code) < 0)
                 {
                     strErrorMsg = err.Message;
                 }
@@ -792,11 +792,11 @@ namespace AccompClassLibrary
             catch (Exception err)
             {
                 // 何らかの例外エラー
-                i = -1;	// エラー番号を -1 にして
+                nRet = -1;	// エラー番号を -1 にして
                 strErrorMsg = "伴奏データを生成中にエラーが発生しました。" + err.Message;	// オリジナルエラーメッセージを作成
                 m_nBaseMidiNoteNo = -1;
             }
-            return i;
+            return nRet;
         }
 
         #endregion
