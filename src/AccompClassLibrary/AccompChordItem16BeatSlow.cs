@@ -488,19 +488,19 @@ namespace AccompClassLibrary
 
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
 
-                int nCheckMidiNoteNo = -1;
-                int nBaseMidiNoteNo = -1;
+                int nOctaveNoteIndex = -1;
+                int nBaseNoteIndex = -1;
 
                 int nLastNoteIndex = GetLowestNoteIndexInLastAccompChordItem();
                 if (nLastNoteIndex >= 0)
                 {
-                    nBaseMidiNoteNo = GetNearestBaseNoteIndex(nLastNoteIndex);
+                    nBaseNoteIndex = GetNearestBaseNoteIndex(nLastNoteIndex);
                 }
                 else
                 {
-                    nBaseMidiNoteNo = m_nBaseNoteIndex;
+                    nBaseNoteIndex = m_nBaseNoteIndex;
                 }
-                nCheckMidiNoteNo = RoundBaseNoteIndex(nBaseMidiNoteNo + 12);
+                nOctaveNoteIndex = RoundBaseNoteIndex(nBaseNoteIndex + 12);
 
                 int nLoopIndex = 0;
                 for (int nDelayTime = 0; nDelayTime < m_dwDeltaTime; nLoopIndex++, nDelayTime += (wTimeBase / 2))
@@ -512,9 +512,9 @@ namespace AccompClassLibrary
                         case 0:
                             if (nLoopIndex == 0)
                             {
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nCheckMidiNoteNo, 36 + nCheckMidiNoteNo, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, 36 + nOctaveNoteIndex, 0, nGateTime));
                             }
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseMidiNoteNo, 36 + nBaseMidiNoteNo, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, nGateTime));
                             break;
                         case 1:
                             if (nLoopIndex == 1)
@@ -525,7 +525,7 @@ namespace AccompClassLibrary
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                             break;
                         case 2:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nCheckMidiNoteNo, 36 + nCheckMidiNoteNo, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, 36 + nOctaveNoteIndex, nGateTime));
                             break;
                         case 3:
                             if (nGateTime == wTimeBase / 2)
@@ -533,7 +533,7 @@ namespace AccompClassLibrary
                                 int nGateTime0 = wTimeBase / 4;
                                 m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nGateTime0;
                                 m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime0;
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseMidiNoteNo, 36 + nBaseMidiNoteNo, nGateTime - nGateTime0));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, nGateTime - nGateTime0));
                             }
                             else
                             {
@@ -547,7 +547,7 @@ namespace AccompClassLibrary
                                 int nGateTime0 = wTimeBase / 4;
                                 m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nGateTime0;
                                 m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime0;
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseMidiNoteNo, 36 + nBaseMidiNoteNo, nGateTime0));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, nGateTime0));
                             }
                             else
                             {
@@ -560,7 +560,7 @@ namespace AccompClassLibrary
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                             break;
                         case 6:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nCheckMidiNoteNo, 36 + nCheckMidiNoteNo, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, 36 + nOctaveNoteIndex, nGateTime));
                             break;
                         case 7:
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
@@ -609,19 +609,19 @@ namespace AccompClassLibrary
 
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
 
-                int nCheckMidiNoteNo = -1;
-                int nBaseMidiNoteNo = -1;
+                int nOctaveNoteIndex = -1;
+                int nBaseNoteIndex = -1;
 
                 int nLastNoteIndex = GetLowestNoteIndexInLastAccompChordItem();
                 if (nLastNoteIndex >= 0)
                 {
-                    nBaseMidiNoteNo = GetNearestBaseNoteIndex(nLastNoteIndex);
+                    nBaseNoteIndex = GetNearestBaseNoteIndex(nLastNoteIndex);
                 }
                 else
                 {
-                    nBaseMidiNoteNo = m_nBaseNoteIndex;
+                    nBaseNoteIndex = m_nBaseNoteIndex;
                 }
-                nCheckMidiNoteNo = RoundBaseNoteIndex(nBaseMidiNoteNo + 12);
+                nOctaveNoteIndex = RoundBaseNoteIndex(nBaseNoteIndex + 12);
 
                 int nLoopIndex = 0;
                 for (int nDelayTime = 0; nDelayTime < m_dwDeltaTime; nLoopIndex++, nDelayTime += (wTimeBase / 2))
@@ -631,14 +631,14 @@ namespace AccompClassLibrary
                     switch (nLoopIndex % ((m_MusicalTime == MusicalTime.QuadrupleTime) ? 8 : 6))
                     {
                         case 0:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseMidiNoteNo, 36 + nBaseMidiNoteNo, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, nGateTime));
                             break;
                         case 1:
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                             break;
                         case 2:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nCheckMidiNoteNo, 36 + nCheckMidiNoteNo, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, 36 + nOctaveNoteIndex, nGateTime));
                             break;
                         case 3:
                             if (nGateTime == wTimeBase / 2)
@@ -646,7 +646,7 @@ namespace AccompClassLibrary
                                 int nGateTime0 = wTimeBase / 4;
                                 m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nGateTime0;
                                 m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime0;
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseMidiNoteNo, 36 + nBaseMidiNoteNo, nGateTime - nGateTime0));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, nGateTime - nGateTime0));
                             }
                             else
                             {
@@ -659,14 +659,14 @@ namespace AccompClassLibrary
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                             break;
                         case 5:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseMidiNoteNo, 36 + nBaseMidiNoteNo, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, nGateTime));
                             break;
                         case 6:
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                             break;
                         case 7:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nCheckMidiNoteNo, 36 + nCheckMidiNoteNo, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, 36 + nOctaveNoteIndex, nGateTime));
                             break;
                     }
                 }
