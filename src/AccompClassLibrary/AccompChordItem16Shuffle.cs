@@ -54,7 +54,7 @@ namespace AccompClassLibrary
                 int nOffsetTick = (int)(chordOrderInfo.Tick % nBarTick);
                 int nIndex = nOffsetTick / (wTimeBase / 2);
                 int nNextIndex = -1;
-                int nNotesNoteNo = -1;
+                int nNoteIndex = -1;
 
                 // sus4コードの場合
                 #region
@@ -71,15 +71,15 @@ namespace AccompClassLibrary
                 int nLastAccompChordItemLowestNoteIndex = GetLowestNoteIndexInLastAccompChordItem();
                 if (nLastAccompChordItemLowestNoteIndex >= 0)
                 {
-                    nNotesNoteNo = GetNearestNoteIndex(nLastAccompChordItemLowestNoteIndex);
+                    nNoteIndex = GetNearestNoteIndex(nLastAccompChordItemLowestNoteIndex);
                 }
                 else
                 {
-                    nNotesNoteNo = GetLowestNoteIndex(m_nBaseNoteIndex + 1, 2);
+                    nNoteIndex = GetLowestNoteIndex(m_nBaseNoteIndex + 1, 2);
                 }
 
-                int n3rdNotesNoteNo = GetChordNoteIndex(nNotesNoteNo + 3, 1);
-                int n5thNotesNoteNo = GetChordNoteIndex(n3rdNotesNoteNo + 3, 1);
+                int n3rdNoteIndex = GetChordNoteIndex(nNoteIndex + 3, 1);
+                int n5thNoteIndex = GetChordNoteIndex(n3rdNoteIndex + 3, 1);
                 #endregion
 
                 // MIDIノートを作る
@@ -92,9 +92,9 @@ namespace AccompClassLibrary
                         switch (nIndex % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6))
                         {
                             case 0:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNotesNoteNo, 36 + nNotesNoteNo, 0, nGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, 36 + n3rdNotesNoteNo, 0, nGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNotesNoteNo, 36 + n5thNotesNoteNo, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, 36 + n3rdNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNoteIndex, 36 + n5thNoteIndex, nGateTime));
                                 if (nNextIndex >= 0)
                                 {
                                     nIndex = nNextIndex;
@@ -104,15 +104,15 @@ namespace AccompClassLibrary
                             case 1:
                                 if (nGateTime == wTimeBase / 2)
                                 {
-                                    int nTmpTime = wTimeBase / 4;
-                                    m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 3].GateTime += nTmpTime;
-                                    m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 2].GateTime += nTmpTime;
-                                    m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nTmpTime;
-                                    m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nTmpTime;
+                                    int nSwingAdjust = wTimeBase / 4;
+                                    m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 3].GateTime += nSwingAdjust;
+                                    m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 2].GateTime += nSwingAdjust;
+                                    m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nSwingAdjust;
+                                    m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nSwingAdjust;
 
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNotesNoteNo, 36 + nNotesNoteNo, 0, nGateTime - nTmpTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, 36 + n3rdNotesNoteNo, 0, nGateTime - nTmpTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNotesNoteNo, 36 + n5thNotesNoteNo, nGateTime - nTmpTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nGateTime - nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, 36 + n3rdNoteIndex, 0, nGateTime - nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNoteIndex, 36 + n5thNoteIndex, nGateTime - nSwingAdjust));
                                 }
                                 else
                                 {
@@ -125,10 +125,10 @@ namespace AccompClassLibrary
                             case 2:
                                 if (nGateTime == wTimeBase / 2)
                                 {
-                                    int nTmpTime = wTimeBase / 4;
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nTmpTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNotesNoteNo, 36 + nNotesNoteNo, 0, nGateTime - nTmpTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, 36 + n3rdNotesNoteNo, nGateTime - nTmpTime));
+                                    int nSwingAdjust = wTimeBase / 4;
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nGateTime - nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, 36 + n3rdNoteIndex, nGateTime - nSwingAdjust));
                                 }
                                 else
                                 {
@@ -138,11 +138,11 @@ namespace AccompClassLibrary
                             case 3:
                                 if (nGateTime == wTimeBase / 2)
                                 {
-                                    int nTmpTime = wTimeBase / 4;
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nTmpTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNotesNoteNo, 36 + nNotesNoteNo, 0, nGateTime - nTmpTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, 36 + n3rdNotesNoteNo, 0, nGateTime - nTmpTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNotesNoteNo, 36 + n5thNotesNoteNo, nGateTime - nTmpTime));
+                                    int nSwingAdjust = wTimeBase / 4;
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nGateTime - nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, 36 + n3rdNoteIndex, 0, nGateTime - nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNoteIndex, 36 + n5thNoteIndex, nGateTime - nSwingAdjust));
                                 }
                                 else
                                 {
@@ -205,7 +205,7 @@ namespace AccompClassLibrary
                 int nOffsetTick = (int)(chordOrderInfo.Tick % nBarTick);
                 int nIndex = nOffsetTick / (wTimeBase / 2);
                 int nNextIndex = -1;
-                int nNotesNoteNo = -1;
+                int nNoteIndex = -1;
 
                 // sus4コードの場合
                 #region
@@ -222,16 +222,16 @@ namespace AccompClassLibrary
                 int nLastAccompChordItemLowestNoteIndex = GetLowestNoteIndexInLastAccompChordItem();
                 if (nLastAccompChordItemLowestNoteIndex >= 0)
                 {
-                    nNotesNoteNo = GetNearestNoteIndex(nLastAccompChordItemLowestNoteIndex);
+                    nNoteIndex = GetNearestNoteIndex(nLastAccompChordItemLowestNoteIndex);
                 }
                 else
                 {
-                    nNotesNoteNo = GetLowestNoteIndex(m_nBaseNoteIndex + 1, 2);
+                    nNoteIndex = GetLowestNoteIndex(m_nBaseNoteIndex + 1, 2);
                 }
 
-                int n3rdNotesNoteNo = GetChordNoteIndex(nNotesNoteNo + 3, 1);
-                int n5thNotesNoteNo = GetChordNoteIndex(n3rdNotesNoteNo + 3, 1);
-                int n7thNotesNoteNo = GetChordNoteIndex(n5thNotesNoteNo + 3, 1);
+                int n3rdNoteIndex = GetChordNoteIndex(nNoteIndex + 3, 1);
+                int n5thNoteIndex = GetChordNoteIndex(n3rdNoteIndex + 3, 1);
+                int n7thNoteIndex = GetChordNoteIndex(n5thNoteIndex + 3, 1);
                 #endregion
 
                 // MIDIノートを作る
@@ -244,9 +244,9 @@ namespace AccompClassLibrary
                         switch (nIndex % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6))
                         {
                             case 0:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNotesNoteNo, 36 + nNotesNoteNo, 0, nGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, 36 + n3rdNotesNoteNo, 0, nGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNotesNoteNo, 36 + n5thNotesNoteNo, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, 36 + n3rdNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNoteIndex, 36 + n5thNoteIndex, nGateTime));
                                 if (nNextIndex >= 0)
                                 {
                                     nIndex = nNextIndex;
@@ -262,13 +262,13 @@ namespace AccompClassLibrary
                             case 2:
                                 if (accompFnoise.Next() >= 5)
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, 36 + n3rdNotesNoteNo, 0, nGateTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n7thNotesNoteNo, 36 + n7thNotesNoteNo, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, 36 + n3rdNoteIndex, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n7thNoteIndex, 36 + n7thNoteIndex, nGateTime));
                                 }
                                 else
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNotesNoteNo, 36 + nNotesNoteNo, 0, nGateTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, 36 + n3rdNotesNoteNo, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, 36 + n3rdNoteIndex, nGateTime));
                                 }
                                 break;
                             case 3:
@@ -279,13 +279,13 @@ namespace AccompClassLibrary
                             case 4:
                                 if (accompFnoise.Next() >= 5)
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, 36 + n3rdNotesNoteNo, 0, nGateTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n7thNotesNoteNo, 36 + n7thNotesNoteNo, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, 36 + n3rdNoteIndex, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n7thNoteIndex, 36 + n7thNoteIndex, nGateTime));
                                 }
                                 else
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNotesNoteNo, 36 + nNotesNoteNo, 0, nGateTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, 36 + n3rdNotesNoteNo, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, 36 + n3rdNoteIndex, nGateTime));
                                 }
                                 break;
                             case 5:
@@ -294,9 +294,9 @@ namespace AccompClassLibrary
                                 m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                                 break;
                             case 6:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNotesNoteNo, 36 + nNotesNoteNo, 0, nGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNotesNoteNo, 36 + n3rdNotesNoteNo, 0, nGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNotesNoteNo, 36 + n5thNotesNoteNo, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, 36 + n3rdNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNoteIndex, 36 + n5thNoteIndex, nGateTime));
                                 break;
                             case 7:
                                 m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 3].GateTime += nGateTime;
@@ -384,7 +384,7 @@ namespace AccompClassLibrary
                     nBassNoteIndex = m_nBaseNoteIndex;
                 }
 
-                int nLowerBassNoteIndex = RoundBaseNoteIndex(nBassNoteIndex + 12);
+                int nHighBassNoteIndex = RoundBaseNoteIndex(nBassNoteIndex + 12);
                 #endregion
 
                 // MIDIノートを作る
@@ -399,7 +399,7 @@ namespace AccompClassLibrary
                             case 0:
                                 if(nIndex == 0)
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowerBassNoteIndex, 36 + nLowerBassNoteIndex, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, 36 + nHighBassNoteIndex, 0, nGateTime));
                                 }
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
                                 if (nNextIndex >= 0)
@@ -427,7 +427,7 @@ namespace AccompClassLibrary
                                 {
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, 0, nGateTime));
                                 }
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowerBassNoteIndex, 36 + nLowerBassNoteIndex, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, 36 + nHighBassNoteIndex, nGateTime));
                                 break;
                             case 7:
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
@@ -489,7 +489,7 @@ namespace AccompClassLibrary
                     nBassNoteIndex = m_nBaseNoteIndex;
                 }
 
-                int nLowerBassNoteIndex = RoundBaseNoteIndex(nBassNoteIndex + 12);
+                int nHighBassNoteIndex = RoundBaseNoteIndex(nBassNoteIndex + 12);
                 #endregion
 
                 // MIDIノートを作る
@@ -501,7 +501,7 @@ namespace AccompClassLibrary
                         case 0:
                             if(nIndex == 0)
                             {
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowerBassNoteIndex, 36 + nLowerBassNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, 36 + nHighBassNoteIndex, 0, nGateTime));
                             }
                             m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
                             break;
@@ -514,19 +514,19 @@ namespace AccompClassLibrary
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;                            
                             break;
                         case 2:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nLowerBassNoteIndex, 36 + nLowerBassNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, 36 + nHighBassNoteIndex, nGateTime));
                             break;
                         case 3:
                             m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
                             break;
                         case 4:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nLowerBassNoteIndex, 36 + nLowerBassNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, 36 + nHighBassNoteIndex, nGateTime));
                             break;
                         case 5:
                             m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
                             break;
                         case 6:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nLowerBassNoteIndex, 36 + nLowerBassNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, 36 + nHighBassNoteIndex, nGateTime));
                             break;
                         case 7:
                             m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
@@ -580,7 +580,7 @@ namespace AccompClassLibrary
                     nBassNoteIndex = m_nBaseNoteIndex;
                 }
 
-                int nLowerBassNoteIndex = RoundBaseNoteIndex(nBassNoteIndex + 12);
+                int nHighBassNoteIndex = RoundBaseNoteIndex(nBassNoteIndex + 12);
                 #endregion
 
                 // MIDIノートを作る
@@ -593,7 +593,7 @@ namespace AccompClassLibrary
                         case 0:
                             if(nIndex == 0)
                             {
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowerBassNoteIndex, 36 + nLowerBassNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, 36 + nHighBassNoteIndex, 0, nGateTime));
                             }
                             m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
                             break;
@@ -606,23 +606,23 @@ namespace AccompClassLibrary
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;                            
                             break;
                         case 2:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nLowerBassNoteIndex, 36 + nLowerBassNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, 36 + nHighBassNoteIndex, nGateTime));
                             break;
                         case 3:
                             m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
                             break;
                         case 4:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nLowerBassNoteIndex, 36 + nLowerBassNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, 36 + nHighBassNoteIndex, nGateTime));
                             break;
                         case 5:
                             m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
                             break;
                         case 6:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nLowerBassNoteIndex, 36 + nLowerBassNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, 36 + nHighBassNoteIndex, nGateTime));
                             break;
                         case 7:
-                            int nFlags = accompFnoise.Next();
-                            if (nFlags >= 3 && nFlags <= 6)
+                            int nRandom = accompFnoise.Next();
+                            if (nRandom >= 3 && nRandom <= 6)
                             {
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
                             }
