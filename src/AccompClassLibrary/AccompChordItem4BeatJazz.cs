@@ -30,8 +30,8 @@ namespace AccompClassLibrary
         {
             int nRet = -1;
             strErrorMsg = string.Empty;
-            int nTmp = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
-            switch ((int)(chordOrderInfo.Tick / (uint)nTmp) % 4)
+            int nMeasureTick = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
+            switch ((int)(chordOrderInfo.Tick / (uint)nMeasureTick) % 4)
             {
                 case 0:
                     nRet = this.CreateAccompMidiNotesPattern0(chordOrderInfo, wTimeBase, ref accompFnoise, out strErrorMsg);
@@ -61,8 +61,8 @@ namespace AccompClassLibrary
 
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
 
-                int nTmp = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
-                int nPatternPosition = (int)(chordOrderInfo.Tick % (uint)nTmp) / (wTimeBase / 2);
+                int nMeasureTick = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
+                int nPatternPosition = (int)(chordOrderInfo.Tick % (uint)nMeasureTick) / (wTimeBase / 2);
 
                 int nSus4Position = -1;
                 int nLowestNoteIndex = -1;
@@ -197,8 +197,8 @@ namespace AccompClassLibrary
 
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
 
-                int nTmp = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
-                int nPatternPosition = (int)(chordOrderInfo.Tick % (uint)nTmp) / (wTimeBase / 2);
+                int nMeasureTick = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
+                int nPatternPosition = (int)(chordOrderInfo.Tick % (uint)nMeasureTick) / (wTimeBase / 2);
 
                 int nSus4Position = -1;
                 int nLowestNoteIndex = -1;
@@ -303,8 +303,8 @@ namespace AccompClassLibrary
 
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
 
-                int nTmp = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
-                int nPatternPosition = (int)(chordOrderInfo.Tick % (uint)nTmp) / (wTimeBase / 2);
+                int nMeasureTick = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
+                int nPatternPosition = (int)(chordOrderInfo.Tick % (uint)nMeasureTick) / (wTimeBase / 2);
 
                 int nSus4Position = -1;
                 int nLowestNoteIndex = -1;
@@ -413,8 +413,8 @@ namespace AccompClassLibrary
 
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
 
-                int nTmp = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
-                int nPatternPosition = (int)(chordOrderInfo.Tick % (uint)nTmp) / (wTimeBase / 2);
+                int nMeasureTick = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
+                int nPatternPosition = (int)(chordOrderInfo.Tick % (uint)nMeasureTick) / (wTimeBase / 2);
 
                 int nSus4Position = -1;
                 int nLowestNoteIndex = -1;
@@ -527,8 +527,8 @@ namespace AccompClassLibrary
         protected override int CreateBaseMidiNotes(ChordOrderInfo chordOrderInfo, ushort wTimeBase, ref Fnoise accompFnoise, out string strErrorMsg)
         {
             strErrorMsg = string.Empty;
-            int nTmp = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
-            return ((int)(chordOrderInfo.Tick / (uint)nTmp + 1) % 2) == 1 ?
+            int nMeasureTick = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
+            return ((int)(chordOrderInfo.Tick / (uint)nMeasureTick + 1) % 2) == 1 ?
                 CreateBaseMidiNotesPattern0(chordOrderInfo, wTimeBase, ref accompFnoise, out strErrorMsg) : CreateBaseMidiNotesPattern1(chordOrderInfo, wTimeBase, ref accompFnoise, out strErrorMsg);
         }
         private int CreateBaseMidiNotesPattern0(ChordOrderInfo chordOrderInfo, ushort wTimeBase, ref Fnoise accompFnoise, out string strErrorMsg)
