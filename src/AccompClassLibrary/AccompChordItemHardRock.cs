@@ -179,7 +179,7 @@ namespace AccompClassLibrary {
 				int nMeasureCount2 = -1;
 
 				int nLowNoteIndex = -1;
-				int dwGateTimeMultiple = 0;
+				int nNoteCount = 0;
 				if (IsSus4 || IsLastChordSus4) {
 					nMeasureCount2 = nMeasureCount;
 					nMeasureCount = 0;
@@ -203,10 +203,10 @@ namespace AccompClassLibrary {
 							if ((accompFnoise.Next() >= 5) || ((IsSus4 || IsLastChordSus4) && m_ChordNotes[nLowNoteIndex].ChordNoteType == ChordNoteType.Fifth)) {
 								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, 0, nNoteLen));
 								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, 36 + nLowNextNextNoteIndex, nNoteLen));
-								dwGateTimeMultiple = 3;
+								nNoteCount = 3;
 							} else {
 								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, nNoteLen));
-								dwGateTimeMultiple = 2;
+								nNoteCount = 2;
 							}
 							if (nMeasureCount2 >= 0) {
 								nMeasureCount = nMeasureCount2;
@@ -215,7 +215,7 @@ namespace AccompClassLibrary {
 							break;
 						case 1:
 						case 2:
-							for (int i = dwGateTimeMultiple; i > 0; i--) {
+							for (int i = nNoteCount; i > 0; i--) {
 								m_AccompMidiNoteList[m_AccompMidiNoteList.Count - i].GateTime += nNoteLen;
 							}
 							m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nNoteLen;
@@ -225,15 +225,15 @@ namespace AccompClassLibrary {
 							if ((accompFnoise.Next() >= 5) || ((IsSus4 || IsLastChordSus4) && m_ChordNotes[nLowNoteIndex].ChordNoteType == ChordNoteType.Fifth)) {
 								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, 0, nNoteLen));
 								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, 36 + nLowNextNextNoteIndex, nNoteLen));
-								dwGateTimeMultiple = 3;
+								nNoteCount = 3;
 							} else {
 								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, nNoteLen));
-								dwGateTimeMultiple = 2;
+								nNoteCount = 2;
 							}
 							break;
 						case 4:
 						case 5:
-							for (int i = dwGateTimeMultiple; i > 0; i--) {
+							for (int i = nNoteCount; i > 0; i--) {
 								m_AccompMidiNoteList[m_AccompMidiNoteList.Count - i].GateTime += nNoteLen;
 							}
 							m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nNoteLen;
@@ -243,14 +243,14 @@ namespace AccompClassLibrary {
 							if ((accompFnoise.Next() >= 5) || ((IsSus4 || IsLastChordSus4) && m_ChordNotes[nLowNoteIndex].ChordNoteType == ChordNoteType.Fifth)) {
 								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, 0, nNoteLen));
 								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, 36 + nLowNextNextNoteIndex, nNoteLen));
-								dwGateTimeMultiple = 3;
+								nNoteCount = 3;
 							} else {
 								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, nNoteLen));
-								dwGateTimeMultiple = 2;
+								nNoteCount = 2;
 							}
 							break;
 						case 7:
-							for (int i = dwGateTimeMultiple; i > 0; i--) {
+							for (int i = nNoteCount; i > 0; i--) {
 								m_AccompMidiNoteList[m_AccompMidiNoteList.Count - i].GateTime += nNoteLen;
 							}
 							m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nNoteLen;
