@@ -289,7 +289,7 @@ namespace AccompClassLibrary
                 // 新しいノート番号リストを作成
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
                 // 8分音符単位のステップ数
-                int nBar = 0;
+                int nStepCount = 0;
                 int nBaseNoteIndex = -1;
                 bool bNoNote = false;
 
@@ -302,10 +302,10 @@ namespace AccompClassLibrary
                 {
                     nBaseNoteIndex = m_nBaseNoteIndex;
                 }
-                for (int nPlayed = 0; nPlayed < (int)m_dwDeltaTime; nBar++, nPlayed += wTimeBase / 2)
+                for (int nPlayed = 0; nPlayed < (int)m_dwDeltaTime; nStepCount++, nPlayed += wTimeBase / 2)
                 {
                     int nStepTimeLength = (int)(m_dwDeltaTime - nPlayed) >= (wTimeBase / 2) ? (wTimeBase / 2) : (int)(m_dwDeltaTime - nPlayed);
-                    int nStep = nBar % (m_MusicalTime == AccompClassLibrary.MusicalTime.QuadrupleTime ? 8 : 6);
+                    int nStep = nStepCount % (m_MusicalTime == AccompClassLibrary.MusicalTime.QuadrupleTime ? 8 : 6);
                     switch (nStep)
                     {
                         case 0:
