@@ -31,7 +31,7 @@ namespace AccompClassLibrary {
 				int nResetIndex = m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6;
 				int nPlayingCounter = (int)( chordOrderInfo.Tick % (uint)nPlayingTime ) / ( (int)wTimeBase / 2 );
 				int nStoredResetCounter = -1;
-				int nTransposeCounter = -1;
+				int nLowNoteIndex = -1;
 
 				if( IsSus4 || IsLastChordSus4 ) {
 					nStoredResetCounter = nPlayingCounter;
@@ -41,9 +41,9 @@ namespace AccompClassLibrary {
 				bool IsNextEight = false;
 				int nLowestNoteIndex = this.GetLowestNoteIndexInLastAccompChordItem();
 				if( nLowestNoteIndex >= 0 ) {
-					nTransposeCounter = GetNearestNoteIndex( nLowestNoteIndex );
+					nLowNoteIndex = GetNearestNoteIndex( nLowestNoteIndex );
 				} else {
-					nTransposeCounter = GetLowestNoteIndex( m_nBaseNoteIndex + 1, 2 );
+					nLowNoteIndex = GetLowestNoteIndex( m_nBaseNoteIndex + 1, 2 );
 				}
 
 				for( int i = 0; i < (int)m_dwDeltaTime; i += (int)wTimeBase / 2 ) {
@@ -53,8 +53,8 @@ namespace AccompClassLibrary {
 						int nCounter = nPlayingCounter % nResetIndex;
 						switch( nCounter ) {
 							case 0:
-								m_AccompMidiNoteList.Add( new AccompMidiNote( nTransposeCounter, 36 + nTransposeCounter, 0, nStepTime ) );
-								int nNoteIndex = GetChordNoteIndex( nTransposeCounter + 3, 1 );
+								m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, 36 + nLowNoteIndex, 0, nStepTime ) );
+								int nNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
 								m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, 36 + nNoteIndex, 0, nStepTime ) );
 								nNoteIndex = GetChordNoteIndex( nNoteIndex + 3, 1 );
 								m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, 36 + nNoteIndex, nStepTime ) );
@@ -86,8 +86,8 @@ namespace AccompClassLibrary {
 								if( nCounter == 6 ) {
 									int n3rdInversionNoteIndex;
 									if( chordOrderInfo.IsBegin == true ) {
-										m_AccompMidiNoteList.Add( new AccompMidiNote( nTransposeCounter, 36 + nTransposeCounter, 0, nStepTime ) );
-										n3rdInversionNoteIndex = GetChordNoteIndex( nTransposeCounter + 3, 1 );
+										m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, 36 + nLowNoteIndex, 0, nStepTime ) );
+										n3rdInversionNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
 										m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, 36 + n3rdInversionNoteIndex, 0, nStepTime ) );
 										n3rdInversionNoteIndex = GetChordNoteIndex( n3rdInversionNoteIndex + 3, 1 );
 										m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, 36 + n3rdInversionNoteIndex, nStepTime ) );
@@ -101,12 +101,12 @@ namespace AccompClassLibrary {
 										case 9:
 											if( nStepTime == (int)wTimeBase / 2 ) {
 												int nOffset = (int)wTimeBase / 4;
-												m_AccompMidiNoteList.Add( new AccompMidiNote( nTransposeCounter, 36 + nTransposeCounter, nOffset ) );
-												n3rdInversionNoteIndex = GetChordNoteIndex( nTransposeCounter + 3, 1 );
+												m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, 36 + nLowNoteIndex, nOffset ) );
+												n3rdInversionNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
 												m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, 36 + n3rdInversionNoteIndex, nStepTime - nOffset ) );
 											} else {
-												m_AccompMidiNoteList.Add( new AccompMidiNote( nTransposeCounter, 36 + nTransposeCounter, 0, nStepTime ) );
-												n3rdInversionNoteIndex = GetChordNoteIndex( nTransposeCounter + 3, 1 );
+												m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, 36 + nLowNoteIndex, 0, nStepTime ) );
+												n3rdInversionNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
 												m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, 36 + n3rdInversionNoteIndex, nStepTime ) );
 											}
 											IsNextEight = true;
@@ -116,8 +116,8 @@ namespace AccompClassLibrary {
 										case 4:
 										case 5:
 										case 6:
-											m_AccompMidiNoteList.Add( new AccompMidiNote( nTransposeCounter, 36 + nTransposeCounter, 0, nStepTime ) );
-											n3rdInversionNoteIndex = GetChordNoteIndex( nTransposeCounter + 3, 1 );
+											m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, 36 + nLowNoteIndex, 0, nStepTime ) );
+											n3rdInversionNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
 											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, 36 + n3rdInversionNoteIndex, 0, nStepTime ) );
 											n3rdInversionNoteIndex = GetChordNoteIndex( n3rdInversionNoteIndex + 3, 1 );
 											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, 36 + n3rdInversionNoteIndex, nStepTime ) );
@@ -127,15 +127,15 @@ namespace AccompClassLibrary {
 										case 0:
 										case 1:
 										case 2:
-											m_AccompMidiNoteList.Add( new AccompMidiNote( nTransposeCounter, 36 + nTransposeCounter, 0, nStepTime ) );
-											int n3rdInversionNoteIndex2 = GetChordNoteIndex( nTransposeCounter + 3, 1 );
+											m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, 36 + nLowNoteIndex, 0, nStepTime ) );
+											int n3rdInversionNoteIndex2 = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
 											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex2, 36 + n3rdInversionNoteIndex2, nStepTime ) );
 											IsNextEight = true;
 											break;
 									}
 								} else {
-									m_AccompMidiNoteList.Add( new AccompMidiNote( nTransposeCounter, 36 + nTransposeCounter, 0, nStepTime ) );
-									int n3rdInversionNoteIndex = GetChordNoteIndex( nTransposeCounter + 3, 1 );
+									m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, 36 + nLowNoteIndex, 0, nStepTime ) );
+									int n3rdInversionNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
 									m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, 36 + n3rdInversionNoteIndex, 0, nStepTime ) );
 									n3rdInversionNoteIndex = GetChordNoteIndex( n3rdInversionNoteIndex + 3, !chordOrderInfo.IsBegin && ( accompFnoise.Next() >= 5 ) ? 2 : 1 );
 									m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, 36 + n3rdInversionNoteIndex, nStepTime ) );

@@ -31,7 +31,7 @@ namespace AccompClassLibrary {
 				int nResetIndex = m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6;
 				int nPlayingCounter = (int)( chordOrderInfo.Tick % (uint)nPlayingTime ) / ( (int)wTimeBase / 2 );
 				int nStoredResetCounter = -1;
-				int nTransposeCounter = -1;
+				int nLowNoteIndex = -1;
 
 				if( IsSus4 || IsLastChordSus4 ) {
 					nStoredResetCounter = nPlayingCounter;
@@ -41,9 +41,9 @@ namespace AccompClassLibrary {
 				bool IsNextEight = false;
 				int nLowestNoteIndex = this.GetLowestNoteIndexInLastAccompChordItem();
 				if( nLowestNoteIndex >= 0 ) {
-					nTransposeCounter = GetNearestNoteIndex( nLowestNoteIndex );
+					nLowNoteIndex = GetNearestNoteIndex( nLowestNoteIndex );
 				} else {
-					nTransposeCounter = GetLowestNoteIndex( m_nBaseNoteIndex + 12, 1 );
+					nLowNoteIndex = GetLowestNoteIndex( m_nBaseNoteIndex + 12, 1 );
 				}
 
 				for( int i = 0; i < (int)m_dwDeltaTime; i += (int)wTimeBase / 2 ) {
@@ -53,7 +53,7 @@ namespace AccompClassLibrary {
 						int nCounter = nPlayingCounter % nResetIndex;
 						switch( nCounter ) {
 							case 0:
-								int nNoteIndex = GetChordNoteIndex( nTransposeCounter + 3, 1 );
+								int nNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
 								m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, 36 + nNoteIndex, 0, nStepTime ) );
 								nNoteIndex = GetChordNoteIndex( nNoteIndex + 3, 1 );
 								m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, 36 + nNoteIndex, nStepTime ) );
@@ -68,11 +68,11 @@ namespace AccompClassLibrary {
 							case 5:
 							case 7:
 								if( IsNextEight ) {
-									int nEighthNoteIndex = GetChordNoteIndex( nTransposeCounter + 3, 1 );
+									int nEighthNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
 									m_AccompMidiNoteList.Add( new AccompMidiNote( nEighthNoteIndex, 36 + nEighthNoteIndex, nStepTime, true ) );
 									IsNextEight = false;
 								} else {
-									m_AccompMidiNoteList.Add( new AccompMidiNote( nTransposeCounter, 36 + nTransposeCounter, nStepTime ) );
+									m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, 36 + nLowNoteIndex, nStepTime ) );
 								}
 								break;
 
@@ -85,29 +85,29 @@ namespace AccompClassLibrary {
 										case 7:
 										case 8:
 										case 9:
-											int n3rdInversionNoteIndex = GetChordNoteIndex( nTransposeCounter + 3, 1 );
+											int n3rdInversionNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
 											if( chordOrderInfo.IsBegin == true ) {
 												m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, 36 + n3rdInversionNoteIndex, 0, nStepTime ) );
 												n3rdInversionNoteIndex = GetChordNoteIndex( n3rdInversionNoteIndex + 3, 1 );
 												m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, 36 + n3rdInversionNoteIndex, nStepTime ) );
 												break;
 											}
-											int _5thInversionNoteIndex = GetChordNoteIndex( n3rdInversionNoteIndex + 3, 1 );
-											int rootNoteIndex = GetChordNoteIndex( _5thInversionNoteIndex + 3, 1 );
+											int n5thInversionNoteIndex = GetChordNoteIndex( n3rdInversionNoteIndex + 3, 1 );
+											int nRootNoteIndex = GetChordNoteIndex( n5thInversionNoteIndex + 3, 1 );
 											if( nStepTime == (int)wTimeBase / 2 ) {
 												int nOffset = (int)wTimeBase / 4;
-												m_AccompMidiNoteList.Add( new AccompMidiNote( rootNoteIndex, 36 + rootNoteIndex, nOffset, true ) );
-												m_AccompMidiNoteList.Add( new AccompMidiNote( _5thInversionNoteIndex, 36 + _5thInversionNoteIndex, nStepTime - nOffset, true ) );
+												m_AccompMidiNoteList.Add( new AccompMidiNote( nRootNoteIndex, 36 + nRootNoteIndex, nOffset, true ) );
+												m_AccompMidiNoteList.Add( new AccompMidiNote( n5thInversionNoteIndex, 36 + n5thInversionNoteIndex, nStepTime - nOffset, true ) );
 											} else {
-												m_AccompMidiNoteList.Add( new AccompMidiNote( rootNoteIndex, 36 + rootNoteIndex, 0, nStepTime, true ) );
-												m_AccompMidiNoteList.Add( new AccompMidiNote( _5thInversionNoteIndex, 36 + _5thInversionNoteIndex, nStepTime, true ) );
+												m_AccompMidiNoteList.Add( new AccompMidiNote( nRootNoteIndex, 36 + nRootNoteIndex, 0, nStepTime, true ) );
+												m_AccompMidiNoteList.Add( new AccompMidiNote( n5thInversionNoteIndex, 36 + n5thInversionNoteIndex, nStepTime, true ) );
 											}
 											IsNextEight = true;
 											break;
 
 										case 5:
 										case 6:
-											int n3rdInversionNoteIndex2 = GetChordNoteIndex( nTransposeCounter + 3, 1 );
+											int n3rdInversionNoteIndex2 = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
 											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex2, 36 + n3rdInversionNoteIndex2, 0, nStepTime ) );
 											n3rdInversionNoteIndex2 = GetChordNoteIndex( n3rdInversionNoteIndex2 + 3, 2 );
 											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex2, 36 + n3rdInversionNoteIndex2, nStepTime ) );
@@ -115,7 +115,7 @@ namespace AccompClassLibrary {
 
 										case 3:
 										case 4:
-											int n3rdInversionNoteIndex3 = GetChordNoteIndex( nTransposeCounter + 3, 1 );
+											int n3rdInversionNoteIndex3 = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
 											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex3, 36 + n3rdInversionNoteIndex3, 0, nStepTime ) );
 											n3rdInversionNoteIndex3 = GetChordNoteIndex( n3rdInversionNoteIndex3 + 3, 1 );
 											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex3, 36 + n3rdInversionNoteIndex3, nStepTime ) );
@@ -124,7 +124,7 @@ namespace AccompClassLibrary {
 										case 0:
 										case 1:
 										case 2:
-											int n3rdInversionNoteIndex4 = GetChordNoteIndex( nTransposeCounter + 3, 1 );
+											int n3rdInversionNoteIndex4 = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
 											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex4, 36 + n3rdInversionNoteIndex4, nStepTime ) );
 											break;
 									}
@@ -134,7 +134,7 @@ namespace AccompClassLibrary {
 										case 7:
 										case 8:
 										case 9:
-											int n3rdInversionNoteIndex = GetChordNoteIndex( nTransposeCounter + 3, 1 );
+											int n3rdInversionNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
 											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, 36 + n3rdInversionNoteIndex, 0, nStepTime ) );
 											n3rdInversionNoteIndex = GetChordNoteIndex( n3rdInversionNoteIndex + 3, 2 );
 											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, 36 + n3rdInversionNoteIndex, nStepTime ) );
@@ -144,7 +144,7 @@ namespace AccompClassLibrary {
 										case 4:
 										case 5:
 										case 6:
-											int n3rdInversionNoteIndex2 = GetChordNoteIndex( nTransposeCounter + 3, 1 );
+											int n3rdInversionNoteIndex2 = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
 											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex2, 36 + n3rdInversionNoteIndex2, 0, nStepTime ) );
 											n3rdInversionNoteIndex2 = GetChordNoteIndex( n3rdInversionNoteIndex2 + 3, 1 );
 											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex2, 36 + n3rdInversionNoteIndex2, nStepTime ) );
@@ -153,7 +153,7 @@ namespace AccompClassLibrary {
 										case 0:
 										case 1:
 										case 2:
-											int n3rdInversionNoteIndex4 = GetChordNoteIndex( nTransposeCounter + 3, 1 );
+											int n3rdInversionNoteIndex4 = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
 											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex4, 36 + n3rdInversionNoteIndex4, nStepTime ) );
 											break;
 									}

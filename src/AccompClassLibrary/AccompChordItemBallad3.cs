@@ -30,7 +30,7 @@ namespace AccompClassLibrary {
 				int nPlayingTime = wTimeBase * ( m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3 );
 				int nPlayingCounter = (int)( chordOrderInfo.Tick % (uint)nPlayingTime ) / ( (int)wTimeBase / 2 );
 				int nStoredResetCounter = -1;
-				int nTransposeCounter = -1;
+				int nLowNoteIndex = -1;
 				int nPlayingMode = 0;
 				int nEighthNoteMode = 0;
 
@@ -41,9 +41,9 @@ namespace AccompClassLibrary {
 
 				int nLowestNoteIndex = this.GetLowestNoteIndexInLastAccompChordItem();
 				if( nLowestNoteIndex >= 0 ) {
-					nTransposeCounter = GetNearestNoteIndex( nLowestNoteIndex );
+					nLowNoteIndex = GetNearestNoteIndex( nLowestNoteIndex );
 				} else {
-					nTransposeCounter = GetLowestNoteIndex( m_nBaseNoteIndex + 1, 2 );
+					nLowNoteIndex = GetLowestNoteIndex( m_nBaseNoteIndex + 1, 2 );
 				}
 
 				for( int i = 0; i < (int)m_dwDeltaTime; i += (int)wTimeBase / 2 ) {
@@ -54,8 +54,8 @@ namespace AccompClassLibrary {
 
 						switch( nCounter ) {
 							case 0:
-								m_AccompMidiNoteList.Add( new AccompMidiNote( nTransposeCounter, 36 + nTransposeCounter, 0, nStepTime ) );
-								int nNoteIndex = GetChordNoteIndex( nTransposeCounter + 3, 1 );
+								m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, 36 + nLowNoteIndex, 0, nStepTime ) );
+								int nNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
 								m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, 36 + nNoteIndex, 0, nStepTime ) );
 								nNoteIndex = GetChordNoteIndex( nNoteIndex + 3, 1 );
 								m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, 36 + nNoteIndex, nStepTime ) );
@@ -88,15 +88,15 @@ namespace AccompClassLibrary {
 								break;
 
 							case 3:
-								for( int nInversion1 = 1; nInversion1 <= nPlayingMode; nInversion1++ ) {
-									m_AccompMidiNoteList[m_AccompMidiNoteList.Count - nInversion1].GateTime += nStepTime;
+								for( int j = 1; j <= nPlayingMode; j++ ) {
+									m_AccompMidiNoteList[m_AccompMidiNoteList.Count - j].GateTime += nStepTime;
 								}
 								m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nStepTime;
 								break;
 
 							case 4:
-								m_AccompMidiNoteList.Add( new AccompMidiNote( nTransposeCounter, 36 + nTransposeCounter, 0, nStepTime ) );
-								int n5thInversionNoteIndex = GetChordNoteIndex( nTransposeCounter + 3, 1 );
+								m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, 36 + nLowNoteIndex, 0, nStepTime ) );
+								int n5thInversionNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
 								n5thInversionNoteIndex = GetChordNoteIndex( n5thInversionNoteIndex + 3, 1 );
 								m_AccompMidiNoteList.Add( new AccompMidiNote( n5thInversionNoteIndex, 36 + n5thInversionNoteIndex, nStepTime ) );
 								break;
@@ -110,22 +110,22 @@ namespace AccompClassLibrary {
 							case 6:
 								nFnoiseNext = accompFnoise.Next();
 								if( chordOrderInfo.IsBegin == true || ( nFnoiseNext > 2 && nFnoiseNext < 7 ) ) {
-									nNoteIndex = GetChordNoteIndex( ( accompFnoise.Next() < 5 ? nTransposeCounter : m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].NoteIndex ) + 3, 1 );
+									nNoteIndex = GetChordNoteIndex( ( accompFnoise.Next() < 5 ? nLowNoteIndex : m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].NoteIndex ) + 3, 1 );
 									m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, 36 + nNoteIndex, nStepTime ) );
 									nEighthNoteMode = 1;
 								} else if( nFnoiseNext <= 2 ) {
-									nNoteIndex = GetChordNoteIndex( nTransposeCounter + 3, 1 );
+									nNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
 									m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, 36 + nNoteIndex, nStepTime ) );
 									nEighthNoteMode = 2;
 								} else {
 									if( nStepTime == (int)wTimeBase / 2 ) {
 										int nOffset = (int)wTimeBase / 4;
-										m_AccompMidiNoteList.Add( new AccompMidiNote( nTransposeCounter, 36 + nTransposeCounter, nOffset, true ) );
-										nNoteIndex = GetChordNoteIndex( nTransposeCounter + 3, 1 );
+										m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, 36 + nLowNoteIndex, nOffset, true ) );
+										nNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
 										m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, 36 + nNoteIndex, nStepTime - nOffset, true ) );
 									} else {
-										m_AccompMidiNoteList.Add( new AccompMidiNote( nTransposeCounter, 36 + nTransposeCounter, 0, nStepTime, true ) );
-										nNoteIndex = GetChordNoteIndex( nTransposeCounter + 3, 1 );
+										m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, 36 + nLowNoteIndex, 0, nStepTime, true ) );
+										nNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
 										m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, 36 + nNoteIndex, nStepTime, true ) );
 									}
 									nEighthNoteMode = 3;
@@ -140,12 +140,12 @@ namespace AccompClassLibrary {
 										break;
 
 									case 2:
-										nNoteIndex = GetChordNoteIndex( nTransposeCounter + 3, 2 );
+										nNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 2 );
 										m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, 36 + nNoteIndex, nStepTime ) );
 										break;
 
 									case 3:
-										nNoteIndex = GetChordNoteIndex( nTransposeCounter + 3, 2 );
+										nNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 2 );
 										m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, 36 + nNoteIndex, nStepTime, true ) );
 										break;
 								}
@@ -230,8 +230,8 @@ namespace AccompClassLibrary {
 							case 3:
 							case 5:
 							case 7:
-								for( int nInversion1 = 1; nInversion1 <= nPlayingMode; nInversion1++ ) {
-									m_AccompMidiNoteList[m_AccompMidiNoteList.Count - nInversion1].GateTime += nStepTime;
+								for( int j = 1; j <= nPlayingMode; j++ ) {
+									m_AccompMidiNoteList[m_AccompMidiNoteList.Count - j].GateTime += nStepTime;
 								}
 								m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nStepTime;
 								break;
