@@ -460,7 +460,7 @@ namespace AccompClassLibrary
                     nBaseNoteIndex = m_nBaseNoteIndex;
                 }
 
-                int m_nBaseOctaveNoteIndex = this.RoundBaseNoteIndex(nBaseNoteIndex + 12);
+                int nBaseOctaveNoteIndex = this.RoundBaseNoteIndex(nBaseNoteIndex + 12);
 
                 for (int nTickCount = 0; nTickCount < m_dwDeltaTime; nTickCount += (wTimeBase / 2))
                 {
@@ -473,7 +473,7 @@ namespace AccompClassLibrary
                             #region ４拍子パターン
                             case 0:
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nStepTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(m_nBaseOctaveNoteIndex, 36 + m_nBaseOctaveNoteIndex, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseOctaveNoteIndex, 36 + nBaseOctaveNoteIndex, nStepTime));
 
                                 if (nSus4Position >= 0)
                                 {
@@ -491,13 +491,13 @@ namespace AccompClassLibrary
 
                             case 3:
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nStepTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(m_nBaseOctaveNoteIndex, 36 + m_nBaseOctaveNoteIndex, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseOctaveNoteIndex, 36 + nBaseOctaveNoteIndex, nStepTime));
                                 break;
 
                             case 4:
                             case 5:
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nStepTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(m_nBaseOctaveNoteIndex, 36 + m_nBaseOctaveNoteIndex, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseOctaveNoteIndex, 36 + nBaseOctaveNoteIndex, nStepTime));
                                 break;
 
                             case 6:
@@ -508,7 +508,7 @@ namespace AccompClassLibrary
 
                             case 7:
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nStepTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(m_nBaseOctaveNoteIndex, 36 + m_nBaseOctaveNoteIndex, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseOctaveNoteIndex, 36 + nBaseOctaveNoteIndex, nStepTime));
                                 break;
                             #endregion
                         }
@@ -573,7 +573,7 @@ namespace AccompClassLibrary
                     nBaseNoteIndex = m_nBaseNoteIndex;
                 }
 
-                int m_nBaseOctaveNoteIndex = this.RoundBaseNoteIndex(nBaseNoteIndex + 12);
+                int nBaseOctaveNoteIndex = this.RoundBaseNoteIndex(nBaseNoteIndex + 12);
 
                 for (int nTickCount = 0; nTickCount < m_dwDeltaTime; nTickCount += (wTimeBase / 2))
                 {
@@ -586,7 +586,7 @@ namespace AccompClassLibrary
                             #region ４拍子パターン
                             case 0:
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nStepTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(m_nBaseOctaveNoteIndex, 36 + m_nBaseOctaveNoteIndex, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseOctaveNoteIndex, 36 + nBaseOctaveNoteIndex, nStepTime));
 
                                 if (nSus4Position >= 0)
                                 {
@@ -604,12 +604,12 @@ namespace AccompClassLibrary
 
                             case 3:
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nStepTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(m_nBaseOctaveNoteIndex, 36 + m_nBaseOctaveNoteIndex, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseOctaveNoteIndex, 36 + nBaseOctaveNoteIndex, nStepTime));
                                 break;
 
                             case 4:
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nStepTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(m_nBaseOctaveNoteIndex, 36 + m_nBaseOctaveNoteIndex, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseOctaveNoteIndex, 36 + nBaseOctaveNoteIndex, nStepTime));
                                 break;
 
                             case 5:
@@ -620,7 +620,7 @@ namespace AccompClassLibrary
 
                             case 6:
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nStepTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(m_nBaseOctaveNoteIndex, 36 + m_nBaseOctaveNoteIndex, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseOctaveNoteIndex, 36 + nBaseOctaveNoteIndex, nStepTime));
                                 break;
 
                             case 7:
