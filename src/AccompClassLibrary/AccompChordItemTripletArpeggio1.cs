@@ -151,8 +151,8 @@ namespace AccompClassLibrary {
                         break;
                     case 3:
                         // 裏拍モードの伴奏用ＭＩＤＩノートを作成します。
-                        int nChordNoteIndex4 = accompFnoise.Next();
-                        if (nChordNoteIndex4 >= 2 && nChordNoteIndex4 <= 7) {
+                        int nRandom = accompFnoise.Next();
+                        if (nRandom >= 2 && nRandom <= 7) {
                             if (nAccompTime == wTimeBase) {
                                 int nDeltaTime = nAccompTime / 3;
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex3, nChordNoteIndex3 + 36, nDeltaTime));
