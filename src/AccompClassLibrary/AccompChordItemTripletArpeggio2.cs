@@ -212,14 +212,14 @@ namespace AccompClassLibrary {
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
 
                 int nChordNoteIndex = 0;     // 現在の和音でのＭＩＤＩノート番号インデックス
-                int nChordNoteIndex1 = -1;
+                int nBaseNoteIndex = -1;
                 int nLowestNoteIndexInLastAccompChordItem = GetLowestNoteIndexInLastAccompChordItem();
                 if (nLowestNoteIndexInLastAccompChordItem >= 0) {
-                    nChordNoteIndex1 = GetNearestBaseNoteIndex(nLowestNoteIndexInLastAccompChordItem);
+                    nBaseNoteIndex = GetNearestBaseNoteIndex(nLowestNoteIndexInLastAccompChordItem);
                 } else {
-                    nChordNoteIndex1 = m_nBaseNoteIndex;
+                    nBaseNoteIndex = m_nBaseNoteIndex;
                 }
-                int nBaseNoteIndex = RoundBaseNoteIndex(nChordNoteIndex1 + 12);
+                int nOctaveNoteIndex = RoundBaseNoteIndex(nBaseNoteIndex + 12);
 
                 for (UInt32 dwTime = 0; dwTime < m_dwDeltaTime; nChordNoteIndex++, dwTime += wTimeBase) {
 
@@ -228,8 +228,8 @@ namespace AccompClassLibrary {
 
                     switch (nChordNoteIndex % ((m_MusicalTime == MusicalTime.QuadrupleTime) ? 4 : 3)) {
                     case 0:
-                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, nChordNoteIndex1 + 36, 0, nAccompTime));
-                        m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, nBaseNoteIndex + 36, nAccompTime));
+                        m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, nBaseNoteIndex + 36, 0, nAccompTime));
+                        m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, nOctaveNoteIndex + 36, nAccompTime));
                         break;
                     case 1:
                         m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 2].GateTime += nAccompTime;
@@ -237,7 +237,7 @@ namespace AccompClassLibrary {
                         m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nAccompTime;
                         break;
                     case 2:
-                        int nChordNoteIndex2 = (accompFnoise.Next() >= 5) ? nBaseNoteIndex : nChordNoteIndex1;
+                        int nChordNoteIndex2 = (accompFnoise.Next() >= 5) ? nOctaveNoteIndex : nBaseNoteIndex;
                         m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, nChordNoteIndex2 + 36, nAccompTime));
                         break;
                     case 3:
@@ -285,14 +285,14 @@ namespace AccompClassLibrary {
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
 
                 int nChordNoteIndex = 0;     // 現在の和音でのＭＩＤＩノート番号インデックス
-                int nChordNoteIndex1 = -1;
+                int nBaseNoteIndex = -1;
                 int nLowestNoteIndexInLastAccompChordItem = GetLowestNoteIndexInLastAccompChordItem();
                 if (nLowestNoteIndexInLastAccompChordItem >= 0) {
-                    nChordNoteIndex1 = GetNearestBaseNoteIndex(nLowestNoteIndexInLastAccompChordItem);
+                    nBaseNoteIndex = GetNearestBaseNoteIndex(nLowestNoteIndexInLastAccompChordItem);
                 } else {
-                    nChordNoteIndex1 = m_nBaseNoteIndex;
+                    nBaseNoteIndex = m_nBaseNoteIndex;
                 }
-                int nBaseNoteIndex = RoundBaseNoteIndex(nChordNoteIndex1 + 12);
+                int nOctaveNoteIndex = RoundBaseNoteIndex(nBaseNoteIndex + 12);
 
                 for (UInt32 dwTime = 0; dwTime < m_dwDeltaTime; nChordNoteIndex++, dwTime += wTimeBase) {
 
@@ -301,8 +301,8 @@ namespace AccompClassLibrary {
 
                     switch (nChordNoteIndex % ((m_MusicalTime == MusicalTime.QuadrupleTime) ? 4 : 3)) {
                     case 0:
-                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, nChordNoteIndex1 + 36, 0, nAccompTime));
-                        m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, nBaseNoteIndex + 36, nAccompTime));
+                        m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, nBaseNoteIndex + 36, 0, nAccompTime));
+                        m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, nOctaveNoteIndex + 36, nAccompTime));
                         break;
                     case 1:
                         m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 2].GateTime += nAccompTime;
@@ -310,10 +310,10 @@ namespace AccompClassLibrary {
                         m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nAccompTime;
                         break;
                     case 2:
-                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, nChordNoteIndex1 + 36, nAccompTime));
+                        m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, nBaseNoteIndex + 36, nAccompTime));
                         break;
                     case 3:
-                        m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, nBaseNoteIndex + 36, nAccompTime));
+                        m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, nOctaveNoteIndex + 36, nAccompTime));
                         break;
                     default:
                         break;
