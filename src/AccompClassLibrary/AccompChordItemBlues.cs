@@ -158,7 +158,7 @@ namespace AccompClassLibrary {
         int nBeat = (int)(chordOrderInfo.Tick % nBeatSum)/(wTimeBase / 2);
         int nBeatSave = -1;
 
-        int nAccessNoteIndex = -1;
+        int nLowNoteIndex = -1;
         int nChordNoteIndex1 = -1;
         if (this.IsSus4 || this.IsLastChordSus4) {
           nBeatSave = nBeat;
@@ -168,23 +168,23 @@ namespace AccompClassLibrary {
         // 一個前のAccompChordItemで演奏した音程の内、一番低い音程を取得
         int nLast = this.GetLowestNoteIndexInLastAccompChordItem();
         if (nLast >= 0) {
-          nAccessNoteIndex = this.GetNearestNoteIndex(nLast);
+          nLowNoteIndex = this.GetNearestNoteIndex(nLast);
         }
         else {
-          nAccessNoteIndex = this.GetLowestNoteIndex(this.m_nBaseNoteIndex + 12 + 1, 1);
+          nLowNoteIndex = this.GetLowestNoteIndex(this.m_nBaseNoteIndex + 12 + 1, 1);
         }
 
-        int nNoteIndeMax = ((this.IsSus4 || this.IsLastChordSus4) && this.m_ChordNotes[nAccessNoteIndex].ChordNoteType == ChordNoteType.Fifth) ? 2 : 1;
-        nChordNoteIndex1 = this.GetChordNoteIndex(nAccessNoteIndex+3, nNoteIndeMax);
+        int nOffsetNoteCount = ((this.IsSus4 || this.IsLastChordSus4) && this.m_ChordNotes[nLowNoteIndex].ChordNoteType == ChordNoteType.Fifth) ? 2 : 1;
+        nChordNoteIndex1 = this.GetChordNoteIndex(nLowNoteIndex+3, nOffsetNoteCount);
 
         for (int i=0; i<this.m_dwDeltaTime; i+=(wTimeBase/2)) {
-          int nGateTimeTmp = ((int)(this.m_dwDeltaTime - i) >= wTimeBase / 2) ? (wTimeBase / 2) : ((int)(this.m_dwDeltaTime - i));
+          int nGateTime = ((int)(this.m_dwDeltaTime - i) >= wTimeBase / 2) ? (wTimeBase / 2) : ((int)(this.m_dwDeltaTime - i));
           try {
             switch (nBeat % ((this.m_MusicalTime == MusicalTime.QuadrupleTime) ? 8 : 6)) {
 
               case 0:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, 0, nGateTimeTmp));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, nGateTime));
                 if (nBeatSave >= 0) {
                   nBeat = nBeatSave;
                   nBeatSave = -1;
@@ -193,35 +193,35 @@ namespace AccompClassLibrary {
                 break;
 
               case 1:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
 
               case 2:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, 0, nGateTimeTmp));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, nGateTime));
                 break;
 
               case 3:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
 
               case 4:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, 0, nGateTimeTmp));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, nGateTime));
                 break;
 
               case 5:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
                 break;
 
               case 6:
               case 7:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
             }
 
@@ -279,7 +279,7 @@ namespace AccompClassLibrary {
         int nBeat = (int)(chordOrderInfo.Tick % nBeatSum)/(wTimeBase / 2);
         int nBeatSave = -1;
 
-        int nAccessNoteIndex = -1;
+        int nLowNoteIndex = -1;
         int nChordNoteIndex1 = -1;
         int nChordNoteIndex2 = -1;
         if (this.IsSus4 || this.IsLastChordSus4) {
@@ -290,27 +290,27 @@ namespace AccompClassLibrary {
         // 一個前のAccompChordItemで演奏した音程の内、一番低い音程を取得
         int nLast = this.GetLowestNoteIndexInLastAccompChordItem();
         if (nLast >= 0) {
-          nAccessNoteIndex = this.GetNearestNoteIndex(nLast);
+          nLowNoteIndex = this.GetNearestNoteIndex(nLast);
         }
         else {
-          nAccessNoteIndex = this.GetLowestNoteIndex(this.m_nBaseNoteIndex + 3, 2);    // 3 = 短3度
+          nLowNoteIndex = this.GetLowestNoteIndex(this.m_nBaseNoteIndex + 3, 2);    // 3 = 短3度
         }
-        nChordNoteIndex1 = this.GetChordNoteIndex(nAccessNoteIndex + 3, 1);
+        nChordNoteIndex1 = this.GetChordNoteIndex(nLowNoteIndex + 3, 1);
         nChordNoteIndex2 = this.GetChordNoteIndex(nChordNoteIndex1 + 3, 1);
 
         for (int i=0; i<this.m_dwDeltaTime; i+=(wTimeBase/2)) {
-          int nGateTimeTmp = ((int)(this.m_dwDeltaTime - i) >= wTimeBase / 2) ? (wTimeBase / 2) : ((int)(this.m_dwDeltaTime - i));
+          int nGateTime = ((int)(this.m_dwDeltaTime - i) >= wTimeBase / 2) ? (wTimeBase / 2) : ((int)(this.m_dwDeltaTime - i));
           try {
             switch (nBeat % ((this.m_MusicalTime == MusicalTime.QuadrupleTime) ? 8 : 6)) {
 
               case 0:
                 if ((int)(this.m_dwDeltaTime - i) <= wTimeBase / 2) {
-                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, 0, nGateTimeTmp));
-                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, 0, nGateTimeTmp));
-                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nGateTimeTmp));
+                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
+                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, 0, nGateTime));
+                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nGateTime));
                 }
                 else {
-                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTimeTmp));
+                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
                 }
                 if (nBeatSave >= 0) {
                   nBeat = nBeatSave;
@@ -320,42 +320,42 @@ namespace AccompClassLibrary {
                 break;
 
               case 1:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, 0, nGateTimeTmp));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, 0, nGateTimeTmp));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nGateTime));
 
                 break;
 
               case 2:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
                 break;
 
               case 3:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
 
               case 4:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, 0, nGateTimeTmp));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, 0, nGateTimeTmp));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nGateTime));
                 break;
 
               case 5:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 3].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 3].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
 
               case 6:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
                 break;
 
               case 7:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, 0, nGateTimeTmp));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, 0, nGateTimeTmp));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nGateTime));
                 break;
             }
 
@@ -413,7 +413,7 @@ namespace AccompClassLibrary {
         int nBeat = (int)(chordOrderInfo.Tick % nBeatSum)/(wTimeBase / 2);
         int nBeatSave = -1;
 
-        int nAccessNoteIndex = -1;
+        int nLowNoteIndex = -1;
         int nChordNoteIndex = -1;
         if (this.IsSus4 || this.IsLastChordSus4) {
           nBeatSave = nBeat;
@@ -423,27 +423,27 @@ namespace AccompClassLibrary {
         // 一個前のAccompChordItemで演奏した音程の内、一番低い音程を取得
         int nLast = this.GetLowestNoteIndexInLastAccompChordItem();
         if (nLast >= 0) {
-          nAccessNoteIndex = this.GetNearestNoteIndex(nLast);
+          nLowNoteIndex = this.GetNearestNoteIndex(nLast);
         }
         else {
-          nAccessNoteIndex = this.GetLowestNoteIndex(this.m_nBaseNoteIndex + 3, 2);    // 3 = 短3度
+          nLowNoteIndex = this.GetLowestNoteIndex(this.m_nBaseNoteIndex + 3, 2);    // 3 = 短3度
         }
 
-        int nNoteIndeMax = ((this.IsSus4 || this.IsLastChordSus4) && this.m_ChordNotes[nAccessNoteIndex].ChordNoteType == ChordNoteType.Fifth) ? 2 : 1;
-        nChordNoteIndex = this.GetChordNoteIndex(nAccessNoteIndex+3, nNoteIndeMax);
+        int nOffsetNoteCount = ((this.IsSus4 || this.IsLastChordSus4) && this.m_ChordNotes[nLowNoteIndex].ChordNoteType == ChordNoteType.Fifth) ? 2 : 1;
+        nChordNoteIndex = this.GetChordNoteIndex(nLowNoteIndex+3, nOffsetNoteCount);
 
         for (int i=0; i<this.m_dwDeltaTime; i+=(wTimeBase/2)) {
-          int nGateTimeTmp = ((int)(this.m_dwDeltaTime - i) >= wTimeBase / 2) ? (wTimeBase / 2) : ((int)(this.m_dwDeltaTime - i));
+          int nGateTime = ((int)(this.m_dwDeltaTime - i) >= wTimeBase / 2) ? (wTimeBase / 2) : ((int)(this.m_dwDeltaTime - i));
           try {
             switch (nBeat % ((this.m_MusicalTime == MusicalTime.QuadrupleTime) ? 8 : 6)) {
 
               case 0:
                 if ((int)(this.m_dwDeltaTime - i) <= wTimeBase / 2) {
-                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, 0, nGateTimeTmp));
-                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, 36 + nChordNoteIndex, nGateTimeTmp));
+                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
+                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, 36 + nChordNoteIndex, nGateTime));
                 }
                 else {
-                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTimeTmp));
+                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
                 }
                 if (nBeatSave >= 0) {
                   nBeat = nBeatSave;
@@ -453,33 +453,33 @@ namespace AccompClassLibrary {
                 break;
 
               case 1:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, 0, nGateTimeTmp));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, 36 + nChordNoteIndex, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, 36 + nChordNoteIndex, nGateTime));
                 break;
 
               case 2:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
 
               case 3:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
 
               case 4:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, 0, nGateTimeTmp));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, 36 + nChordNoteIndex, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, 36 + nChordNoteIndex, nGateTime));
                 break;
 
               case 5:
               case 6:
               case 7:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
             }
 
@@ -537,7 +537,7 @@ namespace AccompClassLibrary {
         int nBeat = (int)(chordOrderInfo.Tick % nBeatSum)/(wTimeBase / 2);
         int nBeatSave = -1;
 
-        int nAccessNoteIndex = -1;
+        int nLowNoteIndex = -1;
         int nChordNoteIndex1 = -1;
         int nChordNoteIndex2 = -1;
         if (this.IsSus4 || this.IsLastChordSus4) {
@@ -548,28 +548,28 @@ namespace AccompClassLibrary {
         // 一個前のAccompChordItemで演奏した音程の内、一番低い音程を取得
         int nLast = this.GetLowestNoteIndexInLastAccompChordItem();
         if (nLast >= 0) {
-          nAccessNoteIndex = this.GetNearestNoteIndex(nLast);
+          nLowNoteIndex = this.GetNearestNoteIndex(nLast);
         }
         else {
-          nAccessNoteIndex = this.GetLowestNoteIndex(this.m_nBaseNoteIndex + 3, 2);    // 3 = 短3度
+          nLowNoteIndex = this.GetLowestNoteIndex(this.m_nBaseNoteIndex + 3, 2);    // 3 = 短3度
         }
-        nChordNoteIndex1 = this.GetChordNoteIndex(nAccessNoteIndex + 3, 1);
+        nChordNoteIndex1 = this.GetChordNoteIndex(nLowNoteIndex + 3, 1);
         nChordNoteIndex2 = this.GetChordNoteIndex(nChordNoteIndex1 + 3, 1);
 
         for (int i=0; i<this.m_dwDeltaTime; i+=(wTimeBase/2)) {
-          int nGateTimeTmp = ((int)(this.m_dwDeltaTime - i) >= wTimeBase / 2) ? (wTimeBase / 2) : ((int)(this.m_dwDeltaTime - i));
+          int nGateTime = ((int)(this.m_dwDeltaTime - i) >= wTimeBase / 2) ? (wTimeBase / 2) : ((int)(this.m_dwDeltaTime - i));
           try {
             switch (nBeat % ((this.m_MusicalTime == MusicalTime.QuadrupleTime) ? 8 : 6)) {
 
               case 0:
                 if ((int)(this.m_dwDeltaTime - i) <= wTimeBase / 2) {
-                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, 0, nGateTimeTmp));
+                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
 
-                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, 0, nGateTimeTmp));
-                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nGateTimeTmp));
+                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, 0, nGateTime));
+                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nGateTime));
                 }
                 else {
-                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTimeTmp));
+                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
                 }
                 if (nBeatSave >= 0) {
                   nBeat = nBeatSave;
@@ -579,37 +579,37 @@ namespace AccompClassLibrary {
                 break;
 
               case 1:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, 0, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
 
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, 0, nGateTimeTmp));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nGateTime));
 
                 break;
 
               case 2:
               case 3:
             
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 3].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;  
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 3].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;  
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
 
               case 4:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
                 break;
 
               case 5:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, 0, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
 
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nGateTime));
                 break;
 
               case 6:
               case 7:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
             }
 
@@ -667,7 +667,7 @@ namespace AccompClassLibrary {
         int nBeat = (int)(chordOrderInfo.Tick % nBeatSum)/(wTimeBase / 2);
         int nBeatSave = -1;
 
-        int nAccessNoteIndex = -1;
+        int nLowNoteIndex = -1;
         int nChordNoteIndex1 = -1;
         int nChordNoteIndex2 = -1;
         if (this.IsSus4 || this.IsLastChordSus4) {
@@ -678,28 +678,28 @@ namespace AccompClassLibrary {
         // 一個前のAccompChordItemで演奏した音程の内、一番低い音程を取得
         int nLast = this.GetLowestNoteIndexInLastAccompChordItem();
         if (nLast >= 0) {
-          nAccessNoteIndex = this.GetNearestNoteIndex(nLast);
+          nLowNoteIndex = this.GetNearestNoteIndex(nLast);
         }
         else {
-          nAccessNoteIndex = this.GetLowestNoteIndex(this.m_nBaseNoteIndex + 3, 2);    // 3 = 短3度
+          nLowNoteIndex = this.GetLowestNoteIndex(this.m_nBaseNoteIndex + 3, 2);    // 3 = 短3度
         }
-        nChordNoteIndex1 = this.GetChordNoteIndex(nAccessNoteIndex + 3, 1);
+        nChordNoteIndex1 = this.GetChordNoteIndex(nLowNoteIndex + 3, 1);
         nChordNoteIndex2 = this.GetChordNoteIndex(nChordNoteIndex1 + 3, 1);
 
         for (int i=0; i<this.m_dwDeltaTime; i+=(wTimeBase/2)) {
-          int nGateTimeTmp = ((int)(this.m_dwDeltaTime - i) >= wTimeBase / 2) ? (wTimeBase / 2) : ((int)(this.m_dwDeltaTime - i));
+          int nGateTime = ((int)(this.m_dwDeltaTime - i) >= wTimeBase / 2) ? (wTimeBase / 2) : ((int)(this.m_dwDeltaTime - i));
           try {
             switch (nBeat % ((this.m_MusicalTime == MusicalTime.QuadrupleTime) ? 8 : 6)) {
 
               case 0:
                 if ((int)(this.m_dwDeltaTime - i) <= wTimeBase / 2) {
-                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, 0, nGateTimeTmp));
+                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
 
-                  int nIndexTmp2 = ((this.IsSus4 || this.IsLastChordSus4) && (this.m_ChordNotes[nAccessNoteIndex].ChordNoteType == ChordNoteType.Root || this.m_ChordNotes[nAccessNoteIndex].ChordNoteType == ChordNoteType.Third)) ? nChordNoteIndex1 : nChordNoteIndex2;
-                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nIndexTmp2, 36 + nIndexTmp2, nGateTimeTmp));
+                  int nPairNoteIndex2 = ((this.IsSus4 || this.IsLastChordSus4) && (this.m_ChordNotes[nLowNoteIndex].ChordNoteType == ChordNoteType.Root || this.m_ChordNotes[nLowNoteIndex].ChordNoteType == ChordNoteType.Third)) ? nChordNoteIndex1 : nChordNoteIndex2;
+                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nPairNoteIndex2, 36 + nPairNoteIndex2, nGateTime));
                 }
                 else {
-                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTimeTmp));
+                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
                 }
                 if (nBeatSave >= 0) {
                   nBeat = nBeatSave;
@@ -709,43 +709,43 @@ namespace AccompClassLibrary {
                 break;
 
               case 1:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, 0, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
 
-                int nIndexTmp = ((this.IsSus4 || this.IsLastChordSus4) && (this.m_ChordNotes[nAccessNoteIndex].ChordNoteType == ChordNoteType.Root || this.m_ChordNotes[nAccessNoteIndex].ChordNoteType == ChordNoteType.Third)) ? nChordNoteIndex1 : nChordNoteIndex2;
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nIndexTmp, 36 + nIndexTmp, nGateTimeTmp));
+                int nPairNoteIndex = ((this.IsSus4 || this.IsLastChordSus4) && (this.m_ChordNotes[nLowNoteIndex].ChordNoteType == ChordNoteType.Root || this.m_ChordNotes[nLowNoteIndex].ChordNoteType == ChordNoteType.Third)) ? nChordNoteIndex1 : nChordNoteIndex2;
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nPairNoteIndex, 36 + nPairNoteIndex, nGateTime));
                 break;
 
               case 2:
               case 3:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
 
               case 4:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, 0, nGateTimeTmp));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, 0, nGateTimeTmp));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nGateTime));
                 break;
 
               case 5:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 3].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 3].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
 
               case 6:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, 0, nGateTimeTmp));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, 0, nGateTimeTmp));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nGateTime));
                 break;
 
               case 7:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 3].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 3].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
 
                 break;
             }
@@ -868,26 +868,26 @@ namespace AccompClassLibrary {
         int nBeat = (int)(chordOrderInfo.Tick % nBeatSum)/(wTimeBase / 2);
         int nBeatSave = -1;
 
-        int nAccessNoteIndex = -1;
+        int nLowNoteIndex = -1;
 
         // 一個前のAccompChordItemで演奏した音程の内、一番低い音程を取得
         int nLast = this.GetLowestNoteIndexInLastAccompChordItem();
         if (nLast >= 0) {
-          nAccessNoteIndex = this.GetNearestBaseNoteIndex(nLast);
+          nLowNoteIndex = this.GetNearestBaseNoteIndex(nLast);
         }
         else {
-            nAccessNoteIndex = this.m_nBaseNoteIndex;
+            nLowNoteIndex = this.m_nBaseNoteIndex;
         }
-        int nNextIndex = RoundBaseNoteIndex(nAccessNoteIndex + 12);
+        int nNextIndex = RoundBaseNoteIndex(nLowNoteIndex + 12);
 
         for (int i=0; i<this.m_dwDeltaTime; i+=(wTimeBase/2)) {
-          int nGateTimeTmp = ((int)(this.m_dwDeltaTime - i) >= wTimeBase / 2) ? (wTimeBase / 2) : ((int)(this.m_dwDeltaTime - i));
+          int nGateTime = ((int)(this.m_dwDeltaTime - i) >= wTimeBase / 2) ? (wTimeBase / 2) : ((int)(this.m_dwDeltaTime - i));
           try {
             switch (nBeat % ((this.m_MusicalTime == MusicalTime.QuadrupleTime) ? 8 : 6)) {
 
               case 0:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, 0, nGateTimeTmp));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nNextIndex, 36 + nNextIndex, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nNextIndex, 36 + nNextIndex, nGateTime));
                 if (nBeatSave >= 0) {
                   nBeat = nBeatSave;
                   nBeatSave = -1;
@@ -896,45 +896,45 @@ namespace AccompClassLibrary {
                 break;
 
               case 1:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
 
               case 2:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
 
               case 3:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
 
               case 4:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
 
               case 5:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
 
               case 6:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
 
               case 7:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
             }
 
@@ -988,53 +988,53 @@ namespace AccompClassLibrary {
         this.m_AccompMidiNoteList = new List<AccompMidiNote>();
         int nBeat = 0;
 
-        int nAccessNoteIndex = -1;
+        int nLowNoteIndex = -1;
         // 一個前のAccompChordItemで演奏した音程の内、一番低い音程を取得
         int nLast = this.GetLowestNoteIndexInLastAccompChordItem();
         if (nLast >= 0) {
-          nAccessNoteIndex = this.GetNearestBaseNoteIndex(nLast);
+          nLowNoteIndex = this.GetNearestBaseNoteIndex(nLast);
         }
         else {
-          nAccessNoteIndex = this.m_nBaseNoteIndex;
+          nLowNoteIndex = this.m_nBaseNoteIndex;
         }
 
-        int nNextIndex = RoundBaseNoteIndex(nAccessNoteIndex + 12);
+        int nNextIndex = RoundBaseNoteIndex(nLowNoteIndex + 12);
 
         for (int i=0; i<this.m_dwDeltaTime; nBeat++, i+=(wTimeBase/2)) {
-          int nGateTimeTmp = ((int)(this.m_dwDeltaTime - i) >= wTimeBase / 2) ? (wTimeBase / 2) : ((int)(this.m_dwDeltaTime - i));
+          int nGateTime = ((int)(this.m_dwDeltaTime - i) >= wTimeBase / 2) ? (wTimeBase / 2) : ((int)(this.m_dwDeltaTime - i));
             switch (nBeat % ((this.m_MusicalTime == MusicalTime.QuadrupleTime) ? 8 : 6)) {
 
               case 0:
-              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, nGateTimeTmp));
+              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
                 break;
 
               case 1:
-              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nNextIndex, 36 + nNextIndex, nGateTimeTmp));
+              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nNextIndex, 36 + nNextIndex, nGateTime));
                 break;
 
               case 2:
-              this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTimeTmp));
+              this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
                 break;
 
               case 3:
-              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, nGateTimeTmp));
+              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
                 break;
 
               case 4:
-              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nNextIndex, 36 + nNextIndex, nGateTimeTmp));
+              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nNextIndex, 36 + nNextIndex, nGateTime));
                 break;
 
               case 5:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
 
               case 6:
-              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, nGateTimeTmp));
+              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
                 break;
 
               case 7:
-              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nNextIndex, 36 + nNextIndex, nGateTimeTmp));
+              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nNextIndex, 36 + nNextIndex, nGateTime));
                 break;
             }
 
@@ -1081,55 +1081,55 @@ namespace AccompClassLibrary {
         this.m_AccompMidiNoteList = new List<AccompMidiNote>();
         int nBeat = 0;
 
-        int nAccessNoteIndex = -1;
+        int nLowNoteIndex = -1;
         // 一個前のAccompChordItemで演奏した音程の内、一番低い音程を取得
         int nLast = this.GetLowestNoteIndexInLastAccompChordItem();
         if (nLast >= 0) {
-          nAccessNoteIndex = this.GetNearestBaseNoteIndex(nLast);
+          nLowNoteIndex = this.GetNearestBaseNoteIndex(nLast);
         }
         else {
-          nAccessNoteIndex = this.m_nBaseNoteIndex;
+          nLowNoteIndex = this.m_nBaseNoteIndex;
         }
-        int nNextIndex = RoundBaseNoteIndex(nAccessNoteIndex + 12);
+        int nNextIndex = RoundBaseNoteIndex(nLowNoteIndex + 12);
 
         for (int i=0; i<this.m_dwDeltaTime; nBeat++, i+=(wTimeBase/2)) {
-          int nGateTimeTmp = ((int)(this.m_dwDeltaTime - i) >= wTimeBase / 2) ? (wTimeBase / 2) : ((int)(this.m_dwDeltaTime - i));
+          int nGateTime = ((int)(this.m_dwDeltaTime - i) >= wTimeBase / 2) ? (wTimeBase / 2) : ((int)(this.m_dwDeltaTime - i));
             switch (nBeat % ((this.m_MusicalTime == MusicalTime.QuadrupleTime) ? 8 : 6)) {
 
               case 0:
-              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, nGateTimeTmp));
+              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
                 break;
 
               case 1:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nNextIndex, 36 + nNextIndex, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nNextIndex, 36 + nNextIndex, nGateTime));
                 break;
 
               case 2:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
 
               case 3:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
                 break;
 
               case 4:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nNextIndex, 36 + nNextIndex, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nNextIndex, 36 + nNextIndex, nGateTime));
                 break;
 
               case 5:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
 
               case 6:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
 
               case 7:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
             }
 
@@ -1180,24 +1180,24 @@ namespace AccompClassLibrary {
         int nBeat = (int)(chordOrderInfo.Tick % nBeatSum)/(wTimeBase / 2);
         int nBeatSave = -1;
 
-        int nAccessNoteIndex = -1;
+        int nLowNoteIndex = -1;
 
         // 一個前のAccompChordItemで演奏した音程の内、一番低い音程を取得
         int nLast = this.GetLowestNoteIndexInLastAccompChordItem();
         if (nLast >= 0) {
-          nAccessNoteIndex = this.GetNearestBaseNoteIndex(nLast);
+          nLowNoteIndex = this.GetNearestBaseNoteIndex(nLast);
         }
         else {
-          nAccessNoteIndex = this.m_nBaseNoteIndex;
+          nLowNoteIndex = this.m_nBaseNoteIndex;
         }
 
         for (int i=0; i<this.m_dwDeltaTime; i+=(wTimeBase/2)) {
-          int nGateTimeTmp = ((int)(this.m_dwDeltaTime - i) >= wTimeBase / 2) ? (wTimeBase / 2) : ((int)(this.m_dwDeltaTime - i));
+          int nGateTime = ((int)(this.m_dwDeltaTime - i) >= wTimeBase / 2) ? (wTimeBase / 2) : ((int)(this.m_dwDeltaTime - i));
           try {
             switch (nBeat % ((this.m_MusicalTime == MusicalTime.QuadrupleTime) ? 8 : 6)) {
 
               case 0:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
                 if (nBeatSave >= 0) {
                   nBeat = nBeatSave;
                   nBeatSave = -1;
@@ -1206,37 +1206,37 @@ namespace AccompClassLibrary {
                 break;
 
               case 1:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
 
                 break;
 
               case 2:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
 
               case 3:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
                 break;
 
               case 4:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
                 break;
 
               case 5:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
 
               case 6:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
 
                 break;
 
               case 7:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
                 break;
             }
 
@@ -1293,24 +1293,24 @@ namespace AccompClassLibrary {
         int nBeat = (int)(chordOrderInfo.Tick % nBeatSum)/(wTimeBase / 2);
         int nBeatSave = -1;
 
-        int nAccessNoteIndex = -1;
+        int nLowNoteIndex = -1;
 
         // 一個前のAccompChordItemで演奏した音程の内、一番低い音程を取得
         int nLast = this.GetLowestNoteIndexInLastAccompChordItem();
         if (nLast >= 0) {
-          nAccessNoteIndex = this.GetNearestBaseNoteIndex(nLast);
+          nLowNoteIndex = this.GetNearestBaseNoteIndex(nLast);
         }
         else {
-          nAccessNoteIndex = this.m_nBaseNoteIndex;
+          nLowNoteIndex = this.m_nBaseNoteIndex;
         }
 
         for (int i=0; i<this.m_dwDeltaTime; i+=(wTimeBase/2)) {
-          int nGateTimeTmp = ((int)(this.m_dwDeltaTime - i) >= wTimeBase / 2) ? (wTimeBase / 2) : ((int)(this.m_dwDeltaTime - i));
+          int nGateTime = ((int)(this.m_dwDeltaTime - i) >= wTimeBase / 2) ? (wTimeBase / 2) : ((int)(this.m_dwDeltaTime - i));
           try {
             switch (nBeat % ((this.m_MusicalTime == MusicalTime.QuadrupleTime) ? 8 : 6)) {
 
               case 0:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
                 if (nBeatSave >= 0) {
                   nBeat = nBeatSave;
                   nBeatSave = -1;
@@ -1319,37 +1319,37 @@ namespace AccompClassLibrary {
                 break;
 
               case 1:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
 
                 break;
 
               case 2:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
 
               case 3:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
                 break;
 
               case 4:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
                 break;
 
               case 5:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                 break;
 
               case 6:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nAccessNoteIndex, 36 + nAccessNoteIndex, nGateTimeTmp));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
 
                 break;
 
               case 7:
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTimeTmp;
-                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTimeTmp;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
 
                 break;
             }
