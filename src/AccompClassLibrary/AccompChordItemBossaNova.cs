@@ -78,25 +78,25 @@ namespace AccompClassLibrary
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
 
                 int nTick = wTimeBase * ((m_MusicalTime == AccompClassLibrary.MusicalTime.QuadrupleTime) ? 4 : 3);
-                int n = (int)(chordOrderInfo.Tick % nTick) / (wTimeBase / 2);    // 現在のパターンのどの分音符の位置にいるか
-                int n2 = -1;
-                int n3 = -1;
+                int nPatternPosition = (int)(chordOrderInfo.Tick % nTick) / (wTimeBase / 2);    // 現在のパターンのどの分音符の位置にいるか
+                int nSus4Position = -1;
+                int nLowestNoteIndex = -1;
 
                 // 演奏する基準８分音符を示すAccompMidiNoteのリスト要素位置(m_nBaseNoteIndex)を求める
                 // sus4確定和音や１拍前がsus4和音の場合、現在と直後で引っ掛かりをなくす
                 if (this.IsSus4 || this.IsLastChordSus4)
                 {
-                    n2 = n;
-                    n = 0;
+                    nSus4Position = nPatternPosition;
+                    nPatternPosition = 0;
                 }
-                int n4 = this.GetLowestNoteIndexInLastAccompChordItem();
-                if (n4 >= 0)
+                int nLowestNoteIndexInLastAccompChordItem = this.GetLowestNoteIndexInLastAccompChordItem();
+                if (nLowestNoteIndexInLastAccompChordItem >= 0)
                 {
-                    n3 = this.GetNearestNoteIndex(n4);
+                    nLowestNoteIndex = this.GetNearestNoteIndex(nLowestNoteIndexInLastAccompChordItem);
                 }
                 else
                 {
-                    n3 = this.GetLowestNoteIndex(m_nBaseNoteIndex + 12, 1);
+                    nLowestNoteIndex = this.GetLowestNoteIndex(m_nBaseNoteIndex + 12, 1);
                 }
                 
 
@@ -111,15 +111,15 @@ namespace AccompClassLibrary
                         // 付加属性が7ならさらに２パターン足したものが１ブロックとなる
 
                         // 演奏時間でループを続ける(nResult > 0: 正常)
-                        int n5 = n % (m_MusicalTime == AccompClassLibrary.MusicalTime.QuadrupleTime ? 8 : 6);
+                        int n5 = nPatternPosition % (m_MusicalTime == AccompClassLibrary.MusicalTime.QuadrupleTime ? 8 : 6);
                         switch (n5)
                         {
                             /*gate time: 0.38 + 0.13 + 0.13 */
                            case 0: //１拍目
                             
                                 // 演奏する同時和音(ベース基準４分音符,８分音符,８分音符)を登録する(アクセントつき)
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(n3, 36 + n3, 0, nLimitDeltaTime));
-                                nIndex = this.GetChordNoteIndex(n3 + 3, 1);
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nLimitDeltaTime));
+                                nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, 0, nLimitDeltaTime));
                                 nIndex = this.GetChordNoteIndex(nIndex + 3, 1);
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, ((m_Chord.Seventh) == 0 ? nLimitDeltaTime : 0), nLimitDeltaTime));
@@ -129,10 +129,10 @@ namespace AccompClassLibrary
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, nLimitDeltaTime));
                                 }
 
-                                if (n2 >= 0)
+                                if (nSus4Position >= 0)
                                 {
-                                    n = n2;
-                                    n2 = -1;
+                                    nPatternPosition = nSus4Position;
+                                    nSus4Position = -1;
                                 }
                                 break;
 
@@ -155,8 +155,8 @@ namespace AccompClassLibrary
                             /*gate time: 0.38 + 0.25 */
                            case 2: //３拍目
                             
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(n3, 36 + n3, 0, nLimitDeltaTime));
-                                nIndex = this.GetChordNoteIndex(n3 + 3, 1);
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nLimitDeltaTime));
+                                nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, 0, nLimitDeltaTime));
                                 nIndex = this.GetChordNoteIndex(nIndex + 3, 1);
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, ((m_Chord.Seventh) == 0 ? nLimitDeltaTime : 0), nLimitDeltaTime));
@@ -185,11 +185,11 @@ namespace AccompClassLibrary
                             /*gate time: 88% */
                            case 4: //５拍目
                             
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(n3, 36 + n3, 0, nLimitDeltaTime));
-                                int n6 = accompFnoise.Next();
-                                nIndex = this.GetChordNoteIndex(n3 + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, (n6 < 5 ? nLimitDeltaTime : 0), nLimitDeltaTime));
-                                if (n6 >= 5)  // 3つの音
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nLimitDeltaTime));
+                                int nRandom = accompFnoise.Next();
+                                nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, (nRandom < 5 ? nLimitDeltaTime : 0), nLimitDeltaTime));
+                                if (nRandom >= 5)  // 3つの音
                                 {
                                     nIndex = this.GetChordNoteIndex(nIndex + 3, 1);
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, ((m_Chord.Seventh) == 0 ? nLimitDeltaTime : 0), nLimitDeltaTime));
@@ -206,11 +206,11 @@ namespace AccompClassLibrary
                             /*gate time: 0.01 + 0.37 + 0.25 */
                            case 5: //６拍目
                             
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(n3, 36 + n3, 0, nLimitDeltaTime));
-                                n6 = accompFnoise.Next();
-                                nIndex = this.GetChordNoteIndex(n3 + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, (n6 < 5 ? nLimitDeltaTime : 0), nLimitDeltaTime));
-                                if (n6 >= 5)  // 3つの音
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nLimitDeltaTime));
+                                nRandom = accompFnoise.Next();
+                                nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, (nRandom < 5 ? nLimitDeltaTime : 0), nLimitDeltaTime));
+                                if (nRandom >= 5)  // 3つの音
                                 {
                                     nIndex = this.GetChordNoteIndex(nIndex + 3, 1);
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, ((m_Chord.Seventh) == 0 ? nLimitDeltaTime : 0), nLimitDeltaTime));
@@ -235,8 +235,8 @@ namespace AccompClassLibrary
                            case 7: //８拍目
 
                                 // アプローチ和音:Approach Chord
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(n3, 36 + n3, 0, nLimitDeltaTime)); //(以下同時和音を演奏)
-                                nIndex = this.GetChordNoteIndex(n3 + 3, 1);
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nLimitDeltaTime)); //(以下同時和音を演奏)
+                                nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, 0, nLimitDeltaTime));
                                 nIndex = this.GetChordNoteIndex(nIndex + 3, 1);
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, ((m_Chord.Seventh) == 0 ? nLimitDeltaTime : 0), nLimitDeltaTime));
@@ -247,7 +247,7 @@ namespace AccompClassLibrary
                                 }
                                 break;
                         }
-                        n++;
+                        nPatternPosition++;
                     }
                     /*　
                      * ※要するにここでポカをやらかすと、tick数から算出可能な演奏時間とm_dwDeltaTimeの値が同じでない場合があり
@@ -258,8 +258,8 @@ namespace AccompClassLibrary
                     catch (ArgumentOutOfRangeException)
                     {
                         x -= wTimeBase / 2;  // xですでにインクリメントしているのでデクリメントする
-                        n2 = n;
-                        n = 0;
+                        nSus4Position = nPatternPosition;
+                        nPatternPosition = 0;
                     }
 
                 }
@@ -306,26 +306,26 @@ namespace AccompClassLibrary
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
 
                 int nTick = wTimeBase * ((m_MusicalTime == AccompClassLibrary.MusicalTime.QuadrupleTime) ? 4 : 3);
-                int n = (int)(chordOrderInfo.Tick % nTick) / (wTimeBase / 2);    // 現在のパターンのどの分音符の位置にいるか
-                int n2 = -1;
-                int n3 = -1;
+                int nPatternPosition = (int)(chordOrderInfo.Tick % nTick) / (wTimeBase / 2);    // 現在のパターンのどの分音符の位置にいるか
+                int nSus4Position = -1;
+                int nLowestNoteIndex = -1;
                 int nSameNoteNum = 0;     // 同時和音演奏数
 
                 // 演奏する基準８分音符を示すAccompMidiNoteのリスト要素位置(m_nBaseNoteIndex)を求める
                 // sus4確定和音や１拍前がsus4和音の場合、現在と直後で引っ掛かりをなくす
                 if (this.IsSus4 || this.IsLastChordSus4)
                 {
-                    n2 = n;
-                    n = 0;
+                    nSus4Position = nPatternPosition;
+                    nPatternPosition = 0;
                 }
-                int nIndexInTwo = this.GetLowestNoteIndexInLastAccompChordItem();
-                if (nIndexInTwo >= 0)
+                int nLowestNoteIndexInLastAccompChordItem = this.GetLowestNoteIndexInLastAccompChordItem();
+                if (nLowestNoteIndexInLastAccompChordItem >= 0)
                 {
-                    n3 = this.GetNearestNoteIndex(nIndexInTwo);
+                    nLowestNoteIndex = this.GetNearestNoteIndex(nLowestNoteIndexInLastAccompChordItem);
                 }
                 else
                 {
-                    n3 = this.GetLowestNoteIndex(m_nBaseNoteIndex + 12, 1);
+                    nLowestNoteIndex = this.GetLowestNoteIndex(m_nBaseNoteIndex + 12, 1);
                 }
 
                 // σ[x:0 to x:m_dwDeltaTime] 演奏時間取得(m_dwDeltaTime) ※但し分音符時間で分割する
@@ -339,7 +339,7 @@ namespace AccompClassLibrary
                         // 付加属性が7ならさらに２パターン足したものが１ブロックとなる
 
                         // 演奏時間でループを続ける(nResult > 0: 正常)
-                        int n5 = n % (m_MusicalTime == AccompClassLibrary.MusicalTime.QuadrupleTime ? 8 : 6);
+                        int n5 = nPatternPosition % (m_MusicalTime == AccompClassLibrary.MusicalTime.QuadrupleTime ? 8 : 6);
                         switch (n5)
                         {
                             /*gate time: 0.88 */
@@ -347,8 +347,8 @@ namespace AccompClassLibrary
                                 if ((int)(m_dwDeltaTime - (x)) <= wTimeBase / 2)
                                 {
                                     // 演奏する同時和音(ベース基準４分音符,８分音符,８分音符)を登録する(アクセントつき)
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3, 36 + n3, 0, nLimitDeltaTime));
-                                    nIndex = this.GetChordNoteIndex(n3 + 3, 1);
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nLimitDeltaTime));
+                                    nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, 0, nLimitDeltaTime));
                                     nIndex = this.GetChordNoteIndex(nIndex + 3, 1);
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, ((m_Chord.Seventh) == 0 ? nLimitDeltaTime : 0), nLimitDeltaTime));
@@ -365,10 +365,10 @@ namespace AccompClassLibrary
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nLimitDeltaTime));
                                 }
 
-                                if (n2 >= 0)
+                                if (nSus4Position >= 0)
                                 {
-                                    n = n2;
-                                    n2 = -1;
+                                    nPatternPosition = nSus4Position;
+                                    nSus4Position = -1;
                                 }
                                 break;
 
@@ -376,8 +376,8 @@ namespace AccompClassLibrary
                             case 1: //２拍目
                                 // 演奏する同時和音(ベース基準４分音符,８分音符,８分音符)を登録する
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3, 36 + n3, 0, nLimitDeltaTime));
-                                    nIndex = this.GetChordNoteIndex(n3 + 3, 1);
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nLimitDeltaTime));
+                                    nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, 0, nLimitDeltaTime));
                                     nIndex = this.GetChordNoteIndex(nIndex + 3, 1);
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, ((m_Chord.Seventh) == 0 ? nLimitDeltaTime : 0), nLimitDeltaTime));
@@ -415,12 +415,12 @@ namespace AccompClassLibrary
                             case 4: //５拍目
                                 // 演奏する同時和音(ベース基準４分音符,８分音符,８分音符)を登録する
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3, 36 + n3, 0, nLimitDeltaTime));
-                                    int n6 = accompFnoise.Next();
-                                    nIndex = this.GetChordNoteIndex(n3 + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, (n6 < 5 ? nLimitDeltaTime : 0), nLimitDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nLimitDeltaTime));
+                                    int nRandom = accompFnoise.Next();
+                                    nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, (nRandom < 5 ? nLimitDeltaTime : 0), nLimitDeltaTime));
                                     nSameNoteNum = 2;
-                                    if (n6 >= 5)  // 3つの音
+                                    if (nRandom >= 5)  // 3つの音
                                     {
                                         nIndex = this.GetChordNoteIndex(nIndex + 3, 1);
                                         m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, ((m_Chord.Seventh) == 0 ? nLimitDeltaTime : 0), nLimitDeltaTime));
@@ -453,12 +453,12 @@ namespace AccompClassLibrary
                             case 6: //７拍目
                                 // 演奏する同時和音(ベース基準４分音符,８分音符,８分音符)を登録する
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3, 36 + n3, 0, nLimitDeltaTime));
-                                    int n6 = accompFnoise.Next();
-                                    nIndex = this.GetChordNoteIndex(n3 + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, (n6 < 5 ? nLimitDeltaTime : 0), nLimitDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nLimitDeltaTime));
+                                    int nRandom = accompFnoise.Next();
+                                    nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, (nRandom < 5 ? nLimitDeltaTime : 0), nLimitDeltaTime));
                                     nSameNoteNum = 2;
-                                    if (n6 >= 5)  // 3つの音
+                                    if (nRandom >= 5)  // 3つの音
                                     {
                                         nIndex = this.GetChordNoteIndex(nIndex + 3, 1);
                                         m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, ((m_Chord.Seventh) == 0 ? nLimitDeltaTime : 0), nLimitDeltaTime));
@@ -486,7 +486,7 @@ namespace AccompClassLibrary
 
                                 break;
                         }
-                        n++;
+                        nPatternPosition++;
                     }
                     /*　
                      * ※要するにここでポカをやらかすと、tick数から算出可能な演奏時間とm_dwDeltaTimeの値が同じでない場合があり
@@ -497,8 +497,8 @@ namespace AccompClassLibrary
                     catch (ArgumentOutOfRangeException)
                     {
                         x -= wTimeBase / 2;  // xですでにインクリメントしているのでデクリメントする
-                        n2 = n;
-                        n = 0;
+                        nSus4Position = nPatternPosition;
+                        nPatternPosition = 0;
                     }
 
                 }
@@ -546,18 +546,18 @@ namespace AccompClassLibrary
                 int cnt = 0;
 
                 // 演奏する基準音を決める
-                int nBaseMidiNote = -1;
-                int nIndexInTwo = this.GetLowestNoteIndexInLastAccompChordItem();    // 前の同時和音の最低音
+                int nBaseNoteIndex = -1;
+                int nLowestNoteIndexInLastAccompChordItem = this.GetLowestNoteIndexInLastAccompChordItem();    // 前の同時和音の最低音
 
-                if (nIndexInTwo >= 0)
+                if (nLowestNoteIndexInLastAccompChordItem >= 0)
                 {
                     // 前の同時和音の最低音から近いベースの音を見つけて、演奏する基準音とする
-                    nBaseMidiNote = this.GetNearestBaseNoteIndex(nIndexInTwo);
+                    nBaseNoteIndex = this.GetNearestBaseNoteIndex(nLowestNoteIndexInLastAccompChordItem);
                 }
                 else
                 {
                     // 判定がつかない場合はベースノートの中から最初の値を採用して、演奏する基準音とする
-                    nBaseMidiNote = m_nBaseNoteIndex;
+                    nBaseNoteIndex = m_nBaseNoteIndex;
                 }
 
                 // σ[x:0 to x:m_dwDeltaTime] 演奏時間取得(m_dwDeltaTime) ※但し分音符時間で分割する
@@ -568,7 +568,7 @@ namespace AccompClassLibrary
                     {
                         /*gate time: 0.88 */
                         case 0: //１拍目
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseMidiNote, 36 + nBaseMidiNote, nLimitDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, nLimitDeltaTime));
                             break;
 
                         /*gate time: 0.01 + 0.38 + 0.25 */
@@ -580,13 +580,13 @@ namespace AccompClassLibrary
 
                         /*gate time: 0.38 + 0.13 + 0.13 */
                         case 3: //４拍目
-                            nIndex = RoundBaseNoteIndex(this.GetChordNoteIndex(nBaseMidiNote + 3, 1) - 12);
+                            nIndex = RoundBaseNoteIndex(this.GetChordNoteIndex(nBaseNoteIndex + 3, 1) - 12);
                             m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, nLimitDeltaTime));
                             break;
 
                         /*gate time: 88% */
                         case 4: //５拍目
-                            nIndex = RoundBaseNoteIndex(this.GetChordNoteIndex(nBaseMidiNote + 3, 1) - 12);
+                            nIndex = RoundBaseNoteIndex(this.GetChordNoteIndex(nBaseNoteIndex + 3, 1) - 12);
                             m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, nLimitDeltaTime));
                             break;
 
@@ -599,7 +599,7 @@ namespace AccompClassLibrary
 
                         /*gate time: 0.38 + 0.13 + 0.13 */
                         case 7: //８拍目
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseMidiNote, 36 + nBaseMidiNote, nLimitDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, nLimitDeltaTime));
                             break;
                     }
                 }

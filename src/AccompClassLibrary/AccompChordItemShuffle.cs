@@ -60,25 +60,25 @@ namespace AccompClassLibrary
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
 
                 int nTick = wTimeBase * ((m_MusicalTime == AccompClassLibrary.MusicalTime.QuadrupleTime) ? 4 : 3);
-                int n = (int)(chordOrderInfo.Tick % nTick) / (wTimeBase / 2);    // 現在のパターンのどの分音符の位置にいるか
-                int n2 = -1;
-                int n3 = -1;
+                int nPatternPosition = (int)(chordOrderInfo.Tick % nTick) / (wTimeBase / 2);    // 現在のパターンのどの分音符の位置にいるか
+                int nSus4Position = -1;
+                int nLowestNoteIndex = -1;
 
                 // 演奏する基準８分音符を示すAccompMidiNoteのリスト要素位置(m_nBaseNoteIndex)を求める
                 // sus4確定和音や１拍前がsus4和音の場合、現在と直後で引っ掛かりをなくす
                 if (this.IsSus4 || this.IsLastChordSus4)
                 {
-                    n2 = n;
-                    n = 0;
+                    nSus4Position = nPatternPosition;
+                    nPatternPosition = 0;
                 }
-                int n4 = this.GetLowestNoteIndexInLastAccompChordItem();
-                if (n4 >= 0)
+                int nLowestNoteIndexInLastAccompChordItem = this.GetLowestNoteIndexInLastAccompChordItem();
+                if (nLowestNoteIndexInLastAccompChordItem >= 0)
                 {
-                    n3 = this.GetNearestNoteIndex(n4);
+                    nLowestNoteIndex = this.GetNearestNoteIndex(nLowestNoteIndexInLastAccompChordItem);
                 }
                 else
                 {
-                    n3 = this.GetLowestNoteIndex(m_nBaseNoteIndex + 1, 2);
+                    nLowestNoteIndex = this.GetLowestNoteIndex(m_nBaseNoteIndex + 1, 2);
                 }
                 
 
@@ -93,7 +93,7 @@ namespace AccompClassLibrary
                         // ◇タイム＝８分音符長のタイム、◆タイム＝＝８分音符３つ長のタイム(じゃないかも)
 
                         // 演奏時間でループを続ける(nResult > 0: 正常)
-                        int n5 = n % (m_MusicalTime == AccompClassLibrary.MusicalTime.QuadrupleTime ? 8 : 6);
+                        int n5 = nPatternPosition % (m_MusicalTime == AccompClassLibrary.MusicalTime.QuadrupleTime ? 8 : 6);
                         switch (n5)
                         {
                             /*gate time: 20% or 40% :: 16% or 33%s */
@@ -106,8 +106,8 @@ namespace AccompClassLibrary
                                     // gateTimeをnLimitDeltaTimeより少なくし、「３連符における２つめの音」が先行している現象を解消する(本来は解消しない)
                                     int nGateTime = nLimitDeltaTime > (wTimeBase / 8) ? (wTimeBase / 8) : nLimitDeltaTime;
 
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3, 36 + n3, 0, nGateTime));
-                                    nIndex = this.GetChordNoteIndex(n3 + 3, 1);
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
+                                    nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, 0, nGateTime));
                                     nIndex = this.GetChordNoteIndex(nIndex + 3, (this.IsSus4 || this.IsLastChordSus4) ? 1 : ((accompFnoise.Next() < 5) ? 1 : 2));    //  sus4は２つめを足さない(同時和音の2つめをギターやピアノがarpeしないので)
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, nLimitDeltaTime, nGateTime));
@@ -117,10 +117,10 @@ namespace AccompClassLibrary
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nLimitDeltaTime));
                                 }
 
-                                if (n2 >= 0)
+                                if (nSus4Position >= 0)
                                 {
-                                    n = n2;
-                                    n2 = -1;
+                                    nPatternPosition = nSus4Position;
+                                    nSus4Position = -1;
                                 }
                                 break;
 
@@ -130,8 +130,8 @@ namespace AccompClassLibrary
                                     // gateTimeをnLimitDeltaTimeより少なくし、「３連符における２つめの音」が先行している現象を解消する(本来は解消しない)
                                     int nGateTime = nLimitDeltaTime > (wTimeBase / 8) ? (wTimeBase / 8) : nLimitDeltaTime;
 
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3, 36 + n3, 0, nGateTime));
-                                    nIndex = this.GetChordNoteIndex(n3 + 3, 1);
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
+                                    nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, 0, nGateTime));
                                     nIndex = this.GetChordNoteIndex(nIndex + 3, (this.IsSus4 || this.IsLastChordSus4) ? 1 : ((accompFnoise.Next() < 5) ? 1 : 2));    //  sus4は２つめを足さない(同時和音の2つめをギターやピアノがarpeしないので)
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, nLimitDeltaTime, nGateTime));
@@ -144,8 +144,8 @@ namespace AccompClassLibrary
                                     // gateTimeをnLimitDeltaTimeより少なくし、「３連符における２つめの音」が先行している現象を解消する(本来は解消しない)
                                     int nGateTime = nLimitDeltaTime > (wTimeBase / 8) ? (wTimeBase / 8) : nLimitDeltaTime;
 
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3, 36 + n3, 0, nGateTime));
-                                    nIndex = this.GetChordNoteIndex(n3 + 3, 1);
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
+                                    nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, 0, nGateTime));
                                     nIndex = this.GetChordNoteIndex(nIndex + 3, (this.IsSus4 || this.IsLastChordSus4) ? 1 : ((accompFnoise.Next() < 5) ? 1 : 2));    //  sus4は２つめを足さない(同時和音の2つめをギターやピアノがarpeしないので)
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, nLimitDeltaTime, nGateTime));
@@ -162,8 +162,8 @@ namespace AccompClassLibrary
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nMutedTime * 2));  // 同時和音の鳴らし始めを遅くする
                                     
                                     // 演奏する同時和音(ベース基準８分音符,８分音符3)を登録する
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3, 36 + n3, 0, nGateTime));
-                                    nIndex = this.GetChordNoteIndex(n3 + 3, 1);
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
+                                    nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, 0, nGateTime));
                                     nIndex = this.GetChordNoteIndex(nIndex + 3, (this.IsSus4 || this.IsLastChordSus4) ? 1 : ((accompFnoise.Next() < 5) ? 1 : 2));    //  sus4は２つめを足さない(同時和音の2つめをギターやピアノがarpeしないので)
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, (nLimitDeltaTime - nMutedTime*2), nGateTime));
@@ -171,8 +171,8 @@ namespace AccompClassLibrary
                                 else
                                 {
                                     // 演奏する同時和音(ベース基準８分音符,８分音符3)を登録する
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3, 36 + n3, 0, nLimitDeltaTime));
-                                    nIndex = this.GetChordNoteIndex(n3 + 3, 1);
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nLimitDeltaTime));
+                                    nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, 0, nLimitDeltaTime));
                                     nIndex = this.GetChordNoteIndex(nIndex + 3, (this.IsSus4 || this.IsLastChordSus4) ? 1 : ((accompFnoise.Next() < 5) ? 1 : 2));    //  sus4は２つめを足さない(同時和音の2つめをギターやピアノがarpeしないので)
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, nLimitDeltaTime));
@@ -201,8 +201,8 @@ namespace AccompClassLibrary
                                     // gateTimeをnLimitDeltaTimeより少なくし、「３連符における２つめの音」が先行している現象を解消する(本来は解消しない)
                                     int nGateTime = nLimitDeltaTime > (wTimeBase / 8) ? (wTimeBase / 8) : nLimitDeltaTime;
 
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3, 36 + n3, 0, nGateTime));
-                                    nIndex = this.GetChordNoteIndex(n3 + 3, 1);
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
+                                    nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, 0, nGateTime));
                                     nIndex = this.GetChordNoteIndex(nIndex + 3, (this.IsSus4 || this.IsLastChordSus4) ? 1 : ((accompFnoise.Next() < 5) ? 1 : 2));    //  sus4は２つめを足さない(同時和音の2つめをギターやピアノがarpeしないので)
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, nLimitDeltaTime, nGateTime));
@@ -215,15 +215,15 @@ namespace AccompClassLibrary
                                     // gateTimeをnLimitDeltaTimeより少なくし、「３連符における２つめの音」が先行している現象を解消する(本来は解消しない)
                                     int nGateTime = nLimitDeltaTime > (wTimeBase / 8) ? (wTimeBase / 8) : nLimitDeltaTime;
 
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3, 36 + n3, 0, nGateTime));
-                                    nIndex = this.GetChordNoteIndex(n3 + 3, 1);
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
+                                    nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, 0, nGateTime));
                                     nIndex = this.GetChordNoteIndex(nIndex + 3, (this.IsSus4 || this.IsLastChordSus4) ? 1 : ((accompFnoise.Next() < 5) ? 1 : 2));    //  sus4は２つめを足さない(同時和音の2つめをギターやピアノがarpeしないので)
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, nLimitDeltaTime, nGateTime));
                                     break;
                                 }
                         }
-                        n++;
+                        nPatternPosition++;
                     }
                     /*　
                      * ※要するにここでポカをやらかすと、tick数から算出可能な演奏時間とm_dwDeltaTimeの値が同じでない場合があり
@@ -234,8 +234,8 @@ namespace AccompClassLibrary
                     catch (ArgumentOutOfRangeException)
                     {
                         x -= wTimeBase / 2;  // xですでにインクリメントしているのでデクリメントする
-                        n2 = n;
-                        n = 0;
+                        nSus4Position = nPatternPosition;
+                        nPatternPosition = 0;
                     }
 
                 }
@@ -282,19 +282,19 @@ namespace AccompClassLibrary
                 int cnt = 0;
 
                 // 演奏する基準音を決める
-                int nBaseMidiNote = -1;
-                int nIndexInTwo = this.GetLowestNoteIndexInLastAccompChordItem();    // 前の同時和音の最低音
+                int nBaseNoteIndex = -1;
+                int nLowestNoteIndexInLastAccompChordItem = this.GetLowestNoteIndexInLastAccompChordItem();    // 前の同時和音の最低音
 
-                if (nIndexInTwo >= 0)
+                if (nLowestNoteIndexInLastAccompChordItem >= 0)
                 {
                     // 前の同時和音の最低音から近いベースの音を見つけて、演奏する基準音とする
-                    nBaseMidiNote = this.GetNearestBaseNoteIndex(nIndexInTwo);
+                    nBaseNoteIndex = this.GetNearestBaseNoteIndex(nLowestNoteIndexInLastAccompChordItem);
                     
                 }
                 else
                 {
                     // 判定がつかない場合はベースノートの中から最初の値を採用して、演奏する基準音とする
-                    nBaseMidiNote = m_nBaseNoteIndex;
+                    nBaseNoteIndex = m_nBaseNoteIndex;
                 }
 
                 // σ[x:0 to x:m_dwDeltaTime] 演奏時間取得(m_dwDeltaTime) ※但し分音符時間で分割する
@@ -311,7 +311,7 @@ namespace AccompClassLibrary
                                 // gateTimeをnLimitDeltaTimeより少なくし、「３連符における２つめの音」が先行している現象を解消する(本来は解消しない)
                                 int nGateTime = nLimitDeltaTime > (wTimeBase / 8) ? (wTimeBase / 8) : nLimitDeltaTime;
 
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseMidiNote, 36 + nBaseMidiNote, nLimitDeltaTime, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, nLimitDeltaTime, nGateTime));
                                 break;
                             }
                        /*gate time: 0.58 :: 0.5 */
@@ -327,7 +327,7 @@ namespace AccompClassLibrary
                                 // gateTimeをnLimitDeltaTimeより少なくし、「３連符における２つめの音」が先行している現象を解消する(本来は解消しない)
                                 int nGateTime = nLimitDeltaTime > (wTimeBase / 8) ? (wTimeBase / 8) : nLimitDeltaTime;
 
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseMidiNote, 36 + nBaseMidiNote, nLimitDeltaTime, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, nLimitDeltaTime, nGateTime));
                                 break;
                             }
 
