@@ -191,10 +191,10 @@ namespace AccompClassLibrary
                 }
 
                 //前和音から、音を引き継ぐ（ただし、６ステップ目からは、いつもの位置）
-                int keepLastChordNote = GetLowestNoteIndexInLastAccompChordItem();
-                if (keepLastChordNote >= 0)
+                int nLastLowestNoteIndex = GetLowestNoteIndexInLastAccompChordItem();
+                if (nLastLowestNoteIndex >= 0)
                 {
-                    nBaseNoteIndex = GetNearestNoteIndex(keepLastChordNote);
+                    nBaseNoteIndex = GetNearestNoteIndex(nLastLowestNoteIndex);
                 }
                 else
                 {
@@ -205,7 +205,7 @@ namespace AccompClassLibrary
                 int i;
                 for (i = 0; i < this.m_dwDeltaTime; i += (wTimeBase / 2))
                 {
-                    int deltaTime = ((this.m_dwDeltaTime - i) >= (wTimeBase / 2)) ? (wTimeBase / 2) : (int)(this.m_dwDeltaTime - i);
+                    int nGateTime = ((this.m_dwDeltaTime - i) >= (wTimeBase / 2)) ? (wTimeBase / 2) : (int)(this.m_dwDeltaTime - i);
                     try
                     {
                         //フレーズ用パターンを、和音の小節内1小節の総ステップ数で繰り返す。）
@@ -217,11 +217,11 @@ namespace AccompClassLibrary
                             case 1:
                                 if ((this.m_dwDeltaTime - i) <= (wTimeBase / 2))
                                 {
-                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), 0, deltaTime));
-                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (nChordNoteIndex1 + 36), deltaTime));
+                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), 0, nGateTime));
+                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (nChordNoteIndex1 + 36), nGateTime));
                                 }
                                 else
-                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, deltaTime));
+                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
 
                                 if (nPostSkip >= 0)
                                 {
@@ -232,19 +232,19 @@ namespace AccompClassLibrary
 
                                 break;
                             case 2:
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), 0, deltaTime));
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (nChordNoteIndex1 + 36), deltaTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), 0, nGateTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (nChordNoteIndex1 + 36), nGateTime));
                                 break;
                             case 3:
-                                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += deltaTime;
-                                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += deltaTime;
-                                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += deltaTime;
+                                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTime;
+                                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                                 break;
                             case 4:
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, deltaTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
                                 break;
                             case 5:
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), 0, deltaTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), 0, nGateTime));
                                 nPatternCount2 = 1;
                                 nPatternCount1 = accompFnoise.Next();
                                 switch (nPatternCount1)
@@ -261,14 +261,14 @@ namespace AccompClassLibrary
                                     case 2: nPatternCount2 = 2; break;         //第５音
                                 }
                                 nPatternCount2 = GetChordNoteIndex(nBaseNoteIndex + 3, nPatternCount2);
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nPatternCount2, (nPatternCount2 + 36), deltaTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nPatternCount2, (nPatternCount2 + 36), nGateTime));
                                 break;
                             case 6:
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, deltaTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
                                 break;
                             case 7:
-                                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += deltaTime;
-                                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += deltaTime;
+                                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                                 break;
                             default:
                                 break;
@@ -347,10 +347,10 @@ namespace AccompClassLibrary
 
                 //前和音から、最低音奏を引き継ぐ
                 //ただし、６ステップ目からは、いつもの位置
-                int keepLastChordNote = GetLowestNoteIndexInLastAccompChordItem();
-                if (keepLastChordNote >= 0)
+                int nLastLowestNoteIndex = GetLowestNoteIndexInLastAccompChordItem();
+                if (nLastLowestNoteIndex >= 0)
                 {
-                    nBaseNoteIndex = GetNearestNoteIndex(keepLastChordNote);
+                    nBaseNoteIndex = GetNearestNoteIndex(nLastLowestNoteIndex);
                 }
                 else
                 {
@@ -362,7 +362,7 @@ namespace AccompClassLibrary
                 int i;
                 for (i = 0; i < this.m_dwDeltaTime; i += (wTimeBase / 2))
                 {
-                    int deltaTime = ((this.m_dwDeltaTime - i) >= (wTimeBase / 2)) ? (wTimeBase / 2) : (int)(this.m_dwDeltaTime - i);
+                    int nGateTime = ((this.m_dwDeltaTime - i) >= (wTimeBase / 2)) ? (wTimeBase / 2) : (int)(this.m_dwDeltaTime - i);
                     try
                     {
                         //フレーズ用パターンを、エピグラフのコード１小節のステップ数で繰り返す。
@@ -374,12 +374,12 @@ namespace AccompClassLibrary
                             case 1:
                                 if ((this.m_dwDeltaTime - i) <= (wTimeBase / 2))
                                 {
-                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), 0, deltaTime));
-                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (nChordNoteIndex1 + 36), 0, deltaTime));
-                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, (nChordNoteIndex2 + 36), deltaTime));
+                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), 0, nGateTime));
+                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (nChordNoteIndex1 + 36), 0, nGateTime));
+                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, (nChordNoteIndex2 + 36), nGateTime));
                                 }
                                 else
-                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, deltaTime));
+                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
 
                                 if (nPostSkip >= 0)
                                 {
@@ -391,15 +391,15 @@ namespace AccompClassLibrary
                                 break;
                             case 2:
                             case 3:
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), 0, deltaTime));
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (nChordNoteIndex1 + 36), 0, deltaTime));
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, (nChordNoteIndex2 + 36), deltaTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), 0, nGateTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (nChordNoteIndex1 + 36), 0, nGateTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, (nChordNoteIndex2 + 36), nGateTime));
                                 break;
                             case 4:
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, deltaTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
                                 break;
                             case 5:  //Remainderデータ
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), 0, deltaTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), 0, nGateTime));
                                 nPatternCount1 = accompFnoise.Next();
                                 switch (nPatternCount1)
                                 {
@@ -408,27 +408,27 @@ namespace AccompClassLibrary
                                     case 9:
                                         nPatternCount2 = 3;     //最低音より５
                                         nPatternCount2 = GetChordNoteIndex(nBaseNoteIndex + 3, nPatternCount2);
-                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nPatternCount2, (nPatternCount2 + 36), deltaTime));
+                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nPatternCount2, (nPatternCount2 + 36), nGateTime));
                                         break;
                                     case 3:
                                     case 4:
                                     case 5:
                                     case 6:
-                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (nChordNoteIndex1 + 36), 0, deltaTime));
-                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, (nChordNoteIndex2 + 36), deltaTime));
+                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (nChordNoteIndex1 + 36), 0, nGateTime));
+                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, (nChordNoteIndex2 + 36), nGateTime));
                                         break;
                                     case 0:
                                     case 1:
                                     case 2:
-                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (nChordNoteIndex1 + 36), deltaTime));
+                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (nChordNoteIndex1 + 36), nGateTime));
                                         break;
                                 }
                                 break;
                             case 6:
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, deltaTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
                                 break;
                             case 7:
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), 0, deltaTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), 0, nGateTime));
                                 nPatternCount1 = accompFnoise.Next();
                                 switch (nPatternCount1)
                                 {
@@ -437,19 +437,19 @@ namespace AccompClassLibrary
                                     case 9:
                                         nPatternCount2 = 3;   //最低音より５
                                         nPatternCount2 = GetChordNoteIndex(nBaseNoteIndex + 3, nPatternCount2);
-                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nPatternCount2, (nPatternCount2 + 36), deltaTime));
+                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nPatternCount2, (nPatternCount2 + 36), nGateTime));
                                         break;
                                     case 3:
                                     case 4:
                                     case 5:
                                     case 6:
-                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (nChordNoteIndex1 + 36), 0, deltaTime));
-                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, (nChordNoteIndex2 + 36), deltaTime));
+                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (nChordNoteIndex1 + 36), 0, nGateTime));
+                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, (nChordNoteIndex2 + 36), nGateTime));
                                         break;
                                     case 0:
                                     case 1:
                                     case 2:
-                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (nChordNoteIndex1 + 36), deltaTime));
+                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (nChordNoteIndex1 + 36), nGateTime));
                                         break;
                                 }
 
@@ -528,10 +528,10 @@ namespace AccompClassLibrary
 
 
                 //前和音から、音を引き継ぐ（ただし、６ステップ目からは、いつもの位置）
-                int keepLastChordNote = GetLowestNoteIndexInLastAccompChordItem();
-                if (keepLastChordNote >= 0)
+                int nLastLowestNoteIndex = GetLowestNoteIndexInLastAccompChordItem();
+                if (nLastLowestNoteIndex >= 0)
                 {
-                    nBaseNoteIndex = GetNearestNoteIndex(keepLastChordNote);
+                    nBaseNoteIndex = GetNearestNoteIndex(nLastLowestNoteIndex);
                 }
                 else
                 {
@@ -542,7 +542,7 @@ namespace AccompClassLibrary
                 int i;
                 for (i = 0; i < this.m_dwDeltaTime; i += (wTimeBase / 2))
                 {
-                    int deltaTime = ((this.m_dwDeltaTime - i) >= (wTimeBase / 2)) ? (wTimeBase / 2) : (int)(this.m_dwDeltaTime - i);
+                    int nGateTime = ((this.m_dwDeltaTime - i) >= (wTimeBase / 2)) ? (wTimeBase / 2) : (int)(this.m_dwDeltaTime - i);
                     try
                     {
                         //フレーズ用パターンを、和音の小節内1小節の総ステップ数で繰り返す。）
@@ -553,11 +553,11 @@ namespace AccompClassLibrary
                             case 1:
                                 if ((this.m_dwDeltaTime - i) <= (wTimeBase / 2))
                                 {
-                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), 0, deltaTime));
-                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, (nChordNoteIndex + 36), deltaTime));
+                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), 0, nGateTime));
+                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, (nChordNoteIndex + 36), nGateTime));
                                 }
                                 else
-                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, deltaTime));
+                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
 
                                 if (nPostSkip >= 0)
                                 {
@@ -568,27 +568,27 @@ namespace AccompClassLibrary
 
                                 break;
                             case 2:
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), 0, deltaTime));
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, (nChordNoteIndex + 36), deltaTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), 0, nGateTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, (nChordNoteIndex + 36), nGateTime));
                                 break;
                             case 3:
-                                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += deltaTime;
-                                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += deltaTime;
-                                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += deltaTime;
+                                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTime;
+                                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                                this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                                 break;
                             case 4:
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), deltaTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), nGateTime));
                                 break;
                             case 5:
                                 int nChordIndex1 = GetChordNoteIndex(nBaseNoteIndex + 3, 2);
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordIndex1, (nChordIndex1 + 36), deltaTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordIndex1, (nChordIndex1 + 36), nGateTime));
                                 break;
                             case 6:
                                 int nChordIndex2 = GetChordNoteIndex(nBaseNoteIndex + 3, 1);
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordIndex2, (nChordIndex2 + 36), deltaTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordIndex2, (nChordIndex2 + 36), nGateTime));
                                 break;
                             case 7:
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), deltaTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), nGateTime));
                                 break;
                         }
 
@@ -650,53 +650,53 @@ namespace AccompClassLibrary
 
                 //ベース音の設定
                 int j = 0;
-                int tmpNo = -1;
+                int nBaseNoteIndex = -1;
                 //前和音から、最低音奏を引き継ぐ
-                int keepLastChordNote = GetLowestNoteIndexInLastAccompChordItem();
-                if (keepLastChordNote >= 0)
+                int nLastLowestNoteIndex = GetLowestNoteIndexInLastAccompChordItem();
+                if (nLastLowestNoteIndex >= 0)
                 {
-                    tmpNo = GetNearestBaseNoteIndex(keepLastChordNote);
+                    nBaseNoteIndex = GetNearestBaseNoteIndex(nLastLowestNoteIndex);
                 }
                 else
                 {
-                    tmpNo = this.m_nBaseNoteIndex;
+                    nBaseNoteIndex = this.m_nBaseNoteIndex;
                 }
 
                 for (int i = 0; i < this.m_dwDeltaTime; j++, i += (wTimeBase / 2))
                 {
-                    int deltaTime = ((this.m_dwDeltaTime - i) >= (wTimeBase / 2)) ? (wTimeBase / 2) : (int)(this.m_dwDeltaTime - i);
+                    int nGateTime = ((this.m_dwDeltaTime - i) >= (wTimeBase / 2)) ? (wTimeBase / 2) : (int)(this.m_dwDeltaTime - i);
                     //フレーズ用パターンを、和音の小節内1小節の総ステップ数で繰り返す。）
                     int nPatternCount2 = (this.m_MusicalTime == MusicalTime.QuadrupleTime) ? 8 : 6;
                     switch (j % nPatternCount2)
                     {
                         case 0:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(tmpNo, (tmpNo + 36), deltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), nGateTime));
                             break;
                         case 1:
                         case 2:
-                            this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += deltaTime;
-                            this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += deltaTime;
+                            this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                            this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                             break;
                         case 3:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(tmpNo, (tmpNo + 36), deltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), nGateTime));
                             break;
                         case 4:
                             {
-                                int tmpNo1 = GetChordNoteIndex(tmpNo + 1, 2) - 12;
-                                tmpNo1 = RoundBaseNoteIndex(tmpNo1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(tmpNo1, (tmpNo1 + 36), deltaTime));
+                                int nRoundIndex = GetChordNoteIndex(nBaseNoteIndex + 1, 2) - 12;
+                                nRoundIndex = RoundBaseNoteIndex(nRoundIndex);
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nRoundIndex, (nRoundIndex + 36), nGateTime));
                             }
                             break;
                         case 5:
                         case 6:
-                            this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += deltaTime;
-                            this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += deltaTime;
+                            this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
+                            this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                             break;
                         case 7:
                             {
-                                int tmpNo1 = GetChordNoteIndex(tmpNo + 1, 2) - 12;
-                                tmpNo1 = RoundBaseNoteIndex(tmpNo1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(tmpNo1, (tmpNo1 + 36), deltaTime));
+                                int nRoundIndex = GetChordNoteIndex(nBaseNoteIndex + 1, 2) - 12;
+                                nRoundIndex = RoundBaseNoteIndex(nRoundIndex);
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nRoundIndex, (nRoundIndex + 36), nGateTime));
                             }
                             break;
                     }
