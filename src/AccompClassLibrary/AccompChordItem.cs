@@ -540,8 +540,8 @@ namespace AccompClassLibrary
                     throw new UserException(0);
 
                 // ベースを生成
-                int baseNoteIndex = m_Chord.IsBase ? m_Chord.Base : m_Chord.Root;
-                m_nBaseNoteIndex = baseNoteIndex + (baseNoteIndex <= 2 ? 12 : 0);	// インデックス 2 以下のベースは１オクターブ上にシフトする
+                int nBaseNoteIndex = m_Chord.IsBase ? m_Chord.Base : m_Chord.Root;
+                m_nBaseNoteIndex = nBaseNoteIndex + (nBaseNoteIndex <= 2 ? 12 : 0);	// インデックス 2 以下のベースは１オクターブ上にシフトする
                 m_nBaseMidiNoteNo = AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO
                                   + m_nBaseNoteIndex;
             }
