@@ -59,9 +59,7 @@ namespace AccompClassLibrary {
     /// メソッドはIAccompChordを実装しています。
     /// </note>
     public override AccompChordItem CreateAccompChordItem(Chord chord, int nChannelNo, uint dwDeltaTime, int nVelocity, AccompChordItem lastAccompChordItem) {
-      AccompChordItem accompChordItem = new AccompChordItemBlues(chord, nChannelNo, dwDeltaTime, nVelocity, lastAccompChordItem);
-      
-      return accompChordItem;
+      return new AccompChordItemBlues(chord, nChannelNo, dwDeltaTime, nVelocity, lastAccompChordItem);
     }
 
     /// <summary>

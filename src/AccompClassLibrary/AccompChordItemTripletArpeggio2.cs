@@ -57,8 +57,7 @@ namespace AccompClassLibrary {
         /// <param name="lastAccompChordItem">直前の伴奏和音データ</param>
         /// <returns>伴奏用アコースティック楽器音</returns>
         public override AccompChordItem CreateAccompChordItem(Chord chord, int nChannelNo, UInt32 dwDeltaTime, int nVelocity, AccompChordItem lastAccompChordItem) {
-            AccompChordItem accompChordItem = new AccompChordItemTripletArpeggio2(chord, nChannelNo, dwDeltaTime, nVelocity, lastAccompChordItem);
-            return accompChordItem;
+            return new AccompChordItemTripletArpeggio2(chord, nChannelNo, dwDeltaTime, nVelocity, lastAccompChordItem);
         }
         /// <summary>
         /// 伴奏用ＭＩＤＩノートを生成するメソッドをオーバーライドするメソッドです。
