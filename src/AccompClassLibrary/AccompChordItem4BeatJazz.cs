@@ -86,8 +86,7 @@ namespace AccompClassLibrary
                     int nGateTime = (m_dwDeltaTime - nPoint) >= (wTimeBase / 2) ? (wTimeBase / 2) : (int)(m_dwDeltaTime - nPoint);
                     try
                     {
-                        int nTmpPosition = nPatternPosition % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6);
-                        switch (nTmpPosition)
+                        switch (nPatternPosition % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6))
                         {
                             case 0:
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
@@ -222,8 +221,7 @@ namespace AccompClassLibrary
                     int nGateTime = (m_dwDeltaTime - nPoint) >= (wTimeBase / 2) ? (wTimeBase / 2) : (int)(m_dwDeltaTime - nPoint);
                     try
                     {
-                        int nTmpPosition = nPatternPosition % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6);
-                        switch (nTmpPosition)
+                        switch (nPatternPosition % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6))
                         {
                             case 0:
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
@@ -330,8 +328,7 @@ namespace AccompClassLibrary
                     int nGateTime = (m_dwDeltaTime - nPoint) >= (wTimeBase / 2) ? (wTimeBase / 2) : (int)(m_dwDeltaTime - nPoint);
                     try
                     {
-                        int nTmpPosition = nPatternPosition % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6);
-                        switch (nTmpPosition)
+                        switch (nPatternPosition % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6))
                         {
                             case 0:
                             case 1:
@@ -438,8 +435,7 @@ namespace AccompClassLibrary
                     int nGateTime = (m_dwDeltaTime - nPoint) >= (wTimeBase / 2) ? (wTimeBase / 2) : (int)(m_dwDeltaTime - nPoint);
                     try
                     {
-                        int nTmpPosition = nPatternPosition % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6);
-                        switch (nTmpPosition)
+                        switch (nPatternPosition % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6))
                         {
                             case 0:
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
@@ -558,8 +554,7 @@ namespace AccompClassLibrary
                 for (int nPoint = 0; nPoint < m_dwDeltaTime; i++, nPoint += (wTimeBase / 2))
                 {
                     int nGateTime = (m_dwDeltaTime - nPoint) >= (wTimeBase / 2) ? (wTimeBase / 2) : (int)(m_dwDeltaTime - nPoint);
-                    int nTmpPosition = i % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6);
-                    switch (nTmpPosition)
+                    switch (i % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6))
                     {
                         case 0:
                             m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nGateTime));
@@ -635,8 +630,7 @@ namespace AccompClassLibrary
                 for (int nPoint = 0; nPoint < m_dwDeltaTime; i++, nPoint += (wTimeBase / 2))
                 {
                     int nGateTime = (m_dwDeltaTime - nPoint) >= (wTimeBase / 2) ? (wTimeBase / 2) : (int)(m_dwDeltaTime - nPoint);
-                    int nTmpPosition = i % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6);
-                    switch (nTmpPosition)
+                    switch (i % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6))
                     {
                         case 0:
                             m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nGateTime));

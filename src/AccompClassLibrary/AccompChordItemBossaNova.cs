@@ -111,8 +111,7 @@ namespace AccompClassLibrary
                         // 付加属性が7ならさらに２パターン足したものが１ブロックとなる
 
                         // 演奏時間でループを続ける(nResult > 0: 正常)
-                        int n5 = nPatternPosition % (m_MusicalTime == AccompClassLibrary.MusicalTime.QuadrupleTime ? 8 : 6);
-                        switch (n5)
+                        switch (nPatternPosition % (m_MusicalTime == AccompClassLibrary.MusicalTime.QuadrupleTime ? 8 : 6))
                         {
                             /*gate time: 0.38 + 0.13 + 0.13 */
                            case 0: //１拍目
@@ -339,8 +338,7 @@ namespace AccompClassLibrary
                         // 付加属性が7ならさらに２パターン足したものが１ブロックとなる
 
                         // 演奏時間でループを続ける(nResult > 0: 正常)
-                        int n5 = nPatternPosition % (m_MusicalTime == AccompClassLibrary.MusicalTime.QuadrupleTime ? 8 : 6);
-                        switch (n5)
+                        switch (nPatternPosition % (m_MusicalTime == AccompClassLibrary.MusicalTime.QuadrupleTime ? 8 : 6))
                         {
                             /*gate time: 0.88 */
                             case 0: //１拍目

@@ -93,8 +93,7 @@ namespace AccompClassLibrary
                         // ◇タイム＝８分音符長のタイム、◆タイム＝＝８分音符３つ長のタイム(じゃないかも)
 
                         // 演奏時間でループを続ける(nResult > 0: 正常)
-                        int n5 = nPatternPosition % (m_MusicalTime == AccompClassLibrary.MusicalTime.QuadrupleTime ? 8 : 6);
-                        switch (n5)
+                        switch (nPatternPosition % (m_MusicalTime == AccompClassLibrary.MusicalTime.QuadrupleTime ? 8 : 6))
                         {
                             /*gate time: 20% or 40% :: 16% or 33%s */
                             case 0: //１拍目
