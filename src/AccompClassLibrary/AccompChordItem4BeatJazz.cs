@@ -30,8 +30,8 @@ namespace AccompClassLibrary
         {
             int nRet = -1;
             strErrorMsg = string.Empty;
-            int nTmp = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
-            switch ((int)(chordOrderInfo.Tick / (uint)nTmp) % 4)
+            int nMeasureTick = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
+            switch ((int)(chordOrderInfo.Tick / (uint)nMeasureTick) % 4)
             {
                 case 0:
                     nRet = this.CreateAccompMidiNotesPattern0(chordOrderInfo, wTimeBase, ref accompFnoise, out strErrorMsg);
@@ -61,8 +61,8 @@ namespace AccompClassLibrary
 
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
 
-                int nTmp = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
-                int nPatternPosition = (int)(chordOrderInfo.Tick % (uint)nTmp) / (wTimeBase / 2);
+                int nMeasureTick = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
+                int nPatternPosition = (int)(chordOrderInfo.Tick % (uint)nMeasureTick) / (wTimeBase / 2);
 
                 int nSus4Position = -1;
                 int nLowestNoteIndex = -1;
@@ -86,8 +86,7 @@ namespace AccompClassLibrary
                     int nGateTime = (m_dwDeltaTime - nPoint) >= (wTimeBase / 2) ? (wTimeBase / 2) : (int)(m_dwDeltaTime - nPoint);
                     try
                     {
-                        int nTmpPosition = nPatternPosition % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6);
-                        switch (nTmpPosition)
+                        switch (nPatternPosition % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6))
                         {
                             case 0:
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
@@ -197,8 +196,8 @@ namespace AccompClassLibrary
 
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
 
-                int nTmp = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
-                int nPatternPosition = (int)(chordOrderInfo.Tick % (uint)nTmp) / (wTimeBase / 2);
+                int nMeasureTick = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
+                int nPatternPosition = (int)(chordOrderInfo.Tick % (uint)nMeasureTick) / (wTimeBase / 2);
 
                 int nSus4Position = -1;
                 int nLowestNoteIndex = -1;
@@ -222,8 +221,7 @@ namespace AccompClassLibrary
                     int nGateTime = (m_dwDeltaTime - nPoint) >= (wTimeBase / 2) ? (wTimeBase / 2) : (int)(m_dwDeltaTime - nPoint);
                     try
                     {
-                        int nTmpPosition = nPatternPosition % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6);
-                        switch (nTmpPosition)
+                        switch (nPatternPosition % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6))
                         {
                             case 0:
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
@@ -303,8 +301,8 @@ namespace AccompClassLibrary
 
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
 
-                int nTmp = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
-                int nPatternPosition = (int)(chordOrderInfo.Tick % (uint)nTmp) / (wTimeBase / 2);
+                int nMeasureTick = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
+                int nPatternPosition = (int)(chordOrderInfo.Tick % (uint)nMeasureTick) / (wTimeBase / 2);
 
                 int nSus4Position = -1;
                 int nLowestNoteIndex = -1;
@@ -330,8 +328,7 @@ namespace AccompClassLibrary
                     int nGateTime = (m_dwDeltaTime - nPoint) >= (wTimeBase / 2) ? (wTimeBase / 2) : (int)(m_dwDeltaTime - nPoint);
                     try
                     {
-                        int nTmpPosition = nPatternPosition % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6);
-                        switch (nTmpPosition)
+                        switch (nPatternPosition % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6))
                         {
                             case 0:
                             case 1:
@@ -413,8 +410,8 @@ namespace AccompClassLibrary
 
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
 
-                int nTmp = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
-                int nPatternPosition = (int)(chordOrderInfo.Tick % (uint)nTmp) / (wTimeBase / 2);
+                int nMeasureTick = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
+                int nPatternPosition = (int)(chordOrderInfo.Tick % (uint)nMeasureTick) / (wTimeBase / 2);
 
                 int nSus4Position = -1;
                 int nLowestNoteIndex = -1;
@@ -438,8 +435,7 @@ namespace AccompClassLibrary
                     int nGateTime = (m_dwDeltaTime - nPoint) >= (wTimeBase / 2) ? (wTimeBase / 2) : (int)(m_dwDeltaTime - nPoint);
                     try
                     {
-                        int nTmpPosition = nPatternPosition % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6);
-                        switch (nTmpPosition)
+                        switch (nPatternPosition % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6))
                         {
                             case 0:
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
@@ -527,8 +523,8 @@ namespace AccompClassLibrary
         protected override int CreateBaseMidiNotes(ChordOrderInfo chordOrderInfo, ushort wTimeBase, ref Fnoise accompFnoise, out string strErrorMsg)
         {
             strErrorMsg = string.Empty;
-            int nTmp = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
-            return ((int)(chordOrderInfo.Tick / (uint)nTmp + 1) % 2) == 1 ?
+            int nMeasureTick = wTimeBase * (m_MusicalTime == MusicalTime.QuadrupleTime ? 4 : 3);
+            return ((int)(chordOrderInfo.Tick / (uint)nMeasureTick + 1) % 2) == 1 ?
                 CreateBaseMidiNotesPattern0(chordOrderInfo, wTimeBase, ref accompFnoise, out strErrorMsg) : CreateBaseMidiNotesPattern1(chordOrderInfo, wTimeBase, ref accompFnoise, out strErrorMsg);
         }
         private int CreateBaseMidiNotesPattern0(ChordOrderInfo chordOrderInfo, ushort wTimeBase, ref Fnoise accompFnoise, out string strErrorMsg)
@@ -558,8 +554,7 @@ namespace AccompClassLibrary
                 for (int nPoint = 0; nPoint < m_dwDeltaTime; i++, nPoint += (wTimeBase / 2))
                 {
                     int nGateTime = (m_dwDeltaTime - nPoint) >= (wTimeBase / 2) ? (wTimeBase / 2) : (int)(m_dwDeltaTime - nPoint);
-                    int nTmpPosition = i % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6);
-                    switch (nTmpPosition)
+                    switch (i % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6))
                     {
                         case 0:
                             m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nGateTime));
@@ -635,8 +630,7 @@ namespace AccompClassLibrary
                 for (int nPoint = 0; nPoint < m_dwDeltaTime; i++, nPoint += (wTimeBase / 2))
                 {
                     int nGateTime = (m_dwDeltaTime - nPoint) >= (wTimeBase / 2) ? (wTimeBase / 2) : (int)(m_dwDeltaTime - nPoint);
-                    int nTmpPosition = i % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6);
-                    switch (nTmpPosition)
+                    switch (i % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6))
                     {
                         case 0:
                             m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nGateTime));

@@ -57,8 +57,7 @@ namespace AccompClassLibrary {
         /// <param name="lastAccompChordItem">直前の伴奏和音データ</param>
         /// <returns>伴奏用アコースティック楽器音</returns>
         public override AccompChordItem CreateAccompChordItem(Chord chord, int nChannelNo, UInt32 dwDeltaTime, int nVelocity, AccompChordItem lastAccompChordItem) {
-            AccompChordItem accompChordItem = new AccompChordItemTripletArpeggio1(chord, nChannelNo, dwDeltaTime, nVelocity, lastAccompChordItem);
-            return accompChordItem;
+            return new AccompChordItemTripletArpeggio1(chord, nChannelNo, dwDeltaTime, nVelocity, lastAccompChordItem);
         }
         /// <summary>
         /// 伴奏用ＭＩＤＩノートを生成するメソッドをオーバーライドするメソッドです。
@@ -72,7 +71,7 @@ namespace AccompClassLibrary {
             ChordOrderInfo chordOrderInfo, UInt16 wTimeBase, ref Fnoise accompFnoise, out string strErrorMsg
         ) {
             strErrorMsg = string.Empty;
-            if (((int)chordOrderInfo.Index + 1) % 8 <= 0) {
+            if ((chordOrderInfo.Index + 1) % 8 <= 0) {
                 return CreateAccompMidiNotesPattern1(chordOrderInfo, wTimeBase, ref accompFnoise, out strErrorMsg);
             } else {
                 return CreateAccompMidiNotesPattern0(chordOrderInfo, wTimeBase, ref accompFnoise, out strErrorMsg);
@@ -151,8 +150,8 @@ namespace AccompClassLibrary {
                         break;
                     case 3:
                         // 裏拍モードの伴奏用ＭＩＤＩノートを作成します。
-                        int nChordNoteIndex4 = accompFnoise.Next();
-                        if (nChordNoteIndex4 >= 2 && nChordNoteIndex4 <= 7) {
+                        int nRandom = accompFnoise.Next();
+                        if (nRandom >= 2 && nRandom <= 7) {
                             if (nAccompTime == wTimeBase) {
                                 int nDeltaTime = nAccompTime / 3;
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex3, nChordNoteIndex3 + 36, nDeltaTime));
@@ -289,7 +288,7 @@ namespace AccompClassLibrary {
             ChordOrderInfo chordOrderInfo, UInt16 wTimeBase, ref Fnoise accompFnoise, out string strErrorMsg
         ) {
             strErrorMsg = string.Empty;
-            if (((int)chordOrderInfo.Index + 1) % 8 <= 0) {
+            if ((chordOrderInfo.Index + 1) % 8 <= 0) {
                 return CreateBaseMidiNotesPattern1(chordOrderInfo, wTimeBase, ref accompFnoise, out strErrorMsg);
             } else {
                 return CreateBaseMidiNotesPattern0(chordOrderInfo, wTimeBase, ref accompFnoise, out strErrorMsg);

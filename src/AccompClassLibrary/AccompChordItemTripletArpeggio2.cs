@@ -57,8 +57,7 @@ namespace AccompClassLibrary {
         /// <param name="lastAccompChordItem">直前の伴奏和音データ</param>
         /// <returns>伴奏用アコースティック楽器音</returns>
         public override AccompChordItem CreateAccompChordItem(Chord chord, int nChannelNo, UInt32 dwDeltaTime, int nVelocity, AccompChordItem lastAccompChordItem) {
-            AccompChordItem accompChordItem = new AccompChordItemTripletArpeggio2(chord, nChannelNo, dwDeltaTime, nVelocity, lastAccompChordItem);
-            return accompChordItem;
+            return new AccompChordItemTripletArpeggio2(chord, nChannelNo, dwDeltaTime, nVelocity, lastAccompChordItem);
         }
         /// <summary>
         /// 伴奏用ＭＩＤＩノートを生成するメソッドをオーバーライドするメソッドです。
@@ -181,7 +180,7 @@ namespace AccompClassLibrary {
             ChordOrderInfo chordOrderInfo, UInt16 wTimeBase, ref Fnoise accompFnoise, out string strErrorMsg
         ) {
             strErrorMsg = string.Empty;
-            if (((int)chordOrderInfo.Index + 1) % 4 <= 0) {
+            if ((chordOrderInfo.Index + 1) % 4 <= 0) {
                 return CreateBaseMidiNotesPattern1(chordOrderInfo, wTimeBase, ref accompFnoise, out strErrorMsg);
             } else {
                 return CreateBaseMidiNotesPattern0(chordOrderInfo, wTimeBase, ref accompFnoise, out strErrorMsg);
@@ -212,14 +211,14 @@ namespace AccompClassLibrary {
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
 
                 int nChordNoteIndex = 0;     // 現在の和音でのＭＩＤＩノート番号インデックス
-                int nChordNoteIndex1 = -1;
+                int nBaseNoteIndex = -1;
                 int nLowestNoteIndexInLastAccompChordItem = GetLowestNoteIndexInLastAccompChordItem();
                 if (nLowestNoteIndexInLastAccompChordItem >= 0) {
-                    nChordNoteIndex1 = GetNearestBaseNoteIndex(nLowestNoteIndexInLastAccompChordItem);
+                    nBaseNoteIndex = GetNearestBaseNoteIndex(nLowestNoteIndexInLastAccompChordItem);
                 } else {
-                    nChordNoteIndex1 = m_nBaseNoteIndex;
+                    nBaseNoteIndex = m_nBaseNoteIndex;
                 }
-                int nBaseNoteIndex = RoundBaseNoteIndex(nChordNoteIndex1 + 12);
+                int nOctaveNoteIndex = RoundBaseNoteIndex(nBaseNoteIndex + 12);
 
                 for (UInt32 dwTime = 0; dwTime < m_dwDeltaTime; nChordNoteIndex++, dwTime += wTimeBase) {
 
@@ -228,8 +227,8 @@ namespace AccompClassLibrary {
 
                     switch (nChordNoteIndex % ((m_MusicalTime == MusicalTime.QuadrupleTime) ? 4 : 3)) {
                     case 0:
-                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, nChordNoteIndex1 + 36, 0, nAccompTime));
-                        m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, nBaseNoteIndex + 36, nAccompTime));
+                        m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, nBaseNoteIndex + 36, 0, nAccompTime));
+                        m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, nOctaveNoteIndex + 36, nAccompTime));
                         break;
                     case 1:
                         m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 2].GateTime += nAccompTime;
@@ -237,7 +236,7 @@ namespace AccompClassLibrary {
                         m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nAccompTime;
                         break;
                     case 2:
-                        int nChordNoteIndex2 = (accompFnoise.Next() >= 5) ? nBaseNoteIndex : nChordNoteIndex1;
+                        int nChordNoteIndex2 = (accompFnoise.Next() >= 5) ? nOctaveNoteIndex : nBaseNoteIndex;
                         m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, nChordNoteIndex2 + 36, nAccompTime));
                         break;
                     case 3:
@@ -285,14 +284,14 @@ namespace AccompClassLibrary {
                 m_AccompMidiNoteList = new List<AccompMidiNote>();
 
                 int nChordNoteIndex = 0;     // 現在の和音でのＭＩＤＩノート番号インデックス
-                int nChordNoteIndex1 = -1;
+                int nBaseNoteIndex = -1;
                 int nLowestNoteIndexInLastAccompChordItem = GetLowestNoteIndexInLastAccompChordItem();
                 if (nLowestNoteIndexInLastAccompChordItem >= 0) {
-                    nChordNoteIndex1 = GetNearestBaseNoteIndex(nLowestNoteIndexInLastAccompChordItem);
+                    nBaseNoteIndex = GetNearestBaseNoteIndex(nLowestNoteIndexInLastAccompChordItem);
                 } else {
-                    nChordNoteIndex1 = m_nBaseNoteIndex;
+                    nBaseNoteIndex = m_nBaseNoteIndex;
                 }
-                int nBaseNoteIndex = RoundBaseNoteIndex(nChordNoteIndex1 + 12);
+                int nOctaveNoteIndex = RoundBaseNoteIndex(nBaseNoteIndex + 12);
 
                 for (UInt32 dwTime = 0; dwTime < m_dwDeltaTime; nChordNoteIndex++, dwTime += wTimeBase) {
 
@@ -301,8 +300,8 @@ namespace AccompClassLibrary {
 
                     switch (nChordNoteIndex % ((m_MusicalTime == MusicalTime.QuadrupleTime) ? 4 : 3)) {
                     case 0:
-                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, nChordNoteIndex1 + 36, 0, nAccompTime));
-                        m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, nBaseNoteIndex + 36, nAccompTime));
+                        m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, nBaseNoteIndex + 36, 0, nAccompTime));
+                        m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, nOctaveNoteIndex + 36, nAccompTime));
                         break;
                     case 1:
                         m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 2].GateTime += nAccompTime;
@@ -310,10 +309,10 @@ namespace AccompClassLibrary {
                         m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nAccompTime;
                         break;
                     case 2:
-                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, nChordNoteIndex1 + 36, nAccompTime));
+                        m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, nBaseNoteIndex + 36, nAccompTime));
                         break;
                     case 3:
-                        m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, nBaseNoteIndex + 36, nAccompTime));
+                        m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, nOctaveNoteIndex + 36, nAccompTime));
                         break;
                     default:
                         break;
