@@ -43,11 +43,11 @@ namespace ChordRichTextBoxClassLibrary
         private List<ConductorCommand> m_ConductorCommandList;
         private PlayingNoteList m_PlayingNoteList;
 
-        public TextMidi(ChordRichTextBox chordRichTextBox, RunWorkerCompletedEventHandler runWorkerCompletedEventHandler) // WIP_1 コンストラクタ引数に RunWorkerCompletedEventHandler 追加
+        public TextMidi(ChordRichTextBox chordRichTextBox, RunWorkerCompletedEventHandler runWorkerCompletedEventHandler) // コンストラクタ引数に RunWorkerCompletedEventHandler 追加
         {
             m_ChordRichTextBox = chordRichTextBox;
 
-            // . WIP_1  Thread, WaitCallback ⇒ BackgroundWorker に全面改定。.NET 1.x ⇒ .NET 2.0 の意味もある。
+            // Thread, WaitCallback ⇒ BackgroundWorker に全面改定。.NET 1.x ⇒ .NET 2.0 の意味もある。
 
             // .NET 2.0 BackgroundWorker
             m_CreateSmfWorker = new BackgroundWorker();
