@@ -49,7 +49,7 @@ namespace ChordRichTextBoxClassLibrary
             SmfWriter smfWriter2 = null;
 
             // 文字列の単語への分解
-            string[] str;
+            string[] strParams;
 
             // トラックデータの総数
             int nTotalDataCount = 0;
@@ -64,7 +64,7 @@ namespace ChordRichTextBoxClassLibrary
 
             // 1 トラック当りのデータ数
             int nTotalTrackDataCount;
-            string strToneTitle;
+            string strErrorMsg;
             CommandResult commandResult;
             TrackLine[] trackLines;
 
@@ -124,10 +124,10 @@ namespace ChordRichTextBoxClassLibrary
                             // トラックレコードすべて処理
                             foreach (TrackLine trackLine in trackLines)
                             {
-                                str = trackLine.Line.Replace("=", " = ").Split(new char[] { ' ', '　', '\t' });
+                                strParams = trackLine.Line.Replace("=", " = ").Split(new char[] { ' ', '　', '\t' });
 
                                 // 記述されている単語をすべて処理するまで反復 ( インデックスは各コマンドで進める )
-                                for (int arrayIndex = 0; arrayIndex < str.Length; )
+                                for (int arrayIndex = 0; arrayIndex < strParams.Length; )
                                 {
                                     // 中止？ チェック
                                     if (backgroundWorker.CancellationPending)
@@ -139,7 +139,7 @@ namespace ChordRichTextBoxClassLibrary
 
                                     // アレンジデータのミドルCに割り当てる
                                     // 音名コードネーム構造体を変更するコマンドを実行する
-                                    commandResult = SetMiddleC(str, ref arrayIndex, out strToneTitle);
+                                    commandResult = SetMiddleC(strParams, ref arrayIndex, out strErrorMsg);
                                     switch (commandResult)
                                     {
                                         case CommandResult.Success:
@@ -147,18 +147,18 @@ namespace ChordRichTextBoxClassLibrary
                                         case CommandResult.CommandError:
                                             AppendOutputTextLine(new OutputTextLineEventArgs(
                                                 OutputTextLineType.Error, trackLine.LineIndex,
-                                                strToneTitle + "\"" + trackLine.Line + "\""));
+                                                strErrorMsg + "\"" + trackLine.Line + "\""));
                                             nErrorCount++;
                                             continue;
                                         case CommandResult.FatalError:
                                         case CommandResult.WriteError:
                                             throw new UserException(-1, new OutputTextLineEventArgs(
                                                 OutputTextLineType.Error, trackLine.LineIndex,
-                                                strToneTitle + "\"" + trackLine.Line + "\""));
+                                                strErrorMsg + "\"" + trackLine.Line + "\""));
                                     }
 
                                     // 時間単位 ( = TimeBase ) を設定するコマンドを実行する
-                                    commandResult = SetTimeBase(str, ref arrayIndex, out strToneTitle);
+                                    commandResult = SetTimeBase(strParams, ref arrayIndex, out strErrorMsg);
                                     switch (commandResult)
                                     {
                                         case CommandResult.Success:
@@ -166,20 +166,20 @@ namespace ChordRichTextBoxClassLibrary
                                         case CommandResult.CommandError:
                                             AppendOutputTextLine(new OutputTextLineEventArgs(
                                                 OutputTextLineType.Error, trackLine.LineIndex,
-                                                strToneTitle + "\"" + trackLine.Line + "\""));
+                                                strErrorMsg + "\"" + trackLine.Line + "\""));
                                             nErrorCount++;
                                             continue;
                                         case CommandResult.FatalError:
                                         case CommandResult.WriteError:
                                             throw new UserException(-1, new OutputTextLineEventArgs(
                                                 OutputTextLineType.Error, trackLine.LineIndex,
-                                                strToneTitle + "\"" + trackLine.Line + "\""));
+                                                strErrorMsg + "\"" + trackLine.Line + "\""));
                                     }
 
                                     // Standard MIDI Format のデータを一時ファイルに出力する
 
                                     // 速度記号が含まれるコマンドを実行するメソッドを実行する
-                                    commandResult = WriteSetTempoEvent(smfWriter, str, ref arrayIndex, out strToneTitle);
+                                    commandResult = WriteSetTempoEvent(smfWriter, strParams, ref arrayIndex, out strErrorMsg);
                                     switch (commandResult)
                                     {
                                         case CommandResult.Success:
@@ -187,18 +187,18 @@ namespace ChordRichTextBoxClassLibrary
                                         case CommandResult.CommandError:
                                             AppendOutputTextLine(new OutputTextLineEventArgs(
                                                 OutputTextLineType.Error, trackLine.LineIndex,
-                                                strToneTitle + "\"" + trackLine.Line + "\""));
+                                                strErrorMsg + "\"" + trackLine.Line + "\""));
                                             nErrorCount++;
                                             continue;
                                         case CommandResult.FatalError:
                                         case CommandResult.WriteError:
                                             throw new UserException(-1, new OutputTextLineEventArgs(
                                                 OutputTextLineType.Error, trackLine.LineIndex,
-                                                strToneTitle + "\"" + trackLine.Line + "\""));
+                                                strErrorMsg + "\"" + trackLine.Line + "\""));
                                     }
 
                                     // 音色を切り替えるコマンドを実行する
-                                    commandResult = WriteSetToneEvent(smfWriter, str, ref arrayIndex, out strToneTitle);
+                                    commandResult = WriteSetToneEvent(smfWriter, strParams, ref arrayIndex, out strErrorMsg);
                                     switch (commandResult)
                                     {
                                         case CommandResult.Success:
@@ -207,18 +207,18 @@ namespace ChordRichTextBoxClassLibrary
                                         case CommandResult.CommandError:
                                             AppendOutputTextLine(new OutputTextLineEventArgs(
                                                 OutputTextLineType.Error, trackLine.LineIndex,
-                                                strToneTitle + "\"" + trackLine.Line + "\""));
+                                                strErrorMsg + "\"" + trackLine.Line + "\""));
                                             nErrorCount++;
                                             continue;
                                         case CommandResult.FatalError:
                                         case CommandResult.WriteError:
                                             throw new UserException(-1, new OutputTextLineEventArgs(
                                                 OutputTextLineType.Error, trackLine.LineIndex,
-                                                strToneTitle + "\"" + trackLine.Line + "\""));
+                                                strErrorMsg + "\"" + trackLine.Line + "\""));
                                     }
 
                                     // ペダルコマンドを実行する
-                                    commandResult = WritePedalEvent(smfWriter, str, ref arrayIndex, out strToneTitle);
+                                    commandResult = WritePedalEvent(smfWriter, strParams, ref arrayIndex, out strErrorMsg);
                                     switch (commandResult)
                                     {
                                         case CommandResult.Success:
@@ -227,19 +227,19 @@ namespace ChordRichTextBoxClassLibrary
                                         case CommandResult.CommandError:
                                             AppendOutputTextLine(new OutputTextLineEventArgs(
                                                 OutputTextLineType.Error, trackLine.LineIndex,
-                                                strToneTitle + "\"" + trackLine.Line + "\""));
+                                                strErrorMsg + "\"" + trackLine.Line + "\""));
                                             nErrorCount++;
                                             continue;
                                         case CommandResult.FatalError:
                                         case CommandResult.WriteError:
                                             throw new UserException(-1, new OutputTextLineEventArgs(
                                                 OutputTextLineType.Error, trackLine.LineIndex,
-                                                strToneTitle + "\"" + trackLine.Line + "\""));
+                                                strErrorMsg + "\"" + trackLine.Line + "\""));
                                     }
 
                                     // 音名コードネーム構造体の音名のオクターブ情報を
                                     // 新しいオクターブ情報で更新するコマンド [ = ] を実行する
-                                    commandResult = SetKey(str, ref arrayIndex, out strToneTitle);
+                                    commandResult = SetKey(strParams, ref arrayIndex, out strErrorMsg);
                                     switch (commandResult)
                                     {
                                         case CommandResult.Success:
@@ -247,18 +247,18 @@ namespace ChordRichTextBoxClassLibrary
                                         case CommandResult.CommandError:
                                             AppendOutputTextLine(new OutputTextLineEventArgs(
                                                 OutputTextLineType.Error, trackLine.LineIndex,
-                                                strToneTitle + "\"" + trackLine.Line + "\""));
+                                                strErrorMsg + "\"" + trackLine.Line + "\""));
                                             nErrorCount++;
                                             continue;
                                         case CommandResult.FatalError:
                                         case CommandResult.WriteError:
                                             throw new UserException(-1, new OutputTextLineEventArgs(
                                                 OutputTextLineType.Error, trackLine.LineIndex,
-                                                strToneTitle + "\"" + trackLine.Line + "\""));
+                                                strErrorMsg + "\"" + trackLine.Line + "\""));
                                     }
 
                                     // チャンネルの指定を切り替えるコマンドを実行する
-                                    commandResult = SetChannelNo(str, ref arrayIndex, out strToneTitle);
+                                    commandResult = SetChannelNo(strParams, ref arrayIndex, out strErrorMsg);
                                     switch (commandResult)
                                     {
                                         case CommandResult.Success:
@@ -266,19 +266,19 @@ namespace ChordRichTextBoxClassLibrary
                                         case CommandResult.CommandError:
                                             AppendOutputTextLine(new OutputTextLineEventArgs(
                                                 OutputTextLineType.Error, trackLine.LineIndex,
-                                                strToneTitle + "\"" + trackLine.Line + "\""));
+                                                strErrorMsg + "\"" + trackLine.Line + "\""));
                                             nErrorCount++;
                                             continue;
                                         case CommandResult.FatalError:
                                         case CommandResult.WriteError:
                                             throw new UserException(-1, new OutputTextLineEventArgs(
                                                 OutputTextLineType.Error, trackLine.LineIndex,
-                                                strToneTitle + "\"" + trackLine.Line + "\""));
+                                                strErrorMsg + "\"" + trackLine.Line + "\""));
                                     }
 
                                     // MIDI ノートオンイベントの生成を行う
                                     commandResult
-                                        = WriteNoteOnEvent(smfWriter, str, ref arrayIndex, createSmfArg.Transpose, out strToneTitle);
+                                        = WriteNoteOnEvent(smfWriter, strParams, ref arrayIndex, createSmfArg.Transpose, out strErrorMsg);
                                     switch (commandResult)
                                     {
                                         case CommandResult.Success:
@@ -287,24 +287,24 @@ namespace ChordRichTextBoxClassLibrary
                                         case CommandResult.CommandError:
                                             AppendOutputTextLine(new OutputTextLineEventArgs(
                                                 OutputTextLineType.Error, trackLine.LineIndex,
-                                                strToneTitle + "\"" + trackLine.Line + "\""));
+                                                strErrorMsg + "\"" + trackLine.Line + "\""));
                                             nErrorCount++;
                                             continue;
                                         case CommandResult.FatalError:
                                         case CommandResult.WriteError:
                                             throw new UserException(-1, new OutputTextLineEventArgs(
                                                 OutputTextLineType.Error, trackLine.LineIndex,
-                                                strToneTitle + "\"" + trackLine.Line + "\""));
+                                                strErrorMsg + "\"" + trackLine.Line + "\""));
                                     }
 
                                     // 想定外のコマンド記述の処理
-                                    if (Tracks.IsTrackCommand(str[arrayIndex], out strToneTitle) < 0)
+                                    if (Tracks.IsTrackCommand(strParams[arrayIndex], out strErrorMsg) < 0)
                                     {
                                         arrayIndex++;
                                         nErrorCount++;
                                         AppendOutputTextLine(new OutputTextLineEventArgs(
                                             OutputTextLineType.Error, trackLine.LineIndex,
-                                            strToneTitle + "\"" + trackLine.Line + "\""));
+                                            strErrorMsg + "\"" + trackLine.Line + "\""));
                                     }
                                     else
                                     {
@@ -324,9 +324,9 @@ namespace ChordRichTextBoxClassLibrary
                             }
 
                             // トラックチャンクの終端情報を書き込む
-                            if (WriteEndOfTrackChunkEvent(smfWriter, out strToneTitle) < 0)
+                            if (WriteEndOfTrackChunkEvent(smfWriter, out strErrorMsg) < 0)
                             {
-                                throw new UserException(-1, new OutputTextLineEventArgs(strToneTitle));
+                                throw new UserException(-1, new OutputTextLineEventArgs(strErrorMsg));
                             }
 
                             if (nTotalTrackDataCount == 0)
@@ -370,7 +370,7 @@ namespace ChordRichTextBoxClassLibrary
                         int nRandomSeed = Environment.TickCount;
                         // 重複した伴奏データの再作成回数
                         int nExtraArrangeDataCount = 0;
-                        double dMaxArrangeVelocityRatio = 0.7;
+                        double dPercentageOfDistanceAtRoundBaseNoteIndex = 0.7;
 
                         // 伴奏テンポラリーファイル数ループ
                         for (int nArrangeDataIndex = 0; nArrangeDataIndex < tempAccompFileList.TrackFileNamesLength; nArrangeDataIndex++)
@@ -397,16 +397,16 @@ namespace ChordRichTextBoxClassLibrary
                             );
 
                             // 伴奏データごとに強弱の上限比率を切り替える
-                            dMaxArrangeVelocityRatio = (nArrangeDataIndex % 2 == 0) ? 0.7 : 0.6;
+                            dPercentageOfDistanceAtRoundBaseNoteIndex = (nArrangeDataIndex % 2 == 0) ? 0.7 : 0.6;
 
                             // コードトラック レコード 記述文字列配列要素数ループ
                             int nAccompDataCount = 0;
                             foreach (TrackLine trackLine in trackLines)
                             {
-                                str = trackLine.Line.Replace("=", " = ").Split(new char[] { ' ', '　', '\t' });
+                                strParams = trackLine.Line.Replace("=", " = ").Split(new char[] { ' ', '　', '\t' });
 
                                 // 記述されている単語をすべて処理するまで反復 ( インデックスは各コマンドで進める )
-                                for (int arrayIndex = 0; arrayIndex < str.Length; )
+                                for (int arrayIndex = 0; arrayIndex < strParams.Length; )
                                 {
                                     // 中止？ チェック
                                     if (backgroundWorker.CancellationPending)
@@ -418,7 +418,7 @@ namespace ChordRichTextBoxClassLibrary
 
                                     // 速度記号が含まれるコマンドを実行するメソッドを実行する
                                     commandResult = WriteSetTempoEvent(nArrangeDataIndex,
-                                        smfWriter, str, ref arrayIndex, out strToneTitle);
+                                        smfWriter, strParams, ref arrayIndex, out strErrorMsg);
                                     switch (commandResult)
                                     {
                                         case CommandResult.Success:
@@ -427,7 +427,7 @@ namespace ChordRichTextBoxClassLibrary
                                             AppendOutputTextLine(new OutputTextLineEventArgs(
                                                 OutputTextLineType.Error, trackLine.LineIndex,
                                                 "アレンジデータ(" + (nArrangeDataIndex + 1) + ") "
-                                                    + strToneTitle + "\"" + trackLine.Line + "\""));
+                                                    + strErrorMsg + "\"" + trackLine.Line + "\""));
                                             nErrorCount++;
                                             continue;
                                         case CommandResult.FatalError:
@@ -435,11 +435,11 @@ namespace ChordRichTextBoxClassLibrary
                                             throw new UserException(-1,
                                                 new OutputTextLineEventArgs(
                                                     OutputTextLineType.Error, trackLine.LineIndex,
-                                                    strToneTitle + "\"" + trackLine.Line + "\""));
+                                                    strErrorMsg + "\"" + trackLine.Line + "\""));
                                     }
 
                                     // 音色を切り替えるコマンドを実行する
-                                    commandResult = WriteSetToneEvent(accomp, str, ref arrayIndex, out strToneTitle);
+                                    commandResult = WriteSetToneEvent(accomp, strParams, ref arrayIndex, out strErrorMsg);
                                     switch (commandResult)
                                     {
                                         case CommandResult.Success:
@@ -449,7 +449,7 @@ namespace ChordRichTextBoxClassLibrary
                                             AppendOutputTextLine(new OutputTextLineEventArgs(
                                                 OutputTextLineType.Error, trackLine.LineIndex,
                                                 "アレンジデータ(" + (nArrangeDataIndex + 1) + ") "
-                                                    + strToneTitle + "\"" + trackLine.Line + "\""));
+                                                    + strErrorMsg + "\"" + trackLine.Line + "\""));
                                             nErrorCount++;
                                             continue;
                                         case CommandResult.FatalError:
@@ -457,11 +457,11 @@ namespace ChordRichTextBoxClassLibrary
                                             throw new UserException(-1,
                                                 new OutputTextLineEventArgs(
                                                     OutputTextLineType.Error, trackLine.LineIndex,
-                                                    strToneTitle + "\"" + trackLine.Line + "\""));
+                                                    strErrorMsg + "\"" + trackLine.Line + "\""));
                                     }
 
                                     // ペダルコマンドを実行する
-                                    commandResult = WritePedalEvent(accomp, str, ref arrayIndex, out strToneTitle);
+                                    commandResult = WritePedalEvent(accomp, strParams, ref arrayIndex, out strErrorMsg);
                                     switch (commandResult)
                                     {
                                         case CommandResult.Success:
@@ -471,7 +471,7 @@ namespace ChordRichTextBoxClassLibrary
                                             AppendOutputTextLine(new OutputTextLineEventArgs(
                                                 OutputTextLineType.Error, trackLine.LineIndex,
                                                 "アレンジデータ(" + (nArrangeDataIndex + 1) + ") "
-                                                    + strToneTitle + "\"" + trackLine.Line + "\""));
+                                                    + strErrorMsg + "\"" + trackLine.Line + "\""));
                                             nErrorCount++;
                                             continue;
                                         case CommandResult.FatalError:
@@ -479,11 +479,11 @@ namespace ChordRichTextBoxClassLibrary
                                             throw new UserException(-1,
                                                 new OutputTextLineEventArgs(
                                                     OutputTextLineType.Error, trackLine.LineIndex,
-                                                    strToneTitle + "\"" + trackLine.Line + "\""));
+                                                    strErrorMsg + "\"" + trackLine.Line + "\""));
                                     }
 
                                     // チャンネルの指定を切り替えるコマンドを実行する
-                                    commandResult = SetChannelNo(str, ref arrayIndex, out strToneTitle);
+                                    commandResult = SetChannelNo(strParams, ref arrayIndex, out strErrorMsg);
                                     switch (commandResult)
                                     {
                                         case CommandResult.Success:
@@ -492,7 +492,7 @@ namespace ChordRichTextBoxClassLibrary
                                             AppendOutputTextLine(new OutputTextLineEventArgs(
                                                 OutputTextLineType.Error, trackLine.LineIndex,
                                                 "アレンジデータ(" + (nArrangeDataIndex + 1) + ") "
-                                                    + strToneTitle + "\"" + trackLine.Line + "\""));
+                                                    + strErrorMsg + "\"" + trackLine.Line + "\""));
                                             nErrorCount++;
                                             continue;
                                         case CommandResult.FatalError:
@@ -500,13 +500,13 @@ namespace ChordRichTextBoxClassLibrary
                                             throw new UserException(-1,
                                                 new OutputTextLineEventArgs(
                                                     OutputTextLineType.Error, trackLine.LineIndex,
-                                                    strToneTitle + "\"" + trackLine.Line + "\""));
+                                                    strErrorMsg + "\"" + trackLine.Line + "\""));
                                     }
 
                                     // コード進行を伴奏データに追加する
                                     commandResult = WriteChordEvent(accomp, createSmfArg.AccompChordItemCreator,
-                                        str, ref arrayIndex,
-                                            createSmfArg.MusicalTime, dMaxArrangeVelocityRatio, out strToneTitle);
+                                        strParams, ref arrayIndex,
+                                            createSmfArg.MusicalTime, dPercentageOfDistanceAtRoundBaseNoteIndex, out strErrorMsg);
                                     switch (commandResult)
                                     {
                                         case CommandResult.Success:
@@ -516,7 +516,7 @@ namespace ChordRichTextBoxClassLibrary
                                             AppendOutputTextLine(new OutputTextLineEventArgs(
                                                 OutputTextLineType.Error, trackLine.LineIndex,
                                                 "アレンジデータ(" + (nArrangeDataIndex + 1) + ") "
-                                                    + strToneTitle + "\"" + trackLine.Line + "\""));
+                                                    + strErrorMsg + "\"" + trackLine.Line + "\""));
                                             nErrorCount++;
                                             continue;
                                         case CommandResult.FatalError:
@@ -524,18 +524,18 @@ namespace ChordRichTextBoxClassLibrary
                                             throw new UserException(-1,
                                                 new OutputTextLineEventArgs(
                                                     OutputTextLineType.Error, trackLine.LineIndex,
-                                                    strToneTitle + "\"" + trackLine.Line + "\""));
+                                                    strErrorMsg + "\"" + trackLine.Line + "\""));
                                     }
 
                                     // 想定外のコマンド記述の処理
-                                    if (Tracks.IsTrackCommand(str[arrayIndex], out strToneTitle) < 0)
+                                    if (Tracks.IsTrackCommand(strParams[arrayIndex], out strErrorMsg) < 0)
                                     {
                                         arrayIndex++;
                                         nErrorCount++;
                                         AppendOutputTextLine(new OutputTextLineEventArgs(
                                             OutputTextLineType.Error, trackLine.LineIndex,
                                                 "アレンジデータ(" + (nArrangeDataIndex + 1) + ") "
-                                                + strToneTitle + "\"" + trackLine.Line + "\""));
+                                                + strErrorMsg + "\"" + trackLine.Line + "\""));
                                     }
                                     else
                                     {
@@ -559,15 +559,15 @@ namespace ChordRichTextBoxClassLibrary
                             }
 
                             // 伴奏データ作成
-                            if (accomp.CreateAccomp(smfWriter, out strToneTitle) < 0)
+                            if (accomp.CreateAccomp(smfWriter, out strErrorMsg) < 0)
                             {
-                                throw new UserException(-1, new OutputTextLineEventArgs(strToneTitle));
+                                throw new UserException(-1, new OutputTextLineEventArgs(strErrorMsg));
                             }
 
                             // 伴奏トラックチャンクの終端情報を書き込む
-                            if (WriteEndOfTrackChunkEvent(smfWriter, out strToneTitle) < 0)
+                            if (WriteEndOfTrackChunkEvent(smfWriter, out strErrorMsg) < 0)
                             {
-                                throw new UserException(-1, new OutputTextLineEventArgs(strToneTitle));
+                                throw new UserException(-1, new OutputTextLineEventArgs(strErrorMsg));
                             }
 
                             // ベーストラックチャンクを書き込む
@@ -580,15 +580,15 @@ namespace ChordRichTextBoxClassLibrary
                             }
 
                             // ベーストラック作成
-                            if (accomp.CreateBase(smfWriter, out strToneTitle) < 0)
+                            if (accomp.CreateBase(smfWriter, out strErrorMsg) < 0)
                             {
-                                throw new UserException(-1, new OutputTextLineEventArgs(strToneTitle));
+                                throw new UserException(-1, new OutputTextLineEventArgs(strErrorMsg));
                             }
 
                             // トラックチャンク 終端情報を書き込む
-                            if (WriteEndOfTrackChunkEvent(smfWriter, out strToneTitle) < 0)
+                            if (WriteEndOfTrackChunkEvent(smfWriter, out strErrorMsg) < 0)
                             {
-                                throw new UserException(-1, new OutputTextLineEventArgs(strToneTitle));
+                                throw new UserException(-1, new OutputTextLineEventArgs(strErrorMsg));
                             }
 
                             accomp.Dispose();
@@ -645,7 +645,7 @@ namespace ChordRichTextBoxClassLibrary
                         // ヘッダチャンクを書き込む
                         if (smfWriter2.WriteHeaderChunk(1,
                             (ushort)(tracks.Count + 1 - nTotalEmptyTrackCount),
-                            (ushort)((0 < m_wTimeBase) ? m_wTimeBase : (ushort)createSmfArg.TimeBase)) < 0)
+                            ((0 < m_wTimeBase) ? m_wTimeBase : (ushort)createSmfArg.TimeBase)) < 0)
                         {
                             throw new UserException(-1,
                                 new OutputTextLineEventArgs("ヘッダチャンクを書き込み中にエラーが発生しました。"));
@@ -662,7 +662,7 @@ namespace ChordRichTextBoxClassLibrary
 
                         for (int index = 0; index < m_ConductorCommandList.Count; index++)
                         {
-                            if (m_ConductorCommandList[index].Write(smfWriter2, (ulong)
+                            if (m_ConductorCommandList[index].Write(smfWriter2,
                                                             ((index > 0) ? m_ConductorCommandList[index - 1].Tick : 0))
                                                                 < 0)
                             {
@@ -702,7 +702,7 @@ namespace ChordRichTextBoxClassLibrary
                                 // ヘッダチャンクを書き込む
                                 if (smfWriter2.WriteHeaderChunk(1,
                                     (ushort)(tracks.Count + 2 - nTotalEmptyTrackCount),
-                                    (ushort)((0 < m_wTimeBase) ? m_wTimeBase : (ushort)createSmfArg.TimeBase)) < 0)
+                                    ((0 < m_wTimeBase) ? m_wTimeBase : (ushort)createSmfArg.TimeBase)) < 0)
                                 {
                                     throw new UserException(-1,
                                         new OutputTextLineEventArgs("ヘッダチャンクを書き込み中にエラーが発生しました。"));
@@ -719,7 +719,7 @@ namespace ChordRichTextBoxClassLibrary
 
                                 for (int index = 0; index < m_ConductorCommandList.Count; index++)
                                 {
-                                    if (m_ConductorCommandList[index].Write(smfWriter2, (ulong)
+                                    if (m_ConductorCommandList[index].Write(smfWriter2,
                                                                     ((index > 0) ? m_ConductorCommandList[index - 1].Tick : 0))
                                                                         < 0)
                                     {
