@@ -24,10 +24,10 @@ namespace ChordRichTextBoxClassLibrary
             {
                 if (m_ChordRichTextBox.InvokeRequired)
                 {
-                    NotifyCreateSmfWorkCompletedDelegate NotifyCreateSmfWorkCompletedDelegate =
+                    NotifyCreateSmfWorkCompletedDelegate notifyCreateSmfWorkCompletedDelegate =
                         new NotifyCreateSmfWorkCompletedDelegate(NotifyCreateSmfWorkCompleted);
                     m_ChordRichTextBox.Invoke(
-                        NotifyCreateSmfWorkCompletedDelegate,
+                        notifyCreateSmfWorkCompletedDelegate,
                         new object[] { createSmfWorkResult });
                     throw new UserException(-1);
                 }
@@ -198,9 +198,9 @@ namespace ChordRichTextBoxClassLibrary
                 
                 for (int nLineNo = 0; nLineNo <= m_ChordRichTextBox.CurrentLineNo; nLineNo++)
                 {
-                    string str = m_ChordRichTextBox.Lines[nLineNo];
-                    int nCommentIndex = str.IndexOf("//");
-                    string strRemoveComment = (nCommentIndex >= 0) ? str.Remove(nCommentIndex) : str;
+                    string strLine = m_ChordRichTextBox.Lines[nLineNo];
+                    int nCommentIndex = strLine.IndexOf("//");
+                    string strRemoveComment = (nCommentIndex >= 0) ? strLine.Remove(nCommentIndex) : strLine;
                     string strNoSpaces = strRemoveComment.Trim(new char[] { ' ', '　', '\t' });
                     int nIndex = 0;
                     while (true)
@@ -391,7 +391,7 @@ namespace ChordRichTextBoxClassLibrary
         //================
         // メソッド（文字列解析用）
         //================
-        public int SetTimeBase(ushort wDeraultTimeBase, out string strErrorMsg)
+        public int SetTimeBase(ushort wDefaultTimeBase, out string strErrorMsg)
         {
             int nResult = 0;
             strErrorMsg = String.Empty;
@@ -402,9 +402,9 @@ namespace ChordRichTextBoxClassLibrary
                 
                 for (int nLineNo = 0; nLineNo < m_ChordRichTextBox.Lines.Length; nLineNo++)
                 {
-                    string str = m_ChordRichTextBox.Lines[nLineNo];
-                    int nCommentIndex = str.IndexOf("//");
-                    string strRemoveComment = (nCommentIndex >= 0) ? str.Remove(nCommentIndex) : str;
+                    string strLine = m_ChordRichTextBox.Lines[nLineNo];
+                    int nCommentIndex = strLine.IndexOf("//");
+                    string strRemoveComment = (nCommentIndex >= 0) ? strLine.Remove(nCommentIndex) : strLine;
                     string strNoSpaces = strRemoveComment.Trim(new char[] { ' ', '　', '\t' });
                     string[] strParams = strNoSpaces.Replace("=", " = ").Split(new char[] { ' ', '　', '\t' });
                     
@@ -472,7 +472,7 @@ namespace ChordRichTextBoxClassLibrary
                 
                 if (m_wTimeBase == 0)
                 {
-                    m_wTimeBase = wDeraultTimeBase;
+                    m_wTimeBase = wDefaultTimeBase;
                 }
             }
             catch (UserException ex)
@@ -1163,8 +1163,8 @@ namespace ChordRichTextBoxClassLibrary
             int nKey;
             int nKeyCheckResult = this.AnalyzeNoteParam(richTextBox.SelectedText, out nKey);
             byte byNote;
-            bool bAccompaniment;
-            int nNoteCheckResult = this.AnalyzeNoteParam(richTextBox.SelectedText, out byNote, nTranspose, out bAccompaniment, out strErrorMsg);
+            bool fRest;
+            int nNoteCheckResult = this.AnalyzeNoteParam(richTextBox.SelectedText, out byNote, nTranspose, out fRest, out strErrorMsg);
 
             if ((nKeyCheckResult > 0) || (nNoteCheckResult > 0))
             {
@@ -1176,7 +1176,7 @@ namespace ChordRichTextBoxClassLibrary
                 }
                 if (nNoteCheckResult > 0)
                 {
-                    ((NoteText)currentPlayText).PlayNoteOnText = new PlayNoteOnText(hWnd, richTextBox.SelectionStart, richTextBox.SelectionLength, byNote, this.m_nChannelNo, this.m_nVelocity, bAccompaniment);
+                    ((NoteText)currentPlayText).PlayNoteOnText = new PlayNoteOnText(hWnd, richTextBox.SelectionStart, richTextBox.SelectionLength, byNote, this.m_nChannelNo, this.m_nVelocity, fRest);
                 }
 
                 keyCommandResult = CommandResult.Success;
