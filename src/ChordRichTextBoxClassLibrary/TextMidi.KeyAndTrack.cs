@@ -592,11 +592,11 @@ namespace ChordRichTextBoxClassLibrary
 					// トラック番号の取得
 					//----------------------------------------------------------------------------
 					int		nLineStartIndex;
-					bool	bConductorTrackNo;
+					bool	bChordTrack;
 					bool	bEnd			= false;
 
 					//----------------------------------------------------------------
-					for( int nIndex = 0; ( nLineStartIndex = Tracks.IndexOfTrackCommand( strIgnoreCommentText, nIndex, out bConductorTrackNo ) ) >= 0; )
+					for( int nIndex = 0; ( nLineStartIndex = Tracks.IndexOfTrackCommand( strIgnoreCommentText, nIndex, out bChordTrack ) ) >= 0; )
 					{
 						if( nLineNo == m_ChordRichTextBox.CurrentLineNo ? nLineStartIndex >= m_ChordRichTextBox.CurrentColumn : false )
 							break;
@@ -610,8 +610,8 @@ namespace ChordRichTextBoxClassLibrary
 						}
 						nLineEndIndex --;
 
-						if( bConductorTrackNo )
-							nCurrentTrackNo = -1;
+						if( bChordTrack )
+							nCurrentTrackNo = Tracks.ChordTrackNo;
 						else
 						{
 							string strErrorPosition = string.Format( "{0} 行目： \"{1}\"", nLineNo + 1, strIgnoreCommentText );
@@ -669,9 +669,9 @@ namespace ChordRichTextBoxClassLibrary
 				// トラック番号の取得
 				//----------------------------------------------------------------------------
 				int		nLineStartIndex;
-				bool	bConductorTrackNo;
+				bool	bChordTrack;
 				//----------------------------------------------------------------
-				for( ; ( nLineStartIndex = Tracks.IndexOfTrackCommand( strLine, nStartIndex, out bConductorTrackNo ) ) >= 0 && nLineStartIndex <= ( nEndIndex >= 0 ? nEndIndex : strLine.Length - 1 ); )
+				for( ; ( nLineStartIndex = Tracks.IndexOfTrackCommand( strLine, nStartIndex, out bChordTrack ) ) >= 0 && nLineStartIndex <= ( nEndIndex >= 0 ? nEndIndex : strLine.Length - 1 ); )
 				{
 					int nLineEndIndex = nLineStartIndex;
 
@@ -682,8 +682,8 @@ namespace ChordRichTextBoxClassLibrary
 					}
 					nLineEndIndex --;
 
-					if( bConductorTrackNo )
-						nCurrentTrackNo = -1;
+					if( bChordTrack )
+						nCurrentTrackNo = Tracks.ChordTrackNo;
 					else
 					{
 						int nWord = "Track".Length;
@@ -792,9 +792,9 @@ namespace ChordRichTextBoxClassLibrary
 				}
 
 				int nLineStartIndex;
-				bool bConductorTrackNo;
+				bool bChordTrack;
 				//----------------------------------------------------------------------------
-				for( ; ( nLineStartIndex = Tracks.IndexOfTrackCommand( strLine, nStartIndex, out bConductorTrackNo ) ) >= 0 && nLineStartIndex <= ( nEndIndex >= 0 ? nEndIndex : strLine.Length - 1 ); )
+				for( ; ( nLineStartIndex = Tracks.IndexOfTrackCommand( strLine, nStartIndex, out bChordTrack ) ) >= 0 && nLineStartIndex <= ( nEndIndex >= 0 ? nEndIndex : strLine.Length - 1 ); )
 				{
 					int nLineEndIndex = nLineStartIndex;
 
@@ -805,8 +805,8 @@ namespace ChordRichTextBoxClassLibrary
 					}
 					nLineEndIndex --;
 
-					if( bConductorTrackNo )
-						nCurrentTrackNo = -1;
+					if( bChordTrack )
+						nCurrentTrackNo = Tracks.ChordTrackNo;
 					else
 					{
 						int nWord = "Track".Length;
@@ -844,9 +844,9 @@ namespace ChordRichTextBoxClassLibrary
 				nEndIndex = IndexOfNote( strLine, nStartIndex, out nNoteLengthWithOutOctave ) - 1;
 
 				int nLineStartIndex;
-				bool bConductorTrackNo;
+				bool bChordTrack;
 				//----------------------------------------------------------------------------
-				for( ; ( nLineStartIndex = Tracks.IndexOfTrackCommand( strLine, nStartIndex, out bConductorTrackNo ) ) >= 0 && nLineStartIndex <= ( nEndIndex >= 0 ? nEndIndex : strLine.Length - 1 ); )
+				for( ; ( nLineStartIndex = Tracks.IndexOfTrackCommand( strLine, nStartIndex, out bChordTrack ) ) >= 0 && nLineStartIndex <= ( nEndIndex >= 0 ? nEndIndex : strLine.Length - 1 ); )
 				{
 					int nLineEndIndex = nLineStartIndex;
 
@@ -857,8 +857,8 @@ namespace ChordRichTextBoxClassLibrary
 					}
 					nLineEndIndex --;
 
-					if( bConductorTrackNo )
-						nCurrentTrackNo = -1;
+					if( bChordTrack )
+						nCurrentTrackNo = Tracks.ChordTrackNo;
 					else
 					{
 						int nWord = "Track".Length;
@@ -895,9 +895,9 @@ namespace ChordRichTextBoxClassLibrary
 				nEndIndex = strLine.IndexOf( "Vel", nStartIndex, StringComparison.CurrentCultureIgnoreCase ) - 1;
 
 				int nLineStartIndex;
-				bool bConductorTrackNo;
+				bool bChordTrack;
 				//----------------------------------------------------------------------------
-				for( ; ( nLineStartIndex = Tracks.IndexOfTrackCommand( strLine, nStartIndex, out bConductorTrackNo ) ) >= 0 && nLineStartIndex <= ( nEndIndex >= 0 ? nEndIndex : strLine.Length - 1 ); )
+				for( ; ( nLineStartIndex = Tracks.IndexOfTrackCommand( strLine, nStartIndex, out bChordTrack ) ) >= 0 && nLineStartIndex <= ( nEndIndex >= 0 ? nEndIndex : strLine.Length - 1 ); )
 				{
 					int nLineEndIndex = nLineStartIndex;
 
@@ -908,8 +908,8 @@ namespace ChordRichTextBoxClassLibrary
 					}
 					nLineEndIndex --;
 
-					if( bConductorTrackNo )
-						nCurrentTrackNo = -1;
+					if( bChordTrack )
+						nCurrentTrackNo = Tracks.ChordTrackNo;
 					else
 					{
 						int nWord = "Track".Length;
