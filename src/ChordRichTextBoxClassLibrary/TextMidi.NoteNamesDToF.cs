@@ -132,46 +132,46 @@ namespace ChordRichTextBoxClassLibrary
             try
             {
                 //----------レ全角----------
-                int nIndex1 = nStartIndex;
-                int nIndexOfTemp1;
-                while ((nIndexOfTemp1 = strLine.IndexOf("レ", nIndex1)) >= 0)
+                int nFullSizeKanaStart = nStartIndex;
+                int nFullSizeKanaIndex;
+                while ((nFullSizeKanaIndex = strLine.IndexOf("レ", nFullSizeKanaStart)) >= 0)
                 {
-                    if (nIndexOfTemp1 + 1 >= strLine.Length ||
-                        strLine[nIndexOfTemp1 + 1] == ' ' || strLine[nIndexOfTemp1 + 1] == '　' || strLine[nIndexOfTemp1 + 1] == '\t' || strLine[nIndexOfTemp1 + 1] == '=')
+                    if (nFullSizeKanaIndex + 1 >= strLine.Length ||
+                        strLine[nFullSizeKanaIndex + 1] == ' ' || strLine[nFullSizeKanaIndex + 1] == '　' || strLine[nFullSizeKanaIndex + 1] == '\t' || strLine[nFullSizeKanaIndex + 1] == '=')
                     {
                         break;
                     }
-                    nIndex1 = nIndexOfTemp1 + 1;
+                    nFullSizeKanaStart = nFullSizeKanaIndex + 1;
                 }
 
                 //----------レ半角----------
-                int nIndex2 = nStartIndex;
-                int nIndexOfTemp2;
-                while ((nIndexOfTemp2 = strLine.IndexOf("ﾚ", nIndex2)) >= 0)
+                int nHalfSizeKanaStart = nStartIndex;
+                int nHalfSizeKanaIndex;
+                while ((nHalfSizeKanaIndex = strLine.IndexOf("ﾚ", nHalfSizeKanaStart)) >= 0)
                 {
-                    if (nIndexOfTemp2 + 1 >= strLine.Length ||
-                        strLine[nIndexOfTemp2 + 1] == ' ' || strLine[nIndexOfTemp2 + 1] == '　' || strLine[nIndexOfTemp2 + 1] == '\t' || strLine[nIndexOfTemp2 + 1] == '=')
+                    if (nHalfSizeKanaIndex + 1 >= strLine.Length ||
+                        strLine[nHalfSizeKanaIndex + 1] == ' ' || strLine[nHalfSizeKanaIndex + 1] == '　' || strLine[nHalfSizeKanaIndex + 1] == '\t' || strLine[nHalfSizeKanaIndex + 1] == '=')
                     {
                         break;
                     }
-                    nIndex2 = nIndexOfTemp2 + 1;
+                    nHalfSizeKanaStart = nHalfSizeKanaIndex + 1;
                 }
 
                 //----------Re英字----------
-                int nIndex3 = nStartIndex;
-                int nIndexOfTemp3;
-                while ((nIndexOfTemp3 = strLine.IndexOf("Re", nIndex3, StringComparison.CurrentCultureIgnoreCase)) >= 0)
+                int nAlphabetStart = nStartIndex;
+                int nAlphabetIndex;
+                while ((nAlphabetIndex = strLine.IndexOf("Re", nAlphabetStart, StringComparison.CurrentCultureIgnoreCase)) >= 0)
                 {
-                    if (nIndexOfTemp3 + 2 >= strLine.Length ||
-                        strLine[nIndexOfTemp3 + 2] == ' ' || strLine[nIndexOfTemp3 + 2] == '　' || strLine[nIndexOfTemp3 + 2] == '\t' || strLine[nIndexOfTemp3 + 2] == '=')
+                    if (nAlphabetIndex + 2 >= strLine.Length ||
+                        strLine[nAlphabetIndex + 2] == ' ' || strLine[nAlphabetIndex + 2] == '　' || strLine[nAlphabetIndex + 2] == '\t' || strLine[nAlphabetIndex + 2] == '=')
                     {
                         break;
                     }
-                    nIndex3 = nIndexOfTemp3 + 2;
+                    nAlphabetStart = nAlphabetIndex + 2;
                 }
 
-                nIndex = nIndexOfTemp1 < nIndexOfTemp2 ? nIndexOfTemp1 < 0 ? nIndexOfTemp2 : nIndexOfTemp1 : nIndexOfTemp2 < 0 ? nIndexOfTemp1 : nIndexOfTemp2;
-                nIndex = nIndex < nIndexOfTemp3 ? nIndex < 0 ? nIndexOfTemp3 : nIndex : nIndexOfTemp3 < 0 ? nIndex : nIndexOfTemp3;
+                nIndex = nFullSizeKanaIndex < nHalfSizeKanaIndex ? nFullSizeKanaIndex < 0 ? nHalfSizeKanaIndex : nFullSizeKanaIndex : nHalfSizeKanaIndex < 0 ? nFullSizeKanaIndex : nHalfSizeKanaIndex;
+                nIndex = nIndex < nAlphabetIndex ? nIndex < 0 ? nAlphabetIndex : nIndex : nAlphabetIndex < 0 ? nIndex : nAlphabetIndex;
             }
             catch (Exception)
             {
@@ -189,11 +189,11 @@ namespace ChordRichTextBoxClassLibrary
         /// <returns>The index of the note.</returns>
         private IndexOfNote IndexOfDNote(string strLine, int nStartIndex)
         {
-            IndexOfNote cNoteIndex1 = new IndexOfDNoteFullSizeKana(strLine, nStartIndex);
-            IndexOfNote cNoteIndex2 = new IndexOfDNoteHalfSizeKana(strLine, nStartIndex);
-            IndexOfNote cNoteIndex3 = new IndexOfDNoteAlphabet(strLine, nStartIndex);
+            IndexOfNote indexFullSizeKana = new IndexOfDNoteFullSizeKana(strLine, nStartIndex);
+            IndexOfNote indexHalfSizeKana = new IndexOfDNoteHalfSizeKana(strLine, nStartIndex);
+            IndexOfNote indexAlphabet = new IndexOfDNoteAlphabet(strLine, nStartIndex);
 
-            return cNoteIndex1 - cNoteIndex2 - cNoteIndex3;
+            return indexFullSizeKana - indexHalfSizeKana - indexAlphabet;
         }
 
         /// <summary>
@@ -407,11 +407,11 @@ namespace ChordRichTextBoxClassLibrary
             //Mibb or Mib♭ or Mi♭b or Mi♭♭
             if (strParam.StartsWith("Mi", StringComparison.CurrentCultureIgnoreCase) && strParam.Length > 2)
             {
-                string strTemp = strParam.Substring(2);
-                if (strTemp.StartsWith("bb")) { return true; }
-                if (strTemp.StartsWith("b♭")) { return true; }
-                if (strTemp.StartsWith("♭b")) { return true; }
-                if (strTemp.StartsWith("♭♭")) { return true; }
+                string strAccidental = strParam.Substring(2);
+                if (strAccidental.StartsWith("bb")) { return true; }
+                if (strAccidental.StartsWith("b♭")) { return true; }
+                if (strAccidental.StartsWith("♭b")) { return true; }
+                if (strAccidental.StartsWith("♭♭")) { return true; }
             }
 
             return false;
@@ -450,29 +450,29 @@ namespace ChordRichTextBoxClassLibrary
             //Mibb or Mib♭ or Mi♭b or Mi♭♭
             if (strParam.StartsWith("Mi", StringComparison.CurrentCultureIgnoreCase) && strParam.Length > 2)
             {
-                string strTemp = strParam.Substring(2);
-                if (strTemp.StartsWith("bb"))
+                string strAccidental = strParam.Substring(2);
+                if (strAccidental.StartsWith("bb"))
                 {
                     nNoteIndex = 2;
                     nCharIndex = 4;
                     return true;
 
                 }
-                if (strTemp.StartsWith("b♭"))
+                if (strAccidental.StartsWith("b♭"))
                 {
                     nNoteIndex = 2;
                     nCharIndex = 4;
                     return true;
 
                 }
-                if (strTemp.StartsWith("♭b"))
+                if (strAccidental.StartsWith("♭b"))
                 {
                     nNoteIndex = 2;
                     nCharIndex = 4;
                     return true;
 
                 }
-                if (strTemp.StartsWith("♭♭"))
+                if (strAccidental.StartsWith("♭♭"))
                 {
                     nNoteIndex = 2;
                     nCharIndex = 4;
@@ -636,46 +636,46 @@ namespace ChordRichTextBoxClassLibrary
             try
             {
                 //----------ミ全角----------
-                int nIndex1 = nStartIndex;
-                int nIndexOfTemp1;
-                while ((nIndexOfTemp1 = strLine.IndexOf("ミ", nIndex1)) >= 0)
+                int nFullSizeKanaStart = nStartIndex;
+                int nFullSizeKanaIndex;
+                while ((nFullSizeKanaIndex = strLine.IndexOf("ミ", nFullSizeKanaStart)) >= 0)
                 {
-                    if (nIndexOfTemp1 + 1 >= strLine.Length ||
-                        strLine[nIndexOfTemp1 + 1] == ' ' || strLine[nIndexOfTemp1 + 1] == '　' || strLine[nIndexOfTemp1 + 1] == '\t' || strLine[nIndexOfTemp1 + 1] == '=')
+                    if (nFullSizeKanaIndex + 1 >= strLine.Length ||
+                        strLine[nFullSizeKanaIndex + 1] == ' ' || strLine[nFullSizeKanaIndex + 1] == '　' || strLine[nFullSizeKanaIndex + 1] == '\t' || strLine[nFullSizeKanaIndex + 1] == '=')
                     {
                         break;
                     }
-                    nIndex1 = nIndexOfTemp1 + 1;
+                    nFullSizeKanaStart = nFullSizeKanaIndex + 1;
                 }
 
                 //----------ミ半角----------
-                int nIndex2 = nStartIndex;
-                int nIndexOfTemp2;
-                while ((nIndexOfTemp2 = strLine.IndexOf("ﾐ", nIndex2)) >= 0)
+                int nHalfSizeKanaStart = nStartIndex;
+                int nHalfSizeKanaIndex;
+                while ((nHalfSizeKanaIndex = strLine.IndexOf("ﾐ", nHalfSizeKanaStart)) >= 0)
                 {
-                    if (nIndexOfTemp2 + 1 >= strLine.Length ||
-                        strLine[nIndexOfTemp2 + 1] == ' ' || strLine[nIndexOfTemp2 + 1] == '　' || strLine[nIndexOfTemp2 + 1] == '\t' || strLine[nIndexOfTemp2 + 1] == '=')
+                    if (nHalfSizeKanaIndex + 1 >= strLine.Length ||
+                        strLine[nHalfSizeKanaIndex + 1] == ' ' || strLine[nHalfSizeKanaIndex + 1] == '　' || strLine[nHalfSizeKanaIndex + 1] == '\t' || strLine[nHalfSizeKanaIndex + 1] == '=')
                     {
                         break;
                     }
-                    nIndex2 = nIndexOfTemp2 + 1;
+                    nHalfSizeKanaStart = nHalfSizeKanaIndex + 1;
                 }
 
                 //----------Mi英字----------
-                int nIndex3 = nStartIndex;
-                int nIndexOfTemp3;
-                while ((nIndexOfTemp3 = strLine.IndexOf("Mi", nIndex3, StringComparison.CurrentCultureIgnoreCase)) >= 0)
+                int nAlphabetStart = nStartIndex;
+                int nAlphabetIndex;
+                while ((nAlphabetIndex = strLine.IndexOf("Mi", nAlphabetStart, StringComparison.CurrentCultureIgnoreCase)) >= 0)
                 {
-                    if (nIndexOfTemp3 + 2 >= strLine.Length ||
-                        strLine[nIndexOfTemp3 + 2] == ' ' || strLine[nIndexOfTemp3 + 2] == '　' || strLine[nIndexOfTemp3 + 2] == '\t' || strLine[nIndexOfTemp3 + 2] == '=')
+                    if (nAlphabetIndex + 2 >= strLine.Length ||
+                        strLine[nAlphabetIndex + 2] == ' ' || strLine[nAlphabetIndex + 2] == '　' || strLine[nAlphabetIndex + 2] == '\t' || strLine[nAlphabetIndex + 2] == '=')
                     {
                         break;
                     }
-                    nIndex3 = nIndexOfTemp3 + 2;
+                    nAlphabetStart = nAlphabetIndex + 2;
                 }
 
-                nIndex = nIndexOfTemp1 < nIndexOfTemp2 ? nIndexOfTemp1 < 0 ? nIndexOfTemp2 : nIndexOfTemp1 : nIndexOfTemp2 < 0 ? nIndexOfTemp1 : nIndexOfTemp2;
-                nIndex = nIndex < nIndexOfTemp3 ? nIndex < 0 ? nIndexOfTemp3 : nIndex : nIndexOfTemp3 < 0 ? nIndex : nIndexOfTemp3;
+                nIndex = nFullSizeKanaIndex < nHalfSizeKanaIndex ? nFullSizeKanaIndex < 0 ? nHalfSizeKanaIndex : nFullSizeKanaIndex : nHalfSizeKanaIndex < 0 ? nFullSizeKanaIndex : nHalfSizeKanaIndex;
+                nIndex = nIndex < nAlphabetIndex ? nIndex < 0 ? nAlphabetIndex : nIndex : nAlphabetIndex < 0 ? nIndex : nAlphabetIndex;
             }
             catch (Exception)
             {
@@ -692,11 +692,11 @@ namespace ChordRichTextBoxClassLibrary
         /// <returns>The index of the note.</returns>
         private IndexOfNote IndexOfENote(string strLine, int nStartIndex)
         {
-            IndexOfNote cNoteIndex1 = new IndexOfENoteFullSizeKana(strLine, nStartIndex);
-            IndexOfNote cNoteIndex2 = new IndexOfENoteHalfSizeKana(strLine, nStartIndex);
-            IndexOfNote cNoteIndex3 = new IndexOfENoteAlphabet(strLine, nStartIndex);
+            IndexOfNote indexFullSizeKana = new IndexOfENoteFullSizeKana(strLine, nStartIndex);
+            IndexOfNote indexHalfSizeKana = new IndexOfENoteHalfSizeKana(strLine, nStartIndex);
+            IndexOfNote indexAlphabet = new IndexOfENoteAlphabet(strLine, nStartIndex);
 
-            return cNoteIndex1 - cNoteIndex2 - cNoteIndex3;
+            return indexFullSizeKana - indexHalfSizeKana - indexAlphabet;
         }
 
         /// <summary>
@@ -904,11 +904,11 @@ namespace ChordRichTextBoxClassLibrary
             //Fabb or Fab♭ or Fa♭b or Fa♭♭
             if (strParam.StartsWith("Fa", StringComparison.CurrentCultureIgnoreCase) && strParam.Length > 2)
             {
-                string strTemp = strParam.Substring(2);
-                if (strTemp.StartsWith("bb")) { return true; }
-                if (strTemp.StartsWith("b♭")) { return true; }
-                if (strTemp.StartsWith("♭b")) { return true; }
-                if (strTemp.StartsWith("♭♭")) { return true; }
+                string strAccidental = strParam.Substring(2);
+                if (strAccidental.StartsWith("bb")) { return true; }
+                if (strAccidental.StartsWith("b♭")) { return true; }
+                if (strAccidental.StartsWith("♭b")) { return true; }
+                if (strAccidental.StartsWith("♭♭")) { return true; }
             }
 
             return false;
@@ -945,26 +945,26 @@ namespace ChordRichTextBoxClassLibrary
             //Fabb or Fab♭ or Fa♭b or Fa♭♭
             if (strParam.StartsWith("Fa", StringComparison.CurrentCultureIgnoreCase) && strParam.Length > 2)
             {
-                string strTemp = strParam.Substring(2);
-                if (strTemp.StartsWith("bb"))
+                string strAccidental = strParam.Substring(2);
+                if (strAccidental.StartsWith("bb"))
                 {
                     nNoteIndex = 3;
                     nCharIndex = 4;
                     return true;
                 }
-                if (strTemp.StartsWith("b♭"))
+                if (strAccidental.StartsWith("b♭"))
                 {
                     nNoteIndex = 3;
                     nCharIndex = 4;
                     return true;
                 }
-                if (strTemp.StartsWith("♭b"))
+                if (strAccidental.StartsWith("♭b"))
                 {
                     nNoteIndex = 3;
                     nCharIndex = 4;
                     return true;
                 }
-                if (strTemp.StartsWith("♭♭"))
+                if (strAccidental.StartsWith("♭♭"))
                 {
                     nNoteIndex = 3;
                     nCharIndex = 4;
@@ -1129,46 +1129,46 @@ namespace ChordRichTextBoxClassLibrary
             try
             {
                 //----------ファ全角----------
-                int nIndex1 = nStartIndex;
-                int nIndexOfTemp1;
-                while ((nIndexOfTemp1 = strLine.IndexOf("ファ", nIndex1)) >= 0)
+                int nFullSizeKanaStart = nStartIndex;
+                int nFullSizeKanaIndex;
+                while ((nFullSizeKanaIndex = strLine.IndexOf("ファ", nFullSizeKanaStart)) >= 0)
                 {
-                    if (nIndexOfTemp1 + 2 >= strLine.Length ||
-                        strLine[nIndexOfTemp1 + 2] == ' ' || strLine[nIndexOfTemp1 + 2] == '　' || strLine[nIndexOfTemp1 + 2] == '\t' || strLine[nIndexOfTemp1 + 2] == '=')
+                    if (nFullSizeKanaIndex + 2 >= strLine.Length ||
+                        strLine[nFullSizeKanaIndex + 2] == ' ' || strLine[nFullSizeKanaIndex + 2] == '　' || strLine[nFullSizeKanaIndex + 2] == '\t' || strLine[nFullSizeKanaIndex + 2] == '=')
                     {
                         break;
                     }
-                    nIndex1 = nIndexOfTemp1 + 2;
+                    nFullSizeKanaStart = nFullSizeKanaIndex + 2;
                 }
 
                 //----------ファ半角----------
-                int nIndex2 = nStartIndex;
-                int nIndexOfTemp2;
-                while ((nIndexOfTemp2 = strLine.IndexOf("ﾌｧ", nIndex2)) >= 0)
+                int nHalfSizeKanaStart = nStartIndex;
+                int nHalfSizeKanaIndex;
+                while ((nHalfSizeKanaIndex = strLine.IndexOf("ﾌｧ", nHalfSizeKanaStart)) >= 0)
                 {
-                    if (nIndexOfTemp2 + 2 >= strLine.Length ||
-                        strLine[nIndexOfTemp2 + 2] == ' ' || strLine[nIndexOfTemp2 + 2] == '　' || strLine[nIndexOfTemp2 + 2] == '\t' || strLine[nIndexOfTemp2 + 2] == '=')
+                    if (nHalfSizeKanaIndex + 2 >= strLine.Length ||
+                        strLine[nHalfSizeKanaIndex + 2] == ' ' || strLine[nHalfSizeKanaIndex + 2] == '　' || strLine[nHalfSizeKanaIndex + 2] == '\t' || strLine[nHalfSizeKanaIndex + 2] == '=')
                     {
                         break;
                     }
-                    nIndex2 = nIndexOfTemp2 + 2;
+                    nHalfSizeKanaStart = nHalfSizeKanaIndex + 2;
                 }
 
                 //----------Fa英字----------
-                int nIndex3 = nStartIndex;
-                int nIndexOfTemp3;
-                while ((nIndexOfTemp3 = strLine.IndexOf("Fa", nIndex3, StringComparison.CurrentCultureIgnoreCase)) >= 0)
+                int nAlphabetStart = nStartIndex;
+                int nAlphabetIndex;
+                while ((nAlphabetIndex = strLine.IndexOf("Fa", nAlphabetStart, StringComparison.CurrentCultureIgnoreCase)) >= 0)
                 {
-                    if (nIndexOfTemp3 + 2 >= strLine.Length ||
-                        strLine[nIndexOfTemp3 + 2] == ' ' || strLine[nIndexOfTemp3 + 2] == '　' || strLine[nIndexOfTemp3 + 2] == '\t' || strLine[nIndexOfTemp3 + 2] == '=')
+                    if (nAlphabetIndex + 2 >= strLine.Length ||
+                        strLine[nAlphabetIndex + 2] == ' ' || strLine[nAlphabetIndex + 2] == '　' || strLine[nAlphabetIndex + 2] == '\t' || strLine[nAlphabetIndex + 2] == '=')
                     {
                         break;
                     }
-                    nIndex3 = nIndexOfTemp3 + 2;
+                    nAlphabetStart = nAlphabetIndex + 2;
                 }
 
-                nIndex = nIndexOfTemp1 < nIndexOfTemp2 ? nIndexOfTemp1 < 0 ? nIndexOfTemp2 : nIndexOfTemp1 : nIndexOfTemp2 < 0 ? nIndexOfTemp1 : nIndexOfTemp2;
-                nIndex = nIndex < nIndexOfTemp3 ? nIndex < 0 ? nIndexOfTemp3 : nIndex : nIndexOfTemp3 < 0 ? nIndex : nIndexOfTemp3;
+                nIndex = nFullSizeKanaIndex < nHalfSizeKanaIndex ? nFullSizeKanaIndex < 0 ? nHalfSizeKanaIndex : nFullSizeKanaIndex : nHalfSizeKanaIndex < 0 ? nFullSizeKanaIndex : nHalfSizeKanaIndex;
+                nIndex = nIndex < nAlphabetIndex ? nIndex < 0 ? nAlphabetIndex : nIndex : nAlphabetIndex < 0 ? nIndex : nAlphabetIndex;
             }
             catch (Exception)
             {
@@ -1185,11 +1185,11 @@ namespace ChordRichTextBoxClassLibrary
         /// <returns>The index of the note.</returns>
         private IndexOfNote IndexOfFNote(string strLine, int nStartIndex)
         {
-            IndexOfNote cNoteIndex1 = new IndexOfFNoteFullSizeKana(strLine, nStartIndex);
-            IndexOfNote cNoteIndex2 = new IndexOfFNoteHalfSizeKana(strLine, nStartIndex);
-            IndexOfNote cNoteIndex3 = new IndexOfFNoteAlphabet(strLine, nStartIndex);
+            IndexOfNote indexFullSizeKana = new IndexOfFNoteFullSizeKana(strLine, nStartIndex);
+            IndexOfNote indexHalfSizeKana = new IndexOfFNoteHalfSizeKana(strLine, nStartIndex);
+            IndexOfNote indexAlphabet = new IndexOfFNoteAlphabet(strLine, nStartIndex);
 
-            return cNoteIndex1 - cNoteIndex2 - cNoteIndex3;
+            return indexFullSizeKana - indexHalfSizeKana - indexAlphabet;
         }
 
         /// <summary>
@@ -1395,11 +1395,11 @@ namespace ChordRichTextBoxClassLibrary
             //Sobb or Sob♭ or So♭b or So♭♭
             if (strParam.StartsWith("So", StringComparison.CurrentCultureIgnoreCase) && strParam.Length > 2)
             {
-                string strTemp = strParam.Substring(2);
-                if (strTemp.StartsWith("bb")) { return true; }
-                if (strTemp.StartsWith("b♭")) { return true; }
-                if (strTemp.StartsWith("♭b")) { return true; }
-                if (strTemp.StartsWith("♭♭")) { return true; }
+                string strAccidental = strParam.Substring(2);
+                if (strAccidental.StartsWith("bb")) { return true; }
+                if (strAccidental.StartsWith("b♭")) { return true; }
+                if (strAccidental.StartsWith("♭b")) { return true; }
+                if (strAccidental.StartsWith("♭♭")) { return true; }
             }
 
             return false;

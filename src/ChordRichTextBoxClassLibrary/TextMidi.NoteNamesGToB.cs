@@ -25,26 +25,26 @@ namespace ChordRichTextBoxClassLibrary
             }
             else if (strParam.StartsWith("So", StringComparison.CurrentCultureIgnoreCase) && (strParam.Length > 2))
             {
-                string strNote = strParam.Substring(2);
-                if (strNote.StartsWith("bb"))
+                string strAccidental = strParam.Substring(2);
+                if (strAccidental.StartsWith("bb"))
                 {
                     nNoteIndex = 5;
                     nCharIndex = 4;
                     return (true);
                 }
-                else if (strNote.StartsWith("b♭"))
+                else if (strAccidental.StartsWith("b♭"))
                 {
                     nNoteIndex = 5;
                     nCharIndex = 4;
                     return (true);
                 }
-                else if (strNote.StartsWith("♭b"))
+                else if (strAccidental.StartsWith("♭b"))
                 {
                     nNoteIndex = 5;
                     nCharIndex = 4;
                     return (true);
                 }
-                else if (strNote.StartsWith("♭♭"))
+                else if (strAccidental.StartsWith("♭♭"))
                 {
                     nNoteIndex = 5;
                     nCharIndex = 4;
@@ -207,45 +207,45 @@ namespace ChordRichTextBoxClassLibrary
 
             try
             {
-                int nTmpIndex = nStartIndex;
-                int nFindIndex;
-                while ((nFindIndex = strLine.IndexOf("ソ", nTmpIndex)) >= 0)
+                int nFullSizeKanaStart = nStartIndex;
+                int nFullSizeKanaIndex;
+                while ((nFullSizeKanaIndex = strLine.IndexOf("ソ", nFullSizeKanaStart)) >= 0)
                 {
-                    if (((nFindIndex + 1) >= strLine.Length) || (strLine[nFindIndex + 1] == ' ') || (strLine[nFindIndex + 1] == '\u3000') || (strLine[nFindIndex + 1] == '\t') || (strLine[nFindIndex + 1] == '='))
+                    if (((nFullSizeKanaIndex + 1) >= strLine.Length) || (strLine[nFullSizeKanaIndex + 1] == ' ') || (strLine[nFullSizeKanaIndex + 1] == '\u3000') || (strLine[nFullSizeKanaIndex + 1] == '\t') || (strLine[nFullSizeKanaIndex + 1] == '='))
                     {
                         break;
                     }
 
-                    nTmpIndex = (nFindIndex + 1);
+                    nFullSizeKanaStart = (nFullSizeKanaIndex + 1);
                 }
 
                 // カタカナ「ソ」(halfsize)の以降の文字
-                int nTmpIndex2 = nStartIndex;
-                int nFindIndex2;
-                while ((nFindIndex2 = strLine.IndexOf("ｿ", nTmpIndex2)) >= 0)
+                int nHalfSizeKanaStart = nStartIndex;
+                int nHalfSizeKanaIndex;
+                while ((nHalfSizeKanaIndex = strLine.IndexOf("ｿ", nHalfSizeKanaStart)) >= 0)
                 {
-                    if (((nFindIndex2 + 1) >= strLine.Length) || (strLine[nFindIndex2 + 1] == ' ') || (strLine[nFindIndex2 + 1] == '\u3000') || (strLine[nFindIndex2 + 1] == '\t') || (strLine[nFindIndex2 + 1] == '='))
+                    if (((nHalfSizeKanaIndex + 1) >= strLine.Length) || (strLine[nHalfSizeKanaIndex + 1] == ' ') || (strLine[nHalfSizeKanaIndex + 1] == '\u3000') || (strLine[nHalfSizeKanaIndex + 1] == '\t') || (strLine[nHalfSizeKanaIndex + 1] == '='))
                     {
                         break;
                     }
 
-                    nTmpIndex2 = (nFindIndex2 + 1);
+                    nHalfSizeKanaStart = (nHalfSizeKanaIndex + 1);
                 }
 
-                int nTmpIndex3 = nStartIndex;
-                int nFindIndex3;
-                while ((nFindIndex3 = strLine.IndexOf("So", nTmpIndex3, StringComparison.CurrentCultureIgnoreCase)) >= 0)
+                int nAlphabetStart = nStartIndex;
+                int nAlphabetIndex;
+                while ((nAlphabetIndex = strLine.IndexOf("So", nAlphabetStart, StringComparison.CurrentCultureIgnoreCase)) >= 0)
                 {
-                    if (((nFindIndex3 + 2) >= strLine.Length) || (strLine[nFindIndex3 + 2] == ' ') || (strLine[nFindIndex3 + 2] == '\u3000') || (strLine[nFindIndex3 + 2] == '\t') || (strLine[nFindIndex3 + 2] == '='))
+                    if (((nAlphabetIndex + 2) >= strLine.Length) || (strLine[nAlphabetIndex + 2] == ' ') || (strLine[nAlphabetIndex + 2] == '\u3000') || (strLine[nAlphabetIndex + 2] == '\t') || (strLine[nAlphabetIndex + 2] == '='))
                     {
                         break;
                     }
 
-                    nTmpIndex3 = (nFindIndex3 + 2);
+                    nAlphabetStart = (nAlphabetIndex + 2);
                 }
 
-                nRetIndex = (nFindIndex < nFindIndex2) ? ((nFindIndex < 0) ? nFindIndex2 : nFindIndex) : ((nFindIndex2 < 0) ? nFindIndex : nFindIndex2);
-                nRetIndex = (nRetIndex < nFindIndex3) ? ((nRetIndex < 0) ? (nFindIndex3) : nRetIndex) : ((nFindIndex3 < 0) ? nRetIndex : nFindIndex3);
+                nRetIndex = (nFullSizeKanaIndex < nHalfSizeKanaIndex) ? ((nFullSizeKanaIndex < 0) ? nHalfSizeKanaIndex : nFullSizeKanaIndex) : ((nHalfSizeKanaIndex < 0) ? nFullSizeKanaIndex : nHalfSizeKanaIndex);
+                nRetIndex = (nRetIndex < nAlphabetIndex) ? ((nRetIndex < 0) ? (nAlphabetIndex) : nRetIndex) : ((nAlphabetIndex < 0) ? nRetIndex : nAlphabetIndex);
             }
             catch (Exception ex)
             {
@@ -436,20 +436,20 @@ namespace ChordRichTextBoxClassLibrary
             }
             else if (strParam.StartsWith("La", StringComparison.CurrentCultureIgnoreCase) && (strParam.Length > 2))
             {
-                string strNote = strParam.Substring(2);
-                if (strNote.StartsWith("bb"))
+                string strAccidental = strParam.Substring(2);
+                if (strAccidental.StartsWith("bb"))
                 {
                     return (true);
                 }
-                else if (strNote.StartsWith("b♭"))
+                else if (strAccidental.StartsWith("b♭"))
                 {
                     return (true);
                 }
-                else if (strNote.StartsWith("♭b"))
+                else if (strAccidental.StartsWith("♭b"))
                 {
                     return (true);
                 }
-                else if (strNote.StartsWith("♭♭"))
+                else if (strAccidental.StartsWith("♭♭"))
                 {
                     return (true);
                 }
@@ -477,26 +477,26 @@ namespace ChordRichTextBoxClassLibrary
             }
             else if (strParam.StartsWith("La", StringComparison.CurrentCultureIgnoreCase) && (strParam.Length > 2))
             {
-                string strNote = strParam.Substring(2);
-                if (strNote.StartsWith("bb"))
+                string strAccidental = strParam.Substring(2);
+                if (strAccidental.StartsWith("bb"))
                 {
                     nNoteIndex = 7;
                     nCharIndex = 4;
                     return (true);
                 }
-                else if (strNote.StartsWith("b♭"))
+                else if (strAccidental.StartsWith("b♭"))
                 {
                     nNoteIndex = 7;
                     nCharIndex = 4;
                     return (true);
                 }
-                else if (strNote.StartsWith("♭b"))
+                else if (strAccidental.StartsWith("♭b"))
                 {
                     nNoteIndex = 7;
                     nCharIndex = 4;
                     return (true);
                 }
-                else if (strNote.StartsWith("♭♭"))
+                else if (strAccidental.StartsWith("♭♭"))
                 {
                     nNoteIndex = 7;
                     nCharIndex = 4;
@@ -659,45 +659,45 @@ namespace ChordRichTextBoxClassLibrary
 
             try
             {
-                int nTmpIndex = nStartIndex;
-                int nFindIndex;
-                while ((nFindIndex = strLine.IndexOf("ラ", nTmpIndex)) >= 0)
+                int nFullSizeKanaStart = nStartIndex;
+                int nFullSizeKanaIndex;
+                while ((nFullSizeKanaIndex = strLine.IndexOf("ラ", nFullSizeKanaStart)) >= 0)
                 {
-                    if (((nFindIndex + 1) >= strLine.Length) || (strLine[nFindIndex + 1] == ' ') || (strLine[nFindIndex + 1] == '\u3000') || (strLine[nFindIndex + 1] == '\t') || (strLine[nFindIndex + 1] == '='))
+                    if (((nFullSizeKanaIndex + 1) >= strLine.Length) || (strLine[nFullSizeKanaIndex + 1] == ' ') || (strLine[nFullSizeKanaIndex + 1] == '\u3000') || (strLine[nFullSizeKanaIndex + 1] == '\t') || (strLine[nFullSizeKanaIndex + 1] == '='))
                     {
                         break;
                     }
 
-                    nTmpIndex = (nFindIndex + 1);
+                    nFullSizeKanaStart = (nFullSizeKanaIndex + 1);
                 }
 
                 // カタカナ「ラ」(halfsize)の以降の文字
-                int nTmpIndex2 = nStartIndex;
-                int nFindIndex2;
-                while ((nFindIndex2 = strLine.IndexOf("ﾗ", nTmpIndex2)) >= 0)
+                int nHalfSizeKanaStart = nStartIndex;
+                int nHalfSizeKanaIndex;
+                while ((nHalfSizeKanaIndex = strLine.IndexOf("ﾗ", nHalfSizeKanaStart)) >= 0)
                 {
-                    if (((nFindIndex2 + 1) >= strLine.Length) || (strLine[nFindIndex2 + 1] == ' ') || (strLine[nFindIndex2 + 1] == '\u3000') || (strLine[nFindIndex2 + 1] == '\t') || (strLine[nFindIndex2 + 1] == '='))
+                    if (((nHalfSizeKanaIndex + 1) >= strLine.Length) || (strLine[nHalfSizeKanaIndex + 1] == ' ') || (strLine[nHalfSizeKanaIndex + 1] == '\u3000') || (strLine[nHalfSizeKanaIndex + 1] == '\t') || (strLine[nHalfSizeKanaIndex + 1] == '='))
                     {
                         break;
                     }
 
-                    nTmpIndex2 = (nFindIndex2 + 1);
+                    nHalfSizeKanaStart = (nHalfSizeKanaIndex + 1);
                 }
 
-                int nTmpIndex3 = nStartIndex;
-                int nFindIndex3;
-                while ((nFindIndex3 = strLine.IndexOf("La", nTmpIndex3, StringComparison.CurrentCultureIgnoreCase)) >= 0)
+                int nAlphabetStart = nStartIndex;
+                int nAlphabetIndex;
+                while ((nAlphabetIndex = strLine.IndexOf("La", nAlphabetStart, StringComparison.CurrentCultureIgnoreCase)) >= 0)
                 {
-                    if (((nFindIndex3 + 2) >= strLine.Length) || (strLine[nFindIndex3 + 2] == ' ') || (strLine[nFindIndex3 + 2] == '\u3000') || (strLine[nFindIndex3 + 2] == '\t') || (strLine[nFindIndex3 + 2] == '='))
+                    if (((nAlphabetIndex + 2) >= strLine.Length) || (strLine[nAlphabetIndex + 2] == ' ') || (strLine[nAlphabetIndex + 2] == '\u3000') || (strLine[nAlphabetIndex + 2] == '\t') || (strLine[nAlphabetIndex + 2] == '='))
                     {
                         break;
                     }
 
-                    nTmpIndex3 = (nFindIndex3 + 2);
+                    nAlphabetStart = (nAlphabetIndex + 2);
                 }
 
-                nRetIndex = (nFindIndex < nFindIndex2) ? ((nFindIndex < 0) ? nFindIndex2 : nFindIndex) : ((nFindIndex2 < 0) ? nFindIndex : nFindIndex2);
-                nRetIndex = (nRetIndex < nFindIndex3) ? ((nRetIndex < 0) ? (nFindIndex3) : nRetIndex) : ((nFindIndex3 < 0) ? nRetIndex : nFindIndex3);
+                nRetIndex = (nFullSizeKanaIndex < nHalfSizeKanaIndex) ? ((nFullSizeKanaIndex < 0) ? nHalfSizeKanaIndex : nFullSizeKanaIndex) : ((nHalfSizeKanaIndex < 0) ? nFullSizeKanaIndex : nHalfSizeKanaIndex);
+                nRetIndex = (nRetIndex < nAlphabetIndex) ? ((nRetIndex < 0) ? (nAlphabetIndex) : nRetIndex) : ((nAlphabetIndex < 0) ? nRetIndex : nAlphabetIndex);
             }
             catch (Exception ex)
             {
@@ -888,20 +888,20 @@ namespace ChordRichTextBoxClassLibrary
             }
             else if (strParam.StartsWith("Si", StringComparison.CurrentCultureIgnoreCase) && (strParam.Length > 2))
             {
-                string strNote = strParam.Substring(2);
-                if (strNote.StartsWith("bb"))
+                string strAccidental = strParam.Substring(2);
+                if (strAccidental.StartsWith("bb"))
                 {
                     return (true);
                 }
-                else if (strNote.StartsWith("b♭"))
+                else if (strAccidental.StartsWith("b♭"))
                 {
                     return (true);
                 }
-                else if (strNote.StartsWith("♭b"))
+                else if (strAccidental.StartsWith("♭b"))
                 {
                     return (true);
                 }
-                else if (strNote.StartsWith("♭♭"))
+                else if (strAccidental.StartsWith("♭♭"))
                 {
                     return (true);
                 }
@@ -929,26 +929,26 @@ namespace ChordRichTextBoxClassLibrary
             }
             else if (strParam.StartsWith("Si", StringComparison.CurrentCultureIgnoreCase) && (strParam.Length > 2))
             {
-                string strNote = strParam.Substring(2);
-                if (strNote.StartsWith("bb"))
+                string strAccidental = strParam.Substring(2);
+                if (strAccidental.StartsWith("bb"))
                 {
                     nNoteIndex = 9;
                     nCharIndex = 4;
                     return (true);
                 }
-                else if (strNote.StartsWith("b♭"))
+                else if (strAccidental.StartsWith("b♭"))
                 {
                     nNoteIndex = 9;
                     nCharIndex = 4;
                     return (true);
                 }
-                else if (strNote.StartsWith("♭b"))
+                else if (strAccidental.StartsWith("♭b"))
                 {
                     nNoteIndex = 9;
                     nCharIndex = 4;
                     return (true);
                 }
-                else if (strNote.StartsWith("♭♭"))
+                else if (strAccidental.StartsWith("♭♭"))
                 {
                     nNoteIndex = 9;
                     nCharIndex = 4;
@@ -1111,45 +1111,45 @@ namespace ChordRichTextBoxClassLibrary
 
             try
             {
-                int nTmpIndex = nStartIndex;
-                int nFindIndex;
-                while ((nFindIndex = strLine.IndexOf("シ", nTmpIndex)) >= 0)
+                int nFullSizeKanaStart = nStartIndex;
+                int nFullSizeKanaIndex;
+                while ((nFullSizeKanaIndex = strLine.IndexOf("シ", nFullSizeKanaStart)) >= 0)
                 {
-                    if (((nFindIndex + 1) >= strLine.Length) || (strLine[nFindIndex + 1] == ' ') || (strLine[nFindIndex + 1] == '\u3000') || (strLine[nFindIndex + 1] == '\t') || (strLine[nFindIndex + 1] == '='))
+                    if (((nFullSizeKanaIndex + 1) >= strLine.Length) || (strLine[nFullSizeKanaIndex + 1] == ' ') || (strLine[nFullSizeKanaIndex + 1] == '\u3000') || (strLine[nFullSizeKanaIndex + 1] == '\t') || (strLine[nFullSizeKanaIndex + 1] == '='))
                     {
                         break;
                     }
 
-                    nTmpIndex = (nFindIndex + 1);
+                    nFullSizeKanaStart = (nFullSizeKanaIndex + 1);
                 }
 
                 // カタカナ「シ」(halfsize)の以降の文字
-                int nTmpIndex2 = nStartIndex;
-                int nFindIndex2;
-                while ((nFindIndex2 = strLine.IndexOf("ｼ", nTmpIndex2)) >= 0)
+                int nHalfSizeKanaStart = nStartIndex;
+                int nHalfSizeKanaIndex;
+                while ((nHalfSizeKanaIndex = strLine.IndexOf("ｼ", nHalfSizeKanaStart)) >= 0)
                 {
-                    if (((nFindIndex2 + 1) >= strLine.Length) || (strLine[nFindIndex2 + 1] == ' ') || (strLine[nFindIndex2 + 1] == '\u3000') || (strLine[nFindIndex2 + 1] == '\t') || (strLine[nFindIndex2 + 1] == '='))
+                    if (((nHalfSizeKanaIndex + 1) >= strLine.Length) || (strLine[nHalfSizeKanaIndex + 1] == ' ') || (strLine[nHalfSizeKanaIndex + 1] == '\u3000') || (strLine[nHalfSizeKanaIndex + 1] == '\t') || (strLine[nHalfSizeKanaIndex + 1] == '='))
                     {
                         break;
                     }
 
-                    nTmpIndex2 = (nFindIndex2 + 1);
+                    nHalfSizeKanaStart = (nHalfSizeKanaIndex + 1);
                 }
 
-                int nTmpIndex3 = nStartIndex;
-                int nFindIndex3;
-                while ((nFindIndex3 = strLine.IndexOf("Si", nTmpIndex3, StringComparison.CurrentCultureIgnoreCase)) >= 0)
+                int nAlphabetStart = nStartIndex;
+                int nAlphabetIndex;
+                while ((nAlphabetIndex = strLine.IndexOf("Si", nAlphabetStart, StringComparison.CurrentCultureIgnoreCase)) >= 0)
                 {
-                    if (((nFindIndex3 + 2) >= strLine.Length) || (strLine[nFindIndex3 + 2] == ' ') || (strLine[nFindIndex3 + 2] == '\u3000') || (strLine[nFindIndex3 + 2] == '\t') || (strLine[nFindIndex3 + 2] == '='))
+                    if (((nAlphabetIndex + 2) >= strLine.Length) || (strLine[nAlphabetIndex + 2] == ' ') || (strLine[nAlphabetIndex + 2] == '\u3000') || (strLine[nAlphabetIndex + 2] == '\t') || (strLine[nAlphabetIndex + 2] == '='))
                     {
                         break;
                     }
 
-                    nTmpIndex3 = (nFindIndex3 + 2);
+                    nAlphabetStart = (nAlphabetIndex + 2);
                 }
 
-                nRetIndex = (nFindIndex < nFindIndex2) ? ((nFindIndex < 0) ? nFindIndex2 : nFindIndex) : ((nFindIndex2 < 0) ? nFindIndex : nFindIndex2);
-                nRetIndex = (nRetIndex < nFindIndex3) ? ((nRetIndex < 0) ? (nFindIndex3) : nRetIndex) : ((nFindIndex3 < 0) ? nRetIndex : nFindIndex3);
+                nRetIndex = (nFullSizeKanaIndex < nHalfSizeKanaIndex) ? ((nFullSizeKanaIndex < 0) ? nHalfSizeKanaIndex : nFullSizeKanaIndex) : ((nHalfSizeKanaIndex < 0) ? nFullSizeKanaIndex : nHalfSizeKanaIndex);
+                nRetIndex = (nRetIndex < nAlphabetIndex) ? ((nRetIndex < 0) ? (nAlphabetIndex) : nRetIndex) : ((nAlphabetIndex < 0) ? nRetIndex : nAlphabetIndex);
             }
             catch (Exception ex)
             {

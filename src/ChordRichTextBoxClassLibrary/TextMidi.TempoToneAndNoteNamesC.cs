@@ -600,11 +600,11 @@ namespace ChordRichTextBoxClassLibrary
         else if(strParam.StartsWith("Do", StringComparison.CurrentCultureIgnoreCase)
           && strParam.Length > 2)
         {
-          string strParam2 = strParam.Substring(2);
-          if(strParam2.StartsWith("bb")) { return true; }
-          else if(strParam2.StartsWith("b♭")) { return true; }
-          else if(strParam2.StartsWith("♭b")) { return true; }
-          else if(strParam2.StartsWith("♭♭")) { return true; }
+          string strAccidental = strParam.Substring(2);
+          if(strAccidental.StartsWith("bb")) { return true; }
+          else if(strAccidental.StartsWith("b♭")) { return true; }
+          else if(strAccidental.StartsWith("♭b")) { return true; }
+          else if(strAccidental.StartsWith("♭♭")) { return true; }
         }
 
         return false;
@@ -639,26 +639,26 @@ namespace ChordRichTextBoxClassLibrary
         else if(strParam.StartsWith("Do", StringComparison.CurrentCultureIgnoreCase)
           && strParam.Length > 2)
         {
-          string strParam2 = strParam.Substring(2);
-          if(strParam2.StartsWith("bb"))
+          string strAccidental = strParam.Substring(2);
+          if(strAccidental.StartsWith("bb"))
           {
             nNoteIndex = -2;
             nCharIndex = 4;
             return true;
           }
-          else if(strParam2.StartsWith("b♭"))
+          else if(strAccidental.StartsWith("b♭"))
           {
             nNoteIndex = -2;
             nCharIndex = 4;
             return true;
           }
-          else if(strParam2.StartsWith("♭b"))
+          else if(strAccidental.StartsWith("♭b"))
           {
             nNoteIndex = -2;
             nCharIndex = 4;
             return true;
           }
-          else if(strParam2.StartsWith("♭♭"))
+          else if(strAccidental.StartsWith("♭♭"))
           {
             nNoteIndex = -2;
             nCharIndex = 4;
@@ -839,47 +839,47 @@ namespace ChordRichTextBoxClassLibrary
       {
         try
         {
-          int nIndex1 = nStartIndex;
-          int nIndex;
-          while((nIndex = strLine.IndexOf("ド", nIndex1)) >= 0)
+          int nFullSizeKanaStart = nStartIndex;
+          int nFullSizeKanaIndex;
+          while((nFullSizeKanaIndex = strLine.IndexOf("ド", nFullSizeKanaStart)) >= 0)
           {
-            if((nIndex + 1) >= strLine.Length
-              || strLine[nIndex + 1] == 32 || strLine[nIndex + 1] == 12288 || strLine[nIndex + 1] == 9
-              || strLine[nIndex + 1] == 61)
+            if((nFullSizeKanaIndex + 1) >= strLine.Length
+              || strLine[nFullSizeKanaIndex + 1] == 32 || strLine[nFullSizeKanaIndex + 1] == 12288 || strLine[nFullSizeKanaIndex + 1] == 9
+              || strLine[nFullSizeKanaIndex + 1] == 61)
             {
               break;
             }
-            nIndex1 = (nIndex + 1);
+            nFullSizeKanaStart = (nFullSizeKanaIndex + 1);
           }        
 
-          int nIndex2 = nStartIndex;
-          int nIndexH2;
-          while((nIndexH2 = strLine.IndexOf("ﾄﾞ", nIndex2)) >= 0)
+          int nHalfSizeKanaStart = nStartIndex;
+          int nHalfSizeKanaIndex;
+          while((nHalfSizeKanaIndex = strLine.IndexOf("ﾄﾞ", nHalfSizeKanaStart)) >= 0)
           {
-            if((nIndexH2 + 2) >= strLine.Length
-              || strLine[nIndexH2 + 2] == 32 || strLine[nIndexH2 + 2] == 12288 || strLine[nIndexH2 + 2] == 9
-              || strLine[nIndexH2 + 2] == 61)
+            if((nHalfSizeKanaIndex + 2) >= strLine.Length
+              || strLine[nHalfSizeKanaIndex + 2] == 32 || strLine[nHalfSizeKanaIndex + 2] == 12288 || strLine[nHalfSizeKanaIndex + 2] == 9
+              || strLine[nHalfSizeKanaIndex + 2] == 61)
             {
               break;
             }
-            nIndex2 = (nIndexH2 + 2);
+            nHalfSizeKanaStart = (nHalfSizeKanaIndex + 2);
           }
           
-          int nIndex3 = nStartIndex;
-          int nIndexC3;
-          while((nIndexC3 = strLine.IndexOf("Do", nIndex3, StringComparison.CurrentCultureIgnoreCase)) >= 0)
+          int nAlphabetStart = nStartIndex;
+          int nAlphabetIndex;
+          while((nAlphabetIndex = strLine.IndexOf("Do", nAlphabetStart, StringComparison.CurrentCultureIgnoreCase)) >= 0)
           {
-            if((nIndexC3 + 2) >= strLine.Length
-              || strLine[nIndexC3 + 2] == 32 || strLine[nIndexC3 + 2] == 12288 || strLine[nIndexC3 + 2] == 9
-              || strLine[nIndexC3 + 2] == 61)
+            if((nAlphabetIndex + 2) >= strLine.Length
+              || strLine[nAlphabetIndex + 2] == 32 || strLine[nAlphabetIndex + 2] == 12288 || strLine[nAlphabetIndex + 2] == 9
+              || strLine[nAlphabetIndex + 2] == 61)
             {
               break;
             }
-            nIndex3 = (nIndexC3 + 2);
+            nAlphabetStart = (nAlphabetIndex + 2);
           }
 
-          int nRetIndex = nIndex < nIndexH2 ? (nIndex < 0 ? nIndexH2 : nIndex) : (nIndexH2 < 0 ? nIndex : nIndexH2);
-          return nRetIndex < nIndexC3 ? (nRetIndex < 0 ? nIndexC3 : nRetIndex) : (nIndexC3 < 0 ? nRetIndex : nIndexC3);
+          int nRetIndex = nFullSizeKanaIndex < nHalfSizeKanaIndex ? (nFullSizeKanaIndex < 0 ? nHalfSizeKanaIndex : nFullSizeKanaIndex) : (nHalfSizeKanaIndex < 0 ? nFullSizeKanaIndex : nHalfSizeKanaIndex);
+          return nRetIndex < nAlphabetIndex ? (nRetIndex < 0 ? nAlphabetIndex : nRetIndex) : (nAlphabetIndex < 0 ? nRetIndex : nAlphabetIndex);
         }
         catch(Exception)
         {
@@ -1148,11 +1148,11 @@ namespace ChordRichTextBoxClassLibrary
         else if(strParam.StartsWith("Re", StringComparison.CurrentCultureIgnoreCase)
           && strParam.Length > 2)
         {
-          string strParam2 = strParam.Substring(2);
-          if(strParam2.StartsWith("bb")) { return true; }
-          else if(strParam2.StartsWith("b♭")) { return true; }
-          else if(strParam2.StartsWith("♭b")) { return true; }
-          else if(strParam2.StartsWith("♭♭")) { return true; }
+          string strAccidental = strParam.Substring(2);
+          if(strAccidental.StartsWith("bb")) { return true; }
+          else if(strAccidental.StartsWith("b♭")) { return true; }
+          else if(strAccidental.StartsWith("♭b")) { return true; }
+          else if(strAccidental.StartsWith("♭♭")) { return true; }
         }
 
         return false;
@@ -1187,26 +1187,26 @@ namespace ChordRichTextBoxClassLibrary
         else if(strParam.StartsWith("Re", StringComparison.CurrentCultureIgnoreCase)
           && strParam.Length > 2)
         {
-          string strParam2 = strParam.Substring(2);
-          if(strParam2.StartsWith("bb"))
+          string strAccidental = strParam.Substring(2);
+          if(strAccidental.StartsWith("bb"))
           {
             nNoteIndex = 0;
             nCharIndex = 4;
             return true;
           }
-          else if(strParam2.StartsWith("b♭"))
+          else if(strAccidental.StartsWith("b♭"))
           {
             nNoteIndex = 0;
             nCharIndex = 4;
             return true;
           }
-          else if(strParam2.StartsWith("♭b"))
+          else if(strAccidental.StartsWith("♭b"))
           {
             nNoteIndex = 0;
             nCharIndex = 4;
             return true;
           }
-          else if(strParam2.StartsWith("♭♭"))
+          else if(strAccidental.StartsWith("♭♭"))
           {
             nNoteIndex = 0;
             nCharIndex = 4;
