@@ -171,7 +171,7 @@ namespace ChordRichTextBoxClassLibrary
         //    ゲートタイムの指定が無ければ 0 を返す。
         private int SetGateTime(string strParam, out string strErrorMsg)
         {
-            int error = 0;
+            int nResult = 0;
             strErrorMsg = string.Empty;
             try
             {
@@ -195,15 +195,15 @@ namespace ChordRichTextBoxClassLibrary
                         throw new UserException(-3);
                     }
                     m_nGateTime = nGateTime;
-                    error = 1;
+                    nResult = 1;
                 }
             }
             catch (Exception)
             {
                 strErrorMsg = "ゲートタイムの指定が不正です。[ 1 ～ 268435455 ] の範囲の値を指定してください。";
-                error = -1;
+                nResult = -1;
             }
-            return error;
+            return nResult;
         }
 
         // StepTime を取得する。
@@ -212,7 +212,7 @@ namespace ChordRichTextBoxClassLibrary
         //    ステップタイムの指定が無ければ 0 を返す。
         private int SetStepTime(string strParam, out string strErrorMsg)
         {
-            int error = 0;
+            int nResult = 0;
             strErrorMsg = string.Empty;
             try
             {
@@ -236,15 +236,15 @@ namespace ChordRichTextBoxClassLibrary
                         throw new UserException(-3);
                     }
                     m_StepTime.SetValue(nStepTime);
-                    error = 1;
+                    nResult = 1;
                 }
             }
             catch (Exception)
             {
                 strErrorMsg = "ステップタイムの指定が不正です。[ 0 ～ 268435455 ] の範囲の値を指定してください。";
-                error = -1;
+                nResult = -1;
             }
-            return error;
+            return nResult;
         }
 
         // DeltaTime を取得する。
@@ -253,7 +253,7 @@ namespace ChordRichTextBoxClassLibrary
         //    デルタタイムの指定が無ければ 0 を返す。
         private int SetDeltaTime(string strParam, bool fRest, out string strErrorMsg)
         {
-            int error = 0;
+            int nResult = 0;
             strErrorMsg = string.Empty;
             try
             {
@@ -282,15 +282,15 @@ namespace ChordRichTextBoxClassLibrary
                         m_nGateTime = nDeltaTime;
                     }
                     // m_uConductorDeltaTime は、ここでは処理していない。
-                    error = 1;
+                    nResult = 1;
                 }
             }
             catch (Exception)
             {
                 strErrorMsg = "デルタタイムの指定が不正です。[ 1 ～ 268435455 ] の範囲の値を指定してください。";
-                error = -1;
+                nResult = -1;
             }
-            return error;
+            return nResult;
         }
 
         // Velocity を取得する。
@@ -299,7 +299,7 @@ namespace ChordRichTextBoxClassLibrary
         //    ベロシティの指定が無ければ 0 を返す。
         private int SetVelocity(string strParam, out string strErrorMsg)
         {
-            int error = 0;
+            int nResult = 0;
             strErrorMsg = string.Empty;
             try
             {
@@ -322,15 +322,15 @@ namespace ChordRichTextBoxClassLibrary
                         throw new UserException(-3);
                     }
                     m_nVelocity = nVelocity;
-                    error = 1;
+                    nResult = 1;
                 }
             }
             catch (Exception)
             {
                 strErrorMsg = "ベロシティの指定が不正です。[ 0 ～ 127 ] の範囲の値を指定してください。";
-                error = -1;
+                nResult = -1;
             }
-            return error;
+            return nResult;
         }
 
         private ParamOfNote SetParamOfNote(
@@ -430,7 +430,7 @@ namespace ChordRichTextBoxClassLibrary
 
         private int AnalyzeNoteParam(string strPlayText, out int nKey)
         {
-            int error = 0;
+            int nResult = 0;
             nKey = -1;
 
             // strPlayText は、ド、レ、ミ、ファ、ソ、ラ、シ の 
@@ -438,39 +438,39 @@ namespace ChordRichTextBoxClassLibrary
             if (IsCNote(strPlayText, false))
             {
                 nKey = 0;
-                error = 1;
+                nResult = 1;
             }
             else if (IsDNote(strPlayText, false))
             {
                 nKey = 1;
-                error = 1;
+                nResult = 1;
             }
             else if (IsENote(strPlayText, false))
             {
                 nKey = 2;
-                error = 1;
+                nResult = 1;
             }
             else if (IsFNote(strPlayText, false))
             {
                 nKey = 3;
-                error = 1;
+                nResult = 1;
             }
             else if (IsGNote(strPlayText, false))
             {
                 nKey = 4;
-                error = 1;
+                nResult = 1;
             }
             else if (IsANote(strPlayText, false))
             {
                 nKey = 5;
-                error = 1;
+                nResult = 1;
             }
             else if (IsBNote(strPlayText, false))
             {
                 nKey = 6;
-                error = 1;
+                nResult = 1;
             }
-            return error;
+            return nResult;
         }
 
         // ノートを解析する。
@@ -479,7 +479,7 @@ namespace ChordRichTextBoxClassLibrary
         //    戻り値が 0 未満の場合は、ノートの解析でエラーが発生した。
         public int AnalyzeNoteParam(string strPlayText, out byte bNoteNo, int nTraspose, out bool fRest, out string strErrorMsg)
         {
-            int error = 0;
+            int nResult = 0;
             bNoteNo = 0;
             fRest = false;
             strErrorMsg = string.Empty;
@@ -489,7 +489,7 @@ namespace ChordRichTextBoxClassLibrary
                 if (IsRest(strPlayText, out nCharIndex))
                 {
                     fRest = true;
-                    error = 1;
+                    nResult = 1;
                 }
                 else if (IsNote(strPlayText, out nNoteIndex, out nCharIndex))
                 {
@@ -518,20 +518,20 @@ namespace ChordRichTextBoxClassLibrary
                     }
 
                     bNoteNo = (byte)nNote;
-                    error = 1;
+                    nResult = 1;
                 }
             }
             catch (UserException ue)
             {
-                error = ue.Code;
+                nResult = ue.Code;
                 strErrorMsg = ue.Message;
             }
             catch (Exception e)
             {
-                error = -1;
+                nResult = -1;
                 strErrorMsg = "ノートコマンドを解析中にエラーが発生しました。" + e.Message;
             }
-            return error;
+            return nResult;
         }
 
         // ノートを解析して、解析結果を返す。
@@ -543,7 +543,7 @@ namespace ChordRichTextBoxClassLibrary
             string[] strParams, ref int nParamIndex,
             out byte bNoteNo, int nTraspose, out bool fRest, out string strErrorMsg)
         {
-            int error = 1;
+            int nResult = 1;
             bNoteNo = 0;
             fRest = false;
             strErrorMsg = string.Empty;
@@ -599,7 +599,7 @@ namespace ChordRichTextBoxClassLibrary
                 bool fDeltaTime = false;
                 bool fVelocity = false;
 
-                ParamOfNote pon;
+                ParamOfNote paramOfNote;
                 do
                 {
                     nParamIndex++;
@@ -607,12 +607,12 @@ namespace ChordRichTextBoxClassLibrary
                     {
                         break;
                     }
-                    pon = SetParamOfNote(strParams[nParamIndex], fRest, ref fGateTime, ref fStepTime, ref fDeltaTime, ref fVelocity, out strErrorMsg);
-                    if (pon == ParamOfNote.Error)
+                    paramOfNote = SetParamOfNote(strParams[nParamIndex], fRest, ref fGateTime, ref fStepTime, ref fDeltaTime, ref fVelocity, out strErrorMsg);
+                    if (paramOfNote == ParamOfNote.Error)
                     {
                         throw new UserException(-1, strErrorMsg);
                     }
-                } while (pon != ParamOfNote.Unknown);
+                } while (paramOfNote != ParamOfNote.Unknown);
 
                 if (!fGateTime && !fDeltaTime)
                 {
@@ -655,15 +655,15 @@ namespace ChordRichTextBoxClassLibrary
             }
             catch (UserException ue)
             {
-                error = ue.Code;
+                nResult = ue.Code;
                 strErrorMsg = ue.Message;
             }
             catch (Exception e)
             {
-                error = -1;
+                nResult = -1;
                 strErrorMsg = "ノートコマンドを解析中にエラーが発生しました。" + e.Message;
             }
-            return error;
+            return nResult;
         }
 
         // ノートを書き込む。
@@ -675,17 +675,17 @@ namespace ChordRichTextBoxClassLibrary
             strErrorMsg = string.Empty;
             try
             {
-                int error;
+                int nResult;
                 byte bNoteNo;
                 bool fRest;
-                error = AnalyzeNoteParam(strParams, ref nParamIndex, out bNoteNo, nTranspose, out fRest, out strErrorMsg);
-                if (error == 0)
+                nResult = AnalyzeNoteParam(strParams, ref nParamIndex, out bNoteNo, nTranspose, out fRest, out strErrorMsg);
+                if (nResult == 0)
                 {
-                    throw new UserException((object)CommandResult.Unknown);
+                    throw new UserException(CommandResult.Unknown);
                 }
-                if (error < 0)
+                if (nResult < 0)
                 {
-                    throw new UserException((object)CommandResult.CommandError, strErrorMsg);
+                    throw new UserException(CommandResult.CommandError, strErrorMsg);
                 }
 
                 if (!fRest)
@@ -694,17 +694,17 @@ namespace ChordRichTextBoxClassLibrary
                     int nStepTimeParSurplus = WriteNoteOffEvents(smfWriter, m_StepTime.OldValue, out strErrorMsg);
                     if (nStepTimeParSurplus < 0)
                     {
-                        throw new UserException((object)CommandResult.WriteError, strErrorMsg);
+                        throw new UserException(CommandResult.WriteError, strErrorMsg);
                     }
 
                     // NoteOn イベントを書き込む。
                     if (smfWriter.WriteNoteOnEvent((uint)nStepTimeParSurplus, (byte)m_nChannelNo, bNoteNo, (byte)m_nVelocity) < 0)
                     {
-                        throw new UserException((object)CommandResult.WriteError, "ノートオンコマンドを書き込み中にエラーが発生しました。");
+                        throw new UserException(CommandResult.WriteError, "ノートオンコマンドを書き込み中にエラーが発生しました。");
                     }
                     if (m_PlayingNoteList.Add(bNoteNo, m_nChannelNo, m_nGateTime) < 0)
                     {
-                        throw new UserException((object)CommandResult.CommandError,
+                        throw new UserException(CommandResult.CommandError,
                             string.Format("同時発音数が多過ぎます。同時に発音可能なノート数は {0} 音です。", m_PlayingNoteList.MaxLength));
                     }
                 }
@@ -800,7 +800,7 @@ namespace ChordRichTextBoxClassLibrary
         //    strErrorMsg の値があり、 -1 を返したら、ノートの解析でプログラム上のエラーが発生したので、そのコードの解析は失敗。
         private int AnalyzeChordParam(string[] strParams, ref int nParamIndex, out Chord chord, out string strErrorMsg)
         {
-            int error = 1;
+            int nResult = 1;
             chord = null;
             strErrorMsg = string.Empty;
             try
@@ -829,7 +829,7 @@ namespace ChordRichTextBoxClassLibrary
 
                 bool fDeltaTime = false;
                 bool fVelocity = false;
-                ParamOfChord poc;
+                ParamOfChord paramOfChord;
                 do
                 {
                     nParamIndex++;
@@ -837,12 +837,12 @@ namespace ChordRichTextBoxClassLibrary
                     {
                         break;
                     }
-                    poc = SetParamOfChord(strParams[nParamIndex], ref fDeltaTime, ref fVelocity, out strErrorMsg);
-                    if (poc == ParamOfChord.Error)
+                    paramOfChord = SetParamOfChord(strParams[nParamIndex], ref fDeltaTime, ref fVelocity, out strErrorMsg);
+                    if (paramOfChord == ParamOfChord.Error)
                     {
                         throw new UserException(-1, strErrorMsg);
                     }
-                } while (poc != ParamOfChord.Unknown);
+                } while (paramOfChord != ParamOfChord.Unknown);
 
                 if (!fDeltaTime)
                 {
@@ -852,15 +852,15 @@ namespace ChordRichTextBoxClassLibrary
             }
             catch (UserException ue)
             {
-                error = ue.Code;
+                nResult = ue.Code;
                 strErrorMsg = ue.Message;
             }
             catch (Exception e)
             {
-                error = -1;
+                nResult = -1;
                 strErrorMsg = "コードコマンドを解析中にエラーが発生しました。" + e.Message;
             }
-            return error;
+            return nResult;
         }
 
         // コードを解析して、解析結果を返す。
@@ -868,7 +868,7 @@ namespace ChordRichTextBoxClassLibrary
         //    コードとして解析できなければ 0 を返す。
         private int AnalyzeChordParam(string strPlayText, out Chord chord)
         {
-            int error = 1;
+            int nResult = 1;
             chord = null;
             // strPlayText は、NC、または、C D E F G A B などで始まっていれば、合格
             if (strPlayText.Equals("NC", StringComparison.CurrentCultureIgnoreCase))
@@ -882,10 +882,10 @@ namespace ChordRichTextBoxClassLibrary
                 if (!chord.IsChord)
                 {
                     // コードとしては解析できませんでした。
-                    error = 0;
+                    nResult = 0;
                 }
             }
-            return error;
+            return nResult;
         }
 
         // コードをセットする。
@@ -898,8 +898,8 @@ namespace ChordRichTextBoxClassLibrary
             {
                 Chord chord;
 
-                int error = AnalyzeChordParam(richTextBox.SelectedText, out chord);
-                if (error > 0)
+                int nResult = AnalyzeChordParam(richTextBox.SelectedText, out chord);
+                if (nResult > 0)
                 {
                     // コード
                     #region コード
@@ -907,11 +907,11 @@ namespace ChordRichTextBoxClassLibrary
                     // 現在の PlayText の一時保存
                     previousPlayText = (PlayText)currentPlayText.Clone();
 
-                    byte[] MidiNotes = null;
+                    byte[] bMidiNotes = null;
 
                     if (chord != null)
                     {
-                        if (ChordPlay2.GetMidiNotes(out MidiNotes, chord.Base, chord.IsBase, chord.Root,
+                        if (ChordPlay2.GetMidiNotes(out bMidiNotes, chord.Base, chord.IsBase, chord.Root,
                                                                   chord.Second, chord.Third, chord.Fourth, chord.Fifth,
                                                                   chord.Sixth, chord.Seventh, chord.Ninth, chord.Eleventh,
                                                                   chord.Thirteenth, nRange) < 0)
@@ -923,16 +923,16 @@ namespace ChordRichTextBoxClassLibrary
                     currentPlayText = new ChordPlayText(
                         hWnd,
                         richTextBox.SelectionStart, richTextBox.SelectionLength,
-                        MidiNotes, m_nChannelNo, m_nVelocity);
+                        bMidiNotes, m_nChannelNo, m_nVelocity);
                     #endregion
                     result = CommandResult.Success;
                 }
-                else if (error == 0 && currentPlayText is ChordPlayText)
+                else if (nResult == 0 && currentPlayText is ChordPlayText)
                 {
                     // コード進行などのコードの続き
-                    ChordPlayText cpt = (ChordPlayText)currentPlayText;
-                    result = cpt.AddText(richTextBox.SelectedText, out strErrorMsg);
-                    m_nVelocity = cpt.Velocity;
+                    ChordPlayText chordPlayText = (ChordPlayText)currentPlayText;
+                    result = chordPlayText.AddText(richTextBox.SelectedText, out strErrorMsg);
+                    m_nVelocity = chordPlayText.Velocity;
                 }
             }
             catch (Exception e)
@@ -954,14 +954,14 @@ namespace ChordRichTextBoxClassLibrary
             try
             {
                 Chord chord;
-                int error = AnalyzeChordParam(strParams, ref nParamIndex, out chord, out strErrorMsg);
-                if (error == 0)
+                int nResult = AnalyzeChordParam(strParams, ref nParamIndex, out chord, out strErrorMsg);
+                if (nResult == 0)
                 {
-                    throw new UserException((object)CommandResult.Unknown);
+                    throw new UserException(CommandResult.Unknown);
                 }
-                if (error < 0)
+                if (nResult < 0)
                 {
-                    throw new UserException((object)CommandResult.CommandError, strErrorMsg);
+                    throw new UserException(CommandResult.CommandError, strErrorMsg);
                 }
 
                 // 伴奏用ＭＩＤＩデータを書き込む。
@@ -1067,7 +1067,7 @@ namespace ChordRichTextBoxClassLibrary
         // トラックの終端情報を書き込む。
         private int WriteEndOfTrackChunkEvent(SmfWriter smfWriter, out string strErrorMsg)
         {
-            int error = 1;
+            int nResult = 1;
             try
             {
                 // 演奏中の全てのノートにノートオフイベントを書き込む。
@@ -1086,15 +1086,15 @@ namespace ChordRichTextBoxClassLibrary
             }
             catch (UserException ue)
             {
-                error = ue.Code;
+                nResult = ue.Code;
                 strErrorMsg = ue.Message;
             }
             catch (Exception e)
             {
-                error = -1;
+                nResult = -1;
                 strErrorMsg = "トラックの終端情報を書き込み中にエラーが発生しました。" + e.Message;
             }
-            return error;
+            return nResult;
         }
     }
 }
