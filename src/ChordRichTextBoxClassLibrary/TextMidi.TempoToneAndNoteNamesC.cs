@@ -456,8 +456,8 @@ namespace ChordRichTextBoxClassLibrary
                 }
 
                 ParamOfNote paramOfNote;
-                bool fBackSwingSpecified = false, fBackSwing = false, fSwingRateSpecified = false;
-                bool fSwingRate = false;
+                bool fGateTime = false, fStepTime = false, fDeltaTime = false;
+                bool fVelocity = false;
 
                 int nParamIndex = 1;
 
@@ -470,7 +470,7 @@ namespace ChordRichTextBoxClassLibrary
                   else
                   {
                     paramOfNote = this.SetParamOfNote(strParams[nParamIndex], false,
-                      ref fBackSwingSpecified, ref fBackSwing, ref fSwingRateSpecified, ref fSwingRate,
+                      ref fGateTime, ref fStepTime, ref fDeltaTime, ref fVelocity,
                       out strErrorMsg);
                     
                     if(paramOfNote == ParamOfNote.Error)
