@@ -996,15 +996,15 @@ namespace ChordRichTextBoxClassLibrary
                     {
                         if ((this.m_fParam = int.TryParse(strText, out this.m_nTimeBase)) == false)
                         {
-                            throw new UserExceptionClassLibrary.UserException(-1, string.Format("タイムベースの値が不正です。[ {0} ～ {1} ] の範囲の値を指定してください。", 24, 1920));
+                            throw new UserExceptionClassLibrary.UserException(-1, string.Format("タイムベースの値が不正です。[ {0} ～ {1} ] の範囲の値を指定してください。", TextMidi.TimeBaseMin, TextMidi.TimeBaseMax));
                         }
-                        if (this.m_nTimeBase < 24)
+                        if (this.m_nTimeBase < TextMidi.TimeBaseMin)
                         {
-                            throw new UserExceptionClassLibrary.UserException(-1, string.Format("タイムベースの値が不正です。[ {0} ～ {1} ] の範囲の値を指定してください。", 24, 1920));
+                            throw new UserExceptionClassLibrary.UserException(-1, string.Format("タイムベースの値が不正です。[ {0} ～ {1} ] の範囲の値を指定してください。", TextMidi.TimeBaseMin, TextMidi.TimeBaseMax));
                         }
-                        if (this.m_nTimeBase > 1920)
+                        if (this.m_nTimeBase > TextMidi.TimeBaseMax)
                         {
-                            throw new UserExceptionClassLibrary.UserException(-1, string.Format("タイムベースの値が不正です。[ {0} ～ {1} ] の範囲の値を指定してください。", 24, 1920));
+                            throw new UserExceptionClassLibrary.UserException(-1, string.Format("タイムベースの値が不正です。[ {0} ～ {1} ] の範囲の値を指定してください。", TextMidi.TimeBaseMin, TextMidi.TimeBaseMax));
                         }
                         v_commandResult = CommandResult.Success;
                     }
@@ -1111,15 +1111,15 @@ namespace ChordRichTextBoxClassLibrary
                             int v_nTempo;
                             if ((this.m_fParam = int.TryParse(strText, out v_nTempo)) == false)
                             {
-                                throw new UserExceptionClassLibrary.UserException(-1, string.Format("TEMPO コマンドの値が不正です。[ 1 ～ {0} ] の範囲の値を指定してください。", 1024));
+                                throw new UserExceptionClassLibrary.UserException(-1, string.Format("TEMPO コマンドの値が不正です。[ 1 ～ {0} ] の範囲の値を指定してください。", TextMidi.MaxTempo));
                             }
                             if (v_nTempo < 1)
                             {
-                                throw new UserExceptionClassLibrary.UserException(-1, string.Format("TEMPO コマンドの値が不正です。[ 1 ～ {0} ] の範囲の値を指定してください。", 1024));
+                                throw new UserExceptionClassLibrary.UserException(-1, string.Format("TEMPO コマンドの値が不正です。[ 1 ～ {0} ] の範囲の値を指定してください。", TextMidi.MaxTempo));
                             }
-                            if (v_nTempo > 1024)
+                            if (v_nTempo > TextMidi.MaxTempo)
                             {
-                                throw new UserExceptionClassLibrary.UserException(-1, string.Format("TEMPO コマンドの値が不正です。[ 1 ～ {0} ] の範囲の値を指定してください。", 1024));
+                                throw new UserExceptionClassLibrary.UserException(-1, string.Format("TEMPO コマンドの値が不正です。[ 1 ～ {0} ] の範囲の値を指定してください。", TextMidi.MaxTempo));
                             }
                             this.m_dwTempo = (uint)(60000000 / v_nTempo);
                             v_commandResult = CommandResult.Success;
