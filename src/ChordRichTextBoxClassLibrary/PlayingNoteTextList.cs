@@ -99,7 +99,7 @@ namespace ChordRichTextBoxClassLibrary
         /// <summary>
         /// 既定のコンストラクター
         /// </summary>
-        public PlayNoteOnText() : this(IntPtr.Zero, -1, -1, 0, -1, 96, false)
+        public PlayNoteOnText() : this(IntPtr.Zero, -1, -1, 0, -1, TextMidi.DefaultVelocity, false)
         {
         }
 
@@ -604,7 +604,7 @@ namespace ChordRichTextBoxClassLibrary
             m_fStepTimeAlready = false;
 
             // この PlayingText インスタンスのベロシティを再初期化する
-            m_nVelocity = 96;
+            m_nVelocity = TextMidi.DefaultVelocity;
 
             // この PlayingText インスタンスのベロシティ取得済みフラグを再初期化する
             m_fVelocityAlready = false;
@@ -905,7 +905,7 @@ namespace ChordRichTextBoxClassLibrary
         /// <summary>
         /// 既定のコンストラクター
         /// </summary>
-        public ChordPlayText() : this(IntPtr.Zero, -1, -1, null, -1, 96)
+        public ChordPlayText() : this(IntPtr.Zero, -1, -1, null, -1, TextMidi.DefaultVelocity)
         {
         }
 
@@ -1281,7 +1281,7 @@ namespace ChordRichTextBoxClassLibrary
             m_nStepTime = -1;
 
             // この PlayingText インスタンスのベロシティを再初期化する
-            m_nVelocity = 96;
+            m_nVelocity = TextMidi.DefaultVelocity;
 
             // この PlayingText インスタンスのベロシティ取得済みフラグを再初期化する
             m_fVelocityAlready = false;

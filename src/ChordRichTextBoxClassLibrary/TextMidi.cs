@@ -72,7 +72,7 @@ namespace ChordRichTextBoxClassLibrary
         public void InitializeParams()
         {
             m_nOctave = 5;
-            m_nChannelNo = 0;
+            m_nChannelNo = DefaultChannelNo;
             m_nGateTime = 480;
             m_nVelocity = DefaultVelocity;
             m_uConductorDeltaTime = 0;
