@@ -816,27 +816,27 @@ namespace ChordRichTextBoxClassLibrary
                 // オーバーライド元クラスが持っているウィンドウプロシージャを起動
                 base.WndProc(ref msg);
 
-                int nPos = (int)Math.Round(m_nLeftMargin * ((double)m_nZoom / 100));
-                int nPos2 = (int)Math.Round(m_nRightMargin * ((double)m_nZoom / 100));
-                int nPos3 = (int)Math.Round(m_nPaperWidth * ((double)m_nZoom / 100));
-                int nPos4 = (int)Math.Round(((double)(m_nLeftMargin + (m_nRightMargin - m_nLeftMargin) / 2) * ((double)m_nZoom / 100)));
+                int nLeftMarginPos = (int)Math.Round(m_nLeftMargin * ((double)m_nZoom / 100));
+                int nRightMarginPos = (int)Math.Round(m_nRightMargin * ((double)m_nZoom / 100));
+                int nPaperWidthPos = (int)Math.Round(m_nPaperWidth * ((double)m_nZoom / 100));
+                int nCenterLinePos = (int)Math.Round(((double)(m_nLeftMargin + (m_nRightMargin - m_nLeftMargin) / 2) * ((double)m_nZoom / 100)));
 
                 g = Graphics.FromHwnd(this.Handle);
 
                 penForLeftMargin = new Pen(m_LineColorOfLeftMargin);
                 penForLeftMargin.DashStyle = m_DashStyleOfLeftMargin;
-                penForRightMargin = new Pen(m_LindColorOfRightMargin);
+                penForRightMargin = new Pen(m_LineColorOfRightMargin);
                 penForRightMargin.DashStyle = m_DashStyleOfRightMargin;
                 penForPaperWidth = new Pen(m_LineColorOfPaperWidth);
                 penForPaperWidth.DashStyle = m_DashStyleOfPaperWidth;
                 penForCenterLine = new Pen(m_CenterLineColor);
                 penForCenterLine.DashStyle = m_DashStyleOfCenterLine;
 
-                if (m_fVisibleLineOfLeftMargin) g.DrawLine(penForLeftMargin, nPos, 0, nPos, this.ClientRectangle.Bottom);
-                if (m_fVisibleLineOfRightMargin) g.DrawLine(penForRightMargin, nPos2, 0, nPos2, this.ClientRectangle.Bottom);
-                if (m_fVisibleLineOfPaperWidth) g.DrawLine(penForPaperWidth, nPos3, 0, nPos3, this.ClientRectangle.Bottom);
+                if (m_fVisibleLineOfLeftMargin) g.DrawLine(penForLeftMargin, nLeftMarginPos, 0, nLeftMarginPos, this.ClientRectangle.Bottom);
+                if (m_fVisibleLineOfRightMargin) g.DrawLine(penForRightMargin, nRightMarginPos, 0, nRightMarginPos, this.ClientRectangle.Bottom);
+                if (m_fVisibleLineOfPaperWidth) g.DrawLine(penForPaperWidth, nPaperWidthPos, 0, nPaperWidthPos, this.ClientRectangle.Bottom);
 
-                if (m_fVisibleCenterLine) g.DrawLine(penForCenterLine, nPos4, 0, nPos4, this.ClientRectangle.Bottom);
+                if (m_fVisibleCenterLine) g.DrawLine(penForCenterLine, nCenterLinePos, 0, nCenterLinePos, this.ClientRectangle.Bottom);
             }
             catch (Exception)
             {
@@ -1469,7 +1469,7 @@ namespace ChordRichTextBoxClassLibrary
         /// <returns>分割文字かどうかの判定結果を返します。</returns>
         /// <remarks>エラー発生時は true を返します。</remarks>
         public bool IsSplitBeforeSelectionStart
-        { get { bool flag = false; try { flag = (this.Text[this.SelectionStart - 1] == ' ' || this.Text[this.SelectionStart - 1] == '　' || this.Text[this.SelectionStart - 1] == '\n' || this.Text[this.SelectionStart - 1] == '\t'); } catch (Exception) { flag = true; } return flag; } }
+        { get { bool fSplit = false; try { fSplit = (this.Text[this.SelectionStart - 1] == ' ' || this.Text[this.SelectionStart - 1] == '　' || this.Text[this.SelectionStart - 1] == '\n' || this.Text[this.SelectionStart - 1] == '\t'); } catch (Exception) { fSplit = true; } return fSplit; } }
 
         /// <summary>
         /// 選択終了位置の直後の文字が改段落コードを含む分割文字かどうかを判定します。
@@ -1477,12 +1477,12 @@ namespace ChordRichTextBoxClassLibrary
         /// <returns>分割文字かどうかの判定結果を返します。</returns>
         /// <remarks>エラー発生時は true を返します。</remarks>
         public bool IsSplitAfterSelectionEnd
-        { get { bool flag = false; try { flag = (this.Text[this.SelectionEnd + 1] == ' ' || this.Text[this.SelectionEnd + 1] == '　' || this.Text[this.SelectionEnd + 1] == '\n' || this.Text[this.SelectionEnd + 1] == '\t'); } catch (Exception) { flag = true; } return flag; } }
+        { get { bool fSplit = false; try { fSplit = (this.Text[this.SelectionEnd + 1] == ' ' || this.Text[this.SelectionEnd + 1] == '　' || this.Text[this.SelectionEnd + 1] == '\n' || this.Text[this.SelectionEnd + 1] == '\t'); } catch (Exception) { fSplit = true; } return fSplit; } }
 
         /// <summary>
         /// InsertKeyMode プロパティが示す値を、挿入と上書きで切り替えます。
         /// </summary>
-        public void ChangeInsertKeyMode() { m_InsertKeyMode = (InsertKeyMode)(m_InsertKeyMode == InsertKeyMode.Insert ? InsertKeyMode.Overwrite : InsertKeyMode.Insert); }
+        public void ChangeInsertKeyMode() { m_InsertKeyMode = (m_InsertKeyMode == InsertKeyMode.Insert ? InsertKeyMode.Overwrite : InsertKeyMode.Insert); }
 
         /// <summary>
         /// 現在の Insert モードを取得します。
@@ -1996,7 +1996,7 @@ namespace ChordRichTextBoxClassLibrary
         /// </summary>
         /// <param name="nStart">検索の起点文字のインデックスを渡します。</param>
         /// <returns>特定した領域の文字列数。特定できなかった場合は 0 が返されます。</returns>
-        private int SelectSameFontTextAtTmepRichTextBox(int nStart)
+        private int SelectSameFontTextAtTempRichTextBox(int nStart)
         {
 
             int nRetVal = 0;
@@ -2110,7 +2110,7 @@ namespace ChordRichTextBoxClassLibrary
 
                 // 単一の書体、サイズでしか構成されていない文字列の先頭位置と文字数を取得する。
                 int nCount;
-                while ((nCount = this.SelectSameFontTextAtTmepRichTextBox(nStart)) > 0)
+                while ((nCount = this.SelectSameFontTextAtTempRichTextBox(nStart)) > 0)
                 {
                     // フォントの書体をチェックを行う
                     if (!(m_TempRichTextBox.SelectionFont.Name.Equals(strFamilyName)))
@@ -2265,7 +2265,7 @@ namespace ChordRichTextBoxClassLibrary
 
                 // 単一の書体、サイズでしか構成されていない文字列の先頭位置と文字数を取得する。
                 int nCount;
-                while ((nCount = this.SelectSameFontTextAtTmepRichTextBox(nStart)) > 0)
+                while ((nCount = this.SelectSameFontTextAtTempRichTextBox(nStart)) > 0)
                 {
                     // フォントサイズをチェックを行う
                     if (m_TempRichTextBox.SelectionFont.Size != fontSize)
@@ -2359,7 +2359,7 @@ namespace ChordRichTextBoxClassLibrary
 
                 // 単一の書体、サイズでしか構成されていない文字列の先頭位置と文字数を取得する。
                 int nCount;
-                while ((nCount = this.SelectSameFontTextAtTmepRichTextBox(nStart)) > 0)
+                while ((nCount = this.SelectSameFontTextAtTempRichTextBox(nStart)) > 0)
                 {
                     // 太字処理の状態をチェックを行う
                     if (m_TempRichTextBox.SelectionFont.Bold != fBold)
@@ -2462,7 +2462,7 @@ namespace ChordRichTextBoxClassLibrary
 
                 // 単一の書体、サイズでしか構成されていない文字列の先頭位置と文字数を取得する。
                 int nCount;
-                while ((nCount = this.SelectSameFontTextAtTmepRichTextBox(nStart)) > 0)
+                while ((nCount = this.SelectSameFontTextAtTempRichTextBox(nStart)) > 0)
                 {
                     // イタリック処理の状態をチェックを行う
                     if (m_TempRichTextBox.SelectionFont.Italic != fItalic)
@@ -2565,7 +2565,7 @@ namespace ChordRichTextBoxClassLibrary
 
                 // 単一の書体、サイズでしか構成されていない文字列の先頭位置と文字数を取得する。
                 int nCount;
-                while ((nCount = this.SelectSameFontTextAtTmepRichTextBox(nStart)) > 0)
+                while ((nCount = this.SelectSameFontTextAtTempRichTextBox(nStart)) > 0)
                 {
                     // 下線付きの状態をチェックを行う
                     if (m_TempRichTextBox.SelectionFont.Underline != fUnderLine)
@@ -3224,7 +3224,7 @@ namespace ChordRichTextBoxClassLibrary
                 if (m_TextMidi.SetOctaveAndVelocity(nCurrentTrackNo, out strErrorMsg) < 0) throw new UserException(-6, strErrorMsg);
 
                 // コードトラック用のベロシティを設定する。
-                if (nCurrentTrackNo == -1)
+                if (nCurrentTrackNo == Tracks.ChordTrackNo)
                 {
                     if (m_TextMidi.SetVelocity(nCurrentTrackNo, out strErrorMsg) < 0)
                         throw new UserException(-7, strErrorMsg);
@@ -3338,11 +3338,11 @@ namespace ChordRichTextBoxClassLibrary
                     nLoopCount++;
 
                     int nTargetTrackNo;
-                    int retVal2 = Tracks.IsTrackCommand(m_TempRichTextBox.SelectedText, out nTargetTrackNo, out strErrorMsg);
+                    int nTrackCommandResult = Tracks.IsTrackCommand(m_TempRichTextBox.SelectedText, out nTargetTrackNo, out strErrorMsg);
 
-                    if (retVal2 < 0) throw new UserException(-1, strErrorMsg);
+                    if (nTrackCommandResult < 0) throw new UserException(-1, strErrorMsg);
 
-                    if (retVal2 > 0)
+                    if (nTrackCommandResult > 0)
                     {
                         if (nTargetTrackNo != nCurrentTrackNo)
                         {
@@ -3646,50 +3646,50 @@ namespace ChordRichTextBoxClassLibrary
                 string strChord = this.GetCurrentWord(out nStart, out nLength);
                 if (nLength == 0) throw new UserException(-1, "再生するコードの上に、入力カーソルを配置してください。");
 
-                string strWork = this.SelectedRtf;
-                strWork = strWork.Replace("\r\n", string.Empty);
+                string strSelectedRtf = this.SelectedRtf;
+                strSelectedRtf = strSelectedRtf.Replace("\r\n", string.Empty);
                 string strKeyWord = string.Format("{0:x}{1:x}{2:x}{3:x}{4:x}", (byte)'C', (byte)'H', (byte)'O', (byte)'R', (byte)'D');
-                int nKeyWordPos = strWork.IndexOf(strKeyWord);
+                int nKeyWordPos = strSelectedRtf.IndexOf(strKeyWord);
 
                 if (this.SelectionLength == 1 && nKeyWordPos >= 0)
                 {
                     nKeyWordPos += strKeyWord.Length;
 
                     nKeyWordPos += 2;
-                    byte bFlag = Convert.ToByte(Convert.ToInt32(strWork.Substring(nKeyWordPos, 2), 16));
+                    byte bFlag = Convert.ToByte(Convert.ToInt32(strSelectedRtf.Substring(nKeyWordPos, 2), 16));
 
                     bool fBase = (bFlag & (byte)0x10) == (byte)0x10;
                     int nBase = fBase ? (bFlag & (byte)0x0F) : -1;
 
                     nKeyWordPos += 2;
-                    int nRoot = Convert.ToByte(Convert.ToInt32(strWork.Substring(nKeyWordPos, 2), 16));
+                    int nRoot = Convert.ToByte(Convert.ToInt32(strSelectedRtf.Substring(nKeyWordPos, 2), 16));
 
                     nKeyWordPos += 2;
-                    int nSecond = Convert.ToByte(Convert.ToInt32(strWork.Substring(nKeyWordPos, 2), 16));
+                    int nSecond = Convert.ToByte(Convert.ToInt32(strSelectedRtf.Substring(nKeyWordPos, 2), 16));
 
                     nKeyWordPos += 2;
-                    int nThird = Convert.ToByte(Convert.ToInt32(strWork.Substring(nKeyWordPos, 2), 16));
+                    int nThird = Convert.ToByte(Convert.ToInt32(strSelectedRtf.Substring(nKeyWordPos, 2), 16));
 
                     nKeyWordPos += 2;
-                    int nFourth = Convert.ToByte(Convert.ToInt32(strWork.Substring(nKeyWordPos, 2), 16));
+                    int nFourth = Convert.ToByte(Convert.ToInt32(strSelectedRtf.Substring(nKeyWordPos, 2), 16));
 
                     nKeyWordPos += 2;
-                    int nFifth = Convert.ToByte(Convert.ToInt32(strWork.Substring(nKeyWordPos, 2), 16));
+                    int nFifth = Convert.ToByte(Convert.ToInt32(strSelectedRtf.Substring(nKeyWordPos, 2), 16));
 
                     nKeyWordPos += 2;
-                    int nSixth = Convert.ToByte(Convert.ToInt32(strWork.Substring(nKeyWordPos, 2), 16));
+                    int nSixth = Convert.ToByte(Convert.ToInt32(strSelectedRtf.Substring(nKeyWordPos, 2), 16));
 
                     nKeyWordPos += 2;
-                    int nSeventh = Convert.ToByte(Convert.ToInt32(strWork.Substring(nKeyWordPos, 2), 16));
+                    int nSeventh = Convert.ToByte(Convert.ToInt32(strSelectedRtf.Substring(nKeyWordPos, 2), 16));
 
                     nKeyWordPos += 2;
-                    int nNinth = Convert.ToByte(Convert.ToInt32(strWork.Substring(nKeyWordPos, 2), 16));
+                    int nNinth = Convert.ToByte(Convert.ToInt32(strSelectedRtf.Substring(nKeyWordPos, 2), 16));
 
                     nKeyWordPos += 2;
-                    int nEleventh = Convert.ToByte(Convert.ToInt32(strWork.Substring(nKeyWordPos, 2), 16));
+                    int nEleventh = Convert.ToByte(Convert.ToInt32(strSelectedRtf.Substring(nKeyWordPos, 2), 16));
 
                     nKeyWordPos += 2;
-                    int nThirteenth = Convert.ToByte(Convert.ToInt32(strWork.Substring(nKeyWordPos, 2), 16));
+                    int nThirteenth = Convert.ToByte(Convert.ToInt32(strSelectedRtf.Substring(nKeyWordPos, 2), 16));
 
                     if (chordPlay.Play(nBase, fBase, nRoot, nSecond, nThird, nFourth, nFifth, nSixth, nSeventh, nNinth, nEleventh, nThirteenth, fArpeggio) < 0)
                         throw new UserException(-2, "コードを再生することができません。");
@@ -4115,7 +4115,7 @@ namespace ChordRichTextBoxClassLibrary
             m_fVisibleLineOfRightMargin = false;
             m_fVisibleLineOfPaperWidth = false;
             m_LineColorOfLeftMargin = Color.FromArgb(0, 128, 255);
-            m_LindColorOfRightMargin = Color.FromArgb(0, 128, 255);
+            m_LineColorOfRightMargin = Color.FromArgb(0, 128, 255);
             m_LineColorOfPaperWidth = Color.DarkRed;
             m_CenterLineColor = Color.LightGray;
             m_DashStyleOfLeftMargin = DashStyle.Dot;
@@ -4257,15 +4257,15 @@ namespace ChordRichTextBoxClassLibrary
         /// <summary>
         /// 右余白位置の線の色を格納するフィールドです。
         /// </summary>
-        private Color m_LindColorOfRightMargin;
+        private Color m_LineColorOfRightMargin;
 
         /// <summary>
         /// 右余白位置の線の色を示す Color 値を取得もしくは設定するメンバです。
         /// </summary>
         public Color LineColorOfRightMargin
         {
-            get { return m_LindColorOfRightMargin; }
-            set { m_LindColorOfRightMargin = value; this.Refresh(); }
+            get { return m_LineColorOfRightMargin; }
+            set { m_LineColorOfRightMargin = value; this.Refresh(); }
         }
 
         /// <summary>
