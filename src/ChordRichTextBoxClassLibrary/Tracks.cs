@@ -104,11 +104,11 @@ namespace ChordRichTextBoxClassLibrary
 
                     if( ! int.TryParse( strTrackNumber, out int nTrackNo ))
                     {
-                        throw new UserException( -1, "トラックコマンドの値が不正です。" + string.Format( "[ 0 ～ {0} ] の範囲の値を指定してください。", (int)int.MaxValue ));
+                        throw new UserException( -1, "トラックコマンドの値が不正です。" + string.Format( "[ 0 ～ {0} ] の範囲の値を指定してください。", int.MaxValue ));
                     }
                     else if( nTrackNo < 0 )
                     {
-                        throw new UserException( -2, "トラックコマンドの値が不正です。" + string.Format( "[ 0 ～ {0} ] の範囲の値を指定してください。", (int)int.MaxValue ));     // トラック番号不正
+                        throw new UserException( -2, "トラックコマンドの値が不正です。" + string.Format( "[ 0 ～ {0} ] の範囲の値を指定してください。", int.MaxValue ));     // トラック番号不正
                     }
                 }
                 else if( strParam.Equals( "ChordTrack", StringComparison.CurrentCultureIgnoreCase ))
@@ -148,11 +148,11 @@ namespace ChordRichTextBoxClassLibrary
 
                     if (!int.TryParse(strTrackNumber, out nTrackNo))
                     {
-                        throw new UserException(-1, "トラックコマンドの値が不正です。" + string.Format("[ 0 ～ {0} ] の範囲の値を指定してください。", (int)int.MaxValue));
+                        throw new UserException(-1, "トラックコマンドの値が不正です。" + string.Format("[ 0 ～ {0} ] の範囲の値を指定してください。", int.MaxValue));
                     }
                     else if (nTrackNo < 0)
                     {
-                        throw new UserException(-2, "トラックコマンドの値が不正です。" + string.Format("[ 0 ～ {0} ] の範囲の値を指定してください。", (int)int.MaxValue));     // トラック番号不正
+                        throw new UserException(-2, "トラックコマンドの値が不正です。" + string.Format("[ 0 ～ {0} ] の範囲の値を指定してください。", int.MaxValue));     // トラック番号不正
                     }
                 }
                 else if (strParam.Equals("ChordTrack", StringComparison.CurrentCultureIgnoreCase))
@@ -245,9 +245,9 @@ namespace ChordRichTextBoxClassLibrary
 
             try
             {
-                foreach(int nTackNo in m_nTrackNumbers)
+                foreach(int nTrackNo in m_nTrackNumbers)
                 {
-                    if( nTackNo == ChordTrackNo )
+                    if( nTrackNo == ChordTrackNo )
                     {
                         fContainsChordTrackInTrackNumbers = true;
                         break;
