@@ -1816,13 +1816,13 @@ namespace ChordClassLibrary
 		nNoteIndex = ReviseKeyIndex(nNoteIndex);
 		if (strNoteArray[nNoteIndex].Length != 1)
 		{
-			string[] obj = strNoteArray[nNoteIndex];
-			int num = 0;
-			if (accidentalMark != 0)
+			string[] strNotes = strNoteArray[nNoteIndex];
+			int nIndex = 0;
+			if (accidentalMark != AccidentalMark.Sharp)
 			{
-				num = 1 + ((notationOfFlat != 0) ? 1 : 0);
+				nIndex = 1 + ((notationOfFlat != NotationOfFlat.Full) ? 1 : 0);
 			}
-			return obj[num];
+			return strNotes[nIndex];
 		}
 		return strNoteArray[nNoteIndex][0];
 	}
