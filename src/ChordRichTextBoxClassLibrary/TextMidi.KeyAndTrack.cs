@@ -85,12 +85,12 @@ namespace ChordRichTextBoxClassLibrary
 				//--------------------------------------------------------------------------------
 				// コマンド行の解析（音階指定の設定）
 				//--------------------------------------------------------------------------------
-				string str	= strParams[nIndex++];
-				if(	 str.Equals( "#" ) || str.Equals( "♯" ) || str.Equals( "＃" ) )
+				string strAccidental	= strParams[nIndex++];
+				if(	 strAccidental.Equals( "#" ) || strAccidental.Equals( "♯" ) || strAccidental.Equals( "＃" ) )
 					m_nKey[nKeyIndex]	= +1;
-				else if( str.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
+				else if( strAccidental.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
 					m_nKey[nKeyIndex]	=  0;
-				else if( str.Equals( "b" ) || str.Equals( "♭" ) )
+				else if( strAccidental.Equals( "b" ) || strAccidental.Equals( "♭" ) )
 					m_nKey[nKeyIndex]	= -1;
 				else
 					throw new UserException( CommandResult.CommandError, "指定のノートの臨時記号をイコール ( \"=\" ) で指定してください。( 例 ：ド=# ) " );
@@ -195,12 +195,12 @@ namespace ChordRichTextBoxClassLibrary
 						//--------------------------------------------------------------------
 						// コマンド行の解析（音階指定の設定）
 						//--------------------------------------------------------------------
-						string str = strParams[nParamIndex];
-						if(	  str.Equals( "#" ) || str.Equals( "♯" ) || str.Equals( "＃" ) )
+						string strAccidental = strParams[nParamIndex];
+						if(	  strAccidental.Equals( "#" ) || strAccidental.Equals( "♯" ) || strAccidental.Equals( "＃" ) )
 							m_nKey[0] =  1;
-						else if( str.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
+						else if( strAccidental.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
 							m_nKey[0] =  0;
-						else if( str.Equals( "b" ) || str.Equals( "♭" ) )
+						else if( strAccidental.Equals( "b" ) || strAccidental.Equals( "♭" ) )
 							m_nKey[0] = -1;
 						else
 							throw new UserException( -1, nLineNo, "指定のノートの臨時記号をイコール ( \"=\" ) で指定してください。( 例 ：ド=# ) " );
@@ -249,12 +249,12 @@ namespace ChordRichTextBoxClassLibrary
 						//--------------------------------------------------------------------
 						// コマンド行の解析（音階指定の設定）
 						//--------------------------------------------------------------------
-						string str = strParams[nParamIndex];
-						if(	  str.Equals( "#" ) || str.Equals( "♯" ) || str.Equals( "＃" ) )
+						string strAccidental = strParams[nParamIndex];
+						if(	  strAccidental.Equals( "#" ) || strAccidental.Equals( "♯" ) || strAccidental.Equals( "＃" ) )
 							m_nKey[1] =  1;
-						else if( str.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
+						else if( strAccidental.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
 							m_nKey[1] =  0;
-						else if( str.Equals( "b" ) || str.Equals( "♭" ) )
+						else if( strAccidental.Equals( "b" ) || strAccidental.Equals( "♭" ) )
 							m_nKey[1] = -1;
 						else
 							throw new UserException( -1, nLineNo, "指定のノートの臨時記号をイコール ( \"=\" ) で指定してください。( 例 ：ド=# ) " );
@@ -303,12 +303,12 @@ namespace ChordRichTextBoxClassLibrary
 						//--------------------------------------------------------------------
 						// コマンド行の解析（音階指定の設定）
 						//--------------------------------------------------------------------
-						string str = strParams[nParamIndex];
-						if(	  str.Equals( "#" ) || str.Equals( "♯" ) || str.Equals( "＃" ) )
+						string strAccidental = strParams[nParamIndex];
+						if(	  strAccidental.Equals( "#" ) || strAccidental.Equals( "♯" ) || strAccidental.Equals( "＃" ) )
 							m_nKey[2] =  1;
-						else if( str.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
+						else if( strAccidental.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
 							m_nKey[2] =  0;
-						else if( str.Equals( "b" ) || str.Equals( "♭" ) )
+						else if( strAccidental.Equals( "b" ) || strAccidental.Equals( "♭" ) )
 							m_nKey[2] = -1;
 						else
 							throw new UserException( -1, nLineNo, "指定のノートの臨時記号をイコール ( \"=\" ) で指定してください。( 例 ：ド=# ) " );
@@ -357,12 +357,12 @@ namespace ChordRichTextBoxClassLibrary
 						//--------------------------------------------------------------------
 						// コマンド行の解析（音階指定の設定）
 						//--------------------------------------------------------------------
-						string str = strParams[nParamIndex];
-						if(	  str.Equals( "#" ) || str.Equals( "♯" ) || str.Equals( "＃" ) )
+						string strAccidental = strParams[nParamIndex];
+						if(	  strAccidental.Equals( "#" ) || strAccidental.Equals( "♯" ) || strAccidental.Equals( "＃" ) )
 							m_nKey[3] =  1;
-						else if( str.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
+						else if( strAccidental.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
 							m_nKey[3] =  0;
-						else if( str.Equals( "b" ) || str.Equals( "♭" ) )
+						else if( strAccidental.Equals( "b" ) || strAccidental.Equals( "♭" ) )
 							m_nKey[3] = -1;
 						else
 							throw new UserException( -1, nLineNo, "指定のノートの臨時記号をイコール ( \"=\" ) で指定してください。( 例 ：ド=# ) " );
@@ -411,12 +411,12 @@ namespace ChordRichTextBoxClassLibrary
 						//--------------------------------------------------------------------
 						// コマンド行の解析（音階指定の設定）
 						//--------------------------------------------------------------------
-						string str = strParams[nParamIndex];
-						if(	  str.Equals( "#" ) || str.Equals( "♯" ) || str.Equals( "＃" ) )
+						string strAccidental = strParams[nParamIndex];
+						if(	  strAccidental.Equals( "#" ) || strAccidental.Equals( "♯" ) || strAccidental.Equals( "＃" ) )
 							m_nKey[4] =  1;
-						else if( str.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
+						else if( strAccidental.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
 							m_nKey[4] =  0;
-						else if( str.Equals( "b" ) || str.Equals( "♭" ) )
+						else if( strAccidental.Equals( "b" ) || strAccidental.Equals( "♭" ) )
 							m_nKey[4] = -1;
 						else
 							throw new UserException( -1, nLineNo, "指定のノートの臨時記号をイコール ( \"=\" ) で指定してください。( 例 ：ド=# ) " );
@@ -465,12 +465,12 @@ namespace ChordRichTextBoxClassLibrary
 						//--------------------------------------------------------------------
 						// コマンド行の解析（音階指定の設定）
 						//--------------------------------------------------------------------
-						string str = strParams[nParamIndex];
-						if(	  str.Equals( "#" ) || str.Equals( "♯" ) || str.Equals( "＃" ) )
+						string strAccidental = strParams[nParamIndex];
+						if(	  strAccidental.Equals( "#" ) || strAccidental.Equals( "♯" ) || strAccidental.Equals( "＃" ) )
 							m_nKey[5] =  1;
-						else if( str.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
+						else if( strAccidental.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
 							m_nKey[5] =  0;
-						else if( str.Equals( "b" ) || str.Equals( "♭" ) )
+						else if( strAccidental.Equals( "b" ) || strAccidental.Equals( "♭" ) )
 							m_nKey[5] = -1;
 						else
 							throw new UserException( -1, nLineNo, "指定のノートの臨時記号をイコール ( \"=\" ) で指定してください。( 例 ：ド=# ) " );
@@ -519,12 +519,12 @@ namespace ChordRichTextBoxClassLibrary
 						//--------------------------------------------------------------------
 						// コマンド行の解析（音階指定の設定）
 						//--------------------------------------------------------------------
-						string str = strParams[nParamIndex];
-						if(	  str.Equals( "#" ) || str.Equals( "♯" ) || str.Equals( "＃" ) )
+						string strAccidental = strParams[nParamIndex];
+						if(	  strAccidental.Equals( "#" ) || strAccidental.Equals( "♯" ) || strAccidental.Equals( "＃" ) )
 							m_nKey[6] =  1;
-						else if( str.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
+						else if( strAccidental.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
 							m_nKey[6] =  0;
-						else if( str.Equals( "b" ) || str.Equals( "♭" ) )
+						else if( strAccidental.Equals( "b" ) || strAccidental.Equals( "♭" ) )
 							m_nKey[6] = -1;
 						else
 							throw new UserException( -1, nLineNo, "指定のノートの臨時記号をイコール ( \"=\" ) で指定してください。( 例 ：ド=# ) " );
