@@ -85,12 +85,12 @@ namespace ChordRichTextBoxClassLibrary
 				//--------------------------------------------------------------------------------
 				// コマンド行の解析（音階指定の設定）
 				//--------------------------------------------------------------------------------
-				string str	= strParams[nIndex++];
-				if(	 str.Equals( "#" ) || str.Equals( "♯" ) || str.Equals( "＃" ) )
+				string strAccidental	= strParams[nIndex++];
+				if(	 strAccidental.Equals( "#" ) || strAccidental.Equals( "♯" ) || strAccidental.Equals( "＃" ) )
 					m_nKey[nKeyIndex]	= +1;
-				else if( str.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
+				else if( strAccidental.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
 					m_nKey[nKeyIndex]	=  0;
-				else if( str.Equals( "b" ) || str.Equals( "♭" ) )
+				else if( strAccidental.Equals( "b" ) || strAccidental.Equals( "♭" ) )
 					m_nKey[nKeyIndex]	= -1;
 				else
 					throw new UserException( CommandResult.CommandError, "指定のノートの臨時記号をイコール ( \"=\" ) で指定してください。( 例 ：ド=# ) " );
@@ -195,12 +195,12 @@ namespace ChordRichTextBoxClassLibrary
 						//--------------------------------------------------------------------
 						// コマンド行の解析（音階指定の設定）
 						//--------------------------------------------------------------------
-						string str = strParams[nParamIndex];
-						if(	  str.Equals( "#" ) || str.Equals( "♯" ) || str.Equals( "＃" ) )
+						string strAccidental = strParams[nParamIndex];
+						if(	  strAccidental.Equals( "#" ) || strAccidental.Equals( "♯" ) || strAccidental.Equals( "＃" ) )
 							m_nKey[0] =  1;
-						else if( str.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
+						else if( strAccidental.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
 							m_nKey[0] =  0;
-						else if( str.Equals( "b" ) || str.Equals( "♭" ) )
+						else if( strAccidental.Equals( "b" ) || strAccidental.Equals( "♭" ) )
 							m_nKey[0] = -1;
 						else
 							throw new UserException( -1, nLineNo, "指定のノートの臨時記号をイコール ( \"=\" ) で指定してください。( 例 ：ド=# ) " );
@@ -249,12 +249,12 @@ namespace ChordRichTextBoxClassLibrary
 						//--------------------------------------------------------------------
 						// コマンド行の解析（音階指定の設定）
 						//--------------------------------------------------------------------
-						string str = strParams[nParamIndex];
-						if(	  str.Equals( "#" ) || str.Equals( "♯" ) || str.Equals( "＃" ) )
+						string strAccidental = strParams[nParamIndex];
+						if(	  strAccidental.Equals( "#" ) || strAccidental.Equals( "♯" ) || strAccidental.Equals( "＃" ) )
 							m_nKey[1] =  1;
-						else if( str.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
+						else if( strAccidental.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
 							m_nKey[1] =  0;
-						else if( str.Equals( "b" ) || str.Equals( "♭" ) )
+						else if( strAccidental.Equals( "b" ) || strAccidental.Equals( "♭" ) )
 							m_nKey[1] = -1;
 						else
 							throw new UserException( -1, nLineNo, "指定のノートの臨時記号をイコール ( \"=\" ) で指定してください。( 例 ：ド=# ) " );
@@ -303,12 +303,12 @@ namespace ChordRichTextBoxClassLibrary
 						//--------------------------------------------------------------------
 						// コマンド行の解析（音階指定の設定）
 						//--------------------------------------------------------------------
-						string str = strParams[nParamIndex];
-						if(	  str.Equals( "#" ) || str.Equals( "♯" ) || str.Equals( "＃" ) )
+						string strAccidental = strParams[nParamIndex];
+						if(	  strAccidental.Equals( "#" ) || strAccidental.Equals( "♯" ) || strAccidental.Equals( "＃" ) )
 							m_nKey[2] =  1;
-						else if( str.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
+						else if( strAccidental.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
 							m_nKey[2] =  0;
-						else if( str.Equals( "b" ) || str.Equals( "♭" ) )
+						else if( strAccidental.Equals( "b" ) || strAccidental.Equals( "♭" ) )
 							m_nKey[2] = -1;
 						else
 							throw new UserException( -1, nLineNo, "指定のノートの臨時記号をイコール ( \"=\" ) で指定してください。( 例 ：ド=# ) " );
@@ -357,12 +357,12 @@ namespace ChordRichTextBoxClassLibrary
 						//--------------------------------------------------------------------
 						// コマンド行の解析（音階指定の設定）
 						//--------------------------------------------------------------------
-						string str = strParams[nParamIndex];
-						if(	  str.Equals( "#" ) || str.Equals( "♯" ) || str.Equals( "＃" ) )
+						string strAccidental = strParams[nParamIndex];
+						if(	  strAccidental.Equals( "#" ) || strAccidental.Equals( "♯" ) || strAccidental.Equals( "＃" ) )
 							m_nKey[3] =  1;
-						else if( str.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
+						else if( strAccidental.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
 							m_nKey[3] =  0;
-						else if( str.Equals( "b" ) || str.Equals( "♭" ) )
+						else if( strAccidental.Equals( "b" ) || strAccidental.Equals( "♭" ) )
 							m_nKey[3] = -1;
 						else
 							throw new UserException( -1, nLineNo, "指定のノートの臨時記号をイコール ( \"=\" ) で指定してください。( 例 ：ド=# ) " );
@@ -411,12 +411,12 @@ namespace ChordRichTextBoxClassLibrary
 						//--------------------------------------------------------------------
 						// コマンド行の解析（音階指定の設定）
 						//--------------------------------------------------------------------
-						string str = strParams[nParamIndex];
-						if(	  str.Equals( "#" ) || str.Equals( "♯" ) || str.Equals( "＃" ) )
+						string strAccidental = strParams[nParamIndex];
+						if(	  strAccidental.Equals( "#" ) || strAccidental.Equals( "♯" ) || strAccidental.Equals( "＃" ) )
 							m_nKey[4] =  1;
-						else if( str.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
+						else if( strAccidental.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
 							m_nKey[4] =  0;
-						else if( str.Equals( "b" ) || str.Equals( "♭" ) )
+						else if( strAccidental.Equals( "b" ) || strAccidental.Equals( "♭" ) )
 							m_nKey[4] = -1;
 						else
 							throw new UserException( -1, nLineNo, "指定のノートの臨時記号をイコール ( \"=\" ) で指定してください。( 例 ：ド=# ) " );
@@ -465,12 +465,12 @@ namespace ChordRichTextBoxClassLibrary
 						//--------------------------------------------------------------------
 						// コマンド行の解析（音階指定の設定）
 						//--------------------------------------------------------------------
-						string str = strParams[nParamIndex];
-						if(	  str.Equals( "#" ) || str.Equals( "♯" ) || str.Equals( "＃" ) )
+						string strAccidental = strParams[nParamIndex];
+						if(	  strAccidental.Equals( "#" ) || strAccidental.Equals( "♯" ) || strAccidental.Equals( "＃" ) )
 							m_nKey[5] =  1;
-						else if( str.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
+						else if( strAccidental.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
 							m_nKey[5] =  0;
-						else if( str.Equals( "b" ) || str.Equals( "♭" ) )
+						else if( strAccidental.Equals( "b" ) || strAccidental.Equals( "♭" ) )
 							m_nKey[5] = -1;
 						else
 							throw new UserException( -1, nLineNo, "指定のノートの臨時記号をイコール ( \"=\" ) で指定してください。( 例 ：ド=# ) " );
@@ -519,12 +519,12 @@ namespace ChordRichTextBoxClassLibrary
 						//--------------------------------------------------------------------
 						// コマンド行の解析（音階指定の設定）
 						//--------------------------------------------------------------------
-						string str = strParams[nParamIndex];
-						if(	  str.Equals( "#" ) || str.Equals( "♯" ) || str.Equals( "＃" ) )
+						string strAccidental = strParams[nParamIndex];
+						if(	  strAccidental.Equals( "#" ) || strAccidental.Equals( "♯" ) || strAccidental.Equals( "＃" ) )
 							m_nKey[6] =  1;
-						else if( str.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
+						else if( strAccidental.Equals( "N", StringComparison.CurrentCultureIgnoreCase ) )
 							m_nKey[6] =  0;
-						else if( str.Equals( "b" ) || str.Equals( "♭" ) )
+						else if( strAccidental.Equals( "b" ) || strAccidental.Equals( "♭" ) )
 							m_nKey[6] = -1;
 						else
 							throw new UserException( -1, nLineNo, "指定のノートの臨時記号をイコール ( \"=\" ) で指定してください。( 例 ：ド=# ) " );
@@ -592,11 +592,11 @@ namespace ChordRichTextBoxClassLibrary
 					// トラック番号の取得
 					//----------------------------------------------------------------------------
 					int		nLineStartIndex;
-					bool	bConductorTrackNo;
+					bool	bChordTrack;
 					bool	bEnd			= false;
 
 					//----------------------------------------------------------------
-					for( int nIndex = 0; ( nLineStartIndex = Tracks.IndexOfTrackCommand( strIgnoreCommentText, nIndex, out bConductorTrackNo ) ) >= 0; )
+					for( int nIndex = 0; ( nLineStartIndex = Tracks.IndexOfTrackCommand( strIgnoreCommentText, nIndex, out bChordTrack ) ) >= 0; )
 					{
 						if( nLineNo == m_ChordRichTextBox.CurrentLineNo ? nLineStartIndex >= m_ChordRichTextBox.CurrentColumn : false )
 							break;
@@ -610,8 +610,8 @@ namespace ChordRichTextBoxClassLibrary
 						}
 						nLineEndIndex --;
 
-						if( bConductorTrackNo )
-							nCurrentTrackNo = -1;
+						if( bChordTrack )
+							nCurrentTrackNo = Tracks.ChordTrackNo;
 						else
 						{
 							string strErrorPosition = string.Format( "{0} 行目： \"{1}\"", nLineNo + 1, strIgnoreCommentText );
@@ -669,9 +669,9 @@ namespace ChordRichTextBoxClassLibrary
 				// トラック番号の取得
 				//----------------------------------------------------------------------------
 				int		nLineStartIndex;
-				bool	bConductorTrackNo;
+				bool	bChordTrack;
 				//----------------------------------------------------------------
-				for( ; ( nLineStartIndex = Tracks.IndexOfTrackCommand( strLine, nStartIndex, out bConductorTrackNo ) ) >= 0 && nLineStartIndex <= ( nEndIndex >= 0 ? nEndIndex : strLine.Length - 1 ); )
+				for( ; ( nLineStartIndex = Tracks.IndexOfTrackCommand( strLine, nStartIndex, out bChordTrack ) ) >= 0 && nLineStartIndex <= ( nEndIndex >= 0 ? nEndIndex : strLine.Length - 1 ); )
 				{
 					int nLineEndIndex = nLineStartIndex;
 
@@ -682,8 +682,8 @@ namespace ChordRichTextBoxClassLibrary
 					}
 					nLineEndIndex --;
 
-					if( bConductorTrackNo )
-						nCurrentTrackNo = -1;
+					if( bChordTrack )
+						nCurrentTrackNo = Tracks.ChordTrackNo;
 					else
 					{
 						int nWord = "Track".Length;
@@ -792,9 +792,9 @@ namespace ChordRichTextBoxClassLibrary
 				}
 
 				int nLineStartIndex;
-				bool bConductorTrackNo;
+				bool bChordTrack;
 				//----------------------------------------------------------------------------
-				for( ; ( nLineStartIndex = Tracks.IndexOfTrackCommand( strLine, nStartIndex, out bConductorTrackNo ) ) >= 0 && nLineStartIndex <= ( nEndIndex >= 0 ? nEndIndex : strLine.Length - 1 ); )
+				for( ; ( nLineStartIndex = Tracks.IndexOfTrackCommand( strLine, nStartIndex, out bChordTrack ) ) >= 0 && nLineStartIndex <= ( nEndIndex >= 0 ? nEndIndex : strLine.Length - 1 ); )
 				{
 					int nLineEndIndex = nLineStartIndex;
 
@@ -805,8 +805,8 @@ namespace ChordRichTextBoxClassLibrary
 					}
 					nLineEndIndex --;
 
-					if( bConductorTrackNo )
-						nCurrentTrackNo = -1;
+					if( bChordTrack )
+						nCurrentTrackNo = Tracks.ChordTrackNo;
 					else
 					{
 						int nWord = "Track".Length;
@@ -844,9 +844,9 @@ namespace ChordRichTextBoxClassLibrary
 				nEndIndex = IndexOfNote( strLine, nStartIndex, out nNoteLengthWithOutOctave ) - 1;
 
 				int nLineStartIndex;
-				bool bConductorTrackNo;
+				bool bChordTrack;
 				//----------------------------------------------------------------------------
-				for( ; ( nLineStartIndex = Tracks.IndexOfTrackCommand( strLine, nStartIndex, out bConductorTrackNo ) ) >= 0 && nLineStartIndex <= ( nEndIndex >= 0 ? nEndIndex : strLine.Length - 1 ); )
+				for( ; ( nLineStartIndex = Tracks.IndexOfTrackCommand( strLine, nStartIndex, out bChordTrack ) ) >= 0 && nLineStartIndex <= ( nEndIndex >= 0 ? nEndIndex : strLine.Length - 1 ); )
 				{
 					int nLineEndIndex = nLineStartIndex;
 
@@ -857,8 +857,8 @@ namespace ChordRichTextBoxClassLibrary
 					}
 					nLineEndIndex --;
 
-					if( bConductorTrackNo )
-						nCurrentTrackNo = -1;
+					if( bChordTrack )
+						nCurrentTrackNo = Tracks.ChordTrackNo;
 					else
 					{
 						int nWord = "Track".Length;
@@ -895,9 +895,9 @@ namespace ChordRichTextBoxClassLibrary
 				nEndIndex = strLine.IndexOf( "Vel", nStartIndex, StringComparison.CurrentCultureIgnoreCase ) - 1;
 
 				int nLineStartIndex;
-				bool bConductorTrackNo;
+				bool bChordTrack;
 				//----------------------------------------------------------------------------
-				for( ; ( nLineStartIndex = Tracks.IndexOfTrackCommand( strLine, nStartIndex, out bConductorTrackNo ) ) >= 0 && nLineStartIndex <= ( nEndIndex >= 0 ? nEndIndex : strLine.Length - 1 ); )
+				for( ; ( nLineStartIndex = Tracks.IndexOfTrackCommand( strLine, nStartIndex, out bChordTrack ) ) >= 0 && nLineStartIndex <= ( nEndIndex >= 0 ? nEndIndex : strLine.Length - 1 ); )
 				{
 					int nLineEndIndex = nLineStartIndex;
 
@@ -908,8 +908,8 @@ namespace ChordRichTextBoxClassLibrary
 					}
 					nLineEndIndex --;
 
-					if( bConductorTrackNo )
-						nCurrentTrackNo = -1;
+					if( bChordTrack )
+						nCurrentTrackNo = Tracks.ChordTrackNo;
 					else
 					{
 						int nWord = "Track".Length;
