@@ -1059,7 +1059,7 @@ namespace ChildFormClassLibrary
 			}
 			set
 			{
-				m_ChordRichTextBox.Font = (Font)value;
+				m_ChordRichTextBox.Font = value;
 			}
 		}
 		#endregion Font
@@ -1073,7 +1073,7 @@ namespace ChildFormClassLibrary
 			}
 			set
 			{
-				m_ChordRichTextBox.ForeColor = (Color)value;
+				m_ChordRichTextBox.ForeColor = value;
 			}
 		}
 		#endregion ForeColor
