@@ -1559,9 +1559,7 @@ namespace OptionFormClassLibrary
         {
             get
             {
-                Int32 nValue = ((ItemObject)m_ComboBoxMidiOutDevice.SelectedItem).Value;
-
-                return nValue;
+                return ((ItemObject)m_ComboBoxMidiOutDevice.SelectedItem).Value;
             }
             set
             {
@@ -1619,9 +1617,7 @@ namespace OptionFormClassLibrary
         {
             get
             {
-                Int32 nValue = ((ItemObject)m_ComboBoxPlayTime.SelectedItem).Value;
-
-                return nValue;
+                return ((ItemObject)m_ComboBoxPlayTime.SelectedItem).Value;
             }
             set
             {
@@ -1644,9 +1640,7 @@ namespace OptionFormClassLibrary
         {
             get
             {
-                Int32 nValue = ((ItemObject)m_ComboBoxPlayTimeOfEachSoundInArpeggio.SelectedItem).Value;
-
-                return nValue;
+                return ((ItemObject)m_ComboBoxPlayTimeOfEachSoundInArpeggio.SelectedItem).Value;
             }
             set
             {
