@@ -1881,9 +1881,7 @@ namespace OptionFormClassLibrary
 
                 using (FormInstallMuseScore formInstallMuseScore = new FormInstallMuseScore())
                 {
-                    DialogResult dialogResult = formInstallMuseScore.ShowDialog(this);
-
-                    if (dialogResult != DialogResult.Cancel)
+                    if (formInstallMuseScore.ShowDialog(this) != DialogResult.Cancel)
                     {
                         InfoMsg("無料楽譜作成ソフト MuseScore のインストールを完了しました。");
                     }
