@@ -123,11 +123,11 @@ namespace FormCreateFileWizardClassLibrary
                         // GM プログラムの音色設定用文字列を取得します。
                         MidiOutClassLibrary.GmProgram eGmprogramOfChordTrack = m_ComboBoxGmProgramOfChordTrack.SelectedGmProgram;
                         ComboBoxGmProgramClassLibrary.ComboBoxGmProgram comboboxGmProgram = new ComboBoxGmProgramClassLibrary.ComboBoxGmProgram();
-                        ComboBoxGmProgramClassLibrary.ItemObjectGmProgram itemobjectGmProgram_ = ( ComboBoxGmProgramClassLibrary.ItemObjectGmProgram )comboboxGmProgram.Items[ int.Parse( eGmprogramOfChordTrack.ToString( "D" ) ) ];
+                        ComboBoxGmProgramClassLibrary.ItemObjectGmProgram itemobjectGmProgramOfChordTrack = ( ComboBoxGmProgramClassLibrary.ItemObjectGmProgram )comboboxGmProgram.Items[ int.Parse( eGmprogramOfChordTrack.ToString( "D" ) ) ];
 
-                        // 音色を itemobjectGmProgram_.GmProgramName に設定する
+                        // 音色を itemobjectGmProgramOfChordTrack.GmProgramName に設定する
                         // コマンドを含む整形を追加します。
-                        builder.AppendLine( String.Format( "Tone = {0} //音色を {1} に設定します。", int.Parse( eGmprogramOfChordTrack.ToString( "D" ) ) + 1, itemobjectGmProgram_.GmProgramName ) );
+                        builder.AppendLine( String.Format( "Tone = {0} //音色を {1} に設定します。", int.Parse( eGmprogramOfChordTrack.ToString( "D" ) ) + 1, itemobjectGmProgramOfChordTrack.GmProgramName ) );
                         builder.AppendLine();
                     }
 
