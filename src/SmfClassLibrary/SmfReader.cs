@@ -118,31 +118,31 @@ namespace SmfClassLibrary
 					throw new UserException(-1);
 				}
 
-				char[] wkMtrk = m_BinaryReader.ReadChars(4);
-				if (wkMtrk[0] != 'M')
+				char[] cMThd = m_BinaryReader.ReadChars(4);
+				if (cMThd[0] != 'M')
 				{
 					throw new UserException(-2);
 				}
-				if (wkMtrk[1] != 'T')
+				if (cMThd[1] != 'T')
 				{
 					throw new UserException(-3);
 				}
-				if (wkMtrk[2] != 'h')
+				if (cMThd[2] != 'h')
 				{
 					throw new UserException(-4);
 				}
-				if (wkMtrk[3] != 'd')
+				if (cMThd[3] != 'd')
 				{
 					throw new UserException(-5);
 				}
 
 				// (データ長)=6
 				byte[] bData = m_BinaryReader.ReadBytes(4);
-				uint wkUint32 = (uint)(bData[0] << 24 & 0xff000000);
-				wkUint32 |= (uint)(bData[1] << 16 & 0x00ff0000);
-				wkUint32 |= (uint)(bData[2] << 8 & 0x0000ff00);
-				wkUint32 |= (uint)(bData[3] & 0x000000ff);
-				if (wkUint32 != 0x00000006)
+				uint dwChunkDataLength = (uint)(bData[0] << 24 & 0xff000000);
+				dwChunkDataLength |= (uint)(bData[1] << 16 & 0x00ff0000);
+				dwChunkDataLength |= (uint)(bData[2] << 8 & 0x0000ff00);
+				dwChunkDataLength |= (uint)(bData[3] & 0x000000ff);
+				if (dwChunkDataLength != 0x00000006)
 				{
 					throw new UserException(-6);
 				}
@@ -252,30 +252,30 @@ namespace SmfClassLibrary
 					throw new UserException(-1);
 				}
 
-				char[] wkMtrk = m_BinaryReader.ReadChars(4);
-				if (wkMtrk[0] != 'M')
+				char[] cMTrk = m_BinaryReader.ReadChars(4);
+				if (cMTrk[0] != 'M')
 				{
 					throw new UserException(-2);
 				}
-				if (wkMtrk[1] != 'T')
+				if (cMTrk[1] != 'T')
 				{
 					throw new UserException(-3);
 				}
-				if (wkMtrk[2] != 'r')
+				if (cMTrk[2] != 'r')
 				{
 					throw new UserException(-4);
 				}
-				if (wkMtrk[3] != 'k')
+				if (cMTrk[3] != 'k')
 				{
 					throw new UserException(-5);
 				}
 
 				byte[] bData = m_BinaryReader.ReadBytes(4);
-				uint wkUint32 = (uint)(bData[0] << 24 & 0xff000000);
-				wkUint32 |= (uint)(bData[1] << 16 & 0x00ff0000);
-				wkUint32 |= (uint)(bData[2] << 8 & 0x0000ff00);
-				wkUint32 |= (uint)(bData[3] & 0x000000ff);
-				dwDataLength = wkUint32;
+				uint dwChunkDataLength = (uint)(bData[0] << 24 & 0xff000000);
+				dwChunkDataLength |= (uint)(bData[1] << 16 & 0x00ff0000);
+				dwChunkDataLength |= (uint)(bData[2] << 8 & 0x0000ff00);
+				dwChunkDataLength |= (uint)(bData[3] & 0x000000ff);
+				dwDataLength = dwChunkDataLength;
 			}
 			catch (Exception)
 			{
@@ -309,22 +309,22 @@ namespace SmfClassLibrary
 					throw new UserException(-1);
 				}
 
-				byte bWkStatus = m_BinaryReader.ReadByte();
+				byte bStatus = m_BinaryReader.ReadByte();
 				dwReadBytesOfMidiMessage++;
-				if ((bWkStatus & 0x80) != 0x80)
+				if ((bStatus & 0x80) != 0x80)
 				{
 					//
 					// ランニング へ対応
 					//
-					bWkStatus = m_bRunningStatus;
+					bStatus = m_bRunningStatus;
 					m_BinaryReader.BaseStream.Position--;
 					dwReadBytesOfMidiMessage--;
 				}
 
-				m_bRunningStatus = bWkStatus;
+				m_bRunningStatus = bStatus;
 				
-				uint dwWkReadBytesOfMidiMessage;
-				switch (bWkStatus)
+				uint dwReadBytes;
+				switch (bStatus)
 				{
 					case 0xf0:
 					case 0xf7:
@@ -332,11 +332,11 @@ namespace SmfClassLibrary
 						// SysEx Event
 						//
 						if (ReadSysExEvent(nTrackNo, uTick,
-											out dwWkReadBytesOfMidiMessage, ref nOrder) < 0)
+											out dwReadBytes, ref nOrder) < 0)
 						{
 							throw new UserException(-3);
 						}
-						dwReadBytesOfMidiMessage += dwWkReadBytesOfMidiMessage;
+						dwReadBytesOfMidiMessage += dwReadBytes;
 						break;
 						
 					case 0xff:
@@ -344,21 +344,21 @@ namespace SmfClassLibrary
 						// Meta Event
 						//
 						if (ReadMetaEvent(nTrackNo, uTick,
-											out dwWkReadBytesOfMidiMessage, ref nOrder) < 0)
+											out dwReadBytes, ref nOrder) < 0)
 						{
 							throw new UserException(-2);
 						}
-						dwReadBytesOfMidiMessage += dwWkReadBytesOfMidiMessage;
+						dwReadBytesOfMidiMessage += dwReadBytes;
 						break;
 
 					default:
 						if ((ReadMidiChannelMessage(nTrackNo, uTick,
-													bWkStatus, out dwWkReadBytesOfMidiMessage, ref nOrder) > 0)
+													bStatus, out dwReadBytes, ref nOrder) > 0)
 							|| (ReadMidiSystemMessage(nTrackNo, uTick,
-													bWkStatus, out dwWkReadBytesOfMidiMessage, ref nOrder)
+													bStatus, out dwReadBytes, ref nOrder)
 								> 0))
 						{
-							dwReadBytesOfMidiMessage += dwWkReadBytesOfMidiMessage;
+							dwReadBytesOfMidiMessage += dwReadBytes;
 						}
 						else
 						{
@@ -396,17 +396,17 @@ namespace SmfClassLibrary
 
 				uint[] dwReadByte = new uint[4];
 
-				byte bWkByte;
+				byte bByte;
 				do
 				{
-					bWkByte = m_BinaryReader.ReadByte();
+					bByte = m_BinaryReader.ReadByte();
 					dwReadBytesOfVariableLengthData++;
 					dwReadByte[3] = dwReadByte[2];
 					dwReadByte[2] = dwReadByte[1];
 					dwReadByte[1] = dwReadByte[0];
-					dwReadByte[0] = (uint)bWkByte;
+					dwReadByte[0] = (uint)bByte;
 
-				} while ((bWkByte & 0x80) == 0x80);
+				} while ((bByte & 0x80) == 0x80);
 
 				dwReadByte[3] = ((dwReadByte[3] & 0x0000007f) << 21) & 0x0fe00000;
 				dwReadByte[2] = ((dwReadByte[2] & 0x0000007f) << 14) & 0x001fc000;
@@ -442,20 +442,20 @@ namespace SmfClassLibrary
 
 			try
 			{
-				byte bWkMetaType = m_BinaryReader.ReadByte();
+				byte bMetaType = m_BinaryReader.ReadByte();
 
 				dwReadBytesOfMetaEvent++;
 
-				uint dwTextLength, dwWkReadBytesOfMetaEvent;
-				if (ReadVariableLengthData(out dwTextLength, out dwWkReadBytesOfMetaEvent) < 0)
+				uint dwTextLength, dwReadBytesOfDataLengthField;
+				if (ReadVariableLengthData(out dwTextLength, out dwReadBytesOfDataLengthField) < 0)
 				{
 					throw new UserException(-1);
 				}
-				dwReadBytesOfMetaEvent += dwWkReadBytesOfMetaEvent;
+				dwReadBytesOfMetaEvent += dwReadBytesOfDataLengthField;
 
 				byte[] bValue = m_BinaryReader.ReadBytes((int)dwTextLength);
 				dwReadBytesOfMetaEvent += dwTextLength;
-				switch (bWkMetaType)
+				switch (bMetaType)
 				{
 					case 0x03:
 						//
@@ -509,13 +509,13 @@ namespace SmfClassLibrary
 
 			try
 			{
-				uint dwValueLength, dwWkReadBytesOfSysExEvent;
+				uint dwValueLength, dwReadBytesOfDataLengthField;
 				if (ReadVariableLengthData(out dwValueLength,
-											out dwWkReadBytesOfSysExEvent) < 0)
+											out dwReadBytesOfDataLengthField) < 0)
 				{
 					throw new UserException(-1);
 				}
-				dwReadBytesOfSysExEvent += dwWkReadBytesOfSysExEvent;
+				dwReadBytesOfSysExEvent += dwReadBytesOfDataLengthField;
 				
 				byte[] bValue = m_BinaryReader.ReadBytes((int)dwValueLength);
 				dwReadBytesOfSysExEvent += dwValueLength;
@@ -548,8 +548,8 @@ namespace SmfClassLibrary
 					throw new UserException(-1);
 				}
 
-				int nWkStatus = bStatus & 0xf0;
-				switch (nWkStatus)
+				int nStatusExceptMidiChannelNo = bStatus & 0xf0;
+				switch (nStatusExceptMidiChannelNo)
 				{
 					case 0x80:
 						//
