@@ -203,7 +203,7 @@ namespace SmfClassLibrary
                         throw new UserException(-2);
                     }
 
-                    result = (byte)m_bData[0];
+                    result = m_bData[0];
                 }
                 catch (Exception ex)
                 {
@@ -235,7 +235,7 @@ namespace SmfClassLibrary
                         throw new UserException(-2);
                     }
 
-                    result = (byte)m_bData[1];
+                    result = m_bData[1];
                 }
                 catch (Exception ex)
                 {
@@ -319,14 +319,14 @@ namespace SmfClassLibrary
         {
             get
             {
-                uint type = ((uint)(m_bData[0] << 8) & 0x0000FF00);
-                uint status = (uint)m_bStatus & 0x000000FF;
+                uint dwData1 = ((uint)(m_bData[0] << 8) & 0x0000FF00);
+                uint dwStatus = (uint)m_bStatus & 0x000000FF;
 
                 MidiEvent midiEvent = new MidiEvent
                 {
                     dwDeltaTime = this.m_dwDeltaTime,
                     dwStreamID = 0,
-                    dwEvent = 0x40000000u | status | type
+                    dwEvent = 0x40000000u | dwStatus | dwData1
                 };
 
                 return midiEvent;
@@ -356,22 +356,22 @@ namespace SmfClassLibrary
         {
             get
             {
-                int z = (((int)m_bData[0] << 16) & 0x00FF0000);
-                uint y = (((uint)m_bData[1] << 8) & 0x0000FF00);
-                uint x = ((uint)m_bData[2] & 0x000000FF);
+                int nData3 = (((int)m_bData[0] << 16) & 0x00FF0000);
+                uint dwData2 = (((uint)m_bData[1] << 8) & 0x0000FF00);
+                uint dwData1 = ((uint)m_bData[2] & 0x000000FF);
 
-                uint tempo = (uint)z | y | x;
+                uint dwTempo = (uint)nData3 | dwData2 | dwData1;
 
-                if (tempo > 0)
+                if (dwTempo > 0)
                 {
-                    tempo = 60000000 / (uint)tempo; ;
+                    dwTempo = 60000000 / dwTempo;
                 }
                 else
                 {
-                    tempo = 0;
+                    dwTempo = 0;
                 }
 
-                return string.Format("Tempo：{0}", (uint)tempo);
+                return string.Format("Tempo：{0}", dwTempo);
             }
         }
 
@@ -382,11 +382,11 @@ namespace SmfClassLibrary
         {
             get
             {
-                int z = (((int)m_bData[0] << 16) & 0x00FF0000);
-                uint y = (((uint)m_bData[1] << 8) & 0x0000FF00);
-                uint x = ((uint)m_bData[2] & 0x000000FF);
+                int nData3 = (((int)m_bData[0] << 16) & 0x00FF0000);
+                uint dwData2 = (((uint)m_bData[1] << 8) & 0x0000FF00);
+                uint dwData1 = ((uint)m_bData[2] & 0x000000FF);
 
-                return (uint)z | y | x;
+                return (uint)nData3 | dwData2 | dwData1;
             }
         }
 
@@ -397,15 +397,15 @@ namespace SmfClassLibrary
         {
             get
             {
-                uint z = (((uint)m_bData[0] << 16) & 0x00FF0000);
-                uint y = (((uint)m_bData[1] << 8) & 0x0000FF00);
-                uint x = ((uint)m_bData[2] & 0x000000FF);
+                uint dwData3 = (((uint)m_bData[0] << 16) & 0x00FF0000);
+                uint dwData2 = (((uint)m_bData[1] << 8) & 0x0000FF00);
+                uint dwData1 = ((uint)m_bData[2] & 0x000000FF);
 
                 MidiEvent midiEvent = new MidiEvent
                 {
                     dwDeltaTime = this.m_dwDeltaTime,
                     dwStreamID = 0,
-                    dwEvent = 0x41000000u | z | y | x
+                    dwEvent = 0x41000000u | dwData3 | dwData2 | dwData1
                 };
 
                 return midiEvent;
@@ -459,15 +459,15 @@ namespace SmfClassLibrary
         {
             get
             {
-                uint z = (((uint)m_bData[1] << 16) & 0x00FF0000);
-                uint y = (((uint)m_bData[0] << 8) & 0x0000FF00);
-                uint x = (uint)m_bStatus & 0x000000FF;
+                uint dwData2 = (((uint)m_bData[1] << 16) & 0x00FF0000);
+                uint dwData1 = (((uint)m_bData[0] << 8) & 0x0000FF00);
+                uint dwStatus = (uint)m_bStatus & 0x000000FF;
 
                 MidiEvent midiEvent = new MidiEvent
                 {
                     dwDeltaTime = this.m_dwDeltaTime,
                     dwStreamID = 0,
-                    dwEvent = 0x40000000u | x | y | z
+                    dwEvent = 0x40000000u | dwStatus | dwData1 | dwData2
                 };
 
                 return midiEvent;
@@ -521,15 +521,15 @@ namespace SmfClassLibrary
         {
             get
             {
-                uint z = (((uint)m_bData[1] << 16) & 0x00FF0000);
-                uint y = (((uint)m_bData[0] << 8) & 0x0000FF00);
-                uint x = (uint)m_bStatus & 0x000000FF;
+                uint dwData2 = (((uint)m_bData[1] << 16) & 0x00FF0000);
+                uint dwData1 = (((uint)m_bData[0] << 8) & 0x0000FF00);
+                uint dwStatus = (uint)m_bStatus & 0x000000FF;
 
                 MidiEvent midiEvent = new MidiEvent
                 {
                     dwDeltaTime = this.m_dwDeltaTime,
                     dwStreamID = 0,
-                    dwEvent = 0x40000000u | x | y | z
+                    dwEvent = 0x40000000u | dwStatus | dwData1 | dwData2
                 };
 
                 return midiEvent;
@@ -583,14 +583,14 @@ namespace SmfClassLibrary
         {
             get
             {
-                uint y = (((uint)m_bData[0] << 8) & 0x0000FF00);
-                uint x = (uint)m_bStatus & 0x000000FF;
+                uint dwData1 = (((uint)m_bData[0] << 8) & 0x0000FF00);
+                uint dwStatus = (uint)m_bStatus & 0x000000FF;
 
                 MidiEvent midiEvent = new MidiEvent
                 {
                     dwDeltaTime = this.m_dwDeltaTime,
                     dwStreamID = 0,
-                    dwEvent = 0x40000000u | x | y
+                    dwEvent = 0x40000000u | dwStatus | dwData1
                 };
 
                 return midiEvent;
