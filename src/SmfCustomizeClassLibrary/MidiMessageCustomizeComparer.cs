@@ -15,36 +15,36 @@ namespace SmfCustomizeClassLibrary
 
             try
             {
-                MidiMessage tmpMidiMessageA = (MidiMessage)obj1;
-                MidiMessage tmpMidiMessageB = (MidiMessage)obj2;
+                MidiMessage midiMessage1 = (MidiMessage)obj1;
+                MidiMessage midiMessage2 = (MidiMessage)obj2;
 
-                if (tmpMidiMessageA.Tick < tmpMidiMessageB.Tick)
+                if (midiMessage1.Tick < midiMessage2.Tick)
                 {
                     nSort = -1;
                 }
-                else if (tmpMidiMessageA.Tick > tmpMidiMessageB.Tick)
+                else if (midiMessage1.Tick > midiMessage2.Tick)
                 {
                     nSort = 1;
                 }
-                else if ((tmpMidiMessageA is NoteOffMessageCustomize) && (tmpMidiMessageB is SetTempoMessageCustomize))
+                else if ((midiMessage1 is NoteOffMessageCustomize) && (midiMessage2 is SetTempoMessageCustomize))
                 {
                     nSort = -1;
                 }
-                else if ((tmpMidiMessageB is NoteOffMessageCustomize) && (tmpMidiMessageA is SetTempoMessageCustomize))
+                else if ((midiMessage2 is NoteOffMessageCustomize) && (midiMessage1 is SetTempoMessageCustomize))
                 {
                     nSort = 1;
                 }
-                else if (tmpMidiMessageA.TrackNo < tmpMidiMessageB.TrackNo)
+                else if (midiMessage1.TrackNo < midiMessage2.TrackNo)
                 {
                     nSort = -1;
                 }
-                else if (tmpMidiMessageA.TrackNo > tmpMidiMessageB.TrackNo)
+                else if (midiMessage1.TrackNo > midiMessage2.TrackNo)
                 {
                     nSort = 1;
                 }
                 else
                 {
-                    nSort = (int)(tmpMidiMessageA.Order - tmpMidiMessageB.Order);
+                    nSort = midiMessage1.Order - midiMessage2.Order;
                 }
             }
             catch (Exception)

@@ -65,7 +65,7 @@ namespace SmfCustomizeClassLibrary
                 MidiStreamClassLibrary.MidiEvent oMidiEvent = new MidiStreamClassLibrary.MidiEvent();
                 oMidiEvent.dwDeltaTime = m_dwDeltaTime;
                 oMidiEvent.dwStreamID = 0;
-                oMidiEvent.dwEvent = 0x40000000 | (uint)dwEvent | (uint)dwData1;
+                oMidiEvent.dwEvent = 0x40000000 | dwEvent | dwData1;
 
                 return oMidiEvent;
             }

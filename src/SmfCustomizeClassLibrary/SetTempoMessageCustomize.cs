@@ -36,7 +36,7 @@ namespace SmfCustomizeClassLibrary
                 uint dwData2 = (uint)(m_bData[1] << 8) & 0x0000FF00;
                 uint dwData1 = (uint)(m_bData[2]) & 0x000000FF;
 
-                uint dwTempInf = (uint)((uint)(nData3 & 0x00FF0000) | (dwData2 & 0x0000FF00) | (dwData1 & 0x000000FF));
+                uint dwTempInf = (uint)(nData3 & 0x00FF0000) | (dwData2 & 0x0000FF00) | (dwData1 & 0x000000FF);
                 uint dwTempo = dwTempInf > 0 ? (60 * 1000000 / dwTempInf) : 0;
 
                 return string.Format("Tempo：{0}", dwTempo);
@@ -51,7 +51,7 @@ namespace SmfCustomizeClassLibrary
                 uint dwData2 = (uint)(m_bData[1] << 8) & 0x0000FF00;
                 uint dwData1 = (uint)(m_bData[2]) & 0x000000FF;
 
-                return (uint)((uint)(nData3 & 0x00FF0000) | (dwData2 & 0x0000FF00) | (dwData1 & 0x000000FF));
+                return (uint)(nData3 & 0x00FF0000) | (dwData2 & 0x0000FF00) | (dwData1 & 0x000000FF);
             }
         }
 

@@ -84,7 +84,7 @@ namespace SmfCustomizeClassLibrary
                         }
                         else
                         {
-                            nSort = (int)(obj1.Order - obj2.Order);
+                            nSort = obj1.Order - obj2.Order;
                         }
 
                         return nSort;
@@ -393,9 +393,9 @@ namespace SmfCustomizeClassLibrary
 
                 //MIDIチャンネル番号の読み込み＆マスクをして、
                 //ステータス部分だけにする
-                int bStatusExceptMidiChannelNo = bStatus & 0xF0;
+                int nStatusExceptMidiChannelNo = bStatus & 0xF0;
 
-                switch (bStatusExceptMidiChannelNo)
+                switch (nStatusExceptMidiChannelNo)
                 {
                     case 0x80: // "ノート・オン/オフ"メッセージにおける"ノート・オフ"
                         {
