@@ -318,7 +318,7 @@ namespace SmfClassLibrary
 
 				byte[] bWorkData = new byte[3];		// ワーク確保
 
-				bWorkData[0] = (byte)(bStatus);
+				bWorkData[0] = bStatus;
 
 				switch (bStatus & 0xf0)
 				{

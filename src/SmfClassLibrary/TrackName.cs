@@ -66,14 +66,14 @@ namespace SmfClassLibrary
                     strTrackName = "Conductor Track";
                 }
 
-                int n = m_TrackNameList.FindIndex(delegate(TrackName trackName)
+                int nIndex = m_TrackNameList.FindIndex(delegate(TrackName trackName)
                 {
                     return (trackName.No == nTrackNo) ? true : false;
                 });
 
-                if (n >= 0)
+                if (nIndex >= 0)
                 {
-                    this.m_TrackNameList[n].Name = strTrackName;
+                    this.m_TrackNameList[nIndex].Name = strTrackName;
                 }
                 else
                 {
