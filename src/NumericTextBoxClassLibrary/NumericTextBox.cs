@@ -6,12 +6,10 @@ namespace NumericTextBoxClassLibrary {
     public class NumericTextBox : TextBox {
         #region 貼り付けイベントをフックするためのID
         private const int WM_PASTE = 0x0302;
-        private const int WmPaste = 0x0302;
         #endregion
 
         #region 貼り付けのキー
         private const Keys PASTE_KEYS = Keys.V | Keys.Control;
-        private const Keys PasteKyes = Keys.V | Keys.Control;
         #endregion
 
         public NumericTextBox() {
@@ -30,7 +28,7 @@ namespace NumericTextBoxClassLibrary {
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keys) {
             // 貼り付けのキーが押された場合
-            if ((keys & (Keys.V | Keys.Control)) == (Keys.V | Keys.Control)) {
+            if ((keys & PASTE_KEYS) == PASTE_KEYS) {
                 // データ受取用のデータオブジェクト
                 IDataObject data = Clipboard.GetDataObject();
 
@@ -57,7 +55,7 @@ namespace NumericTextBoxClassLibrary {
 
                 // 開始位置
                 int start = this.SelectionStart;
-                const int endPos = 0;       // 選択の長さ
+                const int nSelectionLength = 0;       // 選択の長さ
 
                 // 先頭文字が0の場合
                 if (this.TextLength > 1 && this.Text[0] == '0') {
@@ -65,7 +63,7 @@ namespace NumericTextBoxClassLibrary {
                     this.Text = this.Text.Remove(0, 1);
 
                     // カーソル位置を1つ戻す
-                    this.Select(start - 1 >= 0 ? start - 1 : 0, endPos);
+                    this.Select(start - 1 >= 0 ? start - 1 : 0, nSelectionLength);
                 }
 
                 // テキストの長さだけ繰り返す
@@ -76,7 +74,7 @@ namespace NumericTextBoxClassLibrary {
                         this.Text = this.Text.Remove(i, 1);
 
                         // カーソル位置を1つ戻す
-                        this.Select(start - 1 >= 0 ? start - 1 : 0, endPos);
+                        this.Select(start - 1 >= 0 ? start - 1 : 0, nSelectionLength);
                         break;
                     }
                 }
