@@ -24,15 +24,15 @@ namespace MidiPlayClassLibrary
 				{
 					throw new UserException(0);
 				}
-				uint Err = MidiOut.midiOutOpen(out m_hMidiOut, nDeviceId, null, 0, MidiOutCallBack.Null);
-				if (Err != 0)
+				uint nErr = MidiOut.midiOutOpen(out m_hMidiOut, nDeviceId, null, 0, MidiOutCallBack.Null);
+				if (nErr != MmSysErr.NoError)
 				{
 					throw new UserException(-1);
 				}
 			}
-			catch (UserException UserExc)
+			catch (UserException userException)
 			{
-				nResult = UserExc.Code;
+				nResult = userException.Code;
 			}
 			catch (Exception)
 			{
@@ -43,7 +43,7 @@ namespace MidiPlayClassLibrary
 
 		public Int32 Open()
 		{
-			return Open(-1);
+			return Open(MidiOut.MidiMapper);
 		}
 
 		public bool IsOpened
@@ -66,7 +66,7 @@ namespace MidiPlayClassLibrary
 				}
 				uint uiDeviceId;
 				uint nErr = MidiOut.midiOutGetID(m_hMidiOut, out uiDeviceId);
-				if (nErr != 0)
+				if (nErr != MmSysErr.NoError)
 				{
 					throw new UserException(-2);
 				}
@@ -91,14 +91,14 @@ namespace MidiPlayClassLibrary
 					throw new UserException(-1);
 				}
 				uint nErr = MidiOut.midiOutShortMsg(m_hMidiOut, bStatus, bData1, bData2);
-				if (nErr != 0)
+				if (nErr != MmSysErr.NoError)
 				{
 					throw new UserException(-2);
 				}
 			}
-			catch (UserException UserExc)
+			catch (UserException userException)
 			{
-				nResult = UserExc.Code;
+				nResult = userException.Code;
 			}
 			catch (Exception)
 			{
@@ -118,14 +118,14 @@ namespace MidiPlayClassLibrary
 					throw new UserException(-1);
 				}
 				uint nErr = MidiOut.ProgramChange(m_hMidiOut, bChannelNo, gmProgram);
-				if (nErr != 0)
+				if (nErr != MmSysErr.NoError)
 				{
 					throw new UserException(-2);
 				}
 			}
-			catch (UserException UserExc)
+			catch (UserException userException)
 			{
-				nResult = UserExc.Code;
+				nResult = userException.Code;
 			}
 			catch (Exception)
 			{
@@ -145,14 +145,14 @@ namespace MidiPlayClassLibrary
 					throw new UserException(-1);
 				}
 				uint nErr = MidiOut.ProgramChange(m_hMidiOut, bChannelNo, bGmProgram);
-				if (nErr != 0)
+				if (nErr != MmSysErr.NoError)
 				{
 					throw new UserException(-2);
 				}
 			}
-			catch (UserException UserExc)
+			catch (UserException userException)
 			{
-				nResult = UserExc.Code;
+				nResult = userException.Code;
 			}
 			catch (Exception)
 			{
@@ -172,14 +172,14 @@ namespace MidiPlayClassLibrary
 					throw new UserException(-1);
 				}
 				uint nErr = MidiOut.NoteOn(m_hMidiOut, bChannelNo, bMidiNoteNo, bVelocity);
-				if (nErr != 0)
+				if (nErr != MmSysErr.NoError)
 				{
 					throw new UserException(-2);
 				}
 			}
-			catch (UserException UserExc)
+			catch (UserException userException)
 			{
-				nResult = UserExc.Code;
+				nResult = userException.Code;
 			}
 			catch (Exception)
 			{
@@ -199,14 +199,14 @@ namespace MidiPlayClassLibrary
 					throw new UserException(-1);
 				}
 				uint nErr = MidiOut.NoteOff(m_hMidiOut, bChannelNo, bMidiNoteNo);
-				if (nErr != 0)
+				if (nErr != MmSysErr.NoError)
 				{
 					throw new UserException(-2);
 				}
 			}
-			catch (UserException UserExc)
+			catch (UserException userException)
 			{
-				nResult = UserExc.Code;
+				nResult = userException.Code;
 			}
 			catch (Exception)
 			{
