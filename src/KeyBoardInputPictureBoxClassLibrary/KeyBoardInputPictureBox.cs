@@ -184,9 +184,9 @@ namespace KeyBoardInputPictureBoxClassLibrary
                 m_MidiPlayEx.MidiPlay.ProgramChange(0, GmProgram.AcousticGrandPiano);
                 m_MidiPlayEx.MidiPlay.NoteOn(0, (byte)m_nMidiNoteNo, (byte)m_nVelocity);
             }
-            catch (UserException ue)
+            catch (UserException userException)
             {
-                if (ue.Code < 0)
+                if (userException.Code < 0)
                 {
                     m_strNote = string.Empty;
                 }

@@ -154,10 +154,10 @@ namespace MidiStreamClassLibrary
                     }
                 }
             }
-            catch (UserException exp)
+            catch (UserException userException)
             {
                 Dispose();
-                nRet = exp.Code;
+                nRet = userException.Code;
             }
             catch (Exception)
             {
@@ -176,7 +176,7 @@ namespace MidiStreamClassLibrary
         /// <returns>処理結果（"-1" = 失敗）</returns>
         public int Open(MidiStreamProc midiStreamProc)
         {
-            return (Open(-1, midiStreamProc));
+            return (Open(MidiOut.MidiMapper, midiStreamProc));
         }
 
         /// <summary>
