@@ -1281,26 +1281,26 @@ namespace MidiPlayerFormClassLibrary
                         #region MidiHdr をアンプリップする
 
                         // ストリームデバイスに与えたバッファリング用構造体をアンプリップする
-                        if (m_MidiPlayEx.MidiStream.Unprepare((IntPtr)dwParam1) < 0)
+                        if (m_MidiPlayEx.MidiStream.Unprepare(dwParam1) < 0)
                         {
                             throw new UserException(-1, "再生中にエラーが発生しました、再生を継続することができません。");
                         }
 
                         #endregion
 
-                        MidiHdr midiHdr = (MidiHdr)Marshal.PtrToStructure((IntPtr)dwParam1, typeof(MidiHdr));
+                        MidiHdr midiHdr = (MidiHdr)Marshal.PtrToStructure(dwParam1, typeof(MidiHdr));
 
                         int nStreamIndex    = midiHdr.dwUser.ToInt32() >> 24 & 0xFF;
-                        int nPlayingTokenNo = midiHdr.dwUser.ToInt32() & 0x00FFFFFF;
+                        int nPlayingIndex = midiHdr.dwUser.ToInt32() & 0x00FFFFFF;
 
                         #region 演奏中のアイテムを選択状態にする
 
-                        SelectMidiMessageListViewItem(nPlayingTokenNo);
+                        SelectMidiMessageListViewItem(nPlayingIndex);
 
                         #endregion
                         #region ストリームデバイスにバッファリング開始／終了
 
-                        if (nPlayingTokenNo == GetMidiMessageListViewItemsCount() - 1)
+                        if (nPlayingIndex == GetMidiMessageListViewItemsCount() - 1)
                         {
                             m_MidiPlayEx.MidiStream.Stop();
                             break;
@@ -1393,7 +1393,7 @@ namespace MidiPlayerFormClassLibrary
                     throw new UserException(-1);
                 }
 
-                rc = ((ListView)m_MidiMessageListView).Items.Count;
+                rc = m_MidiMessageListView.Items.Count;
             }
             catch (UserException)
             {
