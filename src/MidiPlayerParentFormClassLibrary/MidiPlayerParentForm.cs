@@ -180,7 +180,7 @@ namespace MidiPlayerParentFormClassLibrary
         // MugenUtaCre からの呼び出し
         // アレンジ作成
         // 1～8 個もの「MIDI ファイル専用プレイヤー」を備えた複合プレイヤー
-        public void Show(IWin32Window owner, string stTitle,
+        public void Show(IWin32Window owner, string strTitle,
                          string[] strTempSmfNames, string strArrangeStyle)
         {
             try
@@ -210,7 +210,7 @@ namespace MidiPlayerParentFormClassLibrary
                         break;
 
                     m_AccompListView.Items.Add(new AccompListViewItem(
-                        string.Format("{0}({1})({2})", stTitle, strArrangeStyle, nCount + 1),
+                        string.Format("{0}({1})({2})", strTitle, strArrangeStyle, nCount + 1),
                         strArrangeStyle,
                         strTempSmfName,
                         m_MidiPlayerForms[nCount]));
@@ -901,7 +901,7 @@ namespace MidiPlayerParentFormClassLibrary
 
         public AccompListViewItem(string strTitle, string strArrangeStyle,
                                   string strTempSmfName, MidiPlayerForm midiPlayerForm)
-            : base(strTitle, (int)0)
+            : base(strTitle, 0)
         {
             // フィールドの初期化
             m_strTitle = strTitle;
