@@ -573,12 +573,12 @@ namespace SmfClassLibrary
 
 				m_BinaryWriter.Seek(-(m_nTrackDataLen + 4), SeekOrigin.Current);
 
-				byte[] data = new byte[4];
-				data[0] = (byte)((m_nTrackDataLen >> 24) & 0x000000ff);
-				data[1] = (byte)((m_nTrackDataLen >> 16) & 0x000000ff);
-				data[2] = (byte)((m_nTrackDataLen >> 8) & 0x000000ff);
-				data[3] = (byte)(m_nTrackDataLen & 0x000000ff);
-				m_BinaryWriter.Write(data);
+				byte[] bTrackData = new byte[4];
+				bTrackData[0] = (byte)((m_nTrackDataLen >> 24) & 0x000000ff);
+				bTrackData[1] = (byte)((m_nTrackDataLen >> 16) & 0x000000ff);
+				bTrackData[2] = (byte)((m_nTrackDataLen >> 8) & 0x000000ff);
+				bTrackData[3] = (byte)(m_nTrackDataLen & 0x000000ff);
+				m_BinaryWriter.Write(bTrackData);
 
 				m_BinaryWriter.Seek(0, SeekOrigin.End);
 			}
