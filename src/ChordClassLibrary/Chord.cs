@@ -491,7 +491,7 @@ namespace ChordClassLibrary
 				m_nThird = (int)ChordInfo.m3.MINOR;
 				m_nFifth = (int)ChordInfo.d5.FLAT;
 				m_nSeventh = (int)ChordInfo.a7.DROP7;
-				m_nNinth = (int)ChordInfo.n.NATURAL;
+				m_nNinth = (int)ChordInfo.n9.NATURAL;
 				return true;
 			}
 			strFindString = "○7";
@@ -518,7 +518,7 @@ namespace ChordClassLibrary
 				m_nThird = (int)ChordInfo.m3.MINOR;
 				m_nFifth = (int)ChordInfo.d5.FLAT;
 				m_nSeventh = (int)ChordInfo.a7.DROP7;
-				m_nNinth = (int)ChordInfo.n.NATURAL;
+				m_nNinth = (int)ChordInfo.n9.NATURAL;
 				return true;
 			}
 			strFindString = "dim7";
@@ -762,42 +762,42 @@ namespace ChordClassLibrary
 			if ((nPos = strChord.IndexOf(strFindString, StringComparison.CurrentCultureIgnoreCase)) >= 0)
 			{
 				strChord = strChord.Remove(nPos, strFindString.Length);
-				m_nNinth = (int)ChordInfo.n.NATURAL;
+				m_nNinth = (int)ChordInfo.n9.NATURAL;
 				return true;
 			}
 			strFindString = "add#9";
 			if ((nPos = strChord.IndexOf(strFindString, StringComparison.CurrentCultureIgnoreCase)) >= 0)
 			{
 				strChord = strChord.Remove(nPos, strFindString.Length);
-				m_nNinth = (int)ChordInfo.n.SHARP;
+				m_nNinth = (int)ChordInfo.n9.SHARP;
 				return true;
 			}
 			strFindString = "add+9";
 			if ((nPos = strChord.IndexOf(strFindString, StringComparison.CurrentCultureIgnoreCase)) >= 0)
 			{
 				strChord = strChord.Remove(nPos, strFindString.Length);
-				m_nNinth = (int)ChordInfo.n.SHARP;
+				m_nNinth = (int)ChordInfo.n9.SHARP;
 				return true;
 			}
 			strFindString = "addb9";
 			if ((nPos = strChord.IndexOf(strFindString, StringComparison.CurrentCultureIgnoreCase)) >= 0)
 			{
 				strChord = strChord.Remove(nPos, strFindString.Length);
-				m_nNinth = (int)ChordInfo.n.FLAT;
+				m_nNinth = (int)ChordInfo.n9.FLAT;
 				return true;
 			}
 			strFindString = "add♭9";
 			if ((nPos = strChord.IndexOf(strFindString, StringComparison.CurrentCultureIgnoreCase)) >= 0)
 			{
 				strChord = strChord.Remove(nPos, strFindString.Length);
-				m_nNinth = (int)ChordInfo.n.FLAT;
+				m_nNinth = (int)ChordInfo.n9.FLAT;
 				return true;
 			}
 			strFindString = "add-9";
 			if ((nPos = strChord.IndexOf(strFindString, StringComparison.CurrentCultureIgnoreCase)) >= 0)
 			{
 				strChord = strChord.Remove(nPos, strFindString.Length);
-				m_nNinth = (int)ChordInfo.n.FLAT;
+				m_nNinth = (int)ChordInfo.n9.FLAT;
 				return true;
 			}
 			return false;
@@ -911,18 +911,18 @@ namespace ChordClassLibrary
 							switch (s)
 							{
 								case "9":
-									m_nNinth = (int)ChordInfo.n.NATURAL;
+									m_nNinth = (int)ChordInfo.n9.NATURAL;
 									nRet++;
 									break;
 								case "#9":
 								case "+9":
-									m_nNinth = (int)ChordInfo.n.SHARP;
+									m_nNinth = (int)ChordInfo.n9.SHARP;
 									nRet++;
 									break;
 								case "b9":
 								case "♭9":
 								case "-9":
-									m_nNinth = (int)ChordInfo.n.FLAT;
+									m_nNinth = (int)ChordInfo.n9.FLAT;
 									nRet++;
 									break;
 								case "11":
@@ -972,7 +972,7 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				m_nNinth = (int)ChordInfo.n.SHARP;
+				m_nNinth = (int)ChordInfo.n9.SHARP;
 				return true;
 			}
 			strFindString = "M#9";
@@ -984,7 +984,7 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				m_nNinth = (int)ChordInfo.n.SHARP;
+				m_nNinth = (int)ChordInfo.n9.SHARP;
 				return true;
 			}
 			strFindString = "maj#9";
@@ -996,7 +996,7 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				m_nNinth = (int)ChordInfo.n.SHARP;
+				m_nNinth = (int)ChordInfo.n9.SHARP;
 				return true;
 			}
 			strFindString = "△+9";
@@ -1008,7 +1008,7 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				m_nNinth = (int)ChordInfo.n.SHARP;
+				m_nNinth = (int)ChordInfo.n9.SHARP;
 				return true;
 			}
 			strFindString = "M+9";
@@ -1020,7 +1020,7 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				m_nNinth = (int)ChordInfo.n.SHARP;
+				m_nNinth = (int)ChordInfo.n9.SHARP;
 				return true;
 			}
 			strFindString = "maj+9";
@@ -1032,7 +1032,7 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				m_nNinth = (int)ChordInfo.n.SHARP;
+				m_nNinth = (int)ChordInfo.n9.SHARP;
 				return true;
 			}
 			strFindString = "△b9";
@@ -1044,7 +1044,7 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				m_nNinth = (int)ChordInfo.n.FLAT;
+				m_nNinth = (int)ChordInfo.n9.FLAT;
 				return true;
 			}
 			strFindString = "△♭9";
@@ -1056,7 +1056,7 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				m_nNinth = (int)ChordInfo.n.FLAT;
+				m_nNinth = (int)ChordInfo.n9.FLAT;
 				return true;
 			}
 			strFindString = "Mb9";
@@ -1068,7 +1068,7 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				m_nNinth = (int)ChordInfo.n.FLAT;
+				m_nNinth = (int)ChordInfo.n9.FLAT;
 				return true;
 			}
 			strFindString = "M♭9";
@@ -1080,7 +1080,7 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				m_nNinth = (int)ChordInfo.n.FLAT;
+				m_nNinth = (int)ChordInfo.n9.FLAT;
 				return true;
 			}
 			strFindString = "majb9";
@@ -1092,7 +1092,7 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				m_nNinth = (int)ChordInfo.n.FLAT;
+				m_nNinth = (int)ChordInfo.n9.FLAT;
 				return true;
 			}
 			strFindString = "maj♭9";
@@ -1104,7 +1104,7 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				m_nNinth = (int)ChordInfo.n.FLAT;
+				m_nNinth = (int)ChordInfo.n9.FLAT;
 				return true;
 			}
 			strFindString = "△-9";
@@ -1116,7 +1116,7 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				m_nNinth = (int)ChordInfo.n.FLAT;
+				m_nNinth = (int)ChordInfo.n9.FLAT;
 				return true;
 			}
 			strFindString = "M-9";
@@ -1128,7 +1128,7 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				m_nNinth = (int)ChordInfo.n.FLAT;
+				m_nNinth = (int)ChordInfo.n9.FLAT;
 				return true;
 			}
 			strFindString = "maj-9";
@@ -1140,7 +1140,7 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				m_nNinth = (int)ChordInfo.n.FLAT;
+				m_nNinth = (int)ChordInfo.n9.FLAT;
 				return true;
 			}
 			// 上記検索にヒットしなかった場合
@@ -1153,7 +1153,7 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				m_nNinth = (int)ChordInfo.n.NATURAL;
+				m_nNinth = (int)ChordInfo.n9.NATURAL;
 				return true;
 			}
 			strFindString = "M9";
@@ -1165,7 +1165,7 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				m_nNinth = (int)ChordInfo.n.NATURAL;
+				m_nNinth = (int)ChordInfo.n9.NATURAL;
 				return true;
 			}
 			strFindString = "maj9";
@@ -1177,7 +1177,7 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				m_nNinth = (int)ChordInfo.n.NATURAL;
+				m_nNinth = (int)ChordInfo.n9.NATURAL;
 				return true;
 			}
 			strFindString = "#9";
@@ -1189,7 +1189,7 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MINOR;
 				}
-				m_nNinth = (int)ChordInfo.n.SHARP;
+				m_nNinth = (int)ChordInfo.n9.SHARP;
 				return true;
 			}
 			strFindString = "+9";
@@ -1201,7 +1201,7 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MINOR;
 				}
-				m_nNinth = (int)ChordInfo.n.SHARP;
+				m_nNinth = (int)ChordInfo.n9.SHARP;
 				return true;
 			}
 			strFindString = "b9";
@@ -1213,7 +1213,7 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MINOR;
 				}
-				m_nNinth = (int)ChordInfo.n.FLAT;
+				m_nNinth = (int)ChordInfo.n9.FLAT;
 				return true;
 			}
 			strFindString = "♭9";
@@ -1225,7 +1225,7 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MINOR;
 				}
-				m_nNinth = (int)ChordInfo.n.FLAT;
+				m_nNinth = (int)ChordInfo.n9.FLAT;
 				return true;
 			}
 			strFindString = "-9";
@@ -1237,7 +1237,7 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MINOR;
 				}
-				m_nNinth = (int)ChordInfo.n.FLAT;
+				m_nNinth = (int)ChordInfo.n9.FLAT;
 				return true;
 			}
 			strFindString = "9";
@@ -1249,7 +1249,7 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MINOR;
 				}
-				m_nNinth = (int)ChordInfo.n.NATURAL;
+				m_nNinth = (int)ChordInfo.n9.NATURAL;
 				return true;
 			}
 			return false;
@@ -1267,9 +1267,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				m_nEleventh = (int)ChordInfo.n11.SHARP;
 				return true;
@@ -1283,9 +1283,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				m_nEleventh = (int)ChordInfo.n11.SHARP;
 				return true;
@@ -1299,9 +1299,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				m_nEleventh = (int)ChordInfo.n11.SHARP;
 				return true;
@@ -1315,9 +1315,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				m_nEleventh = (int)ChordInfo.n11.SHARP;
 				return true;
@@ -1331,9 +1331,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				m_nEleventh = (int)ChordInfo.n11.SHARP;
 				return true;
@@ -1347,9 +1347,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				m_nEleventh = (int)ChordInfo.n11.SHARP;
 				return true;
@@ -1363,9 +1363,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				m_nEleventh = (int)ChordInfo.n11.NATURAL;
 				return true;
@@ -1379,9 +1379,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				m_nEleventh = (int)ChordInfo.n11.NATURAL;
 				return true;
@@ -1395,9 +1395,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				m_nEleventh = (int)ChordInfo.n11.NATURAL;
 				return true;
@@ -1412,9 +1412,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MINOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				m_nEleventh = (int)ChordInfo.n11.SHARP;
 				return true;
@@ -1428,9 +1428,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MINOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				m_nEleventh = (int)ChordInfo.n11.SHARP;
 				return true;
@@ -1444,9 +1444,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MINOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				m_nEleventh = (int)ChordInfo.n11.NATURAL;
 				return true;
@@ -1466,9 +1466,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				if (m_nEleventh == (int)ChordInfo.n11.NONE)
 				{
@@ -1486,9 +1486,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				if (m_nEleventh == (int)ChordInfo.n11.NONE)
 				{
@@ -1506,9 +1506,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				if (m_nEleventh == (int)ChordInfo.n11.NONE)
 				{
@@ -1526,9 +1526,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				if (m_nEleventh == (int)ChordInfo.n11.NONE)
 				{
@@ -1546,9 +1546,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				if (m_nEleventh == (int)ChordInfo.n11.NONE)
 				{
@@ -1566,9 +1566,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				if (m_nEleventh == (int)ChordInfo.n11.NONE)
 				{
@@ -1586,9 +1586,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				if (m_nEleventh == (int)ChordInfo.n11.NONE)
 				{
@@ -1606,9 +1606,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				if (m_nEleventh == (int)ChordInfo.n11.NONE)
 				{
@@ -1626,9 +1626,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				if (m_nEleventh == (int)ChordInfo.n11.NONE)
 				{
@@ -1646,9 +1646,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				if (m_nEleventh == (int)ChordInfo.n11.NONE)
 				{
@@ -1666,9 +1666,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				if (m_nEleventh == (int)ChordInfo.n11.NONE)
 				{
@@ -1686,9 +1686,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MAJOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				if (m_nEleventh == (int)ChordInfo.n11.NONE)
 				{
@@ -1706,9 +1706,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MINOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				if (m_nEleventh == (int)ChordInfo.n11.NONE)
 				{
@@ -1726,9 +1726,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MINOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				if (m_nEleventh == (int)ChordInfo.n11.NONE)
 				{
@@ -1746,9 +1746,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MINOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				if (m_nEleventh == (int)ChordInfo.n11.NONE)
 				{
@@ -1766,9 +1766,9 @@ namespace ChordClassLibrary
 				{
 					m_nSeventh = (int)ChordInfo.a7.MINOR;
 				}
-				if (m_nNinth == (int)ChordInfo.n.NONE)
+				if (m_nNinth == (int)ChordInfo.n9.NONE)
 				{
-					m_nNinth = (int)ChordInfo.n.NATURAL;
+					m_nNinth = (int)ChordInfo.n9.NATURAL;
 				}
 				if (m_nEleventh == (int)ChordInfo.n11.NONE)
 				{

@@ -38,7 +38,7 @@ namespace ChordClassLibrary
         /// <summary>
         /// 第9音
         /// </summary>
-        public enum n { NONE = 0, FLAT = 13, NATURAL = 14, SHARP = 15 }
+        public enum n9 { NONE = 0, FLAT = 13, NATURAL = 14, SHARP = 15 }
 
         /// <summary>
         /// 第11音
