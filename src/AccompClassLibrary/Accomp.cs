@@ -183,11 +183,11 @@ namespace AccompClassLibrary {
                 // 伴奏トラックを生成する
                 int nStepTime = 0;
                 foreach (AccompItem accompItem in m_AccompItemList) {
-                    smfWriter.WriteContorlChangeEvent(0, (byte)accompItem.ChannelNo, 64, 127);
+                    smfWriter.WriteControlChangeEvent(0, (byte)accompItem.ChannelNo, 64, 127);
                     if (accompItem.Write(smfWriter, ref nStepTime, out strErrorMsg) < 0) {
                         throw new UserException(-1, strErrorMsg);
                     }
-                    smfWriter.WriteContorlChangeEvent((uint)nStepTime, (byte)accompItem.ChannelNo, 64, 0);
+                    smfWriter.WriteControlChangeEvent((uint)nStepTime, (byte)accompItem.ChannelNo, 64, 0);
                     nStepTime = 0;
                 }
 

@@ -34,7 +34,7 @@ namespace AccompClassLibrary
             strErrorMsg = string.Empty;
             try
             {
-                if (smfWriter.WriteContorlChangeEvent((uint)nStepTime, (byte)m_nChannelNo, m_bControlNo, m_bData) < 0)
+                if (smfWriter.WriteControlChangeEvent((uint)nStepTime, (byte)m_nChannelNo, m_bControlNo, m_bData) < 0)
                 {
                     throw new UserException(-1, "伴奏データの、ペダルコマンドを書き込み中にエラーが発生しました。");
                 }

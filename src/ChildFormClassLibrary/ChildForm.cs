@@ -78,14 +78,14 @@ namespace ChildFormClassLibrary
 		private IContainer components = null;
 		#endregion フィールド
 
-		#region InsertBeatImage(Bitmap beatImageResrouce, int nBeat)
-		public int InsertBeatImage(Bitmap beatImageResrouce, int nBeat)
+		#region InsertBeatImage(Bitmap beatImageResource, int nBeat)
+		public int InsertBeatImage(Bitmap beatImageResource, int nBeat)
 		{
 			int nResult = 1;
 			
 			try
 			{
-				if (m_ChordRichTextBox.InsertBeatImage(beatImageResrouce, nBeat) < 0)
+				if (m_ChordRichTextBox.InsertBeatImage(beatImageResource, nBeat) < 0)
 				{
 					throw new UserExceptionClassLibrary.UserException
 						(-1, m_ChordRichTextBox.LastError);
@@ -101,7 +101,7 @@ namespace ChildFormClassLibrary
 
 			return nResult;
 		}
-		#endregion InsertBeatImage(Bitmap beatImageResrouce, int nBeat)
+		#endregion InsertBeatImage(Bitmap beatImageResource, int nBeat)
 
 		#region InitializeChordRichTextBox()
 		private void InitializeChordRichTextBox()

@@ -159,7 +159,7 @@ namespace ChordPlay2ClassLibrary
             //
             if (nMinIndex > nMaxIndex)
             {
-                Swap.Excec(ref nMinIndex, ref nMaxIndex);
+                Swap.Exec(ref nMinIndex, ref nMaxIndex);
             }
 
             //

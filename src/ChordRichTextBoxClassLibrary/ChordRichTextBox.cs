@@ -1773,7 +1773,7 @@ namespace ChordRichTextBoxClassLibrary
                 if (this.Font.Name.Equals(strFamilyName))
                     throw new UserException(0);
 
-                this.Font = new Font(strFamilyName, this.Font.Size, FontInfo.GetAvilableFontStyle(strFamilyName, this.Font.Style));
+                this.Font = new Font(strFamilyName, this.Font.Size, FontInfo.GetAvailableFontStyle(strFamilyName, this.Font.Style));
             }
             catch (UserException uex)
             {
@@ -1801,7 +1801,7 @@ namespace ChordRichTextBoxClassLibrary
                 if (this.Font.Size == fontSize)
                     throw new UserException(0);
 
-                this.Font = new Font(this.Font.Name, fontSize, FontInfo.GetAvilableFontStyle(this.Font.Name, this.Font.Style));
+                this.Font = new Font(this.Font.Name, fontSize, FontInfo.GetAvailableFontStyle(this.Font.Name, this.Font.Style));
             }
             catch (UserException uex)
             {
@@ -1829,7 +1829,7 @@ namespace ChordRichTextBoxClassLibrary
                 if (this.Font.Style == fontStyle)
                     throw new UserException(0);
 
-                this.Font = new Font(this.Font.Name, this.Font.Size, FontInfo.GetAvilableFontStyle(this.Font.Name, fontStyle));
+                this.Font = new Font(this.Font.Name, this.Font.Size, FontInfo.GetAvailableFontStyle(this.Font.Name, fontStyle));
             }
             catch (UserException uex)
             {
@@ -1863,7 +1863,7 @@ namespace ChordRichTextBoxClassLibrary
                 if (this.Font != null && this.Font.Name.Equals(strFamilyName) && this.Font.Size == fontSize && this.Font.Bold == fBold && this.Font.Italic == fItalic && this.Font.Underline == fUnderLine)
                     throw new UserException(0);
 
-                this.Font = new Font(strFamilyName, fontSize, FontInfo.GetAvilableFontStyle(strFamilyName, (fBold ? FontStyle.Bold : FontStyle.Regular) | (fItalic ? FontStyle.Italic : FontStyle.Regular) | (fUnderLine ? FontStyle.Underline : FontStyle.Regular)));
+                this.Font = new Font(strFamilyName, fontSize, FontInfo.GetAvailableFontStyle(strFamilyName, (fBold ? FontStyle.Bold : FontStyle.Regular) | (fItalic ? FontStyle.Italic : FontStyle.Regular) | (fUnderLine ? FontStyle.Underline : FontStyle.Regular)));
             }
             catch (UserException uex)
             {
@@ -1901,7 +1901,7 @@ namespace ChordRichTextBoxClassLibrary
                     bitMask &= ~FontStyle.Bold;
                 }
 
-                this.Font = new Font(this.Font.Name, this.Font.Size, FontInfo.GetAvilableFontStyle(this.Font.Name, bitMask));
+                this.Font = new Font(this.Font.Name, this.Font.Size, FontInfo.GetAvailableFontStyle(this.Font.Name, bitMask));
             }
             catch (UserException uex)
             {
@@ -1939,7 +1939,7 @@ namespace ChordRichTextBoxClassLibrary
                     bitMask &= ~FontStyle.Italic;
                 }
 
-                this.Font = new Font(this.Font.Name, this.Font.Size, FontInfo.GetAvilableFontStyle(this.Font.Name, bitMask));
+                this.Font = new Font(this.Font.Name, this.Font.Size, FontInfo.GetAvailableFontStyle(this.Font.Name, bitMask));
             }
             catch (UserException uex)
             {
@@ -1977,7 +1977,7 @@ namespace ChordRichTextBoxClassLibrary
                     bitMask &= ~FontStyle.Underline;
                 }
 
-                this.Font = new Font(this.Font.Name, this.Font.Size, FontInfo.GetAvilableFontStyle(this.Font.Name, bitMask));
+                this.Font = new Font(this.Font.Name, this.Font.Size, FontInfo.GetAvailableFontStyle(this.Font.Name, bitMask));
             }
             catch (UserException uex)
             {
@@ -2115,7 +2115,7 @@ namespace ChordRichTextBoxClassLibrary
                     // フォントの書体をチェックを行う
                     if (!(m_TempRichTextBox.SelectionFont.Name.Equals(strFamilyName)))
                     {
-                        m_TempRichTextBox.SelectionFont = new Font(strFamilyName, m_TempRichTextBox.SelectionFont.Size, FontInfo.GetAvilableFontStyle(strFamilyName, m_TempRichTextBox.SelectionFont.Style));
+                        m_TempRichTextBox.SelectionFont = new Font(strFamilyName, m_TempRichTextBox.SelectionFont.Size, FontInfo.GetAvailableFontStyle(strFamilyName, m_TempRichTextBox.SelectionFont.Style));
                         nChanged++;
                     }
 
@@ -2270,7 +2270,7 @@ namespace ChordRichTextBoxClassLibrary
                     // フォントサイズをチェックを行う
                     if (m_TempRichTextBox.SelectionFont.Size != fontSize)
                     {
-                        m_TempRichTextBox.SelectionFont = new Font(m_TempRichTextBox.SelectionFont.FontFamily, fontSize, FontInfo.GetAvilableFontStyle(m_TempRichTextBox.SelectionFont.FontFamily, m_TempRichTextBox.SelectionFont.Style));
+                        m_TempRichTextBox.SelectionFont = new Font(m_TempRichTextBox.SelectionFont.FontFamily, fontSize, FontInfo.GetAvailableFontStyle(m_TempRichTextBox.SelectionFont.FontFamily, m_TempRichTextBox.SelectionFont.Style));
                         nChanged++;
                     }
 
@@ -2373,7 +2373,7 @@ namespace ChordRichTextBoxClassLibrary
                         {
                             bitMask &= ~FontStyle.Bold;
                         }
-                        m_TempRichTextBox.SelectionFont = new Font(m_TempRichTextBox.SelectionFont, FontInfo.GetAvilableFontStyle(m_TempRichTextBox.SelectionFont.FontFamily, bitMask));
+                        m_TempRichTextBox.SelectionFont = new Font(m_TempRichTextBox.SelectionFont, FontInfo.GetAvailableFontStyle(m_TempRichTextBox.SelectionFont.FontFamily, bitMask));
                         nChanged++;
                     }
 
@@ -2476,7 +2476,7 @@ namespace ChordRichTextBoxClassLibrary
                         {
                             bitMask &= ~FontStyle.Italic;
                         }
-                        m_TempRichTextBox.SelectionFont = new Font(m_TempRichTextBox.SelectionFont, FontInfo.GetAvilableFontStyle(m_TempRichTextBox.SelectionFont.FontFamily, bitMask));
+                        m_TempRichTextBox.SelectionFont = new Font(m_TempRichTextBox.SelectionFont, FontInfo.GetAvailableFontStyle(m_TempRichTextBox.SelectionFont.FontFamily, bitMask));
                         nChanged++;
                     }
 
@@ -2579,7 +2579,7 @@ namespace ChordRichTextBoxClassLibrary
                         {
                             bitMask &= ~FontStyle.Underline;
                         }
-                        m_TempRichTextBox.SelectionFont = new Font(m_TempRichTextBox.SelectionFont, FontInfo.GetAvilableFontStyle(m_TempRichTextBox.SelectionFont.FontFamily, bitMask));
+                        m_TempRichTextBox.SelectionFont = new Font(m_TempRichTextBox.SelectionFont, FontInfo.GetAvailableFontStyle(m_TempRichTextBox.SelectionFont.FontFamily, bitMask));
                         nChanged++;
                     }
 
@@ -3355,7 +3355,7 @@ namespace ChordRichTextBoxClassLibrary
                     }
 
                     PlayText playTextData;
-                    if (m_TextMidi.AnalizePlayText(m_TempRichTextBox, this.Handle, nCurrentTrackNo, nTranspose, nRange, ref firstPlayText, out playTextData, out strErrorMsg) < 0)
+                    if (m_TextMidi.AnalyzePlayText(m_TempRichTextBox, this.Handle, nCurrentTrackNo, nTranspose, nRange, ref firstPlayText, out playTextData, out strErrorMsg) < 0)
                         throw new UserException(-1, strErrorMsg);
 
                     if (!(playTextData is EmptyPlayText))

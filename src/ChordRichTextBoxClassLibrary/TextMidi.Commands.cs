@@ -32,7 +32,7 @@ namespace ChordRichTextBoxClassLibrary
                     throw new UserException(-1);
                 }
 
-                ((FormEx)m_ChordRichTextBox.FindForm()).OnMdiChildCreateSmfWorkeCompleted(
+                ((FormEx)m_ChordRichTextBox.FindForm()).OnMdiChildCreateSmfWorkCompleted(
                     createSmfWorkResult == null
                         ? new CreateSmfWorkCompletedEventArgs()
                         : new CreateSmfWorkCompletedEventArgs(
@@ -1040,7 +1040,7 @@ namespace ChordRichTextBoxClassLibrary
                 }
                 
                 // コントロールチェンジ
-                if (smfWriter.WriteContorlChangeEvent(
+                if (smfWriter.WriteControlChangeEvent(
                         (uint)nStepTime,
                         (byte)m_nChannelNo,
                         64,

@@ -879,7 +879,7 @@ namespace ChordRichTextBoxClassLibrary
         /// </summary>
         /// <param name="richTextBox">解析対象のリッチテキストボックス</param>
         /// <returns>コマンドを処理した場合は 1、エラーの場合は -1、処理対象がない場合は 0</returns>
-        public int AnalizePlayText(RichTextBox richTextBox, IntPtr hWnd, int nCurrentTrackNo, int nTranspose,
+        public int AnalyzePlayText(RichTextBox richTextBox, IntPtr hWnd, int nCurrentTrackNo, int nTranspose,
                                 int nRange, ref PlayText currentPlayText, out PlayText previousPlayText,
                                     out string strErrorMsg)
         {

@@ -477,7 +477,7 @@ namespace ChordRichTextBoxClassLibrary
         //    戻り値は、正常には 1 を返す。
         //    戻り値が 0 の場合は、処理すべきノートではなかったことを表す。
         //    戻り値が 0 未満の場合は、ノートの解析でエラーが発生した。
-        public int AnalyzeNoteParam(string strPlayText, out byte bNoteNo, int nTraspose, out bool fRest, out string strErrorMsg)
+        public int AnalyzeNoteParam(string strPlayText, out byte bNoteNo, int nTranspose, out bool fRest, out string strErrorMsg)
         {
             int nResult = 0;
             bNoteNo = 0;
@@ -507,8 +507,8 @@ namespace ChordRichTextBoxClassLibrary
                     }
 
                     // 12 は、１オクターブの音数。
-                    // nTraspose は、トランスポーズ分の値。
-                    int nNote = (nNoteIndex + 12) % 12 + 12 * (m_nOctave + (((nNoteIndex + 12) / 12) - 1)) + nTraspose;
+                    // nTranspose は、トランスポーズ分の値。
+                    int nNote = (nNoteIndex + 12) % 12 + 12 * (m_nOctave + (((nNoteIndex + 12) / 12) - 1)) + nTranspose;
 
                     if (nNote < 0 || nNote > 127)
                     {
@@ -541,7 +541,7 @@ namespace ChordRichTextBoxClassLibrary
         //    strErrorMsg の値があり、 -1 を返したら、ノートの解析でプログラム上のエラーが発生したので、そのノートの解析は失敗。
         private int AnalyzeNoteParam(
             string[] strParams, ref int nParamIndex,
-            out byte bNoteNo, int nTraspose, out bool fRest, out string strErrorMsg)
+            out byte bNoteNo, int nTranspose, out bool fRest, out string strErrorMsg)
         {
             int nResult = 1;
             bNoteNo = 0;
@@ -576,8 +576,8 @@ namespace ChordRichTextBoxClassLibrary
                     }
 
                     // 12 は、１オクターブの音数。
-                    // nTraspose は、トランスポーズ分の値。
-                    int nNote = (nNoteIndex + 12) % 12 + 12 * (m_nOctave + (((nNoteIndex + 12) / 12) - 1)) + nTraspose;
+                    // nTranspose は、トランスポーズ分の値。
+                    int nNote = (nNoteIndex + 12) % 12 + 12 * (m_nOctave + (((nNoteIndex + 12) / 12) - 1)) + nTranspose;
                     if (nNote < 0 || nNote > 127)
                     {
                         // MIDI の音域を超えた音が指定されている。

@@ -758,7 +758,7 @@ namespace ChordRichTextBoxClassLibrary
         /// </summary>
         /// <param name="strText">判定対象のテキスト。</param>
         /// <returns>判定結果。</returns>
-        protected SetEqualResult SetEqula(string strText)
+        protected SetEqualResult SetEqual(string strText)
         {
             if (strText.Equals("="))
             {
@@ -869,7 +869,7 @@ namespace ChordRichTextBoxClassLibrary
             strErrorMsg = string.Empty;
             if (this.Completed == false)
             {
-                SetEqualResult v_setEqualResult = this.SetEqula(strText);
+                SetEqualResult v_setEqualResult = this.SetEqual(strText);
                 if (v_setEqualResult == SetEqualResult.Equal)
                 {
                     v_commandResult = CommandResult.Success;
@@ -985,7 +985,7 @@ namespace ChordRichTextBoxClassLibrary
             strErrorMsg = string.Empty;
             if (this.Completed == false)
             {
-                SetEqualResult v_setEqualResult = this.SetEqula(strText);
+                SetEqualResult v_setEqualResult = this.SetEqual(strText);
                 if (v_setEqualResult == SetEqualResult.Equal)
                 {
                     v_commandResult = CommandResult.Success;
@@ -1099,7 +1099,7 @@ namespace ChordRichTextBoxClassLibrary
             {
                 if (this.Completed == false)
                 {
-                    SetEqualResult v_setEqualResult = this.SetEqula(strText);
+                    SetEqualResult v_setEqualResult = this.SetEqual(strText);
                     if (v_setEqualResult == SetEqualResult.Equal)
                     {
                         v_commandResult = CommandResult.Success;
@@ -1235,7 +1235,7 @@ namespace ChordRichTextBoxClassLibrary
             {
                 if (this.Completed == false)
                 {
-                    SetEqualResult v_setEqualResult = this.SetEqula(strText);
+                    SetEqualResult v_setEqualResult = this.SetEqual(strText);
                     if (v_setEqualResult == SetEqualResult.Equal)
                     {
                         v_commandResult = CommandResult.Success;
@@ -1598,7 +1598,7 @@ namespace ChordRichTextBoxClassLibrary
             {
                 if (this.Completed == false)
                 {
-                    SetEqualResult v_setEqualResult = this.SetEqula(strText);
+                    SetEqualResult v_setEqualResult = this.SetEqual(strText);
                     if (v_setEqualResult == SetEqualResult.Equal)
                     {
                         v_commandResult = CommandResult.Success;
@@ -1721,7 +1721,7 @@ namespace ChordRichTextBoxClassLibrary
             {
                 if (this.Completed == false)
                 {
-                    SetEqualResult v_setEqualResult = this.SetEqula(strText);
+                    SetEqualResult v_setEqualResult = this.SetEqual(strText);
                     if (v_setEqualResult == SetEqualResult.Equal)
                     {
                         v_commandResult = CommandResult.Success;

@@ -491,7 +491,7 @@ namespace FormExClassLibrary
             }
         }
 
-        public virtual void OnMdiChildCreateSmfWorkeCompleted(CreateSmfWorkCompletedEventArgs e)
+        public virtual void OnMdiChildCreateSmfWorkCompleted(CreateSmfWorkCompletedEventArgs e)
         {
             try
             {

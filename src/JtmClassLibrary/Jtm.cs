@@ -194,7 +194,7 @@ namespace JtmClassLibrary
             return fReturn;
         }
 
-        private string CnovertChordLine(string strLine, int nDeltaTime)
+        private string ConvertChordLine(string strLine, int nDeltaTime)
         {
             string[] strWords = strLine.Replace("(N.C.)", " (N.C.) ").Split(new char[] { ' ', '　', '/', '\t' });
             StringBuilder strBuilder = new StringBuilder();
@@ -280,7 +280,7 @@ namespace JtmClassLibrary
                     }
                     strLine = textBox.Lines[n];
                     if (ValidateChordLine(strLine))
-                        strLine = CnovertChordLine(strLine, nDeltaTime);
+                        strLine = ConvertChordLine(strLine, nDeltaTime);
                     else if (!ValidateLyricLine(strLine))
                         strLine = string.Empty;
                     else if (Trim(strLine).Length > 0)

@@ -990,7 +990,7 @@ namespace MidiPlayerFormClassLibrary
             m_TransposeLabel.Text = string.Format("{0}{1}", m_nTranspose > 0 ? "+" : string.Empty, m_nTranspose);
         }
 
-        private void TrasposeUp()
+        private void TransposeUp()
         {
             try
             {
@@ -1023,7 +1023,7 @@ namespace MidiPlayerFormClassLibrary
             }
         }
 
-        private void TrasposeDown()
+        private void TransposeDown()
         {
             try
             {
@@ -1067,12 +1067,12 @@ namespace MidiPlayerFormClassLibrary
 
         private void FlatButton_Click(object sender, EventArgs e)
         {
-            TrasposeDown();
+            TransposeDown();
         }
 
         private void SharpButton_Click(object sender, EventArgs e)
         {
-            TrasposeUp();
+            TransposeUp();
         }
 
         #endregion

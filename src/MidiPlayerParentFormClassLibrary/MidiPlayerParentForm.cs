@@ -91,7 +91,7 @@ namespace MidiPlayerParentFormClassLibrary
                 if (midiPlayerForm == null)
                     continue;
 
-                if (EnabledAccompConponents)
+                if (EnabledAccompComponents)
                 {
                     midiPlayerForm.Location = new System.Drawing.Point(0, m_AccompListView.Bottom);
                     midiPlayerForm.Size = new System.Drawing.Size(ClientSize.Width, ClientSize.Height - m_AccompListView.Top - m_AccompListView.Height);
@@ -161,7 +161,7 @@ namespace MidiPlayerParentFormClassLibrary
 
         #region フォームの有効化
 
-        public bool EnabledAccompConponents
+        public bool EnabledAccompComponents
         {
             set
             {
@@ -194,7 +194,7 @@ namespace MidiPlayerParentFormClassLibrary
                     base.Show(owner);
                 }
 
-                EnabledAccompConponents = true;
+                EnabledAccompComponents = true;
 
                 ClearAccompListViewAllItems();
                 ResizeMidiPlayerForms();
@@ -241,7 +241,7 @@ namespace MidiPlayerParentFormClassLibrary
                     base.Show(owner);
                 }
 
-                EnabledAccompConponents = false;
+                EnabledAccompComponents = false;
 
                 ClearAccompListViewAllItems();
                 ResizeMidiPlayerForms();
@@ -291,7 +291,7 @@ namespace MidiPlayerParentFormClassLibrary
 
                         throw new UserException(0);
 
-                EnabledAccompConponents = false;
+                EnabledAccompComponents = false;
                 ResizeMidiPlayerForms();
                 ActiveMidiPlayerForm.OpenSmf(strSmfName);
             }
@@ -400,7 +400,7 @@ namespace MidiPlayerParentFormClassLibrary
                 try
                 {
                     // あり
-                    if (EnabledAccompConponents)
+                    if (EnabledAccompComponents)
                         // 「伴奏リスト」を順次検索
                         foreach (AccompListViewItem accompListViewItem in m_AccompListView.Items)
                             //  以前に保存したSMFデータでない場合

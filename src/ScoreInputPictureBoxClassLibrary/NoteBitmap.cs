@@ -120,7 +120,7 @@ namespace ScoreInputPictureBoxClassLibrary
         /// <summary>
         /// 変化記号に対応するオフセット値を返す
         /// </summary>
-        public abstract int AccicentalMarkOffset { get; }
+        public abstract int AccidentalMarkOffset { get; }
     }
 
     /// <summary>
@@ -158,7 +158,7 @@ namespace ScoreInputPictureBoxClassLibrary
         /// <summary>
         /// 変化記号に対応するオフセットを返す
         /// </summary>
-        public override int AccicentalMarkOffset
+        public override int AccidentalMarkOffset
         {
             get
             {
@@ -202,7 +202,7 @@ namespace ScoreInputPictureBoxClassLibrary
         /// <summary>
         /// 変化記号に対応するオフセットを返す
         /// </summary>
-        public override int AccicentalMarkOffset
+        public override int AccidentalMarkOffset
         {
             get
             {
@@ -246,7 +246,7 @@ namespace ScoreInputPictureBoxClassLibrary
         /// <summary>
         /// 変化記号に対応するオフセットを返す
         /// </summary>
-        public override int AccicentalMarkOffset
+        public override int AccidentalMarkOffset
         {
             get
             {
@@ -290,7 +290,7 @@ namespace ScoreInputPictureBoxClassLibrary
         /// <summary>
         /// 変化記号に対応するオフセットを返す
         /// </summary>
-        public override int AccicentalMarkOffset
+        public override int AccidentalMarkOffset
         {
             get
             {
@@ -334,7 +334,7 @@ namespace ScoreInputPictureBoxClassLibrary
         /// <summary>
         /// 変化記号に対応するオフセットを返す
         /// </summary>
-        public override int AccicentalMarkOffset
+        public override int AccidentalMarkOffset
         {
             get
             {
@@ -378,7 +378,7 @@ namespace ScoreInputPictureBoxClassLibrary
         /// <summary>
         /// 変化記号に対応するオフセットを返す
         /// </summary>
-        public override int AccicentalMarkOffset
+        public override int AccidentalMarkOffset
         {
             get
             {

@@ -210,7 +210,7 @@ namespace ScoreInputPictureBoxClassLibrary
 
                 if (e.Button == MouseButtons.None)
                 {
-                    m_nMidiNoteNo = (nOctaveNumber + 5 - (int)m_MiddleC) * 12 + m_nNoteNumbers[nNoteNumber] + m_CurrentNoteBitmap.AccicentalMarkOffset;
+                    m_nMidiNoteNo = (nOctaveNumber + 5 - (int)m_MiddleC) * 12 + m_nNoteNumbers[nNoteNumber] + m_CurrentNoteBitmap.AccidentalMarkOffset;
                 }
 
                 int nY = 29 + nIndexOfLine * 5 + 3;
@@ -281,7 +281,7 @@ namespace ScoreInputPictureBoxClassLibrary
 
                 m_strNote = noteString.ToString();
 
-                m_nMidiNoteNo = (nOctaveNumber + 5 - (int)m_MiddleC) * 12 + m_nNoteNumbers[nNoteNumber] + m_CurrentNoteBitmap.AccicentalMarkOffset;
+                m_nMidiNoteNo = (nOctaveNumber + 5 - (int)m_MiddleC) * 12 + m_nNoteNumbers[nNoteNumber] + m_CurrentNoteBitmap.AccidentalMarkOffset;
 
                 if (m_nMidiNoteNo < 0)
                 {

@@ -397,7 +397,7 @@ namespace SmfClassLibrary
 		/// <param name="bControlerNo">コントロール番号</param>
 		/// <param name="bData">データ</param>
 		/// <returns></returns>
-		public int WriteContorlChangeEvent(uint dwDeltaTime,
+		public int WriteControlChangeEvent(uint dwDeltaTime,
 											byte bChannelNo, byte bControlerNo, byte bData)
 		{
 			int nResult = 1;

@@ -32,7 +32,7 @@ namespace StandardClassLibrary
         /// <param name="fontFamily">(I/ )フォントファミリ</param>
         /// <param name="fontStyle">(I/ )指定したスタイル</param>
         /// <returns>使用できるスタイル</returns>
-        public static FontStyle GetAvilableFontStyle(FontFamily fontFamily, FontStyle fontStyle)
+        public static FontStyle GetAvailableFontStyle(FontFamily fontFamily, FontStyle fontStyle)
         {
             FontStyle lines = fontStyle & (FontStyle.Underline | FontStyle.Strikeout);
             FontStyle[] candidates = { fontStyle, fontStyle & ~FontStyle.Italic, fontStyle & ~FontStyle.Bold,
@@ -50,11 +50,11 @@ namespace StandardClassLibrary
         /// <param name="strFamilyName">(I/ )フォントの名前</param>
         /// <param name="fontStyle">(I/ )指定したスタイル</param>
         /// <returns>使用できるスタイル</returns>
-        public static FontStyle GetAvilableFontStyle(string strFamilyName, FontStyle fontStyle)
+        public static FontStyle GetAvailableFontStyle(string strFamilyName, FontStyle fontStyle)
         {
             using (FontFamily fontFamily = new FontFamily(strFamilyName))
             {
-                return GetAvilableFontStyle(fontFamily, fontStyle);
+                return GetAvailableFontStyle(fontFamily, fontStyle);
             }
         }
     }

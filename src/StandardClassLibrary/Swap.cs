@@ -10,7 +10,7 @@ namespace StandardClassLibrary
         /// </summary>
         /// <param name="a">(I/O)値 1</param>
         /// <param name="b">(I/O)値 2</param>
-        public static void Excec<T>(ref T a, ref T b)
+        public static void Exec<T>(ref T a, ref T b)
         {
             T work = a;
             a = b;
