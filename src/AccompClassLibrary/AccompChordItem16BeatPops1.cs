@@ -162,11 +162,11 @@ namespace AccompClassLibrary
                         {
                             case 0:
                                 // True Root, Third, Fifth
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nFirstNoteIndex, 36 + nFirstNoteIndex, 0,
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nFirstNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nFirstNoteIndex, 0,
                                     nOneTimeGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nThirdNoteIndex, 36 + nThirdNoteIndex, 0,
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nThirdNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nThirdNoteIndex, 0,
                                     nOneTimeGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nFifthNoteIndex, 36 + nFifthNoteIndex, nOneTimeGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nFifthNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nFifthNoteIndex, nOneTimeGateTime));
                                 if (nOrgSeriesNo >= 0)
                                 {
                                     nSeriesNo = nOrgSeriesNo;
@@ -175,14 +175,14 @@ namespace AccompClassLibrary
                                 break;
                             case 1:
                                 // True Root, Third, Free
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nFirstNoteIndex, 36 + nFirstNoteIndex, 0,
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nFirstNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nFirstNoteIndex, 0,
                                     nOneTimeGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nThirdNoteIndex, 36 + nThirdNoteIndex, 0,
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nThirdNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nThirdNoteIndex, 0,
                                     nOneTimeGateTime));
                                 int nRandom = accompFnoise.Next();
                                 int nDorminantIndex = this.GetChordNoteIndex(nThirdNoteIndex + 3,
                                     nRandom < 3 || nRandom > 6 ? 2 : 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nDorminantIndex, 36 + nDorminantIndex, nOneTimeGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nDorminantIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nDorminantIndex, nOneTimeGateTime));
                                 break;
                             case 2:
                                 // Rest
@@ -195,22 +195,22 @@ namespace AccompClassLibrary
                                 break;
                             case 4:
                                 // True Root, Third, Fifth
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nFirstNoteIndex, 36 + nFirstNoteIndex, 0,
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nFirstNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nFirstNoteIndex, 0,
                                     nOneTimeGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nThirdNoteIndex, 36 + nThirdNoteIndex, 0,
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nThirdNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nThirdNoteIndex, 0,
                                     nOneTimeGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nFifthNoteIndex, 36 + nFifthNoteIndex, nOneTimeGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nFifthNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nFifthNoteIndex, nOneTimeGateTime));
                                 break;
                             case 5:
                                 // True Root, Third, Free
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nFirstNoteIndex, 36 + nFirstNoteIndex, 0,
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nFirstNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nFirstNoteIndex, 0,
                                     nOneTimeGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nThirdNoteIndex, 36 + nThirdNoteIndex, 0,
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nThirdNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nThirdNoteIndex, 0,
                                     nOneTimeGateTime));
                                 int nRandom2 = accompFnoise.Next();
                                 int nDorminantIndex2 = this.GetChordNoteIndex(nThirdNoteIndex + 3,
                                     nRandom2 < 3 || nRandom2 > 6 ? 2 : 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nDorminantIndex2, 36 + nDorminantIndex2, nOneTimeGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nDorminantIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nDorminantIndex2, nOneTimeGateTime));
                                 break;
                             case 6:
                                 // Rest
@@ -313,11 +313,11 @@ namespace AccompClassLibrary
                         {
                             case 0:
                                 // True Root, Third, Fifth
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nFirstNoteIndex, 36 + nFirstNoteIndex, 0,
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nFirstNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nFirstNoteIndex, 0,
                                     nOneTimeGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nThirdNoteIndex, 36 + nThirdNoteIndex, 0,
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nThirdNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nThirdNoteIndex, 0,
                                     nOneTimeGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nFifthNoteIndex, 36 + nFifthNoteIndex, nOneTimeGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nFifthNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nFifthNoteIndex, nOneTimeGateTime));
                                 if (nOrgSeriesNo >= 0)
                                 {
                                     nSeriesNo = nOrgSeriesNo;
@@ -333,20 +333,20 @@ namespace AccompClassLibrary
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 2].GateTime += nAddGateTime;
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nAddGateTime;
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nAddGateTime;
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nFirstNoteIndex, 36 + nFirstNoteIndex, 0,
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nFirstNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nFirstNoteIndex, 0,
                                         nOneTimeGateTime - nAddGateTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nThirdNoteIndex, 36 + nThirdNoteIndex, 0,
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nThirdNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nThirdNoteIndex, 0,
                                         nOneTimeGateTime - nAddGateTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nFifthNoteIndex, 36 + nFifthNoteIndex,
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nFifthNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nFifthNoteIndex,
                                         nOneTimeGateTime - nAddGateTime));
                                 }
                                 else
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nFirstNoteIndex, 36 + nFirstNoteIndex, 0,
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nFirstNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nFirstNoteIndex, 0,
                                         nOneTimeGateTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nThirdNoteIndex, 36 + nThirdNoteIndex, 0,
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nThirdNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nThirdNoteIndex, 0,
                                         nOneTimeGateTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nFifthNoteIndex, 36 + nFifthNoteIndex, nOneTimeGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nFifthNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nFifthNoteIndex, nOneTimeGateTime));
                                 }
                                 break;
                             case 2:
@@ -355,20 +355,20 @@ namespace AccompClassLibrary
                                 {
                                     int nAddGateTime = wTimeBase / 4;
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nAddGateTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nFirstNoteIndex, 36 + nFirstNoteIndex, 0,
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nFirstNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nFirstNoteIndex, 0,
                                         nOneTimeGateTime - nAddGateTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nThirdNoteIndex, 36 + nThirdNoteIndex, 0,
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nThirdNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nThirdNoteIndex, 0,
                                         nOneTimeGateTime - nAddGateTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nFifthNoteIndex, 36 + nFifthNoteIndex,
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nFifthNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nFifthNoteIndex,
                                         nOneTimeGateTime - nAddGateTime));
                                 }
                                 else
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nFirstNoteIndex, 36 + nFirstNoteIndex, 0,
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nFirstNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nFirstNoteIndex, 0,
                                         nOneTimeGateTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nThirdNoteIndex, 36 + nThirdNoteIndex, 0,
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nThirdNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nThirdNoteIndex, 0,
                                         nOneTimeGateTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nFifthNoteIndex, 36 + nFifthNoteIndex, nOneTimeGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nFifthNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nFifthNoteIndex, nOneTimeGateTime));
                                 }
                                 break;
                             case 3:
@@ -380,14 +380,14 @@ namespace AccompClassLibrary
                                 break;
                             case 4:
                                 // True Root, Third, Free
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nFirstNoteIndex, 36 + nFirstNoteIndex, 0,
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nFirstNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nFirstNoteIndex, 0,
                                     nOneTimeGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nThirdNoteIndex, 36 + nThirdNoteIndex, 0,
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nThirdNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nThirdNoteIndex, 0,
                                     nOneTimeGateTime));
                                 int nRandom = accompFnoise.Next();
                                 int nDorminantIndex = this.GetChordNoteIndex(nThirdNoteIndex + 3,
                                     nRandom <= 3 || nRandom >= 6 ? 2 : 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nDorminantIndex, 36 + nDorminantIndex, nOneTimeGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nDorminantIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nDorminantIndex, nOneTimeGateTime));
                                 break;
                             case 5:
                                 // Rest only add gate time & step time
@@ -400,14 +400,14 @@ namespace AccompClassLibrary
                                 // True Root, Third, Free or Rest
                                 if (accompFnoise.Next() >= 5)
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nFirstNoteIndex, 36 + nFirstNoteIndex, 0,
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nFirstNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nFirstNoteIndex, 0,
                                         nOneTimeGateTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nThirdNoteIndex, 36 + nThirdNoteIndex, 0,
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nThirdNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nThirdNoteIndex, 0,
                                         nOneTimeGateTime));
                                     int nRandom2 = accompFnoise.Next();
                                     int nDorminantIndex2 = this.GetChordNoteIndex(nThirdNoteIndex + 3,
                                         nRandom2 <= 3 || nRandom2 >= 6 ? 2 : 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nDorminantIndex2, 36 + nDorminantIndex2,
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nDorminantIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nDorminantIndex2,
                                         nOneTimeGateTime));
                                 }
                                 else
@@ -528,7 +528,7 @@ namespace AccompClassLibrary
                     {
                         case 0:
                         case 1:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex,
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex,
                                 nOneTimeGateTime));
                             continue;
                         case 2:
@@ -537,7 +537,7 @@ namespace AccompClassLibrary
                             continue;
                         case 4:
                         case 5:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex,
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex,
                                 nOneTimeGateTime));
                             continue;
                         case 6:
@@ -622,10 +622,10 @@ namespace AccompClassLibrary
                             : 6))
                         {
                             case 0:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0,
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0,
                                     nOneTimeGateTime));
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveBaseNoteIndex,
-                                    36 + nOctaveBaseNoteIndex, nOneTimeGateTime));
+                                    AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nOctaveBaseNoteIndex, nOneTimeGateTime));
                                 if (nOrgSeriesNo >= 0)
                                 {
                                     nSeriesNo = nOrgSeriesNo;
@@ -639,17 +639,17 @@ namespace AccompClassLibrary
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 2].GateTime += nAddGateTime;
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nAddGateTime;
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nAddGateTime;
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0,
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0,
                                         nOneTimeGateTime - nAddGateTime));
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveBaseNoteIndex,
-                                        36 + nOctaveBaseNoteIndex, nOneTimeGateTime - nAddGateTime));
+                                        AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nOctaveBaseNoteIndex, nOneTimeGateTime - nAddGateTime));
                                 }
                                 else
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0,
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0,
                                         nOneTimeGateTime));
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveBaseNoteIndex,
-                                        36 + nOctaveBaseNoteIndex, nOneTimeGateTime));
+                                        AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nOctaveBaseNoteIndex, nOneTimeGateTime));
                                 }
                                 break;
                             case 2:
@@ -657,17 +657,17 @@ namespace AccompClassLibrary
                                 {
                                     int nAddGateTime = wTimeBase / 4;
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nAddGateTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0,
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0,
                                         nOneTimeGateTime - nAddGateTime));
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveBaseNoteIndex,
-                                        36 + nOctaveBaseNoteIndex, nOneTimeGateTime - nAddGateTime));
+                                        AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nOctaveBaseNoteIndex, nOneTimeGateTime - nAddGateTime));
                                 }
                                 else
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0,
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0,
                                         nOneTimeGateTime));
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveBaseNoteIndex,
-                                        36 + nOctaveBaseNoteIndex, nOneTimeGateTime));
+                                        AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nOctaveBaseNoteIndex, nOneTimeGateTime));
                                 }
                                 break;
                             case 3:
@@ -676,10 +676,10 @@ namespace AccompClassLibrary
                                 m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nOneTimeGateTime;
                                 break;
                             case 4:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0,
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0,
                                     nOneTimeGateTime));
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveBaseNoteIndex,
-                                    36 + nOctaveBaseNoteIndex, nOneTimeGateTime));
+                                    AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nOctaveBaseNoteIndex, nOneTimeGateTime));
                                 break;
                             case 5:
                                 m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 2].GateTime += nOneTimeGateTime;
@@ -771,13 +771,13 @@ namespace AccompClassLibrary
                         : (int)m_dwDeltaTime - nPos);
                     if ((nSeriesNo % 2) == 0)
                     {
-                        m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex,
+                        m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex,
                             nOneTimeGateTime));
                     }
                     else
                     {
                         m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveBaseNoteIndex,
-                            36 + nOctaveBaseNoteIndex, nOneTimeGateTime));
+                            AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nOctaveBaseNoteIndex, nOneTimeGateTime));
                     }
                     nSeriesNo++;
                 }

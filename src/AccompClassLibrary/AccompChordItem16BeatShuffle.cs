@@ -131,9 +131,9 @@ namespace AccompClassLibrary
                         switch (nCurTimingIndex % ((m_MusicalTime == MusicalTime.QuadrupleTime)? 8 : 6))
                         {
                             case 0:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, 36 + nBaseIndex, 0, nDeltaTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, 36 + nChord3rdNote, 0, nDeltaTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord5thNote, 36 + nChord5thNote, nDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseIndex, 0, nDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3rdNote, 0, nDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord5thNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord5thNote, nDeltaTime));
                                 if (nBackTimingIndex >= 0)
                                 {
                                     nCurTimingIndex = nBackTimingIndex;
@@ -148,30 +148,30 @@ namespace AccompClassLibrary
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 2].GateTime += nSwingAdjust;
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nSwingAdjust;
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nSwingAdjust;
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, 36 + nBaseIndex, 0, nDeltaTime - nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseIndex, 0, nDeltaTime - nSwingAdjust));
 
                                     if (accompFnoise.Next() >= 5)
                                     {
-                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, 36 + nChord3rdNote, 0, nDeltaTime - nSwingAdjust));
-                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChord5thNote, 36 + nChord5thNote, nDeltaTime - nSwingAdjust));
+                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3rdNote, 0, nDeltaTime - nSwingAdjust));
+                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChord5thNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord5thNote, nDeltaTime - nSwingAdjust));
                                     }
                                     else
                                     {
-                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, 36 + nChord3rdNote, nDeltaTime - nSwingAdjust));
+                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3rdNote, nDeltaTime - nSwingAdjust));
                                     }
                                 }
                                 else
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, 36 + nBaseIndex, 0, nDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseIndex, 0, nDeltaTime));
 
                                     if (accompFnoise.Next() >= 5)
                                     {
-                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, 36 + nChord3rdNote, 0, nDeltaTime));
-                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChord5thNote, 36 + nChord5thNote, nDeltaTime));
+                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3rdNote, 0, nDeltaTime));
+                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChord5thNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord5thNote, nDeltaTime));
                                     }
                                     else
                                     {
-                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, 36 + nChord3rdNote, nDeltaTime));
+                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3rdNote, nDeltaTime));
                                     }
                                 }
                                 break;
@@ -182,16 +182,16 @@ namespace AccompClassLibrary
                                 if (nDeltaTime == (wTimeBase / 2))
                                 {
                                     int nSwingAdjust = wTimeBase / 4;
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, 36 + nBaseIndex, 0, nSwingAdjust));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, 36 + nChord3rdNote, nSwingAdjust));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, 36 + nBaseIndex, 0, nDeltaTime - nSwingAdjust));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, 36 + nChord3rdNote, 0, nDeltaTime - nSwingAdjust));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord5thNote, 36 + nChord5thNote, nDeltaTime - nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseIndex, 0, nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3rdNote, nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseIndex, 0, nDeltaTime - nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3rdNote, 0, nDeltaTime - nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord5thNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord5thNote, nDeltaTime - nSwingAdjust));
                                 }
                                 else
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, 36 + nBaseIndex, 0, nDeltaTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, 36 + nChord3rdNote, nDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseIndex, 0, nDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3rdNote, nDeltaTime));
                                 }
                                 break;
 
@@ -212,18 +212,18 @@ namespace AccompClassLibrary
                                 if (nDeltaTime == (wTimeBase / 2))
                                 {
                                     int nSwingAdjust = wTimeBase / 4;
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, 36 + nBaseIndex, 0, nSwingAdjust));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, 36 + nChord3rdNote, 0, nSwingAdjust));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord5thNote, 36 + nChord5thNote, nSwingAdjust));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, 36 + nBaseIndex, 0, nDeltaTime - nSwingAdjust));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, 36 + nChord3rdNote, 0, nDeltaTime - nSwingAdjust));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord5thNote, 36 + nChord5thNote, nDeltaTime - nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseIndex, 0, nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3rdNote, 0, nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord5thNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord5thNote, nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseIndex, 0, nDeltaTime - nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3rdNote, 0, nDeltaTime - nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord5thNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord5thNote, nDeltaTime - nSwingAdjust));
                                 }
                                 else
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, 36 + nBaseIndex, 0, nDeltaTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, 36 + nChord3rdNote, 0, nDeltaTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord5thNote, 36 + nChord5thNote, nDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseIndex, 0, nDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3rdNote, 0, nDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord5thNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord5thNote, nDeltaTime));
                                 }
                                 break;
                             case 7:
@@ -309,9 +309,9 @@ namespace AccompClassLibrary
 
                                 if (((int)(m_dwDeltaTime - nTime)) <= wTimeBase / 2)
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, 36 + nBaseIndex, 0, nDeltaTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, 36 + nChord3rdNote, 0, nDeltaTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord5thNote, 36 + nChord5thNote, nDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseIndex, 0, nDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3rdNote, 0, nDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord5thNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord5thNote, nDeltaTime));
                                 }
                                 else
                                 {
@@ -325,9 +325,9 @@ namespace AccompClassLibrary
                                 break;
                             case 1:
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, 36 + nBaseIndex, 0, nDeltaTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, 36 + nChord3rdNote, 0, nDeltaTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord5thNote, 36 + nChord5thNote, nDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseIndex, 0, nDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3rdNote, 0, nDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord5thNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord5thNote, nDeltaTime));
                                 }
                                 break;
                             case 2:
@@ -336,31 +336,31 @@ namespace AccompClassLibrary
                                     int nSwingAdjust = wTimeBase / 4;
 
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nSwingAdjust));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, 36 + nBaseIndex, 0, nDeltaTime - nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseIndex, 0, nDeltaTime - nSwingAdjust));
 
                                     if (accompFnoise.Next() >= 5)
                                     {
-                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, 36 + nChord3rdNote, 0, nDeltaTime - nSwingAdjust));
-                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChord5thNote, 36 + nChord5thNote, nDeltaTime - nSwingAdjust));
+                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3rdNote, 0, nDeltaTime - nSwingAdjust));
+                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChord5thNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord5thNote, nDeltaTime - nSwingAdjust));
                                     }
                                     else
                                     {
-                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, 36 + nChord3rdNote, nDeltaTime - nSwingAdjust));
+                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3rdNote, nDeltaTime - nSwingAdjust));
                                     }
 
                                 }
                                 else
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, 36 + nBaseIndex, 0, nDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseIndex, 0, nDeltaTime));
 
                                     if (accompFnoise.Next() >= 5)
                                     {
-                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, 36 + nChord3rdNote, 0, nDeltaTime));
-                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChord5thNote, 36 + nChord5thNote, nDeltaTime));
+                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3rdNote, 0, nDeltaTime));
+                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChord5thNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord5thNote, nDeltaTime));
                                     }
                                     else
                                     {
-                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, 36 + nChord3rdNote, nDeltaTime));
+                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3rdNote, nDeltaTime));
                                     }
                                 }
                                 break;
@@ -368,8 +368,8 @@ namespace AccompClassLibrary
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nDeltaTime));
                                 break;
                             case 4:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, 36 + nBaseIndex, 0, nDeltaTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, 36 + nChord3rdNote, nDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseIndex, 0, nDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3rdNote, nDeltaTime));
                                 break;
                             case 5:
                                 m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 2].GateTime += nDeltaTime;
@@ -377,9 +377,9 @@ namespace AccompClassLibrary
                                 m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nDeltaTime;
                                 break;
                             case 6:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, 36 + nBaseIndex, 0, nDeltaTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, 36 + nChord3rdNote, 0, nDeltaTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord5thNote, 36 + nChord5thNote, nDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseIndex, 0, nDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3rdNote, 0, nDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord5thNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord5thNote, nDeltaTime));
                                 break;
                             case 7:
                                 m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 3].GateTime += nDeltaTime;
@@ -464,8 +464,8 @@ namespace AccompClassLibrary
                         switch (nCurTimingIndex % ((m_MusicalTime == MusicalTime.QuadrupleTime)? 8 : 6))
                         {
                             case 0:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, 36 + nBaseIndex, 0, nDeltaTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, 36 + nChord3rdNote, nDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseIndex, 0, nDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3rdNote, nDeltaTime));
                                 if (nBackTimingIndex >= 0)
                                 {
                                     nCurTimingIndex = nBackTimingIndex;
@@ -480,9 +480,9 @@ namespace AccompClassLibrary
                                 m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nDeltaTime;
                                 break;
                             case 4:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, 36 + nBaseIndex, 0, nDeltaTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, 36 + nChord3rdNote, 0, nDeltaTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord5thNote, 36 + nChord5thNote, nDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseIndex, 0, nDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3rdNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3rdNote, 0, nDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord5thNote, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord5thNote, nDeltaTime));
                                 break;
                             case 5:
                             case 6:
@@ -587,39 +587,39 @@ namespace AccompClassLibrary
                     switch (nTimeIndex % ((m_MusicalTime == MusicalTime.QuadrupleTime)? 8 : 6))
                     {
                         case 0:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nCurIndex, 36 + nCurIndex, nDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nCurIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nCurIndex, nDeltaTime));
                             break;
                         case 1:
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nDeltaTime;
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nDeltaTime;
                             break;
                         case 2:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveIndex, 36 + nOctaveIndex, nDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nOctaveIndex, nDeltaTime));
                             break;
                         case 3:
                             if (nDeltaTime == wTimeBase / 2)
                             {
                                 int nSwingAdjust = wTimeBase / 4;
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveIndex, 36 + nOctaveIndex, nSwingAdjust));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveIndex, 36 + nOctaveIndex, nDeltaTime - nSwingAdjust));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nOctaveIndex, nSwingAdjust));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nOctaveIndex, nDeltaTime - nSwingAdjust));
                             }
                             else
                             {
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nCurIndex, 36 + nCurIndex, nDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nCurIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nCurIndex, nDeltaTime));
                             }
                             break;
                         case 4:
                             m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nDeltaTime));
                             break;
                         case 5:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nCurIndex, 36 + nCurIndex, nDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nCurIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nCurIndex, nDeltaTime));
                             break;
                         case 6:
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nDeltaTime;
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nDeltaTime;
                             break;
                         case 7:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nCurIndex, 36 + nCurIndex, nDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nCurIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nCurIndex, nDeltaTime));
                             break;
                     }
                 }
@@ -682,22 +682,22 @@ namespace AccompClassLibrary
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nDeltaTime;
                             break;
                         case 2:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nCurIndex, 36 + nCurIndex, nDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nCurIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nCurIndex, nDeltaTime));
                             break;
                         case 3:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveIndex, 36 + nOctaveIndex, nDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nOctaveIndex, nDeltaTime));
                             break;
                         case 4:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nCurIndex, 36 + nCurIndex, nDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nCurIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nCurIndex, nDeltaTime));
                             break;
                         case 5:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveIndex, 36 + nOctaveIndex, nDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nOctaveIndex, nDeltaTime));
                             break;
                         case 6:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveIndex, 36 + nOctaveIndex, nDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nOctaveIndex, nDeltaTime));
                             break;
                         case 7:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nCurIndex, 36 + nCurIndex, nDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nCurIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nCurIndex, nDeltaTime));
                             break;
                     }
                 }
@@ -753,8 +753,8 @@ namespace AccompClassLibrary
                     switch (nTimeIndex % ((m_MusicalTime == MusicalTime.QuadrupleTime)? 8 : 6))
                     {
                         case 0:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nCurIndex, 36 + nCurIndex, 0, nDeltaTime));
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveIndex, 36 + nOctaveIndex, nDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nCurIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nCurIndex, 0, nDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nOctaveIndex, nDeltaTime));
                             break;
                         case 1:
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 2].GateTime += nDeltaTime;
@@ -762,10 +762,10 @@ namespace AccompClassLibrary
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nDeltaTime;
                             break;
                         case 2:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nCurIndex, 36 + nCurIndex, nDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nCurIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nCurIndex, nDeltaTime));
                             break;
                         case 3:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveIndex, 36 + nOctaveIndex, nDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nOctaveIndex, nDeltaTime));
                             break;
                         case 4:
                         case 5:
@@ -773,10 +773,10 @@ namespace AccompClassLibrary
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nDeltaTime;
                             break;
                         case 6:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveIndex, 36 + nOctaveIndex, nDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nOctaveIndex, nDeltaTime));
                             break;
                         case 7:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nCurIndex, 36 + nCurIndex, nDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nCurIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nCurIndex, nDeltaTime));
                             break;
                     }
                 }

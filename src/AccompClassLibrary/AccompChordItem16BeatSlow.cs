@@ -140,9 +140,9 @@ namespace AccompClassLibrary
                         switch (nLoopIndex % ((m_MusicalTime == MusicalTime.QuadrupleTime) ? 8 : 6))
                         {
                             case 0:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder1, 36 + nAccompOrder1, 0, nGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder2, 36 + nAccompOrder2, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nAccompOrder1, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nAccompOrder2, nGateTime));
                                 if (nBackupLoopIndex >= 0)
                                 {
                                     nLoopIndex = nBackupLoopIndex;
@@ -157,9 +157,9 @@ namespace AccompClassLibrary
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 2].GateTime += nGateTime0;
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nGateTime0;
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime0;
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nGateTime - nGateTime0));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder1, 36 + nAccompOrder1, 0, nGateTime - nGateTime0));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder2, 36 + nAccompOrder2, nGateTime - nGateTime0));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nGateTime - nGateTime0));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nAccompOrder1, 0, nGateTime - nGateTime0));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nAccompOrder2, nGateTime - nGateTime0));
                                 }
                                 else
                                 {
@@ -173,9 +173,9 @@ namespace AccompClassLibrary
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
                                 break;
                             case 3:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder1, 36 + nAccompOrder1, 0, nGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder2, 36 + nAccompOrder2, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nAccompOrder1, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nAccompOrder2, nGateTime));
                                 break;
                             case 4:
                             case 5:
@@ -203,7 +203,7 @@ namespace AccompClassLibrary
                                         nNoteIndex0 = nAccompOrder2;
                                         bDynamic0 = false;
                                     }
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex0, 36 + nNoteIndex0, nGateTime - nGateTime0));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex0, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex0, nGateTime - nGateTime0));
                                 }
                                 else
                                 {
@@ -217,13 +217,13 @@ namespace AccompClassLibrary
                                 if (nGateTime == wTimeBase / 2)
                                 {
                                     int nGateTime0 = wTimeBase / 4;
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder1, 36 + nAccompOrder1, nGateTime0));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nAccompOrder1, nGateTime0));
                                     int nNoteIndex0 = bDynamic0 ? nAccompOrder2 : nBaseNoteIndex;
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex0, 36 + nNoteIndex0, nGateTime - nGateTime0));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex0, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex0, nGateTime - nGateTime0));
                                 }
                                 else
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder1, 36 + nAccompOrder1, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nAccompOrder1, nGateTime));
                                 }
                                 break;
                         }
@@ -313,9 +313,9 @@ namespace AccompClassLibrary
                         switch (nLoopIndex % ((m_MusicalTime == MusicalTime.QuadrupleTime) ? 8 : 6))
                         {
                             case 0:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder1, 36 + nAccompOrder1, 0, nGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder2, 36 + nAccompOrder2, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nAccompOrder1, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nAccompOrder2, nGateTime));
                                 if (nBackupLoopIndex >= 0)
                                 {
                                     nLoopIndex = nBackupLoopIndex;
@@ -330,9 +330,9 @@ namespace AccompClassLibrary
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 2].GateTime += nGateTime0;
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nGateTime0;
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime0;
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nGateTime - nGateTime0));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder1, 36 + nAccompOrder1, 0, nGateTime - nGateTime0));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder2, 36 + nAccompOrder2, nGateTime - nGateTime0));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nGateTime - nGateTime0));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nAccompOrder1, 0, nGateTime - nGateTime0));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nAccompOrder2, nGateTime - nGateTime0));
                                 }
                                 else
                                 {
@@ -347,7 +347,7 @@ namespace AccompClassLibrary
                                 {
                                     int nGateTime0 = wTimeBase / 4;
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime0));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder1, 36 + nAccompOrder1, nGateTime - nGateTime0));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nAccompOrder1, nGateTime - nGateTime0));
                                 }
                                 else
                                 {
@@ -359,12 +359,12 @@ namespace AccompClassLibrary
                                 if (nGateTime == wTimeBase / 2)
                                 {
                                     int nGateTime0 = wTimeBase / 4;
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder2, 36 + nAccompOrder2, nGateTime0, nGateTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder3, 36 + nAccompOrder3, nGateTime - nGateTime0));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nAccompOrder2, nGateTime0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder3, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nAccompOrder3, nGateTime - nGateTime0));
                                 }
                                 else
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder2, 36 + nAccompOrder2, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nAccompOrder2, nGateTime));
                                 }
                                 break;
                             case 4:
@@ -381,9 +381,9 @@ namespace AccompClassLibrary
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 2].GateTime += nGateTime0;
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nGateTime0;
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime0;
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nGateTime - nGateTime0));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder1, 36 + nAccompOrder1, 0, nGateTime - nGateTime0));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder2, 36 + nAccompOrder2, nGateTime - nGateTime0));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nGateTime - nGateTime0));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nAccompOrder1, 0, nGateTime - nGateTime0));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nAccompOrder2, nGateTime - nGateTime0));
                                 }
                                 else
                                 {
@@ -402,8 +402,8 @@ namespace AccompClassLibrary
                             case 7:
                                 if (accompFnoise.Next() >= 5)
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nGateTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder1, 36 + nAccompOrder1, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAccompOrder1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nAccompOrder1, nGateTime));
                                 }
                                 else
                                 {
@@ -512,9 +512,9 @@ namespace AccompClassLibrary
                         case 0:
                             if (nLoopIndex == 0)
                             {
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, 36 + nOctaveNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nOctaveNoteIndex, 0, nGateTime));
                             }
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, nGateTime));
                             break;
                         case 1:
                             if (nLoopIndex == 1)
@@ -525,7 +525,7 @@ namespace AccompClassLibrary
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                             break;
                         case 2:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, 36 + nOctaveNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nOctaveNoteIndex, nGateTime));
                             break;
                         case 3:
                             if (nGateTime == wTimeBase / 2)
@@ -533,7 +533,7 @@ namespace AccompClassLibrary
                                 int nGateTime0 = wTimeBase / 4;
                                 m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nGateTime0;
                                 m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime0;
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, nGateTime - nGateTime0));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, nGateTime - nGateTime0));
                             }
                             else
                             {
@@ -547,7 +547,7 @@ namespace AccompClassLibrary
                                 int nGateTime0 = wTimeBase / 4;
                                 m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nGateTime0;
                                 m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime0;
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, nGateTime0));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, nGateTime0));
                             }
                             else
                             {
@@ -560,7 +560,7 @@ namespace AccompClassLibrary
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                             break;
                         case 6:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, 36 + nOctaveNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nOctaveNoteIndex, nGateTime));
                             break;
                         case 7:
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
@@ -631,14 +631,14 @@ namespace AccompClassLibrary
                     switch (nLoopIndex % ((m_MusicalTime == MusicalTime.QuadrupleTime) ? 8 : 6))
                     {
                         case 0:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, nGateTime));
                             break;
                         case 1:
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                             break;
                         case 2:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, 36 + nOctaveNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nOctaveNoteIndex, nGateTime));
                             break;
                         case 3:
                             if (nGateTime == wTimeBase / 2)
@@ -646,7 +646,7 @@ namespace AccompClassLibrary
                                 int nGateTime0 = wTimeBase / 4;
                                 m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nGateTime0;
                                 m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime0;
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, nGateTime - nGateTime0));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, nGateTime - nGateTime0));
                             }
                             else
                             {
@@ -659,14 +659,14 @@ namespace AccompClassLibrary
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                             break;
                         case 5:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, nGateTime));
                             break;
                         case 6:
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                             break;
                         case 7:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, 36 + nOctaveNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nOctaveNoteIndex, nGateTime));
                             break;
                     }
                 }

@@ -92,9 +92,9 @@ namespace AccompClassLibrary
                         switch (nIndex % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6))
                         {
                             case 0:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, 36 + n3rdNoteIndex, 0, nGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNoteIndex, 36 + n5thNoteIndex, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n5thNoteIndex, nGateTime));
                                 if (nNextIndex >= 0)
                                 {
                                     nIndex = nNextIndex;
@@ -110,9 +110,9 @@ namespace AccompClassLibrary
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nSwingAdjust;
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nSwingAdjust;
 
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nGateTime - nSwingAdjust));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, 36 + n3rdNoteIndex, 0, nGateTime - nSwingAdjust));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNoteIndex, 36 + n5thNoteIndex, nGateTime - nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nGateTime - nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdNoteIndex, 0, nGateTime - nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n5thNoteIndex, nGateTime - nSwingAdjust));
                                 }
                                 else
                                 {
@@ -127,8 +127,8 @@ namespace AccompClassLibrary
                                 {
                                     int nSwingAdjust = wTimeBase / 4;
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nSwingAdjust));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nGateTime - nSwingAdjust));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, 36 + n3rdNoteIndex, nGateTime - nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nGateTime - nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdNoteIndex, nGateTime - nSwingAdjust));
                                 }
                                 else
                                 {
@@ -140,9 +140,9 @@ namespace AccompClassLibrary
                                 {
                                     int nSwingAdjust = wTimeBase / 4;
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nSwingAdjust));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nGateTime - nSwingAdjust));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, 36 + n3rdNoteIndex, 0, nGateTime - nSwingAdjust));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNoteIndex, 36 + n5thNoteIndex, nGateTime - nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nGateTime - nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdNoteIndex, 0, nGateTime - nSwingAdjust));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n5thNoteIndex, nGateTime - nSwingAdjust));
                                 }
                                 else
                                 {
@@ -244,9 +244,9 @@ namespace AccompClassLibrary
                         switch (nIndex % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6))
                         {
                             case 0:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, 36 + n3rdNoteIndex, 0, nGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNoteIndex, 36 + n5thNoteIndex, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n5thNoteIndex, nGateTime));
                                 if (nNextIndex >= 0)
                                 {
                                     nIndex = nNextIndex;
@@ -262,13 +262,13 @@ namespace AccompClassLibrary
                             case 2:
                                 if (accompFnoise.Next() >= 5)
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, 36 + n3rdNoteIndex, 0, nGateTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n7thNoteIndex, 36 + n7thNoteIndex, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdNoteIndex, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n7thNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n7thNoteIndex, nGateTime));
                                 }
                                 else
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nGateTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, 36 + n3rdNoteIndex, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdNoteIndex, nGateTime));
                                 }
                                 break;
                             case 3:
@@ -279,13 +279,13 @@ namespace AccompClassLibrary
                             case 4:
                                 if (accompFnoise.Next() >= 5)
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, 36 + n3rdNoteIndex, 0, nGateTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n7thNoteIndex, 36 + n7thNoteIndex, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdNoteIndex, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n7thNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n7thNoteIndex, nGateTime));
                                 }
                                 else
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nGateTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, 36 + n3rdNoteIndex, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdNoteIndex, nGateTime));
                                 }
                                 break;
                             case 5:
@@ -294,9 +294,9 @@ namespace AccompClassLibrary
                                 m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                                 break;
                             case 6:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, 36 + n3rdNoteIndex, 0, nGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNoteIndex, 36 + n5thNoteIndex, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(n3rdNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(n5thNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n5thNoteIndex, nGateTime));
                                 break;
                             case 7:
                                 m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 3].GateTime += nGateTime;
@@ -399,9 +399,9 @@ namespace AccompClassLibrary
                             case 0:
                                 if(nIndex == 0)
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, 36 + nHighBassNoteIndex, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighBassNoteIndex, 0, nGateTime));
                                 }
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBassNoteIndex, nGateTime));
                                 if (nNextIndex >= 0)
                                 {
                                     nIndex = nNextIndex;
@@ -420,17 +420,17 @@ namespace AccompClassLibrary
                                 m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                                 break;
                             case 5:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBassNoteIndex, nGateTime));
                                 break;
                             case 6:
                                 if(m_AccompMidiNoteList.Count == 0)
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBassNoteIndex, 0, nGateTime));
                                 }
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, 36 + nHighBassNoteIndex, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighBassNoteIndex, nGateTime));
                                 break;
                             case 7:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBassNoteIndex, nGateTime));
                                 break;
                         }
                         ++nIndex;
@@ -501,9 +501,9 @@ namespace AccompClassLibrary
                         case 0:
                             if(nIndex == 0)
                             {
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, 36 + nHighBassNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighBassNoteIndex, 0, nGateTime));
                             }
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBassNoteIndex, nGateTime));
                             break;
                         case 1:
                             if(nIndex <= 3)
@@ -514,22 +514,22 @@ namespace AccompClassLibrary
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;                            
                             break;
                         case 2:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, 36 + nHighBassNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighBassNoteIndex, nGateTime));
                             break;
                         case 3:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBassNoteIndex, nGateTime));
                             break;
                         case 4:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, 36 + nHighBassNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighBassNoteIndex, nGateTime));
                             break;
                         case 5:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBassNoteIndex, nGateTime));
                             break;
                         case 6:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, 36 + nHighBassNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighBassNoteIndex, nGateTime));
                             break;
                         case 7:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBassNoteIndex, nGateTime));
                             break;
                     }
                 }
@@ -593,9 +593,9 @@ namespace AccompClassLibrary
                         case 0:
                             if(nIndex == 0)
                             {
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, 36 + nHighBassNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighBassNoteIndex, 0, nGateTime));
                             }
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBassNoteIndex, nGateTime));
                             break;
                         case 1:
                             if(nIndex == 1)
@@ -606,25 +606,25 @@ namespace AccompClassLibrary
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;                            
                             break;
                         case 2:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, 36 + nHighBassNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighBassNoteIndex, nGateTime));
                             break;
                         case 3:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBassNoteIndex, nGateTime));
                             break;
                         case 4:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, 36 + nHighBassNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighBassNoteIndex, nGateTime));
                             break;
                         case 5:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBassNoteIndex, nGateTime));
                             break;
                         case 6:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, 36 + nHighBassNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nHighBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighBassNoteIndex, nGateTime));
                             break;
                         case 7:
                             int nRandom = accompFnoise.Next();
                             if (nRandom >= 3 && nRandom <= 6)
                             {
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBassNoteIndex, nGateTime));
                             }
                             else
                             {

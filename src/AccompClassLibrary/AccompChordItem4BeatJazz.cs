@@ -89,15 +89,15 @@ namespace AccompClassLibrary
                         switch (nPatternPosition % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6))
                         {
                             case 0:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowestNoteIndex, 0, nGateTime));
                                 int nNoteIndex = GetChordNoteIndex(nLowestNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nGateTime));
                                 nNoteIndex = GetChordNoteIndex(nNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, (m_Chord.Seventh == 0 ? nGateTime : 0), nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, (m_Chord.Seventh == 0 ? nGateTime : 0), nGateTime));
                                 if (m_Chord.Seventh > 0)
                                 {
                                     nNoteIndex = GetChordNoteIndex(nNoteIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nGateTime));
                                 }
                                 if (nSus4Position >= 0)
                                 {
@@ -119,30 +119,30 @@ namespace AccompClassLibrary
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
                                 break;
                             case 3:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowestNoteIndex, 0, nGateTime));
                                 nNoteIndex = GetChordNoteIndex(nLowestNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nGateTime));
                                 nNoteIndex = GetChordNoteIndex(nNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, (m_Chord.Seventh == 0 ? nGateTime : 0), nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, (m_Chord.Seventh == 0 ? nGateTime : 0), nGateTime));
                                 if (m_Chord.Seventh > 0)
                                 {
                                     nNoteIndex = GetChordNoteIndex(nNoteIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nGateTime));
                                 }
                                 break;
                             case 4:
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
                                 break;
                             case 5:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowestNoteIndex, 0, nGateTime));
                                 nNoteIndex = GetChordNoteIndex(nLowestNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nGateTime));
                                 nNoteIndex = GetChordNoteIndex(nNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, (m_Chord.Seventh == 0 ? nGateTime : 0), nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, (m_Chord.Seventh == 0 ? nGateTime : 0), nGateTime));
                                 if (m_Chord.Seventh > 0)
                                 {
                                     nNoteIndex = GetChordNoteIndex(nNoteIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nGateTime));
                                 }
                                 break;
                             case 6:
@@ -224,11 +224,11 @@ namespace AccompClassLibrary
                         switch (nPatternPosition % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6))
                         {
                             case 0:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowestNoteIndex, 0, nGateTime));
                                 int nNoteIndex = GetChordNoteIndex(nLowestNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nGateTime));
                                 nNoteIndex = GetChordNoteIndex(nNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nGateTime));
                                 if (nSus4Position >= 0)
                                 {
                                     nPatternPosition = nSus4Position;
@@ -248,18 +248,18 @@ namespace AccompClassLibrary
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
                                 break;
                             case 6:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowestNoteIndex, 0, nGateTime));
                                 nNoteIndex = GetChordNoteIndex(nLowestNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nGateTime));
                                 nNoteIndex = GetChordNoteIndex(nNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nGateTime));
                                 break;
                             case 7:
                                 nNoteIndex = GetChordNoteIndex(nLowestNoteIndex - 3, -1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nGateTime, true));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nGateTime, true));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowestNoteIndex, 0, nGateTime));
                                 nNoteIndex = GetChordNoteIndex(nLowestNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nGateTime));
                                 break;
                         }
                         nPatternPosition++;
@@ -335,9 +335,9 @@ namespace AccompClassLibrary
                             case 2:
                                 if ((m_dwDeltaTime - nPoint) <= (wTimeBase / 2))
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nGateTime));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex2, 36 + nNoteIndex2, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowestNoteIndex, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex2, nGateTime));
                                 }
                                 else
                                 {
@@ -350,18 +350,18 @@ namespace AccompClassLibrary
                                 }
                                 break;
                             case 3:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex2, 36 + nNoteIndex2, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowestNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex2, nGateTime));
                                 break;
                             case 4:
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
                                 break;
                             case 5:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowestNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nGateTime));
                                 int nNoteIndex3 = GetChordNoteIndex(nNoteIndex + 3, accompFnoise.Next() < 5 ? 1 : 2);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex3, 36 + nNoteIndex3, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex3, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex3, nGateTime));
                                 break;
                             case 6:
                             case 7:
@@ -438,15 +438,15 @@ namespace AccompClassLibrary
                         switch (nPatternPosition % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6))
                         {
                             case 0:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowestNoteIndex, 0, nGateTime));
                                 int nNoteIndex = GetChordNoteIndex(nLowestNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nGateTime));
                                 nNoteIndex = GetChordNoteIndex(nNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, (m_Chord.Seventh == 0 ? nGateTime : 0), nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, (m_Chord.Seventh == 0 ? nGateTime : 0), nGateTime));
                                 if (m_Chord.Seventh > 0)
                                 {
                                     nNoteIndex = GetChordNoteIndex(nNoteIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nGateTime));
                                 }
                                 if (nSus4Position >= 0)
                                 {
@@ -468,15 +468,15 @@ namespace AccompClassLibrary
                                 m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
                                 break;
                             case 3:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowestNoteIndex, 0, nGateTime));
                                 nNoteIndex = GetChordNoteIndex(nLowestNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nGateTime));
                                 nNoteIndex = GetChordNoteIndex(nNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, (m_Chord.Seventh == 0 ? nGateTime : 0), nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, (m_Chord.Seventh == 0 ? nGateTime : 0), nGateTime));
                                 if (m_Chord.Seventh > 0)
                                 {
                                     nNoteIndex = GetChordNoteIndex(nNoteIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nGateTime));
                                 }
                                 break;
                             case 4:
@@ -557,14 +557,14 @@ namespace AccompClassLibrary
                     switch (i % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6))
                     {
                         case 0:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nGateTime));
                             break;
                         case 1:
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                             break;
                         case 2:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nGateTime));
                             break;
                         case 3:
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
@@ -572,14 +572,14 @@ namespace AccompClassLibrary
                             break;
                         case 4:
                             int nNoteIndexUp = RoundBaseNoteIndex(GetChordNoteIndex(nNoteIndex + 3, 1));
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndexUp, 36 + nNoteIndexUp, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndexUp, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndexUp, nGateTime));
                             break;
                         case 5:
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                             break;
                         case 6:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nGateTime));
                             break;
                         case 7:
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
@@ -633,14 +633,14 @@ namespace AccompClassLibrary
                     switch (i % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6))
                     {
                         case 0:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nGateTime));
                             break;
                         case 1:
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                             break;
                         case 2:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nGateTime));
                             break;
                         case 3:
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
@@ -648,14 +648,14 @@ namespace AccompClassLibrary
                             break;
                         case 4:
                             int nNoteIndexDown = RoundBaseNoteIndex(GetChordNoteIndex(nNoteIndex - 3, -1));
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndexDown, 36 + nNoteIndexDown, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndexDown, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndexDown, nGateTime));
                             break;
                         case 5:
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                             break;
                         case 6:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nGateTime));
                             break;
                         case 7:
                             m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nGateTime;

@@ -149,19 +149,19 @@ namespace AccompClassLibrary
                         {
                             case 0: // (1)
                                 // ノートを追加
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nRootNoteIndex, 36 + nRootNoteIndex, 0, nBufLen));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nRootNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nRootNoteIndex, 0, nBufLen));
 
                                 // 構成音3の位置を作成する
                                 int nChord3Index = GetChordNoteIndex(nRootNoteIndex + 3, 1);
 
                                 // ノートを追加
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3Index, 36 + nChord3Index, 0, nBufLen));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3Index, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3Index, 0, nBufLen));
 
                                 // 次のインデックス
                                 nChord3Index = GetChordNoteIndex(nChord3Index + 3, 1);
 
                                 // ノートを追加
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3Index, 36 + nChord3Index, nBufLen));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3Index, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3Index, nBufLen));
 
                                 // 休符でsus4だった場合のための処理
                                 if (nSus4Index >= 0)
@@ -187,19 +187,19 @@ namespace AccompClassLibrary
 
                             case 3: // (x)
                                 // ノートを追加
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nRootNoteIndex, 36 + nRootNoteIndex, 0, nBufLen));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nRootNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nRootNoteIndex, 0, nBufLen));
 
                                 // 構成音3の位置を作成する
                                 int nChord3Index_3 = GetChordNoteIndex(nRootNoteIndex + 3, 1);
 
                                 // ノートを追加
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3Index_3, 36 + nChord3Index_3, 0, nBufLen));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3Index_3, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3Index_3, 0, nBufLen));
 
                                 // 次のインデックス
                                 nChord3Index_3 = GetChordNoteIndex(nChord3Index_3 + 3, (accompFnoise.Next() < 5) ? 1 : 2);
 
                                 // ノートを追加
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3Index_3, 36 + nChord3Index_3, nBufLen));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3Index_3, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3Index_3, nBufLen));
                                 break;
 
                             case 4: // (5)
@@ -217,19 +217,19 @@ namespace AccompClassLibrary
                                 if (3 <= nRandom && nRandom <= 7)
                                 {
                                     // ノートを追加
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nRootNoteIndex, 36 + nRootNoteIndex, 0, nBufLen));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nRootNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nRootNoteIndex, 0, nBufLen));
 
                                     // 構成音3の位置を作成する
                                     int nChord3Index_7 = GetChordNoteIndex(nRootNoteIndex + 3, 1);
 
                                     // ノートを追加
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3Index_7, 36 + nChord3Index_7, 0, nBufLen));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3Index_7, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3Index_7, 0, nBufLen));
 
                                     // 次のインデックス
                                     nChord3Index_7 = GetChordNoteIndex(nChord3Index_7 + 3, (accompFnoise.Next() < 5) ? 1 : 2);
 
                                     // ノートを追加
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3Index_7, 36 + nChord3Index_7, nBufLen));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3Index_7, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3Index_7, nBufLen));
                                 }
                                 else
                                 {
@@ -357,11 +357,11 @@ namespace AccompClassLibrary
                                 if ((int)(m_dwDeltaTime - nStepTime) <= wTimeBase / 2)
                                 {
                                     // ノートを追加
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nRootNoteIndex, 36 + nRootNoteIndex, 0, nBufLen));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, 36 + nSusNoteIndex, 0, nBufLen));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nRootNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nRootNoteIndex, 0, nBufLen));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nSusNoteIndex, 0, nBufLen));
 
                                     // ノートを追加
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAddNoteIndex, 36 + nAddNoteIndex, nBufLen));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nAddNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nAddNoteIndex, nBufLen));
                                 }
                                 else
                                 {
@@ -380,11 +380,11 @@ namespace AccompClassLibrary
 
                             case 1: // (2)
                                 // ノートを追加
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nRootNoteIndex, 36 + nRootNoteIndex, 0, nBufLen));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, 36 + nSusNoteIndex, 0, nBufLen));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nRootNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nRootNoteIndex, 0, nBufLen));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nSusNoteIndex, 0, nBufLen));
 
                                 // ノートを追加
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nAddNoteIndex, 36 + nAddNoteIndex, nBufLen));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nAddNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nAddNoteIndex, nBufLen));
                                 break;
 
                             case 2: // (3)
@@ -398,14 +398,14 @@ namespace AccompClassLibrary
 
                             case 4: // (5)
                                 // ノートを追加
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nRootNoteIndex, 36 + nRootNoteIndex, 0, nBufLen));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, 36 + nSusNoteIndex, 0, nBufLen));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nRootNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nRootNoteIndex, 0, nBufLen));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nSusNoteIndex, 0, nBufLen));
 
                                 // 次の音の位置を作成する
                                 int nChord3Index_4 = GetChordNoteIndex(nSusNoteIndex + 3, (accompFnoise.Next() < 5) ? 1 : 2);
 
                                 // ノートを追加
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3Index_4, 36 + nChord3Index_4, nBufLen));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3Index_4, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3Index_4, nBufLen));
                                 break;
 
                             case 5: // (6)
@@ -418,14 +418,14 @@ namespace AccompClassLibrary
 
                             case 6: // (7)
                                 // ノートを追加
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nRootNoteIndex, 36 + nRootNoteIndex, 0, nBufLen));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, 36 + nSusNoteIndex, 0, nBufLen));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nRootNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nRootNoteIndex, 0, nBufLen));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nSusNoteIndex, 0, nBufLen));
 
                                 // 次の音の位置を作成する
                                 int nChord3Index_6 = GetChordNoteIndex(nSusNoteIndex + 3, (accompFnoise.Next() < 5) ? 1 : 2);
 
                                 // ノートを追加
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3Index_6, 36 + nChord3Index_6, nBufLen));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChord3Index_6, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChord3Index_6, nBufLen));
                                 break;
 
                             case 7: // (8)
@@ -542,10 +542,10 @@ namespace AccompClassLibrary
                     {
                         case 0: // (1)
                             // ノートを追加
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nBufLen));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nBufLen));
 
                             // ノートを追加
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, 36 + nOctaveNoteIndex, nBufLen));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nOctaveNoteIndex, nBufLen));
                             break;
 
                         case 1: // (3)
@@ -557,15 +557,15 @@ namespace AccompClassLibrary
 
                         case 2: // (4)
                             // ノートを追加
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, 36 + nOctaveNoteIndex, nBufLen));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nOctaveNoteIndex, nBufLen));
                             break;
 
                         case 3: // (x)
                             // ノートを追加
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nBufLen));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nBufLen));
 
                             // ノートを追加
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, 36 + nOctaveNoteIndex, nBufLen));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nOctaveNoteIndex, nBufLen));
                             break;
 
                         case 4: // (5)
@@ -651,12 +651,12 @@ namespace AccompClassLibrary
                     {
                         case 0: // (1)
                             // ノートを追加
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, nBufLen));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, nBufLen));
                             break;
 
                         case 1: // (2)
                             // ノートを追加
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, 36 + nOctaveNoteIndex, nBufLen));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nOctaveNoteIndex, nBufLen));
                             break;
 
                         case 2: // (3)
@@ -667,12 +667,12 @@ namespace AccompClassLibrary
 
                         case 3: // (4)
                             // ノートを追加
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, nBufLen));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, nBufLen));
                             break;
 
                         case 4: // (5)
                             // ノートを追加
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, 36 + nOctaveNoteIndex, nBufLen));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nOctaveNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nOctaveNoteIndex, nBufLen));
                             break;
 
                         case 5: // (6)

@@ -143,11 +143,11 @@ namespace AccompClassLibrary
                         {
                             #region ４拍子パターン
                             case 0:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nStepTime));
                                 int nChordNoteIndex = this.GetChordNoteIndex(nNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, 36 + nChordNoteIndex, 0, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex, 0, nStepTime));
                                 nChordNoteIndex = this.GetChordNoteIndex(nChordNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, 36 + nChordNoteIndex, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex, nStepTime));
 
                                 if (nSus4Position >= 0)
                                 {
@@ -164,11 +164,11 @@ namespace AccompClassLibrary
                                 break;
 
                             case 2:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nStepTime));
                                 nChordNoteIndex = this.GetChordNoteIndex(nNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, 36 + nChordNoteIndex, 0, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex, 0, nStepTime));
                                 nChordNoteIndex = this.GetChordNoteIndex(nChordNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, 36 + nChordNoteIndex, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex, nStepTime));
                                 break;
 
                             case 3:
@@ -179,11 +179,11 @@ namespace AccompClassLibrary
                                 break;
 
                             case 4:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nStepTime));
                                 nChordNoteIndex = this.GetChordNoteIndex(nNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, 36 + nChordNoteIndex, 0, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex, 0, nStepTime));
                                 nChordNoteIndex = this.GetChordNoteIndex(nChordNoteIndex + 3, accompFnoise.Next() < 5 ? 1 : 2);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, 36 + nChordNoteIndex, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex, nStepTime));
                                 break;
 
                             case 5:
@@ -194,11 +194,11 @@ namespace AccompClassLibrary
                                 break;
 
                             case 6:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nStepTime));
                                 nChordNoteIndex = this.GetChordNoteIndex(nNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, 36 + nChordNoteIndex, 0, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex, 0, nStepTime));
                                 nChordNoteIndex = this.GetChordNoteIndex(nChordNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, 36 + nChordNoteIndex, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex, nStepTime));
                                 break;
 
                             case 7:
@@ -286,11 +286,11 @@ namespace AccompClassLibrary
                         {
                             #region ４拍子パターン
                             case 0:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nStepTime));
                                 int nChordNoteIndex = this.GetChordNoteIndex(nNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, 36 + nChordNoteIndex, 0, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex, 0, nStepTime));
                                 nChordNoteIndex = this.GetChordNoteIndex(nChordNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, 36 + nChordNoteIndex, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex, nStepTime));
 
                                 if (nSus4Position >= 0)
                                 {
@@ -307,19 +307,19 @@ namespace AccompClassLibrary
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 2].GateTime += nTempStepTime;
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nTempStepTime;
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nTempStepTime;
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nStepTime - nTempStepTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nStepTime - nTempStepTime));
                                     int nTempChordNoteIndex = this.GetChordNoteIndex(nNoteIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nTempChordNoteIndex, 36 + nTempChordNoteIndex, 0, nStepTime - nTempStepTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nTempChordNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nTempChordNoteIndex, 0, nStepTime - nTempStepTime));
                                     nTempChordNoteIndex = this.GetChordNoteIndex(nTempChordNoteIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nTempChordNoteIndex, 36 + nTempChordNoteIndex, nStepTime - nTempStepTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nTempChordNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nTempChordNoteIndex, nStepTime - nTempStepTime));
                                 }
                                 else
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nStepTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nStepTime));
                                     int nTempChordNoteIndex = this.GetChordNoteIndex(nNoteIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nTempChordNoteIndex, 36 + nTempChordNoteIndex, 0, nStepTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nTempChordNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nTempChordNoteIndex, 0, nStepTime));
                                     nTempChordNoteIndex = this.GetChordNoteIndex(nTempChordNoteIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nTempChordNoteIndex, 36 + nTempChordNoteIndex, nStepTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nTempChordNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nTempChordNoteIndex, nStepTime));
                                 }
                                 break;
 
@@ -332,25 +332,25 @@ namespace AccompClassLibrary
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nTempStepTime;
                                     m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nTempStepTime;
                                     int nTempChordNoteIndex = this.GetChordNoteIndex(nNoteIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nTempChordNoteIndex, 36 + nTempChordNoteIndex, nStepTime - nTempStepTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nTempChordNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nTempChordNoteIndex, nStepTime - nTempStepTime));
                                 }
                                 else
                                 {
                                     int nTempChordNoteIndex = this.GetChordNoteIndex(nNoteIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nTempChordNoteIndex, 36 + nTempChordNoteIndex, nStepTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nTempChordNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nTempChordNoteIndex, nStepTime));
                                 }
                                 break;
 
                             case 3:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nStepTime));
                                 break;
 
                             case 4:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nStepTime));
                                 int nChordNoteIndex1 = this.GetChordNoteIndex(nNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, 0, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex1, 0, nStepTime));
                                 nChordNoteIndex1 = this.GetChordNoteIndex(nChordNoteIndex1 + 3, accompFnoise.Next() < 5 ? 1 : 2);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex1, nStepTime));
                                 break;
 
                             case 5:
@@ -361,11 +361,11 @@ namespace AccompClassLibrary
                                 break;
 
                             case 6:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, 0, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nStepTime));
                                 int nChordNoteIndex2 = this.GetChordNoteIndex(nNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, 0, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex2, 0, nStepTime));
                                 nChordNoteIndex2 = this.GetChordNoteIndex(nChordNoteIndex2 + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex2, nStepTime));
                                 break;
 
                             case 7:
@@ -472,8 +472,8 @@ namespace AccompClassLibrary
                         {
                             #region ４拍子パターン
                             case 0:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nStepTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseOctaveNoteIndex, 36 + nBaseOctaveNoteIndex, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseOctaveNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseOctaveNoteIndex, nStepTime));
 
                                 if (nSus4Position >= 0)
                                 {
@@ -490,14 +490,14 @@ namespace AccompClassLibrary
                                 break;
 
                             case 3:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nStepTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseOctaveNoteIndex, 36 + nBaseOctaveNoteIndex, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseOctaveNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseOctaveNoteIndex, nStepTime));
                                 break;
 
                             case 4:
                             case 5:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nStepTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseOctaveNoteIndex, 36 + nBaseOctaveNoteIndex, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseOctaveNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseOctaveNoteIndex, nStepTime));
                                 break;
 
                             case 6:
@@ -507,8 +507,8 @@ namespace AccompClassLibrary
                                 break;
 
                             case 7:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nStepTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseOctaveNoteIndex, 36 + nBaseOctaveNoteIndex, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseOctaveNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseOctaveNoteIndex, nStepTime));
                                 break;
                             #endregion
                         }
@@ -585,8 +585,8 @@ namespace AccompClassLibrary
                         {
                             #region ４拍子パターン
                             case 0:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nStepTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseOctaveNoteIndex, 36 + nBaseOctaveNoteIndex, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseOctaveNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseOctaveNoteIndex, nStepTime));
 
                                 if (nSus4Position >= 0)
                                 {
@@ -603,13 +603,13 @@ namespace AccompClassLibrary
                                 break;
 
                             case 3:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nStepTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseOctaveNoteIndex, 36 + nBaseOctaveNoteIndex, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseOctaveNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseOctaveNoteIndex, nStepTime));
                                 break;
 
                             case 4:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nStepTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseOctaveNoteIndex, 36 + nBaseOctaveNoteIndex, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseOctaveNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseOctaveNoteIndex, nStepTime));
                                 break;
 
                             case 5:
@@ -619,8 +619,8 @@ namespace AccompClassLibrary
                                 break;
 
                             case 6:
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nStepTime));
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseOctaveNoteIndex, 36 + nBaseOctaveNoteIndex, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nStepTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseOctaveNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseOctaveNoteIndex, nStepTime));
                                 break;
 
                             case 7:

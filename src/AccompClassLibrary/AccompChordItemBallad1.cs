@@ -53,11 +53,11 @@ namespace AccompClassLibrary {
 						int nCounter = nPlayingCounter % nResetIndex;
 						switch( nCounter ) {
 							case 0:
-								m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, 36 + nLowNoteIndex, 0, nStepTime ) );
+								m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nStepTime ) );
 								int nNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
-								m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, 36 + nNoteIndex, 0, nStepTime ) );
+								m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nStepTime ) );
 								nNoteIndex = GetChordNoteIndex( nNoteIndex + 3, 1 );
-								m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, 36 + nNoteIndex, nStepTime ) );
+								m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nStepTime ) );
 								if( nStoredResetCounter >= 0 ) {
 									nPlayingCounter = nStoredResetCounter;
 									nStoredResetCounter = -1;
@@ -70,7 +70,7 @@ namespace AccompClassLibrary {
 							case 7:
 								if( IsNextEight ) {
 									int nEighthNoteIndex = GetChordNoteIndex( m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].NoteIndex + 3, 1 );
-									m_AccompMidiNoteList.Add( new AccompMidiNote( nEighthNoteIndex, 36 + nEighthNoteIndex, nStepTime ) );
+									m_AccompMidiNoteList.Add( new AccompMidiNote( nEighthNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nEighthNoteIndex, nStepTime ) );
 									IsNextEight = false;
 								} else {
 									m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 3].GateTime += nStepTime;
@@ -86,11 +86,11 @@ namespace AccompClassLibrary {
 								if( nCounter == 6 ) {
 									int n3rdInversionNoteIndex;
 									if( chordOrderInfo.IsBegin == true ) {
-										m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, 36 + nLowNoteIndex, 0, nStepTime ) );
+										m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nStepTime ) );
 										n3rdInversionNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
-										m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, 36 + n3rdInversionNoteIndex, 0, nStepTime ) );
+										m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdInversionNoteIndex, 0, nStepTime ) );
 										n3rdInversionNoteIndex = GetChordNoteIndex( n3rdInversionNoteIndex + 3, 1 );
-										m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, 36 + n3rdInversionNoteIndex, nStepTime ) );
+										m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdInversionNoteIndex, nStepTime ) );
 										break;
 									}
 
@@ -101,13 +101,13 @@ namespace AccompClassLibrary {
 										case 9:
 											if( nStepTime == (int)wTimeBase / 2 ) {
 												int nOffset = (int)wTimeBase / 4;
-												m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, 36 + nLowNoteIndex, nOffset ) );
+												m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, nOffset ) );
 												n3rdInversionNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
-												m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, 36 + n3rdInversionNoteIndex, nStepTime - nOffset ) );
+												m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdInversionNoteIndex, nStepTime - nOffset ) );
 											} else {
-												m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, 36 + nLowNoteIndex, 0, nStepTime ) );
+												m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nStepTime ) );
 												n3rdInversionNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
-												m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, 36 + n3rdInversionNoteIndex, nStepTime ) );
+												m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdInversionNoteIndex, nStepTime ) );
 											}
 											IsNextEight = true;
 											break;
@@ -116,29 +116,29 @@ namespace AccompClassLibrary {
 										case 4:
 										case 5:
 										case 6:
-											m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, 36 + nLowNoteIndex, 0, nStepTime ) );
+											m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nStepTime ) );
 											n3rdInversionNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
-											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, 36 + n3rdInversionNoteIndex, 0, nStepTime ) );
+											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdInversionNoteIndex, 0, nStepTime ) );
 											n3rdInversionNoteIndex = GetChordNoteIndex( n3rdInversionNoteIndex + 3, 1 );
-											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, 36 + n3rdInversionNoteIndex, nStepTime ) );
+											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdInversionNoteIndex, nStepTime ) );
 											IsNextEight = false;
 											break;
 
 										case 0:
 										case 1:
 										case 2:
-											m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, 36 + nLowNoteIndex, 0, nStepTime ) );
+											m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nStepTime ) );
 											int n3rdInversionNoteIndex2 = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
-											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex2, 36 + n3rdInversionNoteIndex2, nStepTime ) );
+											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdInversionNoteIndex2, nStepTime ) );
 											IsNextEight = true;
 											break;
 									}
 								} else {
-									m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, 36 + nLowNoteIndex, 0, nStepTime ) );
+									m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nStepTime ) );
 									int n3rdInversionNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
-									m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, 36 + n3rdInversionNoteIndex, 0, nStepTime ) );
+									m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdInversionNoteIndex, 0, nStepTime ) );
 									n3rdInversionNoteIndex = GetChordNoteIndex( n3rdInversionNoteIndex + 3, !chordOrderInfo.IsBegin && ( accompFnoise.Next() >= 5 ) ? 2 : 1 );
-									m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, 36 + n3rdInversionNoteIndex, nStepTime ) );
+									m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdInversionNoteIndex, nStepTime ) );
 
 								}
 								break;
@@ -189,9 +189,9 @@ namespace AccompClassLibrary {
 						}
 
 						int nStepTime = ( nCounter * ( wTimeBase / 2 ) ) + ( nCounterMax * ( wTimeBase / 2 ) ) <= m_dwDeltaTime ? nCounterMax * ( (int)wTimeBase / 2 ) : (int)m_dwDeltaTime - ( nCounter * ( (int)wTimeBase / 2 ) );
-						m_AccompMidiNoteList.Add( new AccompMidiNote( nBaseMidiNoteNumberIndex, 36 + nBaseMidiNoteNumberIndex, 0, nStepTime ) );
+						m_AccompMidiNoteList.Add( new AccompMidiNote( nBaseMidiNoteNumberIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseMidiNoteNumberIndex, 0, nStepTime ) );
 						int nRoundIndex = this.RoundBaseNoteIndex( nBaseMidiNoteNumberIndex + 12 );
-						m_AccompMidiNoteList.Add( new AccompMidiNote( nRoundIndex, 36 + nRoundIndex, nStepTime ) );
+						m_AccompMidiNoteList.Add( new AccompMidiNote( nRoundIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nRoundIndex, nStepTime ) );
 					}
 
 					++nCounter;

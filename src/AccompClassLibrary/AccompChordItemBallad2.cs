@@ -54,9 +54,9 @@ namespace AccompClassLibrary {
 						switch( nCounter ) {
 							case 0:
 								int nNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
-								m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, 36 + nNoteIndex, 0, nStepTime ) );
+								m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nStepTime ) );
 								nNoteIndex = GetChordNoteIndex( nNoteIndex + 3, 1 );
-								m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, 36 + nNoteIndex, nStepTime ) );
+								m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nStepTime ) );
 								if( nStoredResetCounter >= 0 ) {
 									nPlayingCounter = nStoredResetCounter;
 									nStoredResetCounter = -1;
@@ -69,10 +69,10 @@ namespace AccompClassLibrary {
 							case 7:
 								if( IsNextEight ) {
 									int nEighthNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
-									m_AccompMidiNoteList.Add( new AccompMidiNote( nEighthNoteIndex, 36 + nEighthNoteIndex, nStepTime, true ) );
+									m_AccompMidiNoteList.Add( new AccompMidiNote( nEighthNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nEighthNoteIndex, nStepTime, true ) );
 									IsNextEight = false;
 								} else {
-									m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, 36 + nLowNoteIndex, nStepTime ) );
+									m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, nStepTime ) );
 								}
 								break;
 
@@ -87,20 +87,20 @@ namespace AccompClassLibrary {
 										case 9:
 											int n3rdInversionNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
 											if( chordOrderInfo.IsBegin == true ) {
-												m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, 36 + n3rdInversionNoteIndex, 0, nStepTime ) );
+												m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdInversionNoteIndex, 0, nStepTime ) );
 												n3rdInversionNoteIndex = GetChordNoteIndex( n3rdInversionNoteIndex + 3, 1 );
-												m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, 36 + n3rdInversionNoteIndex, nStepTime ) );
+												m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdInversionNoteIndex, nStepTime ) );
 												break;
 											}
 											int n5thInversionNoteIndex = GetChordNoteIndex( n3rdInversionNoteIndex + 3, 1 );
 											int nRootNoteIndex = GetChordNoteIndex( n5thInversionNoteIndex + 3, 1 );
 											if( nStepTime == (int)wTimeBase / 2 ) {
 												int nOffset = (int)wTimeBase / 4;
-												m_AccompMidiNoteList.Add( new AccompMidiNote( nRootNoteIndex, 36 + nRootNoteIndex, nOffset, true ) );
-												m_AccompMidiNoteList.Add( new AccompMidiNote( n5thInversionNoteIndex, 36 + n5thInversionNoteIndex, nStepTime - nOffset, true ) );
+												m_AccompMidiNoteList.Add( new AccompMidiNote( nRootNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nRootNoteIndex, nOffset, true ) );
+												m_AccompMidiNoteList.Add( new AccompMidiNote( n5thInversionNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n5thInversionNoteIndex, nStepTime - nOffset, true ) );
 											} else {
-												m_AccompMidiNoteList.Add( new AccompMidiNote( nRootNoteIndex, 36 + nRootNoteIndex, 0, nStepTime, true ) );
-												m_AccompMidiNoteList.Add( new AccompMidiNote( n5thInversionNoteIndex, 36 + n5thInversionNoteIndex, nStepTime, true ) );
+												m_AccompMidiNoteList.Add( new AccompMidiNote( nRootNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nRootNoteIndex, 0, nStepTime, true ) );
+												m_AccompMidiNoteList.Add( new AccompMidiNote( n5thInversionNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n5thInversionNoteIndex, nStepTime, true ) );
 											}
 											IsNextEight = true;
 											break;
@@ -108,24 +108,24 @@ namespace AccompClassLibrary {
 										case 5:
 										case 6:
 											int n3rdInversionNoteIndex2 = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
-											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex2, 36 + n3rdInversionNoteIndex2, 0, nStepTime ) );
+											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdInversionNoteIndex2, 0, nStepTime ) );
 											n3rdInversionNoteIndex2 = GetChordNoteIndex( n3rdInversionNoteIndex2 + 3, 2 );
-											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex2, 36 + n3rdInversionNoteIndex2, nStepTime ) );
+											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdInversionNoteIndex2, nStepTime ) );
 											break;
 
 										case 3:
 										case 4:
 											int n3rdInversionNoteIndex3 = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
-											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex3, 36 + n3rdInversionNoteIndex3, 0, nStepTime ) );
+											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex3, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdInversionNoteIndex3, 0, nStepTime ) );
 											n3rdInversionNoteIndex3 = GetChordNoteIndex( n3rdInversionNoteIndex3 + 3, 1 );
-											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex3, 36 + n3rdInversionNoteIndex3, nStepTime ) );
+											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex3, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdInversionNoteIndex3, nStepTime ) );
 											break;
 
 										case 0:
 										case 1:
 										case 2:
 											int n3rdInversionNoteIndex4 = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
-											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex4, 36 + n3rdInversionNoteIndex4, nStepTime ) );
+											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex4, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdInversionNoteIndex4, nStepTime ) );
 											break;
 									}
 								} else {
@@ -135,9 +135,9 @@ namespace AccompClassLibrary {
 										case 8:
 										case 9:
 											int n3rdInversionNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
-											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, 36 + n3rdInversionNoteIndex, 0, nStepTime ) );
+											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdInversionNoteIndex, 0, nStepTime ) );
 											n3rdInversionNoteIndex = GetChordNoteIndex( n3rdInversionNoteIndex + 3, 2 );
-											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, 36 + n3rdInversionNoteIndex, nStepTime ) );
+											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdInversionNoteIndex, nStepTime ) );
 											break;
 
 										case 3:
@@ -145,16 +145,16 @@ namespace AccompClassLibrary {
 										case 5:
 										case 6:
 											int n3rdInversionNoteIndex2 = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
-											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex2, 36 + n3rdInversionNoteIndex2, 0, nStepTime ) );
+											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdInversionNoteIndex2, 0, nStepTime ) );
 											n3rdInversionNoteIndex2 = GetChordNoteIndex( n3rdInversionNoteIndex2 + 3, 1 );
-											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex2, 36 + n3rdInversionNoteIndex2, nStepTime ) );
+											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdInversionNoteIndex2, nStepTime ) );
 											break;
 
 										case 0:
 										case 1:
 										case 2:
 											int n3rdInversionNoteIndex4 = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
-											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex4, 36 + n3rdInversionNoteIndex4, nStepTime ) );
+											m_AccompMidiNoteList.Add( new AccompMidiNote( n3rdInversionNoteIndex4, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n3rdInversionNoteIndex4, nStepTime ) );
 											break;
 									}
 								}
@@ -206,7 +206,7 @@ namespace AccompClassLibrary {
 						}
 
 						int nStepTime = ( nCounter * ( wTimeBase / 2 ) ) + ( nCounterMax * ( wTimeBase / 2 ) ) <= m_dwDeltaTime ? nCounterMax * ( (int)wTimeBase / 2 ) : (int)m_dwDeltaTime - ( nCounter * ( (int)wTimeBase / 2 ) );
-						m_AccompMidiNoteList.Add( new AccompMidiNote( nBaseMidiNoteNumberIndex, 36 + nBaseMidiNoteNumberIndex, nStepTime ) );
+						m_AccompMidiNoteList.Add( new AccompMidiNote( nBaseMidiNoteNumberIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseMidiNoteNumberIndex, nStepTime ) );
 					}
 
 					++nCounter;

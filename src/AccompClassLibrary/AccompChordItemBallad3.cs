@@ -54,11 +54,11 @@ namespace AccompClassLibrary {
 
 						switch( nCounter ) {
 							case 0:
-								m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, 36 + nLowNoteIndex, 0, nStepTime ) );
+								m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nStepTime ) );
 								int nNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
-								m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, 36 + nNoteIndex, 0, nStepTime ) );
+								m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, 0, nStepTime ) );
 								nNoteIndex = GetChordNoteIndex( nNoteIndex + 3, 1 );
-								m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, 36 + nNoteIndex, nStepTime ) );
+								m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nStepTime ) );
 								if( nStoredResetCounter >= 0 ) {
 									nPlayingCounter = nStoredResetCounter;
 									nStoredResetCounter = -1;
@@ -76,7 +76,7 @@ namespace AccompClassLibrary {
 								int nFnoiseNext = accompFnoise.Next();
 								if( chordOrderInfo.IsBegin == true || ( nFnoiseNext > 2 && nFnoiseNext < 7 ) ) {
 									nNoteIndex = GetChordNoteIndex( m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].NoteIndex + 3, 1 );
-									m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, 36 + nNoteIndex, nStepTime ) );
+									m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nStepTime ) );
 									nPlayingMode = 1;
 								} else {
 									m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 3].GateTime += nStepTime;
@@ -95,10 +95,10 @@ namespace AccompClassLibrary {
 								break;
 
 							case 4:
-								m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, 36 + nLowNoteIndex, 0, nStepTime ) );
+								m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nStepTime ) );
 								int n5thInversionNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
 								n5thInversionNoteIndex = GetChordNoteIndex( n5thInversionNoteIndex + 3, 1 );
-								m_AccompMidiNoteList.Add( new AccompMidiNote( n5thInversionNoteIndex, 36 + n5thInversionNoteIndex, nStepTime ) );
+								m_AccompMidiNoteList.Add( new AccompMidiNote( n5thInversionNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + n5thInversionNoteIndex, nStepTime ) );
 								break;
 
 							case 5:
@@ -111,22 +111,22 @@ namespace AccompClassLibrary {
 								nFnoiseNext = accompFnoise.Next();
 								if( chordOrderInfo.IsBegin == true || ( nFnoiseNext > 2 && nFnoiseNext < 7 ) ) {
 									nNoteIndex = GetChordNoteIndex( ( accompFnoise.Next() < 5 ? nLowNoteIndex : m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].NoteIndex ) + 3, 1 );
-									m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, 36 + nNoteIndex, nStepTime ) );
+									m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nStepTime ) );
 									nEighthNoteMode = 1;
 								} else if( nFnoiseNext <= 2 ) {
 									nNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
-									m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, 36 + nNoteIndex, nStepTime ) );
+									m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nStepTime ) );
 									nEighthNoteMode = 2;
 								} else {
 									if( nStepTime == (int)wTimeBase / 2 ) {
 										int nOffset = (int)wTimeBase / 4;
-										m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, 36 + nLowNoteIndex, nOffset, true ) );
+										m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, nOffset, true ) );
 										nNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
-										m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, 36 + nNoteIndex, nStepTime - nOffset, true ) );
+										m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nStepTime - nOffset, true ) );
 									} else {
-										m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, 36 + nLowNoteIndex, 0, nStepTime, true ) );
+										m_AccompMidiNoteList.Add( new AccompMidiNote( nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nStepTime, true ) );
 										nNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 1 );
-										m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, 36 + nNoteIndex, nStepTime, true ) );
+										m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nStepTime, true ) );
 									}
 									nEighthNoteMode = 3;
 								}
@@ -141,12 +141,12 @@ namespace AccompClassLibrary {
 
 									case 2:
 										nNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 2 );
-										m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, 36 + nNoteIndex, nStepTime ) );
+										m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nStepTime ) );
 										break;
 
 									case 3:
 										nNoteIndex = GetChordNoteIndex( nLowNoteIndex + 3, 2 );
-										m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, 36 + nNoteIndex, nStepTime, true ) );
+										m_AccompMidiNoteList.Add( new AccompMidiNote( nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nStepTime, true ) );
 										break;
 								}
 								break;
@@ -207,11 +207,11 @@ namespace AccompClassLibrary {
 							case 0:
 							case 4:
 								if( chordOrderInfo.IsBegin == true || accompFnoise.Next() >= 5 ) {
-									m_AccompMidiNoteList.Add( new AccompMidiNote( nBaseMidiNoteNumberIndex, 36 + nBaseMidiNoteNumberIndex, 0, nStepTime ) );
-									m_AccompMidiNoteList.Add( new AccompMidiNote( nRoundIndex, 36 + nRoundIndex, nStepTime ) );
+									m_AccompMidiNoteList.Add( new AccompMidiNote( nBaseMidiNoteNumberIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseMidiNoteNumberIndex, 0, nStepTime ) );
+									m_AccompMidiNoteList.Add( new AccompMidiNote( nRoundIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nRoundIndex, nStepTime ) );
 									nPlayingMode = 2;
 								} else {
-									m_AccompMidiNoteList.Add( new AccompMidiNote( nBaseMidiNoteNumberIndex, 36 + nBaseMidiNoteNumberIndex, nStepTime ) );
+									m_AccompMidiNoteList.Add( new AccompMidiNote( nBaseMidiNoteNumberIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseMidiNoteNumberIndex, nStepTime ) );
 									nPlayingMode = 1;
 								}
 								if( nStoredResetCounter >= 0 ) {
@@ -222,7 +222,7 @@ namespace AccompClassLibrary {
 
 							case 2:
 							case 6:
-								m_AccompMidiNoteList.Add( new AccompMidiNote( nBaseMidiNoteNumberIndex, 36 + nBaseMidiNoteNumberIndex, nStepTime ) );
+								m_AccompMidiNoteList.Add( new AccompMidiNote( nBaseMidiNoteNumberIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseMidiNoteNumberIndex, nStepTime ) );
 								nPlayingMode = 1;
 								break;
 

@@ -181,8 +181,8 @@ namespace AccompClassLibrary {
             switch (nBeat % ((this.m_MusicalTime == MusicalTime.QuadrupleTime) ? 8 : 6)) {
 
               case 0:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex1, nGateTime));
                 if (nBeatSave >= 0) {
                   nBeat = nBeatSave;
                   nBeatSave = -1;
@@ -197,8 +197,8 @@ namespace AccompClassLibrary {
                 break;
 
               case 2:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex1, nGateTime));
                 break;
 
               case 3:
@@ -208,12 +208,12 @@ namespace AccompClassLibrary {
                 break;
 
               case 4:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex1, nGateTime));
                 break;
 
               case 5:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, nGateTime));
                 break;
 
               case 6:
@@ -303,9 +303,9 @@ namespace AccompClassLibrary {
 
               case 0:
                 if ((int)(this.m_dwDeltaTime - i) <= wTimeBase / 2) {
-                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
-                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, 0, nGateTime));
-                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nGateTime));
+                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nGateTime));
+                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex1, 0, nGateTime));
+                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex2, nGateTime));
                 }
                 else {
                   this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
@@ -318,9 +318,9 @@ namespace AccompClassLibrary {
                 break;
 
               case 1:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, 0, nGateTime));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex1, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex2, nGateTime));
 
                 break;
 
@@ -334,9 +334,9 @@ namespace AccompClassLibrary {
                 break;
 
               case 4:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, 0, nGateTime));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex1, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex2, nGateTime));
                 break;
 
               case 5:
@@ -351,9 +351,9 @@ namespace AccompClassLibrary {
                 break;
 
               case 7:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, 0, nGateTime));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex1, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex2, nGateTime));
                 break;
             }
 
@@ -437,8 +437,8 @@ namespace AccompClassLibrary {
 
               case 0:
                 if ((int)(this.m_dwDeltaTime - i) <= wTimeBase / 2) {
-                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
-                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, 36 + nChordNoteIndex, nGateTime));
+                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nGateTime));
+                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex, nGateTime));
                 }
                 else {
                   this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
@@ -451,8 +451,8 @@ namespace AccompClassLibrary {
                 break;
 
               case 1:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, 36 + nChordNoteIndex, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex, nGateTime));
                 break;
 
               case 2:
@@ -468,8 +468,8 @@ namespace AccompClassLibrary {
                 break;
 
               case 4:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, 36 + nChordNoteIndex, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex, nGateTime));
                 break;
 
               case 5:
@@ -561,10 +561,10 @@ namespace AccompClassLibrary {
 
               case 0:
                 if ((int)(this.m_dwDeltaTime - i) <= wTimeBase / 2) {
-                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
+                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nGateTime));
 
-                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, 0, nGateTime));
-                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nGateTime));
+                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex1, 0, nGateTime));
+                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex2, nGateTime));
                 }
                 else {
                   this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
@@ -577,10 +577,10 @@ namespace AccompClassLibrary {
                 break;
 
               case 1:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nGateTime));
 
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, 0, nGateTime));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex1, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex2, nGateTime));
 
                 break;
 
@@ -598,9 +598,9 @@ namespace AccompClassLibrary {
                 break;
 
               case 5:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nGateTime));
 
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex2, nGateTime));
                 break;
 
               case 6:
@@ -691,10 +691,10 @@ namespace AccompClassLibrary {
 
               case 0:
                 if ((int)(this.m_dwDeltaTime - i) <= wTimeBase / 2) {
-                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
+                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nGateTime));
 
                   int nPairNoteIndex2 = ((this.IsSus4 || this.IsLastChordSus4) && (this.m_ChordNotes[nLowNoteIndex].ChordNoteType == ChordNoteType.Root || this.m_ChordNotes[nLowNoteIndex].ChordNoteType == ChordNoteType.Third)) ? nChordNoteIndex1 : nChordNoteIndex2;
-                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nPairNoteIndex2, 36 + nPairNoteIndex2, nGateTime));
+                  this.m_AccompMidiNoteList.Add(new AccompMidiNote(nPairNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPairNoteIndex2, nGateTime));
                 }
                 else {
                   this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
@@ -707,10 +707,10 @@ namespace AccompClassLibrary {
                 break;
 
               case 1:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nGateTime));
 
                 int nPairNoteIndex = ((this.IsSus4 || this.IsLastChordSus4) && (this.m_ChordNotes[nLowNoteIndex].ChordNoteType == ChordNoteType.Root || this.m_ChordNotes[nLowNoteIndex].ChordNoteType == ChordNoteType.Third)) ? nChordNoteIndex1 : nChordNoteIndex2;
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nPairNoteIndex, 36 + nPairNoteIndex, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nPairNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPairNoteIndex, nGateTime));
                 break;
 
               case 2:
@@ -721,9 +721,9 @@ namespace AccompClassLibrary {
                 break;
 
               case 4:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, 0, nGateTime));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex1, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex2, nGateTime));
                 break;
 
               case 5:
@@ -734,9 +734,9 @@ namespace AccompClassLibrary {
                 break;
 
               case 6:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, 36 + nChordNoteIndex1, 0, nGateTime));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, 36 + nChordNoteIndex2, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex1, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex2, nGateTime));
                 break;
 
               case 7:
@@ -884,8 +884,8 @@ namespace AccompClassLibrary {
             switch (nBeat % ((this.m_MusicalTime == MusicalTime.QuadrupleTime) ? 8 : 6)) {
 
               case 0:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nGateTime));
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nNextIndex, 36 + nNextIndex, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nNextIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNextIndex, nGateTime));
                 if (nBeatSave >= 0) {
                   nBeat = nBeatSave;
                   nBeatSave = -1;
@@ -1003,11 +1003,11 @@ namespace AccompClassLibrary {
             switch (nBeat % ((this.m_MusicalTime == MusicalTime.QuadrupleTime) ? 8 : 6)) {
 
               case 0:
-              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
+              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, nGateTime));
                 break;
 
               case 1:
-              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nNextIndex, 36 + nNextIndex, nGateTime));
+              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nNextIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNextIndex, nGateTime));
                 break;
 
               case 2:
@@ -1015,11 +1015,11 @@ namespace AccompClassLibrary {
                 break;
 
               case 3:
-              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
+              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, nGateTime));
                 break;
 
               case 4:
-              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nNextIndex, 36 + nNextIndex, nGateTime));
+              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nNextIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNextIndex, nGateTime));
                 break;
 
               case 5:
@@ -1028,11 +1028,11 @@ namespace AccompClassLibrary {
                 break;
 
               case 6:
-              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
+              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, nGateTime));
                 break;
 
               case 7:
-              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nNextIndex, 36 + nNextIndex, nGateTime));
+              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nNextIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNextIndex, nGateTime));
                 break;
             }
 
@@ -1095,11 +1095,11 @@ namespace AccompClassLibrary {
             switch (nBeat % ((this.m_MusicalTime == MusicalTime.QuadrupleTime) ? 8 : 6)) {
 
               case 0:
-              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
+              this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, nGateTime));
                 break;
 
               case 1:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nNextIndex, 36 + nNextIndex, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nNextIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNextIndex, nGateTime));
                 break;
 
               case 2:
@@ -1108,11 +1108,11 @@ namespace AccompClassLibrary {
                 break;
 
               case 3:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, nGateTime));
                 break;
 
               case 4:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nNextIndex, 36 + nNextIndex, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nNextIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNextIndex, nGateTime));
                 break;
 
               case 5:
@@ -1195,7 +1195,7 @@ namespace AccompClassLibrary {
             switch (nBeat % ((this.m_MusicalTime == MusicalTime.QuadrupleTime) ? 8 : 6)) {
 
               case 0:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, nGateTime));
                 if (nBeatSave >= 0) {
                   nBeat = nBeatSave;
                   nBeatSave = -1;
@@ -1215,11 +1215,11 @@ namespace AccompClassLibrary {
                 break;
 
               case 3:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, nGateTime));
                 break;
 
               case 4:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, nGateTime));
                 break;
 
               case 5:
@@ -1234,7 +1234,7 @@ namespace AccompClassLibrary {
                 break;
 
               case 7:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, nGateTime));
                 break;
             }
 
@@ -1308,7 +1308,7 @@ namespace AccompClassLibrary {
             switch (nBeat % ((this.m_MusicalTime == MusicalTime.QuadrupleTime) ? 8 : 6)) {
 
               case 0:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, nGateTime));
                 if (nBeatSave >= 0) {
                   nBeat = nBeatSave;
                   nBeatSave = -1;
@@ -1328,11 +1328,11 @@ namespace AccompClassLibrary {
                 break;
 
               case 3:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, nGateTime));
                 break;
 
               case 4:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, nGateTime));
                 break;
 
               case 5:
@@ -1341,7 +1341,7 @@ namespace AccompClassLibrary {
                 break;
 
               case 6:
-                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nGateTime));
+                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, nGateTime));
 
                 break;
 

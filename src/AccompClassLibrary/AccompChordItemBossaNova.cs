@@ -117,15 +117,15 @@ namespace AccompClassLibrary
                            case 0: //１拍目
                             
                                 // 演奏する同時和音(ベース基準４分音符,８分音符,８分音符)を登録する(アクセントつき)
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nLimitDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowestNoteIndex, 0, nLimitDeltaTime));
                                 nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, 0, nLimitDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, 0, nLimitDeltaTime));
                                 nIndex = this.GetChordNoteIndex(nIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, ((m_Chord.Seventh) == 0 ? nLimitDeltaTime : 0), nLimitDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, ((m_Chord.Seventh) == 0 ? nLimitDeltaTime : 0), nLimitDeltaTime));
                                 if (m_Chord.Seventh > 0) // 属性7の場合は４分音符追加
                                 {
                                     nIndex = this.GetChordNoteIndex(nIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, nLimitDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, nLimitDeltaTime));
                                 }
 
                                 if (nSus4Position >= 0)
@@ -154,15 +154,15 @@ namespace AccompClassLibrary
                             /*gate time: 0.38 + 0.25 */
                            case 2: //３拍目
                             
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nLimitDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowestNoteIndex, 0, nLimitDeltaTime));
                                 nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, 0, nLimitDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, 0, nLimitDeltaTime));
                                 nIndex = this.GetChordNoteIndex(nIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, ((m_Chord.Seventh) == 0 ? nLimitDeltaTime : 0), nLimitDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, ((m_Chord.Seventh) == 0 ? nLimitDeltaTime : 0), nLimitDeltaTime));
                                 if (m_Chord.Seventh > 0) // 属性7の場合は４分音符追加
                                 {
                                     nIndex = this.GetChordNoteIndex(nIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, nLimitDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, nLimitDeltaTime));
                                 }
 
                                 break;
@@ -184,19 +184,19 @@ namespace AccompClassLibrary
                             /*gate time: 88% */
                            case 4: //５拍目
                             
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nLimitDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowestNoteIndex, 0, nLimitDeltaTime));
                                 int nRandom = accompFnoise.Next();
                                 nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, (nRandom < 5 ? nLimitDeltaTime : 0), nLimitDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, (nRandom < 5 ? nLimitDeltaTime : 0), nLimitDeltaTime));
                                 if (nRandom >= 5)  // 3つの音
                                 {
                                     nIndex = this.GetChordNoteIndex(nIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, ((m_Chord.Seventh) == 0 ? nLimitDeltaTime : 0), nLimitDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, ((m_Chord.Seventh) == 0 ? nLimitDeltaTime : 0), nLimitDeltaTime));
                                     
                                     if (m_Chord.Seventh > 0) // 属性7の場合は４分音符追加
                                     {
                                         nIndex = this.GetChordNoteIndex(nIndex + 3, 1);
-                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, nLimitDeltaTime));
+                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, nLimitDeltaTime));
                                     }
                                 }
 
@@ -205,19 +205,19 @@ namespace AccompClassLibrary
                             /*gate time: 0.01 + 0.37 + 0.25 */
                            case 5: //６拍目
                             
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nLimitDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowestNoteIndex, 0, nLimitDeltaTime));
                                 nRandom = accompFnoise.Next();
                                 nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, (nRandom < 5 ? nLimitDeltaTime : 0), nLimitDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, (nRandom < 5 ? nLimitDeltaTime : 0), nLimitDeltaTime));
                                 if (nRandom >= 5)  // 3つの音
                                 {
                                     nIndex = this.GetChordNoteIndex(nIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, ((m_Chord.Seventh) == 0 ? nLimitDeltaTime : 0), nLimitDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, ((m_Chord.Seventh) == 0 ? nLimitDeltaTime : 0), nLimitDeltaTime));
                                     
                                     if (m_Chord.Seventh > 0) // 属性7の場合は４分音符追加
                                     {
                                         nIndex = this.GetChordNoteIndex(nIndex + 3, 1);
-                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, nLimitDeltaTime));
+                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, nLimitDeltaTime));
                                     }
                                 }
 
@@ -234,15 +234,15 @@ namespace AccompClassLibrary
                            case 7: //８拍目
 
                                 // アプローチ和音:Approach Chord
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nLimitDeltaTime)); //(以下同時和音を演奏)
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowestNoteIndex, 0, nLimitDeltaTime)); //(以下同時和音を演奏)
                                 nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, 0, nLimitDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, 0, nLimitDeltaTime));
                                 nIndex = this.GetChordNoteIndex(nIndex + 3, 1);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, ((m_Chord.Seventh) == 0 ? nLimitDeltaTime : 0), nLimitDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, ((m_Chord.Seventh) == 0 ? nLimitDeltaTime : 0), nLimitDeltaTime));
                                 if (m_Chord.Seventh > 0) // 属性7の場合は４分音符追加
                                 {
                                     nIndex = this.GetChordNoteIndex(nIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, nLimitDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, nLimitDeltaTime));
                                 }
                                 break;
                         }
@@ -345,16 +345,16 @@ namespace AccompClassLibrary
                                 if ((int)(m_dwDeltaTime - (x)) <= wTimeBase / 2)
                                 {
                                     // 演奏する同時和音(ベース基準４分音符,８分音符,８分音符)を登録する(アクセントつき)
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nLimitDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowestNoteIndex, 0, nLimitDeltaTime));
                                     nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, 0, nLimitDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, 0, nLimitDeltaTime));
                                     nIndex = this.GetChordNoteIndex(nIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, ((m_Chord.Seventh) == 0 ? nLimitDeltaTime : 0), nLimitDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, ((m_Chord.Seventh) == 0 ? nLimitDeltaTime : 0), nLimitDeltaTime));
                                     nSameNoteNum = 3;
                                     if (m_Chord.Seventh > 0) // 属性7の場合は４分音符追加
                                     {
                                         nIndex = this.GetChordNoteIndex(nIndex + 3, 1);
-                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, nLimitDeltaTime));
+                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, nLimitDeltaTime));
                                         nSameNoteNum = 4;
                                     }
                                 }
@@ -374,16 +374,16 @@ namespace AccompClassLibrary
                             case 1: //２拍目
                                 // 演奏する同時和音(ベース基準４分音符,８分音符,８分音符)を登録する
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nLimitDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowestNoteIndex, 0, nLimitDeltaTime));
                                     nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, 0, nLimitDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, 0, nLimitDeltaTime));
                                     nIndex = this.GetChordNoteIndex(nIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, ((m_Chord.Seventh) == 0 ? nLimitDeltaTime : 0), nLimitDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, ((m_Chord.Seventh) == 0 ? nLimitDeltaTime : 0), nLimitDeltaTime));
                                     nSameNoteNum = 3;
                                     if (m_Chord.Seventh > 0) // 属性7の場合は４分音符追加
                                     {
                                         nIndex = this.GetChordNoteIndex(nIndex + 3, 1);
-                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, nLimitDeltaTime));
+                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, nLimitDeltaTime));
                                         nSameNoteNum = 4;
                                     }
                                 }
@@ -413,20 +413,20 @@ namespace AccompClassLibrary
                             case 4: //５拍目
                                 // 演奏する同時和音(ベース基準４分音符,８分音符,８分音符)を登録する
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nLimitDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowestNoteIndex, 0, nLimitDeltaTime));
                                     int nRandom = accompFnoise.Next();
                                     nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, (nRandom < 5 ? nLimitDeltaTime : 0), nLimitDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, (nRandom < 5 ? nLimitDeltaTime : 0), nLimitDeltaTime));
                                     nSameNoteNum = 2;
                                     if (nRandom >= 5)  // 3つの音
                                     {
                                         nIndex = this.GetChordNoteIndex(nIndex + 3, 1);
-                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, ((m_Chord.Seventh) == 0 ? nLimitDeltaTime : 0), nLimitDeltaTime));
+                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, ((m_Chord.Seventh) == 0 ? nLimitDeltaTime : 0), nLimitDeltaTime));
                                         nSameNoteNum = 3;
                                         if (m_Chord.Seventh > 0) // 属性7の場合は４分音符追加
                                         {
                                             nIndex = this.GetChordNoteIndex(nIndex + 3, 1);
-                                            m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, nLimitDeltaTime));
+                                            m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, nLimitDeltaTime));
                                             nSameNoteNum = 4;
                                         }
                                     }
@@ -451,20 +451,20 @@ namespace AccompClassLibrary
                             case 6: //７拍目
                                 // 演奏する同時和音(ベース基準４分音符,８分音符,８分音符)を登録する
                                 {
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nLimitDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowestNoteIndex, 0, nLimitDeltaTime));
                                     int nRandom = accompFnoise.Next();
                                     nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, (nRandom < 5 ? nLimitDeltaTime : 0), nLimitDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, (nRandom < 5 ? nLimitDeltaTime : 0), nLimitDeltaTime));
                                     nSameNoteNum = 2;
                                     if (nRandom >= 5)  // 3つの音
                                     {
                                         nIndex = this.GetChordNoteIndex(nIndex + 3, 1);
-                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, ((m_Chord.Seventh) == 0 ? nLimitDeltaTime : 0), nLimitDeltaTime));
+                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, ((m_Chord.Seventh) == 0 ? nLimitDeltaTime : 0), nLimitDeltaTime));
                                         nSameNoteNum = 3;
                                         if (m_Chord.Seventh > 0) // 属性7の場合は４分音符追加
                                         {
                                             nIndex = this.GetChordNoteIndex(nIndex + 3, 1);
-                                            m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, nLimitDeltaTime));
+                                            m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, nLimitDeltaTime));
                                             nSameNoteNum = 4;
                                         }
                                     }
@@ -566,7 +566,7 @@ namespace AccompClassLibrary
                     {
                         /*gate time: 0.88 */
                         case 0: //１拍目
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, nLimitDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, nLimitDeltaTime));
                             break;
 
                         /*gate time: 0.01 + 0.38 + 0.25 */
@@ -579,13 +579,13 @@ namespace AccompClassLibrary
                         /*gate time: 0.38 + 0.13 + 0.13 */
                         case 3: //４拍目
                             nIndex = RoundBaseNoteIndex(this.GetChordNoteIndex(nBaseNoteIndex + 3, 1) - 12);
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, nLimitDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, nLimitDeltaTime));
                             break;
 
                         /*gate time: 88% */
                         case 4: //５拍目
                             nIndex = RoundBaseNoteIndex(this.GetChordNoteIndex(nBaseNoteIndex + 3, 1) - 12);
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, nLimitDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, nLimitDeltaTime));
                             break;
 
                         /*gate time: 0.01 + 0.37 + 0.25 */
@@ -597,7 +597,7 @@ namespace AccompClassLibrary
 
                         /*gate time: 0.38 + 0.13 + 0.13 */
                         case 7: //８拍目
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, nLimitDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, nLimitDeltaTime));
                             break;
                     }
                 }

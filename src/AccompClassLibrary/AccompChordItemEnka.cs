@@ -75,16 +75,16 @@ namespace AccompClassLibrary {
 								if (nNoteLen == wTimeBase / 2) {
 									int nMidLen = wTimeBase / 4;
 									int nMinLen = wTimeBase / 16;
-									m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nMinLen));
-									m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, 0, nMinLen));
-									m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, 36 + nLowNextNextNoteIndex, nMidLen, nMinLen));
-									m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nMinLen));
-									m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, 0, nMinLen));
-									m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, 36 + nLowNextNextNoteIndex, nNoteLen - nMidLen, nMinLen));
+									m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nMinLen));
+									m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNoteIndex, 0, nMinLen));
+									m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNextNoteIndex, nMidLen, nMinLen));
+									m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nMinLen));
+									m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNoteIndex, 0, nMinLen));
+									m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNextNoteIndex, nNoteLen - nMidLen, nMinLen));
 								} else {
-									m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nNoteLen));
-									m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, 0, nNoteLen));
-									m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, 36 + nLowNextNextNoteIndex, nNoteLen));
+									m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nNoteLen));
+									m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNoteIndex, 0, nNoteLen));
+									m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNextNoteIndex, nNoteLen));
 								}
 							} else {
 								m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nNoteLen));
@@ -98,32 +98,32 @@ namespace AccompClassLibrary {
 							if (nNoteLen == wTimeBase / 2) {
 								int nMidLen = wTimeBase / 4;
 								int nMinLen = wTimeBase / 16;
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nMinLen));
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, 0, nMinLen));
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, 36 + nLowNextNextNoteIndex, nMidLen, nMinLen));
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nMinLen));
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, 0, nMinLen));
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, 36 + nLowNextNextNoteIndex, nNoteLen - nMidLen, nMinLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nMinLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNoteIndex, 0, nMinLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNextNoteIndex, nMidLen, nMinLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nMinLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNoteIndex, 0, nMinLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNextNoteIndex, nNoteLen - nMidLen, nMinLen));
 							} else {
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nNoteLen));
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, 0, nNoteLen));
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, 36 + nLowNextNextNoteIndex, nNoteLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nNoteLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNoteIndex, 0, nNoteLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNextNoteIndex, nNoteLen));
 							}
 							break;
 						case 2:
 							int nMinNoteLen = (nNoteLen > wTimeBase / 8) ? wTimeBase / 8 : nNoteLen;
-							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nMinNoteLen));
+							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nMinNoteLen));
 							if ((accompFnoise.Next() >= 5) || ((IsSus4 || IsLastChordSus4) && m_ChordNotes[nLowNoteIndex].ChordNoteType == ChordNoteType.Fifth)) {
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, 0, nMinNoteLen));
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, 36 + nLowNextNextNoteIndex, nNoteLen, nMinNoteLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNoteIndex, 0, nMinNoteLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNextNoteIndex, nNoteLen, nMinNoteLen));
 							} else {
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, nNoteLen, nMinNoteLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNoteIndex, nNoteLen, nMinNoteLen));
 							}
 							break;
 						case 3:
-							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nNoteLen));
-							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, 0, nNoteLen));
-							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, 36 + nLowNextNextNoteIndex, nNoteLen));
+							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nNoteLen));
+							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNoteIndex, 0, nNoteLen));
+							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNextNoteIndex, nNoteLen));
 							break;
 						case 4:
 							m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nNoteLen));
@@ -141,12 +141,12 @@ namespace AccompClassLibrary {
 										if (nNoteLen == wTimeBase / 2) {
 											int nNoteLen3 = nNoteLen / 3;
 											int nLowIndex = (m_ChordNotes[nLowNextNoteIndex].ChordNoteType == ChordNoteType.Fifth) ? nLowNextNoteIndex : nLowNextNextNoteIndex;
-											m_AccompMidiNoteList.Add(new AccompMidiNote(nLowIndex, 36 + nLowIndex, nNoteLen3, true));
+											m_AccompMidiNoteList.Add(new AccompMidiNote(nLowIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowIndex, nNoteLen3, true));
 											m_AccompMidiNoteList.Add(new AccompMidiNote(nLowIndex + 1, 36 + nLowIndex + 1, nNoteLen3, true));
-											m_AccompMidiNoteList.Add(new AccompMidiNote(nLowIndex, 36 + nLowIndex, nNoteLen - nNoteLen3 * 2, true));
+											m_AccompMidiNoteList.Add(new AccompMidiNote(nLowIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowIndex, nNoteLen - nNoteLen3 * 2, true));
 										} else {
 											int nLowIndex2 = (m_ChordNotes[nLowNextNoteIndex].ChordNoteType == ChordNoteType.Fifth) ? nLowNextNoteIndex : nLowNextNextNoteIndex;
-											m_AccompMidiNoteList.Add(new AccompMidiNote(nLowIndex2, 36 + nLowIndex2, nNoteLen, true));
+											m_AccompMidiNoteList.Add(new AccompMidiNote(nLowIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowIndex2, nNoteLen, true));
 										}
 										bPass = true;
 										break;
@@ -154,15 +154,15 @@ namespace AccompClassLibrary {
 								}
 							}
 							int nMinNoteLen2 = (nNoteLen > wTimeBase / 8) ? wTimeBase / 8 : nNoteLen;
-							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nMinNoteLen2));
-							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, 0, nMinNoteLen2));
-							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, 36 + nLowNextNextNoteIndex, nNoteLen, nMinNoteLen2));
+							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nMinNoteLen2));
+							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNoteIndex, 0, nMinNoteLen2));
+							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNextNoteIndex, nNoteLen, nMinNoteLen2));
 							bPass = false;
 							break;
 						case 6:
 							if (bPass) {
 								int nLowIndex3 = (m_ChordNotes[nLowNextNoteIndex].ChordNoteType == ChordNoteType.Fifth) ? nLowNoteIndex : nLowNextNoteIndex;
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowIndex3, 36 + nLowIndex3, nNoteLen, true));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowIndex3, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowIndex3, nNoteLen, true));
 							} else {
 								m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nNoteLen));
 							}
@@ -171,12 +171,12 @@ namespace AccompClassLibrary {
 							if (bPass) {
 								int nRnd2 = accompFnoise.Next();
 								int nLowIndex4 = (m_ChordNotes[nLowNextNoteIndex].ChordNoteType == ChordNoteType.Fifth) ? nLowNextNoteIndex : (nRnd2 >= 5) ? nLowNextNextNoteIndex : nLowNextNoteIndex - ((m_Chord.Third == 3) ? 1 : 2);
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowIndex4, 36 + nLowIndex4, nNoteLen, true));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowIndex4, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowIndex4, nNoteLen, true));
 							} else {
 								int nMinNoteLen3 = (nNoteLen > wTimeBase / 8) ? wTimeBase / 8 : nNoteLen;
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nMinNoteLen3));
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, 0, nMinNoteLen3));
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, 36 + nLowNextNextNoteIndex, nNoteLen, nMinNoteLen3));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nMinNoteLen3));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNoteIndex, 0, nMinNoteLen3));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNextNoteIndex, nNoteLen, nMinNoteLen3));
 							}
 							break;
 						default:
@@ -236,7 +236,7 @@ namespace AccompClassLibrary {
 						int nMesureTimingIndex = nMeasureCount % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6);
 						switch (nMesureTimingIndex) {
 						case 0:
-							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nNoteLen));
+							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, nNoteLen));
 							if (nMeasureCount2 >= 0) {
 								nMeasureCount = nMeasureCount2;
 								nMeasureCount2 = -1;
@@ -254,14 +254,14 @@ namespace AccompClassLibrary {
 							m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nNoteLen;
 							break;
 						case 4:
-							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nNoteLen));
+							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, nNoteLen));
 							break;
 						case 5:
 							m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nNoteLen;
 							m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nNoteLen;
 							break;
 						case 6:
-							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nNoteLen));
+							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, nNoteLen));
 							break;
 						case 7:
 							m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nNoteLen;

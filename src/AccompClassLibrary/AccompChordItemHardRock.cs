@@ -85,12 +85,12 @@ namespace AccompClassLibrary {
 						switch (nMeasureCount % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6)) {
 						case 0:
 							if ((int)m_dwDeltaTime - nSec <= wTimeBase / 2) {
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nNoteLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nNoteLen));
 								if ((accompFnoise.Next() >= 5) || ((IsSus4 || IsLastChordSus4) && m_ChordNotes[nLowNoteIndex].ChordNoteType == ChordNoteType.Fifth)) {
-									m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, 0, nNoteLen));
-									m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, 36 + nLowNextNextNoteIndex, nNoteLen));
+									m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNoteIndex, 0, nNoteLen));
+									m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNextNoteIndex, nNoteLen));
 								} else {
-									m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, nNoteLen));
+									m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNoteIndex, nNoteLen));
 								}
 							} else {
 								m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nNoteLen));
@@ -101,12 +101,12 @@ namespace AccompClassLibrary {
 							}
 							break;
 						case 1:
-							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nNoteLen));
+							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nNoteLen));
 							if ((accompFnoise.Next() >= 5) || ((IsSus4 || IsLastChordSus4) && m_ChordNotes[nLowNoteIndex].ChordNoteType == ChordNoteType.Fifth)) {
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, 0, nNoteLen));
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, 36 + nLowNextNextNoteIndex, nNoteLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNoteIndex, 0, nNoteLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNextNoteIndex, nNoteLen));
 							} else {
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, nNoteLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNoteIndex, nNoteLen));
 							}
 							break;
 						case 2:
@@ -114,21 +114,21 @@ namespace AccompClassLibrary {
 							m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nNoteLen));
 							break;
 						case 4:
-							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nNoteLen));
+							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nNoteLen));
 							if ((accompFnoise.Next() >= 5) || ((IsSus4 || IsLastChordSus4) && m_ChordNotes[nLowNoteIndex].ChordNoteType == ChordNoteType.Fifth)) {
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, 0, nNoteLen));
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, 36 + nLowNextNextNoteIndex, nNoteLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNoteIndex, 0, nNoteLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNextNoteIndex, nNoteLen));
 							} else {
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, nNoteLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNoteIndex, nNoteLen));
 							}
 							break;
 						case 5:
-							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nNoteLen));
+							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nNoteLen));
 							if ((accompFnoise.Next() >= 5) || ((IsSus4 || IsLastChordSus4) && m_ChordNotes[nLowNoteIndex].ChordNoteType == ChordNoteType.Fifth)) {
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, 0, nNoteLen));
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, 36 + nLowNextNextNoteIndex, nNoteLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNoteIndex, 0, nNoteLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNextNoteIndex, nNoteLen));
 							} else {
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, nNoteLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNoteIndex, nNoteLen));
 							}
 							break;
 						case 6:
@@ -199,13 +199,13 @@ namespace AccompClassLibrary {
 						int nMesureTimingIndex = nMeasureCount % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6);
 						switch (nMesureTimingIndex) {
 						case 0:
-							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nNoteLen));
+							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nNoteLen));
 							if ((accompFnoise.Next() >= 5) || ((IsSus4 || IsLastChordSus4) && m_ChordNotes[nLowNoteIndex].ChordNoteType == ChordNoteType.Fifth)) {
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, 0, nNoteLen));
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, 36 + nLowNextNextNoteIndex, nNoteLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNoteIndex, 0, nNoteLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNextNoteIndex, nNoteLen));
 								nNoteCount = 3;
 							} else {
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, nNoteLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNoteIndex, nNoteLen));
 								nNoteCount = 2;
 							}
 							if (nMeasureCount2 >= 0) {
@@ -221,13 +221,13 @@ namespace AccompClassLibrary {
 							m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nNoteLen;
 							break;
 						case 3:
-							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nNoteLen));
+							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nNoteLen));
 							if ((accompFnoise.Next() >= 5) || ((IsSus4 || IsLastChordSus4) && m_ChordNotes[nLowNoteIndex].ChordNoteType == ChordNoteType.Fifth)) {
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, 0, nNoteLen));
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, 36 + nLowNextNextNoteIndex, nNoteLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNoteIndex, 0, nNoteLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNextNoteIndex, nNoteLen));
 								nNoteCount = 3;
 							} else {
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, nNoteLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNoteIndex, nNoteLen));
 								nNoteCount = 2;
 							}
 							break;
@@ -239,13 +239,13 @@ namespace AccompClassLibrary {
 							m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nNoteLen;
 							break;
 						case 6:
-							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nNoteLen));
+							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nNoteLen));
 							if ((accompFnoise.Next() >= 5) || ((IsSus4 || IsLastChordSus4) && m_ChordNotes[nLowNoteIndex].ChordNoteType == ChordNoteType.Fifth)) {
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, 0, nNoteLen));
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, 36 + nLowNextNextNoteIndex, nNoteLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNoteIndex, 0, nNoteLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNextNoteIndex, nNoteLen));
 								nNoteCount = 3;
 							} else {
-								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, 36 + nLowNextNoteIndex, nNoteLen));
+								m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNextNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNextNoteIndex, nNoteLen));
 								nNoteCount = 2;
 							}
 							break;
@@ -317,11 +317,11 @@ namespace AccompClassLibrary {
 					int nNoteLen = ((int)m_dwDeltaTime - nSec >= wTimeBase / 2) ? wTimeBase / 2 : (int)m_dwDeltaTime - nSec;
 					switch (nMeasureCount % 2) {
 					case 0:
-						m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, nNoteLen));
+						m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, nNoteLen));
 						break;
 					case 1:
 						int nHighNoteIndex = RoundBaseNoteIndex(nLowNoteIndex + 12);
-						m_AccompMidiNoteList.Add(new AccompMidiNote(nHighNoteIndex, 36 + nHighNoteIndex, nNoteLen));
+						m_AccompMidiNoteList.Add(new AccompMidiNote(nHighNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex, nNoteLen));
 						break;
 					default:
 						break;
@@ -375,8 +375,8 @@ namespace AccompClassLibrary {
 						int nMesureTimingIndex = nMeasureCount % (m_MusicalTime == MusicalTime.QuadrupleTime ? 8 : 6);
 						switch (nMesureTimingIndex) {
 						case 0:
-							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nNoteLen));
-							m_AccompMidiNoteList.Add(new AccompMidiNote(nHighNoteIndex, 36 + nHighNoteIndex, nNoteLen));
+							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nNoteLen));
+							m_AccompMidiNoteList.Add(new AccompMidiNote(nHighNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex, nNoteLen));
 							if (nMeasureCount2 >= 0) {
 								nMeasureCount = nMeasureCount2;
 								nMeasureCount2 = -1;
@@ -389,8 +389,8 @@ namespace AccompClassLibrary {
 							m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nNoteLen;
 							break;
 						case 3:
-							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nNoteLen));
-							m_AccompMidiNoteList.Add(new AccompMidiNote(nHighNoteIndex, 36 + nHighNoteIndex, nNoteLen));
+							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nNoteLen));
+							m_AccompMidiNoteList.Add(new AccompMidiNote(nHighNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex, nNoteLen));
 							break;
 						case 4:
 						case 5:
@@ -400,7 +400,7 @@ namespace AccompClassLibrary {
 							break;
 						case 6:
 							m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, m_nBaseMidiNoteNo, 0, nNoteLen));
-							m_AccompMidiNoteList.Add(new AccompMidiNote(nHighNoteIndex, 36 + nHighNoteIndex, nNoteLen));
+							m_AccompMidiNoteList.Add(new AccompMidiNote(nHighNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex, nNoteLen));
 							break;
 						case 7:
 							m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 2].GateTime += nNoteLen;

@@ -217,8 +217,8 @@ namespace AccompClassLibrary
                             case 1:
                                 if ((this.m_dwDeltaTime - i) <= (wTimeBase / 2))
                                 {
-                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), 0, nGateTime));
-                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (nChordNoteIndex1 + 36), nGateTime));
+                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex), 0, nGateTime));
+                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex1), nGateTime));
                                 }
                                 else
                                     this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
@@ -232,8 +232,8 @@ namespace AccompClassLibrary
 
                                 break;
                             case 2:
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), 0, nGateTime));
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (nChordNoteIndex1 + 36), nGateTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex), 0, nGateTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex1), nGateTime));
                                 break;
                             case 3:
                                 this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTime;
@@ -244,7 +244,7 @@ namespace AccompClassLibrary
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
                                 break;
                             case 5:
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), 0, nGateTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex), 0, nGateTime));
                                 nPatternCount2 = 1;
                                 nPatternCount1 = accompFnoise.Next();
                                 switch (nPatternCount1)
@@ -261,7 +261,7 @@ namespace AccompClassLibrary
                                     case 2: nPatternCount2 = 2; break;         //第５音
                                 }
                                 nPatternCount2 = GetChordNoteIndex(nBaseNoteIndex + 3, nPatternCount2);
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nPatternCount2, (nPatternCount2 + 36), nGateTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nPatternCount2, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPatternCount2), nGateTime));
                                 break;
                             case 6:
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
@@ -374,9 +374,9 @@ namespace AccompClassLibrary
                             case 1:
                                 if ((this.m_dwDeltaTime - i) <= (wTimeBase / 2))
                                 {
-                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), 0, nGateTime));
-                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (nChordNoteIndex1 + 36), 0, nGateTime));
-                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, (nChordNoteIndex2 + 36), nGateTime));
+                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex), 0, nGateTime));
+                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex1), 0, nGateTime));
+                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex2), nGateTime));
                                 }
                                 else
                                     this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
@@ -391,15 +391,15 @@ namespace AccompClassLibrary
                                 break;
                             case 2:
                             case 3:
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), 0, nGateTime));
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (nChordNoteIndex1 + 36), 0, nGateTime));
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, (nChordNoteIndex2 + 36), nGateTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex), 0, nGateTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex1), 0, nGateTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex2), nGateTime));
                                 break;
                             case 4:
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
                                 break;
                             case 5:  //Remainderデータ
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), 0, nGateTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex), 0, nGateTime));
                                 nPatternCount1 = accompFnoise.Next();
                                 switch (nPatternCount1)
                                 {
@@ -408,19 +408,19 @@ namespace AccompClassLibrary
                                     case 9:
                                         nPatternCount2 = 3;     //最低音より５
                                         nPatternCount2 = GetChordNoteIndex(nBaseNoteIndex + 3, nPatternCount2);
-                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nPatternCount2, (nPatternCount2 + 36), nGateTime));
+                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nPatternCount2, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPatternCount2), nGateTime));
                                         break;
                                     case 3:
                                     case 4:
                                     case 5:
                                     case 6:
-                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (nChordNoteIndex1 + 36), 0, nGateTime));
-                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, (nChordNoteIndex2 + 36), nGateTime));
+                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex1), 0, nGateTime));
+                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex2), nGateTime));
                                         break;
                                     case 0:
                                     case 1:
                                     case 2:
-                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (nChordNoteIndex1 + 36), nGateTime));
+                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex1), nGateTime));
                                         break;
                                 }
                                 break;
@@ -428,7 +428,7 @@ namespace AccompClassLibrary
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
                                 break;
                             case 7:
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), 0, nGateTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex), 0, nGateTime));
                                 nPatternCount1 = accompFnoise.Next();
                                 switch (nPatternCount1)
                                 {
@@ -437,19 +437,19 @@ namespace AccompClassLibrary
                                     case 9:
                                         nPatternCount2 = 3;   //最低音より５
                                         nPatternCount2 = GetChordNoteIndex(nBaseNoteIndex + 3, nPatternCount2);
-                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nPatternCount2, (nPatternCount2 + 36), nGateTime));
+                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nPatternCount2, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPatternCount2), nGateTime));
                                         break;
                                     case 3:
                                     case 4:
                                     case 5:
                                     case 6:
-                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (nChordNoteIndex1 + 36), 0, nGateTime));
-                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, (nChordNoteIndex2 + 36), nGateTime));
+                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex1), 0, nGateTime));
+                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex2, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex2), nGateTime));
                                         break;
                                     case 0:
                                     case 1:
                                     case 2:
-                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (nChordNoteIndex1 + 36), nGateTime));
+                                        this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex1, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex1), nGateTime));
                                         break;
                                 }
 
@@ -553,8 +553,8 @@ namespace AccompClassLibrary
                             case 1:
                                 if ((this.m_dwDeltaTime - i) <= (wTimeBase / 2))
                                 {
-                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), 0, nGateTime));
-                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, (nChordNoteIndex + 36), nGateTime));
+                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex), 0, nGateTime));
+                                    this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex), nGateTime));
                                 }
                                 else
                                     this.m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nGateTime));
@@ -568,8 +568,8 @@ namespace AccompClassLibrary
 
                                 break;
                             case 2:
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), 0, nGateTime));
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, (nChordNoteIndex + 36), nGateTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex), 0, nGateTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordNoteIndex, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordNoteIndex), nGateTime));
                                 break;
                             case 3:
                                 this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 2].GateTime += nGateTime;
@@ -577,18 +577,18 @@ namespace AccompClassLibrary
                                 this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                                 break;
                             case 4:
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), nGateTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex), nGateTime));
                                 break;
                             case 5:
                                 int nChordIndex1 = GetChordNoteIndex(nBaseNoteIndex + 3, 2);
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordIndex1, (nChordIndex1 + 36), nGateTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordIndex1, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordIndex1), nGateTime));
                                 break;
                             case 6:
                                 int nChordIndex2 = GetChordNoteIndex(nBaseNoteIndex + 3, 1);
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordIndex2, (nChordIndex2 + 36), nGateTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nChordIndex2, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nChordIndex2), nGateTime));
                                 break;
                             case 7:
-                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), nGateTime));
+                                this.m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex), nGateTime));
                                 break;
                         }
 
@@ -670,7 +670,7 @@ namespace AccompClassLibrary
                     switch (j % nPatternCount2)
                     {
                         case 0:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex), nGateTime));
                             break;
                         case 1:
                         case 2:
@@ -678,13 +678,13 @@ namespace AccompClassLibrary
                             this.m_AccompMidiNoteList[this.m_AccompMidiNoteList.Count - 1].StepTime += nGateTime;
                             break;
                         case 3:
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (nBaseNoteIndex + 36), nGateTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex), nGateTime));
                             break;
                         case 4:
                             {
                                 int nRoundIndex = GetChordNoteIndex(nBaseNoteIndex + 1, 2) - 12;
                                 nRoundIndex = RoundBaseNoteIndex(nRoundIndex);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nRoundIndex, (nRoundIndex + 36), nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nRoundIndex, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nRoundIndex), nGateTime));
                             }
                             break;
                         case 5:
@@ -696,7 +696,7 @@ namespace AccompClassLibrary
                             {
                                 int nRoundIndex = GetChordNoteIndex(nBaseNoteIndex + 1, 2) - 12;
                                 nRoundIndex = RoundBaseNoteIndex(nRoundIndex);
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nRoundIndex, (nRoundIndex + 36), nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nRoundIndex, (AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nRoundIndex), nGateTime));
                             }
                             break;
                     }

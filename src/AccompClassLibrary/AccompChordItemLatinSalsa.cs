@@ -136,14 +136,14 @@ namespace AccompClassLibrary
                         {
                             case 0:
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                    nDefaultHighNoteIndex, 36 + nDefaultHighNoteIndex, 0, nRemains));
+                                    nDefaultHighNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nDefaultHighNoteIndex, 0, nRemains));
                                 if (this.IsSus4 || this.IsLastChordSus4)
                                 {
                                     // 演奏コードがsus4
                                     this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                    nHighNoteIndex2, 36 + nHighNoteIndex2, 0, nRemains));
+                                    nHighNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex2, 0, nRemains));
                                     this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                    nHighNoteIndex3, 36 + nHighNoteIndex3, nRemains));
+                                    nHighNoteIndex3, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex3, nRemains));
                                     nPrevGateCount = 3;
                                 }
                                 else
@@ -151,7 +151,7 @@ namespace AccompClassLibrary
                                     // 演奏コードがメジャー・マイナー・7等
                                     int nHighNoteIndex = (accompFnoise.Next() >= 5) ? (nDefaultHighNoteIndex + 12) : nDefaultHighNoteIndex4;
                                     this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                    nHighNoteIndex, 36 + nHighNoteIndex, nRemains));
+                                    nHighNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex, nRemains));
                                     nPrevGateCount = 2;
                                 }
                                 if (nRetryBeginIndex >= 0)
@@ -193,16 +193,16 @@ namespace AccompClassLibrary
                                     nHighNoteIndex_x = (accompFnoise.Next() >= 5) ? nHighNoteIndex3 : nHighNoteIndex2;
                                 }
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                    nHighNoteIndex_x, 36 + nHighNoteIndex_x, nRemains));
+                                    nHighNoteIndex_x, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex_x, nRemains));
                                 break;
 
                             case 3:
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                    nDefaultHighNoteIndex, 36 + nDefaultHighNoteIndex, 0, nRemains));
+                                    nDefaultHighNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nDefaultHighNoteIndex, 0, nRemains));
                                 int nHighNoteIndex1_3 = (this.IsSus4 || this.IsLastChordSus4
                                                        || accompFnoise.Next() >= 5) ? (nDefaultHighNoteIndex + 12) : nDefaultHighNoteIndex4;
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                    nHighNoteIndex1_3, 36 + nHighNoteIndex1_3, nRemains));
+                                    nHighNoteIndex1_3, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex1_3, nRemains));
                                 break;
 
                             case 4:
@@ -212,7 +212,7 @@ namespace AccompClassLibrary
                             case 5:
                                 int nHighNoteIndex2_5 = (accompFnoise.Next() >= 5) ? nHighNoteIndex3 : nHighNoteIndex2;
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                    nHighNoteIndex2_5, 36 + nHighNoteIndex2_5, nRemains));
+                                    nHighNoteIndex2_5, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex2_5, nRemains));
                                 break;
 
                             case 6:
@@ -221,11 +221,11 @@ namespace AccompClassLibrary
 
                             case 7:
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                    nDefaultHighNoteIndex, 36 + nDefaultHighNoteIndex, 0, nRemains));
+                                    nDefaultHighNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nDefaultHighNoteIndex, 0, nRemains));
                                 int nHighNoteIndex1_7 = (this.IsSus4 || this.IsLastChordSus4
                                                        || accompFnoise.Next() >= 5) ? (nDefaultHighNoteIndex + 12) : nDefaultHighNoteIndex4;
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                    nHighNoteIndex1_7, 36 + nHighNoteIndex1_7, nRemains));
+                                    nHighNoteIndex1_7, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex1_7, nRemains));
                                 break;
                         }
 
@@ -317,14 +317,14 @@ namespace AccompClassLibrary
                                 if ((this.m_dwDeltaTime - nIndex) <= (wTimeBase / 2))
                                 {
                                     this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                            nDefaultHighNoteIndex, 36 + nDefaultHighNoteIndex, 0, nRemains));
+                                            nDefaultHighNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nDefaultHighNoteIndex, 0, nRemains));
                                     if (this.IsSus4 || this.IsLastChordSus4)
                                     {
                                         // 演奏コードがsus4
                                         this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                           nHighNoteIndex2, 36 + nHighNoteIndex2, 0, nRemains));
+                                           nHighNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex2, 0, nRemains));
                                         this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                           nHighNoteIndex3, 36 + nHighNoteIndex3, nRemains));
+                                           nHighNoteIndex3, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex3, nRemains));
                                         nPrevGateCount = 3;
                                     }
                                     else
@@ -332,7 +332,7 @@ namespace AccompClassLibrary
                                         // 演奏コードがメジャー・マイナー・7等
                                         int nHighNoteIndex = (accompFnoise.Next() >= 5) ? (nDefaultHighNoteIndex + 12) : nDefaultHighNoteIndex4;
                                         this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                           nHighNoteIndex, 36 + nHighNoteIndex, nRemains));
+                                           nHighNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex, nRemains));
                                         nPrevGateCount = 2;
                                     }
                                 }
@@ -349,14 +349,14 @@ namespace AccompClassLibrary
 
                             case 1:
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                                nDefaultHighNoteIndex, 36 + nDefaultHighNoteIndex, 0, nRemains));
+                                                nDefaultHighNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nDefaultHighNoteIndex, 0, nRemains));
                                 if (this.IsSus4 || this.IsLastChordSus4)
                                 {
                                     // 演奏コードがsus4
                                     this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                       nHighNoteIndex2, 36 + nHighNoteIndex2, 0, nRemains));
+                                       nHighNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex2, 0, nRemains));
                                     this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                       nHighNoteIndex3, 36 + nHighNoteIndex3, nRemains));
+                                       nHighNoteIndex3, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex3, nRemains));
                                     nPrevGateCount = 3;
                                 }
                                 else
@@ -364,7 +364,7 @@ namespace AccompClassLibrary
                                     // 演奏コードがメジャー・マイナー・7等
                                     int nHighNoteIndex = (accompFnoise.Next() >= 5) ? (nDefaultHighNoteIndex + 12) : nDefaultHighNoteIndex4;
                                     this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                       nHighNoteIndex, 36 + nHighNoteIndex, nRemains));
+                                       nHighNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex, nRemains));
                                     nPrevGateCount = 2;
                                 }
                                 break;
@@ -406,16 +406,16 @@ namespace AccompClassLibrary
                                     nHighNoteIndex_x = (accompFnoise.Next() >= 5) ? nHighNoteIndex3 : nHighNoteIndex2;
                                 }
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                   nHighNoteIndex_x, 36 + nHighNoteIndex_x, nRemains));
+                                   nHighNoteIndex_x, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex_x, nRemains));
                                 break;
 
                             case 4:
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                                nDefaultHighNoteIndex, 36 + nDefaultHighNoteIndex, 0, nRemains));
+                                                nDefaultHighNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nDefaultHighNoteIndex, 0, nRemains));
                                 int nHighNoteIndex1_4 = (this.IsSus4 || this.IsLastChordSus4
                                                        || accompFnoise.Next() >= 5) ? (nDefaultHighNoteIndex + 12) : nDefaultHighNoteIndex4;
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                    nHighNoteIndex1_4, 36 + nHighNoteIndex1_4, nRemains));
+                                    nHighNoteIndex1_4, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex1_4, nRemains));
                                 break;
 
                             case 5:
@@ -429,17 +429,17 @@ namespace AccompClassLibrary
                                 {
                                     int nHighNoteIndex2_6 = accompFnoise.Next() >= 5 ? nHighNoteIndex3 : nHighNoteIndex2;
                                     this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                        nHighNoteIndex2_6, 36 + nHighNoteIndex2_6, nRemains));
+                                        nHighNoteIndex2_6, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex2_6, nRemains));
                                     nPrevGateCount = 1;
                                 }
                                 else
                                 {
                                     this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                           nDefaultHighNoteIndex, 36 + nDefaultHighNoteIndex, 0, nRemains));
+                                           nDefaultHighNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nDefaultHighNoteIndex, 0, nRemains));
                                     int nHighNoteIndex1_6 = (this.IsSus4 || this.IsLastChordSus4
                                                            || accompFnoise.Next() >= 5) ? (nDefaultHighNoteIndex + 12) : nDefaultHighNoteIndex4;
                                     this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                        nHighNoteIndex1_6, 36 + nHighNoteIndex1_6, nRemains));
+                                        nHighNoteIndex1_6, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex1_6, nRemains));
                                     nPrevGateCount = 2;
                                 }
                                 break;
@@ -541,14 +541,14 @@ namespace AccompClassLibrary
                                 if ((this.m_dwDeltaTime - nIndex) <= (wTimeBase / 2))
                                 {
                                     this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                            nDefaultHighNoteIndex, 36 + nDefaultHighNoteIndex, 0, nRemains));
+                                            nDefaultHighNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nDefaultHighNoteIndex, 0, nRemains));
                                     if (this.IsSus4 || this.IsLastChordSus4)
                                     {
                                         // 演奏コードがsus4
                                         this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                           nHighNoteIndex2, 36 + nHighNoteIndex2, 0, nRemains));
+                                           nHighNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex2, 0, nRemains));
                                         this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                           nHighNoteIndex3, 36 + nHighNoteIndex3, nRemains));
+                                           nHighNoteIndex3, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex3, nRemains));
                                         nPrevGateCount = 3;
                                     }
                                     else
@@ -556,7 +556,7 @@ namespace AccompClassLibrary
                                         // 演奏コードがメジャー・マイナー・7等
                                         int nHighNoteIndex = (accompFnoise.Next() >= 5) ? (nDefaultHighNoteIndex + 12) : nDefaultHighNoteIndex4;
                                         this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                           nHighNoteIndex, 36 + nHighNoteIndex, nRemains));
+                                           nHighNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex, nRemains));
                                         nPrevGateCount = 2;
                                     }
                                 }
@@ -573,14 +573,14 @@ namespace AccompClassLibrary
 
                             case 1:
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                                nDefaultHighNoteIndex, 36 + nDefaultHighNoteIndex, 0, nRemains));
+                                                nDefaultHighNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nDefaultHighNoteIndex, 0, nRemains));
                                 if (this.IsSus4 || this.IsLastChordSus4)
                                 {
                                     // 演奏コードがsus4
                                     this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                       nHighNoteIndex2, 36 + nHighNoteIndex2, 0, nRemains));
+                                       nHighNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex2, 0, nRemains));
                                     this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                       nHighNoteIndex3, 36 + nHighNoteIndex3, nRemains));
+                                       nHighNoteIndex3, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex3, nRemains));
                                     nPrevGateCount = 3;
                                 }
                                 else
@@ -588,7 +588,7 @@ namespace AccompClassLibrary
                                     // 演奏コードがメジャー・マイナー・7等
                                     int nHighNoteIndex = (accompFnoise.Next() >= 5) ? (nDefaultHighNoteIndex + 12) : nDefaultHighNoteIndex4;
                                     this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                       nHighNoteIndex, 36 + nHighNoteIndex, nRemains));
+                                       nHighNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex, nRemains));
                                     nPrevGateCount = 2;
                                 }
                                 break;
@@ -604,11 +604,11 @@ namespace AccompClassLibrary
 
                             case 4:
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                                nDefaultHighNoteIndex, 36 + nDefaultHighNoteIndex, 0, nRemains));
+                                                nDefaultHighNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nDefaultHighNoteIndex, 0, nRemains));
                                 int nHighNoteIndex1_4 = (this.IsSus4 || this.IsLastChordSus4
                                                        || accompFnoise.Next() >= 5) ? (nDefaultHighNoteIndex + 12) : nDefaultHighNoteIndex4;
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                    nHighNoteIndex1_4, 36 + nHighNoteIndex1_4, nRemains));
+                                    nHighNoteIndex1_4, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex1_4, nRemains));
                                 break;
 
                             case 5:
@@ -730,10 +730,10 @@ namespace AccompClassLibrary
                     {
                         case 0:
                             this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nRemains));
+                                nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nRemains));
                             int nNoteIndex = RoundBaseNoteIndex(nBaseNoteIndex + 12);
                             this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                nNoteIndex, 36 + nNoteIndex, nRemains));
+                                nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nRemains));
                             break;
 
 
@@ -746,15 +746,15 @@ namespace AccompClassLibrary
                         case 2:
                             nNoteIndex = RoundBaseNoteIndex(GetChordNoteIndex(nBaseNoteIndex + 1, 2));
                             this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                nNoteIndex, 36 + nNoteIndex, nRemains));
+                                nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nRemains));
                             break;
 
                         case 3:
                             this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nRemains));
+                                nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nRemains));
                             nNoteIndex = RoundBaseNoteIndex(nBaseNoteIndex + 12);
                             this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                nNoteIndex, 36 + nNoteIndex, nRemains));
+                                nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nRemains));
                             break;
 
                         case 4:
@@ -766,7 +766,7 @@ namespace AccompClassLibrary
                                 RoundBaseNoteIndex(GetChordNoteIndex(nBaseNoteIndex + 1, 2))
                                 : RoundBaseNoteIndex(nBaseNoteIndex + 12);
                             this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                nNoteIndex, 36 + nNoteIndex, nRemains));
+                                nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nRemains));
                             break;
 
                         case 6:
@@ -775,10 +775,10 @@ namespace AccompClassLibrary
 
                         case 7:
                             this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nRemains));
+                                nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nRemains));
                             nNoteIndex = RoundBaseNoteIndex(nBaseNoteIndex + 12);
                             this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                nNoteIndex, 36 + nNoteIndex, nRemains));
+                                nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nRemains));
                             break;
                     }
 
@@ -845,10 +845,10 @@ namespace AccompClassLibrary
                             if ((this.m_dwDeltaTime - nIndex) <= (wTimeBase / 2))
                             {
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                    nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nRemains));
+                                    nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nRemains));
                                 int nNoteIndex = RoundBaseNoteIndex(nBaseNoteIndex + 12);
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                    nNoteIndex, 36 + nNoteIndex, nRemains));
+                                    nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nRemains));
                             }
                             else
                             {
@@ -858,10 +858,10 @@ namespace AccompClassLibrary
 
                         case 1:
                             this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nRemains));
+                                nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nRemains));
                             int nNoteIndex1 = RoundBaseNoteIndex(nBaseNoteIndex + 12);
                             this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                nNoteIndex1, 36 + nNoteIndex1, nRemains));
+                                nNoteIndex1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex1, nRemains));
                             break;
 
                         case 2:
@@ -880,15 +880,15 @@ namespace AccompClassLibrary
                         case 3:
                             int nNoteIndex2 = RoundBaseNoteIndex(GetChordNoteIndex(nBaseNoteIndex + 1, 2));
                             this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                nNoteIndex2, 36 + nNoteIndex2, nRemains));
+                                nNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex2, nRemains));
                             break;
 
                         case 4:
                             this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nRemains));
+                                nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nRemains));
                             int nNoteIndex3 = RoundBaseNoteIndex(nBaseNoteIndex + 12);
                             this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                nNoteIndex3, 36 + nNoteIndex3, nRemains));
+                                nNoteIndex3, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex3, nRemains));
                             break;
 
                         case 5:
@@ -902,16 +902,16 @@ namespace AccompClassLibrary
                             {
                                 int nNoteIndex1_6 = RoundBaseNoteIndex(GetChordNoteIndex(nBaseNoteIndex + 1, 2));
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                    nNoteIndex1_6, 36 + nNoteIndex1_6, nRemains));
+                                    nNoteIndex1_6, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex1_6, nRemains));
                                 nGateCount = 1;
                             }
                             else
                             {
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                    nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nRemains));
+                                    nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nRemains));
                                 int nNoteIndex2_6 = RoundBaseNoteIndex(nBaseNoteIndex + 12);
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                    nNoteIndex2_6, 36 + nNoteIndex2_6, nRemains));
+                                    nNoteIndex2_6, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex2_6, nRemains));
                                 nGateCount = 2;
                             }
                             break;
@@ -987,10 +987,10 @@ namespace AccompClassLibrary
                         {
                             case 0:
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                    nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nRemains));
+                                    nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nRemains));
                                 int nNoteIndex = RoundBaseNoteIndex(GetChordNoteIndex(nBaseNoteIndex + 1, 2));
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                    nNoteIndex, 36 + nNoteIndex, nRemains));
+                                    nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nRemains));
                                 if (nRetryBeginIndex >= 0)
                                 {
                                     nBaseRow = nRetryBeginIndex;
@@ -1011,10 +1011,10 @@ namespace AccompClassLibrary
 
                             case 7:
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                    nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nRemains));
+                                    nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nRemains));
                                 int nNoteIndex2 = RoundBaseNoteIndex(GetChordNoteIndex(nBaseNoteIndex + 1, 2));
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                    nNoteIndex2, 36 + nNoteIndex2, nRemains));
+                                    nNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex2, nRemains));
                                 break;
                         }
                         nBaseRow++;
@@ -1094,10 +1094,10 @@ namespace AccompClassLibrary
                                 if ((this.m_dwDeltaTime - nIndex) <= (wTimeBase / 2))
                                 {
                                     this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                        nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nRemains));
+                                        nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nRemains));
                                     int nNoteIndex1 = RoundBaseNoteIndex(GetChordNoteIndex(nBaseNoteIndex + 1, 2));
                                     this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                        nNoteIndex1, 36 + nNoteIndex1, nRemains));
+                                        nNoteIndex1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex1, nRemains));
                                 }
                                 else
                                 {
@@ -1112,10 +1112,10 @@ namespace AccompClassLibrary
 
                             case 1:
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                    nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nRemains));
+                                    nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nRemains));
                                 int nNoteIndex2 = RoundBaseNoteIndex(GetChordNoteIndex(nBaseNoteIndex + 1, 2));
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                    nNoteIndex2, 36 + nNoteIndex2, nRemains));
+                                    nNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex2, nRemains));
                                 break;
 
                             case 2:
@@ -1127,10 +1127,10 @@ namespace AccompClassLibrary
 
                             case 4:
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                    nBaseNoteIndex, 36 + nBaseNoteIndex, 0, nRemains));
+                                    nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, 0, nRemains));
                                 int nNoteIndex4 = RoundBaseNoteIndex(GetChordNoteIndex(nBaseNoteIndex + 1, 2));
                                 this.m_AccompMidiNoteList.Add(new AccompMidiNote(
-                                    nNoteIndex4, 36 + nNoteIndex4, nRemains));
+                                    nNoteIndex4, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex4, nRemains));
                                 break;
 
                             case 5:

@@ -63,42 +63,42 @@ namespace AccompClassLibrary {
                             } else {
                                 nNextBaseIndex = m_nBaseNoteIndex;
                             }
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNextBaseIndex, 36 + nNextBaseIndex, nNoteDeltaTime, false, false));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNextBaseIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNextBaseIndex, nNoteDeltaTime, false, false));
                             break;
                         }
                         case 1: {
                             int nNoteIndex = GetChordNoteIndex(nNextBaseIndex + 1, 1);
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                             break;
                         }
                         case 2: {
                             int nNoteIndex = GetChordNoteIndex(nNextBaseIndex + 1, 2);
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                             break;
                         }
                         case 3: {
                             int nNoteIndex = GetChordNoteIndex(nNextBaseIndex + 1, 1);
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                             break;
                         }
                         case 4: {
                             int nNoteIndex = GetChordNoteIndex(nNextBaseIndex + 1, 3);
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                             break;
                         }
                         case 5: {
                             int nNoteIndex = GetChordNoteIndex(nNextBaseIndex + 1, 1);
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                             break;
                         }
                         case 6: {
                             int nNoteIndex = GetChordNoteIndex(nNextBaseIndex + 1, 2);
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                             break;
                         }
                         case 7: {
                             int nNoteIndex = GetChordNoteIndex(nNextBaseIndex + 1, 1);
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                             break;
                         }
                     }
@@ -159,19 +159,19 @@ namespace AccompClassLibrary {
                             } else {
                                 nNextBaseIndex = m_nBaseNoteIndex;
                             }
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNextBaseIndex, 36 + nNextBaseIndex, nNoteDeltaTime, false, false));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNextBaseIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNextBaseIndex, nNoteDeltaTime, false, false));
                             n16ThNoteIndexAtTimeIndex[0] = nNextBaseIndex;
                             break;
                         }
                         case 1: {
                             int nNoteIndex = GetChordNoteIndex(nNextBaseIndex + 1, 1);
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                             n16ThNoteIndexAtTimeIndex[1] = nNoteIndex;
                             break;
                         }
                         case 2: {
                             int nNoteIndex = GetChordNoteIndex(nNextBaseIndex + 1, 2);
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                             n16ThNoteIndexAtTimeIndex[2] = nNoteIndex;
                             break;
                         }
@@ -193,7 +193,7 @@ namespace AccompClassLibrary {
                                     } else {
                                         n16ThNoteIndexAtTimeIndex[n16ThTimeIndex] = nNoteIndex;
                                         if (CheckSamePattern(ref n16ThNoteIndexAtTimeIndex, n16ThTimeIndex) > 0) {
-                                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                                             bLoopFlag = false;
                                         }
                                     }
@@ -209,7 +209,7 @@ namespace AccompClassLibrary {
                                     } else {
                                         n16ThNoteIndexAtTimeIndex[n16ThTimeIndex] = nNoteIndex;
                                         if (CheckSamePattern(ref n16ThNoteIndexAtTimeIndex, n16ThTimeIndex) > 0) {
-                                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                                             bLoopFlag = false;
                                         }
                                     }
@@ -261,7 +261,7 @@ namespace AccompClassLibrary {
                         }
                         int nNoteDeltaTime = ((nMidiNoteIndex * (wTimeBase / 2) + nMusicalTime * (wTimeBase / 2)) <= m_dwDeltaTime) ?
                                               (nMusicalTime * (wTimeBase / 2)) : (int)(m_dwDeltaTime - (nMidiNoteIndex * (wTimeBase / 2)));
-                        m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                        m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                     }
                     nMidiNoteIndex++;
                 }

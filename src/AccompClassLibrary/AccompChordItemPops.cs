@@ -147,9 +147,9 @@ namespace AccompClassLibrary
                                 if ((int)(m_dwDeltaTime - nPlayed) <= wTimeBase / 2)
                                 {
                                     int nSoundOff = nStepTimeLength > wTimeBase / 8 ? wTimeBase / 8 : nStepTimeLength;
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nSoundOff));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nMidLowNoteIndex, 36 + nMidLowNoteIndex, 0, nSoundOff));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nHighNoteIndex, 36 + nHighNoteIndex, nStepTimeLength, nSoundOff));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nSoundOff));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nMidLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nMidLowNoteIndex, 0, nSoundOff));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nHighNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex, nStepTimeLength, nSoundOff));
                                 }
                                 else
                                 {
@@ -166,9 +166,9 @@ namespace AccompClassLibrary
                                 if ((int)(m_dwDeltaTime - nPlayed) <= wTimeBase / 2)
                                 {
                                     int nSoundOff = nStepTimeLength > wTimeBase / 8 ? wTimeBase / 8 : nStepTimeLength;
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nSoundOff));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nMidLowNoteIndex, 36 + nMidLowNoteIndex, 0, nSoundOff));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nHighNoteIndex, 36 + nHighNoteIndex, nStepTimeLength, nSoundOff));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nSoundOff));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nMidLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nMidLowNoteIndex, 0, nSoundOff));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nHighNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex, nStepTimeLength, nSoundOff));
                                 }
                                 else
                                 {
@@ -179,9 +179,9 @@ namespace AccompClassLibrary
                             case 2:
                                 {
                                     int nSoundOff = nStepTimeLength > wTimeBase / 8 ? wTimeBase / 8 : nStepTimeLength;
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nSoundOff));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nMidLowNoteIndex, 36 + nMidLowNoteIndex, 0, nSoundOff));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nHighNoteIndex, 36 + nHighNoteIndex, nStepTimeLength, nSoundOff));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nSoundOff));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nMidLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nMidLowNoteIndex, 0, nSoundOff));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nHighNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex, nStepTimeLength, nSoundOff));
                                     break;
                                 }
                             case 3:
@@ -196,9 +196,9 @@ namespace AccompClassLibrary
                                     if (nRand >= 3 && nRand <= 6)
                                     {
                                         int nSoundOff = nStepTimeLength > wTimeBase / 8 ? wTimeBase / 8 : nStepTimeLength;
-                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nSoundOff));
-                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nMidLowNoteIndex, 36 + nMidLowNoteIndex, 0, nSoundOff));
-                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nHighNoteIndex, 36 + nHighNoteIndex, nStepTimeLength, nSoundOff));
+                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nSoundOff));
+                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nMidLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nMidLowNoteIndex, 0, nSoundOff));
+                                        m_AccompMidiNoteList.Add(new AccompMidiNote(nHighNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex, nStepTimeLength, nSoundOff));
                                         bNoNote = true;
                                     }
                                     else
@@ -216,18 +216,18 @@ namespace AccompClassLibrary
                                 else
                                 {
                                     int nSoundOff = nStepTimeLength > wTimeBase / 8 ? wTimeBase / 8 : nStepTimeLength;
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nSoundOff));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nMidLowNoteIndex, 36 + nMidLowNoteIndex, 0, nSoundOff));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nHighNoteIndex, 36 + nHighNoteIndex, nStepTimeLength, nSoundOff));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nSoundOff));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nMidLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nMidLowNoteIndex, 0, nSoundOff));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nHighNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex, nStepTimeLength, nSoundOff));
                                 }
                                 break;
                             case 7:
                                 if (bNoNote)
                                 {
                                     int nSoundOff = nStepTimeLength > wTimeBase / 8 ? wTimeBase / 8 : nStepTimeLength;
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, 36 + nLowNoteIndex, 0, nSoundOff));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nMidLowNoteIndex, 36 + nMidLowNoteIndex, 0, nSoundOff));
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nHighNoteIndex, 36 + nHighNoteIndex, nStepTimeLength, nSoundOff));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowNoteIndex, 0, nSoundOff));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nMidLowNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nMidLowNoteIndex, 0, nSoundOff));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nHighNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nHighNoteIndex, nStepTimeLength, nSoundOff));
                                 }
                                 else
                                 {
@@ -310,7 +310,7 @@ namespace AccompClassLibrary
                     {
                         case 0:
                             int nSoundOff = nStepTimeLength > wTimeBase / 8 ? wTimeBase / 8 : nStepTimeLength;
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, nStepTimeLength, nSoundOff));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, nStepTimeLength, nSoundOff));
                             break;
 
                         case 1:
@@ -323,12 +323,12 @@ namespace AccompClassLibrary
 
                         case 3:
                             int nSoundOff2 = nStepTimeLength > wTimeBase / 8 ? wTimeBase / 8 : nStepTimeLength;
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, nStepTimeLength, nSoundOff2));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, nStepTimeLength, nSoundOff2));
                             break;
 
                         case 4:
                             int nSoundOff3 = nStepTimeLength > wTimeBase / 8 ? wTimeBase / 8 : nStepTimeLength;
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, nStepTimeLength, nSoundOff3));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, nStepTimeLength, nSoundOff3));
                             break;
 
                         case 5:
@@ -340,7 +340,7 @@ namespace AccompClassLibrary
                             if (nRand >= 3 && nRand <= 6)
                             {
                                 int nSoundOff4 = nStepTimeLength > wTimeBase / 8 ? wTimeBase / 8 : nStepTimeLength;
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, nStepTimeLength, nSoundOff4));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, nStepTimeLength, nSoundOff4));
                                 bNoNote = true;
                             }
                             else

@@ -100,9 +100,9 @@ namespace AccompClassLibrary
               case 1:          // 0:4分二つ目の付点8分
                 if ((m_dwDeltaTime - wDeltaTimeIndex) <= (wTimeBase / 2))
                 {
-                  m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, 36 + nSusNoteIndex, 0, nDeltaTime));
-                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex1, 36 + nPlayNoteIndex1, 0, nDeltaTime));
-                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex2, 36 + nPlayNoteIndex2, nDeltaTime));
+                  m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nSusNoteIndex, 0, nDeltaTime));
+                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex1, 0, nDeltaTime));
+                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex2, nDeltaTime));
                 }
                 else
                 {
@@ -118,16 +118,16 @@ namespace AccompClassLibrary
               case 2:          // 0:8分三つ目の付点8分
                 if (this.IsSus4 == true || this.IsLastChordSus4 == true || accompFnoise.Next() >= 5)
                 {
-                  m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, 36 + nSusNoteIndex, 0, nDeltaTime));
-                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex1, 36 + nPlayNoteIndex1, 0, nDeltaTime));
-                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex2, 36 + nPlayNoteIndex2, nDeltaTime));
+                  m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nSusNoteIndex, 0, nDeltaTime));
+                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex1, 0, nDeltaTime));
+                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex2, nDeltaTime));
 
                   nChangeSusGateTimeCount = 3;
                 }
                 else
                 {
-                  m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, 36 + nSusNoteIndex, 0, nDeltaTime));
-                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex1, 36 + nPlayNoteIndex1, nDeltaTime));
+                  m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nSusNoteIndex, 0, nDeltaTime));
+                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex1, nDeltaTime));
 
                   nChangeSusGateTimeCount = 2;
                 }
@@ -142,25 +142,25 @@ namespace AccompClassLibrary
               case 4:          // 1:4分の休符
                 if (accompFnoise.Next() >= 5)
                 {
-                  m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, 36 + nSusNoteIndex, 0, nDeltaTime));
-                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex1, 36 + nPlayNoteIndex1, 0, nDeltaTime));
-                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex2, 36 + nPlayNoteIndex2, nDeltaTime));
+                  m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nSusNoteIndex, 0, nDeltaTime));
+                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex1, 0, nDeltaTime));
+                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex2, nDeltaTime));
                 }
                 else
                   m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nDeltaTime));
                 break;
               case 5:          // 1:8分を3:8分に変更(最後の8分)
-                m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, 36 + nSusNoteIndex, 0, nDeltaTime));
-                m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex1, 36 + nPlayNoteIndex1, 0, nDeltaTime));
-                m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex2, 36 + nPlayNoteIndex2, nDeltaTime));
+                m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nSusNoteIndex, 0, nDeltaTime));
+                m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex1, 0, nDeltaTime));
+                m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex2, nDeltaTime));
                 break;
               case 6:          // 2: 4分の休符
                 m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nDeltaTime));
                 break;
               case 7:          // 3:4分に変更
-                m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, 36 + nSusNoteIndex, 0, nDeltaTime));
-                m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex1, 36 + nPlayNoteIndex1, 0, nDeltaTime));
-                m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex2, 36 + nPlayNoteIndex2, nDeltaTime));
+                m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nSusNoteIndex, 0, nDeltaTime));
+                m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex1, 0, nDeltaTime));
+                m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex2, nDeltaTime));
                 break;
             }
 
@@ -245,9 +245,9 @@ namespace AccompClassLibrary
               case 0:          // 0:最初の8分の休符
                 if ((m_dwDeltaTime - wDeltaTimeIndex) <= (wTimeBase / 2))
                 {
-                  m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, 36 + nSusNoteIndex, 0, nDeltaTime));
-                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex1, 36 + nPlayNoteIndex1, 0, nDeltaTime));
-                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex2, 36 + nPlayNoteIndex2, nDeltaTime));
+                  m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nSusNoteIndex, 0, nDeltaTime));
+                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex1, 0, nDeltaTime));
+                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex2, nDeltaTime));
                 }
                 else
                 {
@@ -261,9 +261,9 @@ namespace AccompClassLibrary
                 }
                 break;
               case 1:          // 4分
-                m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, 36 + nSusNoteIndex, 0, nDeltaTime));
-                m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex1, 36 + nPlayNoteIndex1, 0, nDeltaTime));
-                m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex2, 36 + nPlayNoteIndex2, nDeltaTime));
+                m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nSusNoteIndex, 0, nDeltaTime));
+                m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex1, 0, nDeltaTime));
+                m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex2, nDeltaTime));
                 break;
               case 2:          // 1:付点4分
                 m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nDeltaTime));
@@ -274,16 +274,16 @@ namespace AccompClassLibrary
               case 4:          // 3:8分の頭の音
                 if (this.IsSus4 == true || this.IsLastChordSus4 == true || accompFnoise.Next() >= 5)
                 {
-                  m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, 36 + nSusNoteIndex, 0, nDeltaTime));
-                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex1, 36 + nPlayNoteIndex1, 0, nDeltaTime));
-                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex2, 36 + nPlayNoteIndex2, nDeltaTime));
+                  m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nSusNoteIndex, 0, nDeltaTime));
+                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex1, 0, nDeltaTime));
+                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex2, nDeltaTime));
 
                   nChangeSusGateTimeCount = 3;
                 }
                 else
                 {
-                  m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, 36 + nSusNoteIndex, 0, nDeltaTime));
-                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex1, 36 + nPlayNoteIndex1, nDeltaTime));
+                  m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nSusNoteIndex, 0, nDeltaTime));
+                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex1, nDeltaTime));
 
                   nChangeSusGateTimeCount = 2;
                 }
@@ -298,16 +298,16 @@ namespace AccompClassLibrary
               case 6:          // 5:8分の付点8分の三つの音
                 if (this.IsSus4 == true || this.IsLastChordSus4 == true || accompFnoise.Next() >= 5)
                 {
-                  m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, 36 + nSusNoteIndex, 0, nDeltaTime));
-                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex1, 36 + nPlayNoteIndex1, 0, nDeltaTime));
-                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex2, 36 + nPlayNoteIndex2, nDeltaTime));
+                  m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nSusNoteIndex, 0, nDeltaTime));
+                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex1, 0, nDeltaTime));
+                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex2, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex2, nDeltaTime));
 
                   nChangeSusGateTimeCount = 3;
                 }
                 else
                 {
-                  m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, 36 + nSusNoteIndex, 0, nDeltaTime));
-                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex1, 36 + nPlayNoteIndex1, nDeltaTime));
+                  m_AccompMidiNoteList.Add(new AccompMidiNote(nSusNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nSusNoteIndex, 0, nDeltaTime));
+                  m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex1, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex1, nDeltaTime));
 
                   nChangeSusGateTimeCount = 2;
                 }
@@ -402,15 +402,15 @@ namespace AccompClassLibrary
           switch (nTimeIndex % ((int)m_MusicalTime == (int)MusicalTime.QuadrupleTime ? 8 : 6))
           {
             case 0:          // 0:最初の8分
-              m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nDeltaTime));
+              m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBassNoteIndex, nDeltaTime));
               break;
             case 1:          // 付点4分（合わせて）
               m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].GateTime += nDeltaTime;
               m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nDeltaTime;
               break;
             case 2:          // 1:4分
-              m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, 0, nDeltaTime));
-              m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex, 36 + nPlayNoteIndex, nDeltaTime));
+              m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBassNoteIndex, 0, nDeltaTime));
+              m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex, nDeltaTime));
               break;
             case 3:          // 1:付点4分（合わせて）
               m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 2].GateTime += nDeltaTime;
@@ -420,21 +420,21 @@ namespace AccompClassLibrary
             case 4:          // 2: 3:
               if (accompFnoise.Next() >= 5)
               {
-                m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, 0, nDeltaTime));
-                m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex, 36 + nPlayNoteIndex, nDeltaTime));
+                m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBassNoteIndex, 0, nDeltaTime));
+                m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex, nDeltaTime));
               }
               else
                 m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nDeltaTime));
               break;
             case 5:
-              m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, 0, nDeltaTime));
-              m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex, 36 + nPlayNoteIndex, nDeltaTime));
+              m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBassNoteIndex, 0, nDeltaTime));
+              m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex, nDeltaTime));
               break;
             case 6:          // 4: 5:
               m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nDeltaTime));
               break;
             case 7:
-              m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nDeltaTime));
+              m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBassNoteIndex, nDeltaTime));
               break;
           }
         }// Loop wDeltaTimeIndex
@@ -495,7 +495,7 @@ namespace AccompClassLibrary
           switch (nTimeIndex % ((int)m_MusicalTime == (int)MusicalTime.QuadrupleTime ? 8 : 6))
           {
             case 0:          // 0:最初の8分
-              m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nDeltaTime));
+              m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBassNoteIndex, nDeltaTime));
               break;
             case 1:          // 1:付点4分始6分
               m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nDeltaTime));
@@ -504,19 +504,19 @@ namespace AccompClassLibrary
               m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nDeltaTime));
               break;
             case 3:          // 3:8分
-              m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nDeltaTime));
+              m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBassNoteIndex, nDeltaTime));
               break;
             case 4:          // 4:
-              m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex, 36 + nPlayNoteIndex, nDeltaTime));
+              m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex, nDeltaTime));
               break;
             case 5:
-              m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nDeltaTime));
+              m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBassNoteIndex, nDeltaTime));
               break;
             case 6:          // 5:8分
-              m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex, 36 + nPlayNoteIndex, nDeltaTime));
+              m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex, nDeltaTime));
               break;
             case 7:
-              m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nDeltaTime));
+              m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBassNoteIndex, nDeltaTime));
               break;
           }
         }// Loop wDeltaTimeIndex
@@ -577,7 +577,7 @@ namespace AccompClassLibrary
           switch (nTimeIndex % ((int)m_MusicalTime == (int)MusicalTime.QuadrupleTime ? 8 : 6))
           {
             case 0:          // 0:最初の8分
-              m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nDeltaTime));
+              m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBassNoteIndex, nDeltaTime));
               break;
             case 1:          // 1:4分
               m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nDeltaTime));
@@ -586,11 +586,11 @@ namespace AccompClassLibrary
               m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nDeltaTime));
               break;
             case 3:          // 3:4分
-              m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, nDeltaTime));
+              m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBassNoteIndex, nDeltaTime));
               break;
             case 4:          // 3分の2
-              m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, 0, nDeltaTime));
-              m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex, 36 + nPlayNoteIndex, nDeltaTime));
+              m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBassNoteIndex, 0, nDeltaTime));
+              m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex, nDeltaTime));
               break;
             case 5:          // 3分残り分（合わせて）
               m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 2].GateTime += nDeltaTime;
@@ -598,8 +598,8 @@ namespace AccompClassLibrary
               m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 1].StepTime += nDeltaTime;
               break;
             case 6:          // 4: 7:
-              m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, 36 + nBassNoteIndex, 0, nDeltaTime));
-              m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex, 36 + nPlayNoteIndex, nDeltaTime));
+              m_AccompMidiNoteList.Add(new AccompMidiNote(nBassNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBassNoteIndex, 0, nDeltaTime));
+              m_AccompMidiNoteList.Add(new AccompMidiNote(nPlayNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nPlayNoteIndex, nDeltaTime));
               break;
             case 7:
               m_AccompMidiNoteList[m_AccompMidiNoteList.Count - 2].GateTime += nDeltaTime;

@@ -105,11 +105,11 @@ namespace AccompClassLibrary
                                     // gateTimeをnLimitDeltaTimeより少なくし、「３連符における２つめの音」が先行している現象を解消する(本来は解消しない)
                                     int nGateTime = nLimitDeltaTime > (wTimeBase / 8) ? (wTimeBase / 8) : nLimitDeltaTime;
 
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowestNoteIndex, 0, nGateTime));
                                     nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, 0, nGateTime));
                                     nIndex = this.GetChordNoteIndex(nIndex + 3, (this.IsSus4 || this.IsLastChordSus4) ? 1 : ((accompFnoise.Next() < 5) ? 1 : 2));    //  sus4は２つめを足さない(同時和音の2つめをギターやピアノがarpeしないので)
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, nLimitDeltaTime, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, nLimitDeltaTime, nGateTime));
                                 }
                                 else  // 裏拍でnLimitDeltaTime分だけ前の無音を実行する
                                 {
@@ -129,11 +129,11 @@ namespace AccompClassLibrary
                                     // gateTimeをnLimitDeltaTimeより少なくし、「３連符における２つめの音」が先行している現象を解消する(本来は解消しない)
                                     int nGateTime = nLimitDeltaTime > (wTimeBase / 8) ? (wTimeBase / 8) : nLimitDeltaTime;
 
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowestNoteIndex, 0, nGateTime));
                                     nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, 0, nGateTime));
                                     nIndex = this.GetChordNoteIndex(nIndex + 3, (this.IsSus4 || this.IsLastChordSus4) ? 1 : ((accompFnoise.Next() < 5) ? 1 : 2));    //  sus4は２つめを足さない(同時和音の2つめをギターやピアノがarpeしないので)
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, nLimitDeltaTime, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, nLimitDeltaTime, nGateTime));
                                     break;
                                 }
 
@@ -143,11 +143,11 @@ namespace AccompClassLibrary
                                     // gateTimeをnLimitDeltaTimeより少なくし、「３連符における２つめの音」が先行している現象を解消する(本来は解消しない)
                                     int nGateTime = nLimitDeltaTime > (wTimeBase / 8) ? (wTimeBase / 8) : nLimitDeltaTime;
 
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowestNoteIndex, 0, nGateTime));
                                     nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, 0, nGateTime));
                                     nIndex = this.GetChordNoteIndex(nIndex + 3, (this.IsSus4 || this.IsLastChordSus4) ? 1 : ((accompFnoise.Next() < 5) ? 1 : 2));    //  sus4は２つめを足さない(同時和音の2つめをギターやピアノがarpeしないので)
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, nLimitDeltaTime, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, nLimitDeltaTime, nGateTime));
                                     break;
                                 }
 
@@ -161,20 +161,20 @@ namespace AccompClassLibrary
                                     m_AccompMidiNoteList.Add(new AccompMidiNote(-1, -1, nMutedTime * 2));  // 同時和音の鳴らし始めを遅くする
                                     
                                     // 演奏する同時和音(ベース基準８分音符,８分音符3)を登録する
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowestNoteIndex, 0, nGateTime));
                                     nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, 0, nGateTime));
                                     nIndex = this.GetChordNoteIndex(nIndex + 3, (this.IsSus4 || this.IsLastChordSus4) ? 1 : ((accompFnoise.Next() < 5) ? 1 : 2));    //  sus4は２つめを足さない(同時和音の2つめをギターやピアノがarpeしないので)
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, (nLimitDeltaTime - nMutedTime*2), nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, (nLimitDeltaTime - nMutedTime*2), nGateTime));
                                 }
                                 else
                                 {
                                     // 演奏する同時和音(ベース基準８分音符,８分音符3)を登録する
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nLimitDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowestNoteIndex, 0, nLimitDeltaTime));
                                     nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, 0, nLimitDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, 0, nLimitDeltaTime));
                                     nIndex = this.GetChordNoteIndex(nIndex + 3, (this.IsSus4 || this.IsLastChordSus4) ? 1 : ((accompFnoise.Next() < 5) ? 1 : 2));    //  sus4は２つめを足さない(同時和音の2つめをギターやピアノがarpeしないので)
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, nLimitDeltaTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, nLimitDeltaTime));
                                 }
                                 break;
 
@@ -200,11 +200,11 @@ namespace AccompClassLibrary
                                     // gateTimeをnLimitDeltaTimeより少なくし、「３連符における２つめの音」が先行している現象を解消する(本来は解消しない)
                                     int nGateTime = nLimitDeltaTime > (wTimeBase / 8) ? (wTimeBase / 8) : nLimitDeltaTime;
 
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowestNoteIndex, 0, nGateTime));
                                     nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, 0, nGateTime));
                                     nIndex = this.GetChordNoteIndex(nIndex + 3, (this.IsSus4 || this.IsLastChordSus4) ? 1 : ((accompFnoise.Next() < 5) ? 1 : 2));    //  sus4は２つめを足さない(同時和音の2つめをギターやピアノがarpeしないので)
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, nLimitDeltaTime, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, nLimitDeltaTime, nGateTime));
                                     break;
                                 }
 
@@ -214,11 +214,11 @@ namespace AccompClassLibrary
                                     // gateTimeをnLimitDeltaTimeより少なくし、「３連符における２つめの音」が先行している現象を解消する(本来は解消しない)
                                     int nGateTime = nLimitDeltaTime > (wTimeBase / 8) ? (wTimeBase / 8) : nLimitDeltaTime;
 
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, 36 + nLowestNoteIndex, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nLowestNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nLowestNoteIndex, 0, nGateTime));
                                     nIndex = this.GetChordNoteIndex(nLowestNoteIndex + 3, 1);
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, 0, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, 0, nGateTime));
                                     nIndex = this.GetChordNoteIndex(nIndex + 3, (this.IsSus4 || this.IsLastChordSus4) ? 1 : ((accompFnoise.Next() < 5) ? 1 : 2));    //  sus4は２つめを足さない(同時和音の2つめをギターやピアノがarpeしないので)
-                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, 36 + nIndex, nLimitDeltaTime, nGateTime));
+                                    m_AccompMidiNoteList.Add(new AccompMidiNote(nIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nIndex, nLimitDeltaTime, nGateTime));
                                     break;
                                 }
                         }
@@ -310,7 +310,7 @@ namespace AccompClassLibrary
                                 // gateTimeをnLimitDeltaTimeより少なくし、「３連符における２つめの音」が先行している現象を解消する(本来は解消しない)
                                 int nGateTime = nLimitDeltaTime > (wTimeBase / 8) ? (wTimeBase / 8) : nLimitDeltaTime;
 
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, nLimitDeltaTime, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, nLimitDeltaTime, nGateTime));
                                 break;
                             }
                        /*gate time: 0.58 :: 0.5 */
@@ -326,7 +326,7 @@ namespace AccompClassLibrary
                                 // gateTimeをnLimitDeltaTimeより少なくし、「３連符における２つめの音」が先行している現象を解消する(本来は解消しない)
                                 int nGateTime = nLimitDeltaTime > (wTimeBase / 8) ? (wTimeBase / 8) : nLimitDeltaTime;
 
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, 36 + nBaseNoteIndex, nLimitDeltaTime, nGateTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nBaseNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nBaseNoteIndex, nLimitDeltaTime, nGateTime));
                                 break;
                             }
 

@@ -63,45 +63,45 @@ namespace AccompClassLibrary {
                             } else {
                                 nNextBaseIndex = m_nBaseNoteIndex;
                             }
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNextBaseIndex, 36 + nNextBaseIndex, nNoteDeltaTime, false, false));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNextBaseIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNextBaseIndex, nNoteDeltaTime, false, false));
                             break;
                         }
                         case 1: {
                             int nInterval = m_Chord.Seventh > 0 && m_ChordNotes[nNextBaseIndex].ChordNoteType == ChordNoteType.Fifth ? 3 : 5;
                             int nNoteIndex = GetChordNoteIndex(nNextBaseIndex + nInterval, 1);
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                             break;
                         }
                         case 2: {
                             int nNoteIndex = GetChordNoteIndex(GetLastAccompNoteIndex() + 3, 1);
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                             break;
                         }
                         case 3: {
                             int nNoteIndex = m_AccompMidiNoteList[1].NoteIndex;
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                             break;
                         }
                         case 4: {
                             int nInterval = m_Chord.Seventh == 10 && m_ChordNotes[nNextBaseIndex].ChordNoteType == ChordNoteType.Root ? 5 : 2;
                             int nNoteIndex = GetChordNoteIndex(m_AccompMidiNoteList[2].NoteIndex + nInterval, 1);
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                             break;
                         }
                         case 5: {
                             int nNoteIndex = m_AccompMidiNoteList[1].NoteIndex;
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                             break;
                         }
                         case 6: {
                             int nNoteIndex = m_AccompMidiNoteList[2].NoteIndex;
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                             break;
                         }
                         case 7: {
                             {
                                 int nNoteIndex = m_AccompMidiNoteList[1].NoteIndex;
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                             }
                             break;
                         }
@@ -143,43 +143,43 @@ namespace AccompClassLibrary {
                             } else {
                                 nNextBaseIndex = m_nBaseNoteIndex;
                             }
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNextBaseIndex, 36 + nNextBaseIndex, nNoteDeltaTime, false, false));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNextBaseIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNextBaseIndex, nNoteDeltaTime, false, false));
                             break;
                         }
                         case 1: {
                             int nNoteIndex = GetChordNoteIndex(nNextBaseIndex + 1, 1);
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                             break;
                         }
                         case 2: {
                             int nNoteIndex = nNextBaseIndex + 12;
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                             break;
                         }
                         case 3: {
                             int nNoteIndex = GetChordNoteIndex(nNextBaseIndex + 1, 2);
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                             break;
                         }
                         case 4: {
                             int nNoteIndex = GetChordNoteIndex(nNextBaseIndex + 12 + 1, 1);
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                             break;
                         }
                         case 5: {
                             int nNoteIndex = m_AccompMidiNoteList[3].NoteIndex;
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                             break;
                         }
                         case 6: {
                             int nNoteIndex = m_AccompMidiNoteList[2].NoteIndex;
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                             break;
                         }
                         case 7: {
                             {
                                 int nNoteIndex = m_AccompMidiNoteList[3].NoteIndex;
-                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                                m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                             }
                             break;
                         }
@@ -241,20 +241,20 @@ namespace AccompClassLibrary {
                             } else {
                                 nNextBaseIndex = m_nBaseNoteIndex;
                             }
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNextBaseIndex, 36 + nNextBaseIndex, nNoteDeltaTime, false, false));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNextBaseIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNextBaseIndex, nNoteDeltaTime, false, false));
                             n16ThNoteIndexAtTimeIndex[0] = nNextBaseIndex;
                             break;
                         }
                         case 1: {
                             int nInterval = m_Chord.Seventh > 0 && m_ChordNotes[nNextBaseIndex].ChordNoteType == ChordNoteType.Fifth ? 3 : 5;
                             int nNoteIndex = GetChordNoteIndex(nNextBaseIndex + nInterval, 1);
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                             n16ThNoteIndexAtTimeIndex[1] = nNoteIndex;
                             break;
                         }
                         case 2: {
                             int nNoteIndex = GetChordNoteIndex(GetLastAccompNoteIndex() + 3, 1);
-                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                             n16ThNoteIndexAtTimeIndex[2] = nNoteIndex;
                             break;
                         }
@@ -276,7 +276,7 @@ namespace AccompClassLibrary {
                                     } else {
                                         n16ThNoteIndexAtTimeIndex[n16ThTimeIndex] = nNoteIndex;
                                         if (CheckSamePattern(ref n16ThNoteIndexAtTimeIndex, n16ThTimeIndex) > 0) {
-                                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                                             bLoopFlag = false;
                                         }
                                     }
@@ -292,7 +292,7 @@ namespace AccompClassLibrary {
                                     } else {
                                         n16ThNoteIndexAtTimeIndex[n16ThTimeIndex] = nNoteIndex;
                                         if (CheckSamePattern(ref n16ThNoteIndexAtTimeIndex, n16ThTimeIndex) > 0) {
-                                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                                            m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                                             bLoopFlag = false;
                                         }
                                     }
@@ -344,7 +344,7 @@ namespace AccompClassLibrary {
                         }
                         int nNoteDeltaTime = ((nMidiNoteIndex * (wTimeBase / 2) + nMusicalTime * (wTimeBase / 2)) <= m_dwDeltaTime) ?
                                               (nMusicalTime * (wTimeBase / 2)) : (int)(m_dwDeltaTime - (nMidiNoteIndex * (wTimeBase / 2)));
-                        m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, 36 + nNoteIndex, nNoteDeltaTime));
+                        m_AccompMidiNoteList.Add(new AccompMidiNote(nNoteIndex, AccompChordItem.LOWEST_ACCOMP_MIDI_NOTE_NO + nNoteIndex, nNoteDeltaTime));
                     }
                     nMidiNoteIndex++;
                 }
