@@ -26,11 +26,11 @@ namespace SmfCustomizeClassLibrary
                 {
                     nSort = 1;
                 }
-                else if ((midiMessage1 is NoteOffMessageCustomize) && (midiMessage2 is SetTempoMessageCustomize))
+                else if ((midiMessage1 is NoteOffMessageCustomize) && !(midiMessage2 is NoteOffMessageCustomize))
                 {
                     nSort = -1;
                 }
-                else if ((midiMessage2 is NoteOffMessageCustomize) && (midiMessage1 is SetTempoMessageCustomize))
+                else if ((midiMessage2 is NoteOffMessageCustomize) && !(midiMessage1 is NoteOffMessageCustomize))
                 {
                     nSort = 1;
                 }

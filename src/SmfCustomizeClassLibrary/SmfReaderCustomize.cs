@@ -53,43 +53,7 @@ namespace SmfCustomizeClassLibrary
                     }
                 }
 
-                m_MidiMessageList.Sort(
-                    delegate(MidiMessage obj1, MidiMessage obj2)
-                    {
-                        int nSort = 0;
-
-                        if (obj1.Tick < obj2.Tick)
-                        {
-                            nSort = -1;
-                        }
-                        else if (obj1.Tick > obj2.Tick)
-                        {
-                            nSort = 1;
-                        }
-                        else if ((obj1 is NoteOffMessageCustomize) && !(obj2 is NoteOffMessageCustomize))
-                        {
-                            nSort = -1;
-                        }
-                        else if ((obj2 is NoteOffMessageCustomize) && !(obj1 is NoteOffMessageCustomize))
-                        {
-                            nSort = 1;
-                        }
-                        else if (obj1.TrackNo < obj2.TrackNo)
-                        {
-                            nSort = -1;
-                        }
-                        else if (obj1.TrackNo > obj2.TrackNo)
-                        {
-                            nSort = 1;
-                        }
-                        else
-                        {
-                            nSort = obj1.Order - obj2.Order;
-                        }
-
-                        return nSort;
-                    }
-                );
+                m_MidiMessageList.Sort(new Comparison<MidiMessage>(new MidiMessageCustomizeComparer().Compare));
 
                 //The DeltaTime needs to be recalculated, because Sort method that changes the order was done.
                 for (int nIndex = 1; nIndex < m_MidiMessageList.Count; nIndex++)
