@@ -316,28 +316,42 @@ namespace ArrangePad.Tests
         // テキストの再生は入力カーソルの位置 (そのトラック) から: 再生の前に止める文書に、再生する文書は含めない
         // (ChildForm.Stop は入力カーソルを前回の再生の開始位置、初めは先頭に戻す)。カーソルの前の音符から
         // オクターブを読み、その後の音符 ( パラメータでない単語 ) で読み終える。演奏中の音符は選択される
-        [Fact]
-        public void PlayTextPlaysFromTheCaret()
+        // play の間に MIDI デバイス (stubs/winmm) に送られたノートを "key 60 vel 96" の形で返す
+        string[] PlayedNotes(Action play)
         {
             string strLog = Path.Combine(m_strDirectory, "midi.log");
-            var selections = new List<(int Line, int Column)>();
             Environment.SetEnvironmentVariable("ARRANGEPAD_MIDI_LOG", strLog);
             try
             {
-                Document.BodyText = "// 曲\nTrack1\nド4 120 レ 120 ミ 120";
-                Document.SelectionStart = 19;       // 3 行目の "レ"
-                m_MainForm.MdiChildTextSelectionChanged += (sender, e) => selections.Add((e.Line, e.Column));
-                WithDialogs(() => Item("m_MenuItemPlayTextInMainMenuStrip").PerformClick(), Answer(DialogResult.OK));
-                // 最後のタイマー割り込みが選択位置を戻し終えるまで待つ
-                WaitFor(() => !Document.IsPlaying && Document.SelectionStart == 19);
-                for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+                play();
             }
             finally
             {
                 Environment.SetEnvironmentVariable("ARRANGEPAD_MIDI_LOG", null);
             }
-            Assert.Equal(new[] { "key 62 vel 96", "key 62 vel 0", "key 64 vel 96", "key 64 vel 0" },
-                File.ReadAllLines(strLog).Where(l => l.Contains(" note ")).Select(l => l.Substring(l.IndexOf("key "))));
+            return File.ReadAllLines(strLog).Where(l => l.Contains(" note ")).Select(l => l.Substring(l.IndexOf("key "))).ToArray();
+        }
+
+        // 再生が終わり、最後のタイマー割り込みが選択位置を演奏開始時の位置に戻し終えるまで待つ
+        void WaitForPlayEnd(int nSelectionStart)
+        {
+            WaitFor(() => !Document.IsPlaying && Document.SelectionStart == nSelectionStart);
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+        }
+
+        [Fact]
+        public void PlayTextPlaysFromTheCaret()
+        {
+            var selections = new List<(int Line, int Column)>();
+            string[] strNotes = PlayedNotes(() =>
+            {
+                Document.BodyText = "// 曲\nTrack1\nド4 120 レ 120 ミ 120";
+                Document.SelectionStart = 19;       // 3 行目の "レ"
+                m_MainForm.MdiChildTextSelectionChanged += (sender, e) => selections.Add((e.Line, e.Column));
+                WithDialogs(() => Item("m_MenuItemPlayTextInMainMenuStrip").PerformClick(), Answer(DialogResult.OK));
+                WaitForPlayEnd(19);
+            });
+            Assert.Equal(new[] { "key 62 vel 96", "key 62 vel 0", "key 64 vel 96", "key 64 vel 0" }, strNotes);
             // 演奏中の音符が選択される (PostMessage 0x8001 → ChordRichTextBox の WndProc)
             Assert.Equal(new[] { (2, 7), (2, 13) }, selections.Distinct().Take(2));
         }
@@ -346,26 +360,19 @@ namespace ArrangePad.Tests
         [Fact]
         public void PlayTextReadsTheTimeBaseCommand()
         {
-            string strLog = Path.Combine(m_strDirectory, "midi.log");
-            Environment.SetEnvironmentVariable("ARRANGEPAD_MIDI_LOG", strLog);
-            List<Form> dialogs;
-            try
+            List<Form> dialogs = null;
+            string[] strNotes = PlayedNotes(() =>
             {
                 Document.BodyText = "Track1\nTimeBase = 96 ド4 96 レ 96";
                 Document.SelectionStart = 7;
                 dialogs = WithDialogs(() =>
                 {
                     Item("m_MenuItemPlayTextInMainMenuStrip").PerformClick();
-                    WaitFor(() => !Document.IsPlaying);
+                    WaitForPlayEnd(7);
                 }, Answer(DialogResult.OK));
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("ARRANGEPAD_MIDI_LOG", null);
-            }
+            });
             Assert.Empty(dialogs);
-            Assert.Equal(new[] { "key 60 vel 96", "key 60 vel 0", "key 62 vel 96", "key 62 vel 0" },
-                File.ReadAllLines(strLog).Where(l => l.Contains(" note ")).Select(l => l.Substring(l.IndexOf("key "))));
+            Assert.Equal(new[] { "key 60 vel 96", "key 60 vel 0", "key 62 vel 96", "key 62 vel 0" }, strNotes);
         }
 
         [Fact]
