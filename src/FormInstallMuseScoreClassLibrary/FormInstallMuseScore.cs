@@ -58,7 +58,7 @@ namespace FormInstallMuseScoreClassLibrary {
             m_WebClient.DownloadProgressChanged += new DownloadProgressChangedEventHandler(WebClient_DownloadProgressChanged);
             m_WebClient.DownloadFileCompleted += new AsyncCompletedEventHandler(WebClient_DownloadFileCompleted);
             m_WebClient.DownloadFileAsync(
-                new Uri("http://www.downloads.example/musescore/" + Resources.MuseScoreSetupFileName),
+                new Uri("https://www.downloads.example/musescore/" + Resources.MuseScoreSetupFileName),
                 m_strMuseScoreSetupLocalPath
             );
         }

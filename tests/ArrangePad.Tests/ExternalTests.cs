@@ -14,6 +14,7 @@ using DeltaTimeComboBoxClassLibrary;
 using FormErrorMsgOfExternalToolClassLibrary;
 using FormErrorMsgOfUpdateClassLibrary;
 using FormExClassLibrary;
+using FormInstallMuseScoreClassLibrary;
 using JtmClassLibrary;
 using LicenseActivationClassLibrary;
 using MiddleCComboBoxClassLibrary;
@@ -83,7 +84,7 @@ namespace ArrangePad.Tests
         {
             Process process = Process.Start(new ProcessStartInfo("python3",
                 "\"" + Stub("updateserver/updateserver.py") + "\" --port 0 --root \"" + strRoot + "\"")
-                { UseShellExecute = false, RedirectStandardOutput = true });
+                { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
             nPort = int.Parse(process.StandardOutput.ReadLine());
             return process;
         }
@@ -155,6 +156,46 @@ namespace ArrangePad.Tests
             }
             Assert.False(fDispByMuseScoreEnabled);
             Assert.Equal("楽譜を表示するための外部ツールが設定されていません。", strMsg);
+        }
+
+        // MuseScore のインストーラを TLS でダウンロードして起動する (msiexec は stubs/msiexec、証明書は更新サーバーのスタンドインのもの)
+        [Fact]
+        public void MuseScoreInstallerDownloadsTheSetupOverTlsAndRunsIt()
+        {
+            string strDir = Path.Combine(Path.GetTempPath(), "ArrangePadInstall" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(strDir);
+            string strConfigHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            string strPath = Environment.GetEnvironmentVariable("PATH");
+            string strCurrentDirectory = Environment.CurrentDirectory;
+            IWebProxy defaultProxy = WebRequest.DefaultWebProxy;
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", strDir);     // スタンドインの証明書を信頼する設定はここに
+            Process.Start(new ProcessStartInfo("cert-sync", "--user \"" + Stub("updateserver/cert.pem") + "\"") { UseShellExecute = false, RedirectStandardOutput = true }).WaitForExit();
+            Process server = StartUpdateServer(Path.Combine(Path.GetDirectoryName(Stub("updateserver/cert.pem")), "site"), out int nPort);
+            try
+            {
+                WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", nPort);
+                Environment.SetEnvironmentVariable("PATH", Path.GetDirectoryName(Stub("msiexec/msiexec")) + ":" + strPath);
+                Environment.CurrentDirectory = strDir;
+                using (var form = new FormInstallMuseScore())
+                using (var timer = new System.Windows.Forms.Timer { Interval = 30000 })
+                {
+                    timer.Tick += (sender, e) => form.Close();
+                    timer.Start();
+                    Assert.Equal(DialogResult.OK, form.ShowDialog(null));
+                }
+                Assert.True(File.Exists(Path.Combine(strDir, "MuseScore/bin/mscore.exe")));
+                server.Kill();
+                Assert.Contains("\"CONNECT www.downloads.example:443 HTTP/1.1\" 200", server.StandardError.ReadToEnd());
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = defaultProxy;
+                Environment.CurrentDirectory = strCurrentDirectory;
+                Environment.SetEnvironmentVariable("PATH", strPath);
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", strConfigHome);
+                if (!server.HasExited) server.Kill();
+                Directory.Delete(strDir, true);
+            }
         }
 
         [Theory]
