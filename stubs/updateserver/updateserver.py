@@ -21,14 +21,14 @@ ap.add_argument("--port", type=int, default=8080)
 ap.add_argument("--root", default=os.path.join(here, "site"))
 args = ap.parse_args()
 root = os.path.abspath(args.root)
+context = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
+context.load_cert_chain(os.path.join(here, "cert.pem"), os.path.join(here, "key.pem"))
 
 
 class Handler(http.server.BaseHTTPRequestHandler):
     def do_CONNECT(self):
         self.send_response(200)
         self.end_headers()
-        context = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
-        context.load_cert_chain(os.path.join(here, "cert.pem"), os.path.join(here, "key.pem"))
         Handler(context.wrap_socket(self.connection, server_side=True), self.client_address, self.server)
         self.close_connection = True
 
